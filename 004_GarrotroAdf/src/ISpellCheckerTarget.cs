@@ -1,0 +1,10 @@
+namespace Garrotro.Adf
+{
+  /// <summary>
+  /// Text exposed to the spell checker, read and written back.
+  /// </summary>
+  public interface ISpellCheckerTarget
+  {
+    string TextData { get; set; }
+  }
+}

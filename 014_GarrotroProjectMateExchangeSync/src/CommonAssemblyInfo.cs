@@ -1,0 +1,4 @@
+using System.Reflection;
+    
+
+[assembly: AssemblyVersion("10.0.*")]

@@ -1,0 +1,50 @@
+using System.Collections.ObjectModel;
+using System.Xml;
+
+namespace Garrotro.ProjectMate.ExchangeSync
+{
+	public class ProjectMateCourtMeetingCollection : KeyedCollection<int, ProjectMateCourtMeeting>
+	{
+		/// <summary>
+		/// Hearings are keyed by Id. A duplicate Id makes Add throw, which aborts the whole read.
+		/// </summary>
+		protected override int GetKeyForItem(ProjectMateCourtMeeting item)
+		{
+			return item.Id;
+		}
+
+		public static ProjectMateCourtMeetingCollection CreateInstance(XmlReader reader)
+		{
+			var result = new ProjectMateCourtMeetingCollection();
+
+			while (reader.Read())
+			{
+				if (reader.NodeType == XmlNodeType.Element && reader.LocalName == "CourtMeetings")
+				{
+					// Steps past the opening container tag so the reader sits on the first child.
+					reader.ReadStartElement();
+
+					// Do-while reads at least one item, so an empty container still attempts a
+					// read. The loop relies on the item constructor leaving the reader on the next
+					// sibling.
+					do
+					{
+						var item = new ProjectMateCourtMeeting(new ProjectMateCourtMeetingInternal(reader));
+						result.Add(item);
+					}
+					while (reader.NodeType == XmlNodeType.Element && reader.LocalName == "CourtMeeting");
+
+					// Stops after the container closes. Otherwise scanning continues and could
+					// pick up a later container.
+					if (reader.NodeType == XmlNodeType.EndElement && reader.LocalName == "CourtMeetings")
+					{
+						reader.ReadEndElement();
+						break;
+					}
+				}
+			}
+
+			return result;
+		}
+	}
+}

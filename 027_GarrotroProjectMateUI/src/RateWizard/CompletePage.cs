@@ -1,0 +1,53 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using Garrotro.Adf.App;
+using Garrotro.Adf.UI;
+using Garrotro.Adf.UI.Wizard;
+
+namespace Garrotro.ProjectMate.UI.RateWizard
+{
+	/// <summary>
+	/// This is the complete page.
+	/// </summary>
+	public class CompletePage : Garrotro.Adf.UI.Wizard.CompleteWizardPage
+	{
+		#region Designer-generated code
+
+		private System.ComponentModel.IContainer components;
+
+		public CompletePage()
+		{
+			// This call is required by the Windows Form Designer.
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			// The container is released only on an explicit Dispose, not from a finalizer, and the
+			// base call always runs afterwards.
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+
+			base.Dispose(disposing);
+		}
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+		}
+		#endregion
+	}
+}
