@@ -1,0 +1,7 @@
+// Stand-in for Janus.Windows.EditControls.UICheckBox (Janus.Windows.UI assembly), written from the project's callers.
+namespace Janus.Windows.EditControls
+{
+	public class UICheckBox : UICheckBase
+	{
+	}
+}
