@@ -110,6 +110,11 @@ namespace Garrotro.ProjectMate.PjmSync
                 // build the final string
                 result = stringBuilder.ToString();
             }
+            catch (DllNotFoundException)
+            {
+                // Off the device (no coredll) the id is the DeviceID value beside the settings, else the machine name.
+                result = (string)Microsoft.Win32.Registry.GetValue(Settings.keyName, "DeviceID", null) ?? Environment.MachineName;
+            }
             catch (Exception ex)
             {
                 // On failure the exception text is returned as the device id, and callers send it

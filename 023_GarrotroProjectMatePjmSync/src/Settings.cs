@@ -9,7 +9,7 @@ namespace Garrotro.ProjectMate.PjmSync
 {
     public class Settings
     {
-        private const string keyName = @"HKEY_CURRENT_USER\Software\Garrotro Business Technologies\ProjectMate 5";
+        internal const string keyName = @"HKEY_CURRENT_USER\Software\Garrotro Business Technologies\ProjectMate 5";
         private bool _cleanupComplete;
         private int _contactSelector = 2;
         private bool _contact = true;
