@@ -142,8 +142,8 @@ namespace ExchangeApp.EWS
                         if (!string.IsNullOrEmpty(Settings.Default.Administrator))
                         {
                             EWS.SendMessage(
-                                Settings.Default.Administrator,
                                 message.From.Item.EmailAddress,
+                                Settings.Default.Administrator,
                                 "Maibox Monitor Error: " + ex.Message,
                                 ex.ToString() + "\r\n-------------------------------------------------------------------------\r\n" + message.ToString(),
                                 ExchangeWebService.BodyTypeType.Text,
