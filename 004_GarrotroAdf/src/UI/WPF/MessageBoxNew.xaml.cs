@@ -122,29 +122,29 @@ namespace Garrotro.Adf.UI.WPF
       switch (buttons)
       {
         case System.Windows.Forms.MessageBoxButtons.AbortRetryIgnore:
-          ConfigureButton(DialogResult.Abort);
-          ConfigureButton(DialogResult.Retry);
-          ConfigureButton(DialogResult.Ignore);
+          ConfigureButton(System.Windows.Forms.DialogResult.Abort);
+          ConfigureButton(System.Windows.Forms.DialogResult.Retry);
+          ConfigureButton(System.Windows.Forms.DialogResult.Ignore);
           break;
         case System.Windows.Forms.MessageBoxButtons.OK:
-          ConfigureButton(DialogResult.OK);
+          ConfigureButton(System.Windows.Forms.DialogResult.OK);
           break;
         case System.Windows.Forms.MessageBoxButtons.OKCancel:
-          ConfigureButton(DialogResult.OK);
-          ConfigureButton(DialogResult.Cancel);
+          ConfigureButton(System.Windows.Forms.DialogResult.OK);
+          ConfigureButton(System.Windows.Forms.DialogResult.Cancel);
           break;
         case System.Windows.Forms.MessageBoxButtons.RetryCancel:
-          ConfigureButton(DialogResult.Retry);
-          ConfigureButton(DialogResult.Cancel);
+          ConfigureButton(System.Windows.Forms.DialogResult.Retry);
+          ConfigureButton(System.Windows.Forms.DialogResult.Cancel);
           break;
         case System.Windows.Forms.MessageBoxButtons.YesNo:
-          ConfigureButton(DialogResult.Yes);
-          ConfigureButton(DialogResult.No);
+          ConfigureButton(System.Windows.Forms.DialogResult.Yes);
+          ConfigureButton(System.Windows.Forms.DialogResult.No);
           break;
         case System.Windows.Forms.MessageBoxButtons.YesNoCancel:
-          ConfigureButton(DialogResult.Yes);
-          ConfigureButton(DialogResult.No);
-          ConfigureButton(DialogResult.Cancel);
+          ConfigureButton(System.Windows.Forms.DialogResult.Yes);
+          ConfigureButton(System.Windows.Forms.DialogResult.No);
+          ConfigureButton(System.Windows.Forms.DialogResult.Cancel);
           break;
       }
     }
@@ -169,7 +169,7 @@ namespace Garrotro.Adf.UI.WPF
       if (e.Key == Key.Escape)
       {
         // Escape always returns Cancel, even when no Cancel button is shown.
-        CloseDialog(DialogResult.Cancel);
+        CloseDialog(System.Windows.Forms.DialogResult.Cancel);
       }
     }
 
@@ -223,7 +223,7 @@ namespace Garrotro.Adf.UI.WPF
     {
       viewModel.SendErrorReportViaEmail();
       // Closes with OK after starting the report, so the caller sees the error as handled.
-      CloseDialog(DialogResult.OK);
+      CloseDialog(System.Windows.Forms.DialogResult.OK);
     }
 
     private void RectangleDetailsToggle_MouseDown(object sender, MouseButtonEventArgs e)
