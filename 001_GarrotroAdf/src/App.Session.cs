@@ -301,6 +301,11 @@ namespace Garrotro.Adf
 			get { return global::Garrotro.Adf.Security.User.Current; }
 		}
 
+		IUser ISession.User
+		{
+			get { return User; }
+		}
+
 		public UserCollection Users
 		{
 			get

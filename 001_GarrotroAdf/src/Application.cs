@@ -17,7 +17,6 @@ using Janus.Windows.UI.Dock;
 using Garrotro.Adf.Xml;
 using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Net;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.WonderBar;
 using Garrotro.Adf.UI.WonderBar.Design;
@@ -654,6 +653,11 @@ namespace Garrotro.Adf
             {
                 integratedSecurity = value;
             }
+		}
+
+		internal bool ConnectionPooling
+		{
+			get { return connectionPooling; }
 		}
 
 		public bool PersistLayout

@@ -19,7 +19,7 @@ namespace Garrotro.Adf
         {
         }
 
-        public IDictionary Entries
+        public SortedList Entries
         {
             get
             {

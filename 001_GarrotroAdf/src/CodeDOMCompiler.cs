@@ -77,20 +77,15 @@ namespace Garrotro.Adf
             using (CSharpCodeProvider provider = new CSharpCodeProvider())
             {
                 string path = Path.GetDirectoryName(Application.ExecutablePath);
-                // Application assemblies are referenced by full path from the executable's folder;
-                // each must exist there or compilation fails.
+                // The framework assembly is referenced by full path from the executable's folder; it
+                // must exist there or compilation fails.
                 CompilerParameters compilerParameters = new CompilerParameters(new string[]{ 
                     "mscorlib.dll",
                     "System.dll",
                     "System.Windows.Forms.dll",
                     "System.Xml.dll",
-                    Path.Combine(path, "Garrotro.Adf.Common.dll"),
-                    Path.Combine(path, "Garrotro.Adf.CommandBars.dll"),
+                    "System.Drawing.dll",
                     Path.Combine(path, "Garrotro.Adf.dll"),
-                    Path.Combine(path, "Garrotro.Adf.UI.dll"),
-                    Path.Combine(path, "Garrotro.Adf.NetUI.dll"),
-                    Path.Combine(path, "Garrotro.Adf.Business.Data.dll"),
-                    Path.Combine(path, "Garrotro.Adf.Business.UI.dll"),
                 });
 
                 compilerParameters.GenerateInMemory = true;

@@ -8,9 +8,7 @@ using System.Windows.Forms;
 using System.Collections.Specialized;
 using System.Runtime.Remoting;
 using Garrotro.Adf.CommandBars;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.Utility;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.Workflow;
 using Garrotro.Adf.Dialogs;
@@ -804,7 +802,7 @@ namespace Garrotro.Adf
 		/// </summary>
 		/// <param name="id">Вектор с значениями идентифицирующих столбцов.</param>
 		/// <returns>Элемент данных с указанным идентификатором.</returns>
-		public IDataItem GetByID (object[] id)
+		public IDataItem GetByID (params object[] id)
 		{
 			object[] args = new object[3];
 			// The id vector goes in the item slot, so the constructor resolves from the runtime
@@ -817,7 +815,7 @@ namespace Garrotro.Adf
 			return document;
 		}
 
-		public IDataItem GetInfoByID (object[] id)
+		public IDataItem GetInfoByID (params object[] id)
 		{
 			return new DataItemInfo (null, id, Guid);
 		}

@@ -4,7 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Garrotro.Adf.Properties;
 using Garrotro.Adf.UI;
-using Common = Garrotro.Adf.UI.Common;
+using Common = Garrotro.Adf.Common;
 
 namespace Garrotro.Adf
 {
@@ -194,6 +194,21 @@ namespace Garrotro.Adf
                 return SR.GetString("SqlError40");
 
             return ex.Message;
+        }
+
+        public bool AskQuestion(string questionText)
+        {
+            return UIService.Question(questionText) == DialogResult.Yes;
+        }
+
+        public bool AskQuestion(string questionText, string caption)
+        {
+            return AskQuestion(questionText, caption, MessageBoxDefaultButton.Button1);
+        }
+
+        public bool AskQuestion(string questionText, string caption, MessageBoxDefaultButton defaultButton)
+        {
+            return UI.MessageBox.Show(questionText, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, defaultButton) == DialogResult.Yes;
         }
 
         /// <summary>

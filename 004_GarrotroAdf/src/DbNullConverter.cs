@@ -8,7 +8,7 @@ namespace Garrotro.Adf
         /// Unboxing needs the exact boxed type: an int column read as long? throws
         /// InvalidCastException instead of converting.
         /// </summary>
-        public static T? GetValueOrNullSimpleType<T>(object value) where T : struct
+        public static T? GetValueOrNullSimpleType<T>(this object value) where T : struct
         {
             return value == DBNull.Value ? null : (T?) value;
         }

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Windows.Media;
 
 namespace Garrotro.Adf
 {
@@ -66,11 +65,6 @@ namespace Garrotro.Adf
         /// Tekst specjalny.
         /// </summary>
         string Text { get; set; }
-
-        /// <summary>
-        /// Obrazek skojarzony komenda.
-        /// </summary>
-        ImageSource ImageSource { get; }
 
         /// <summary>
         /// Flaga określająca czy komenda ma być zawszeaktywna (niezależnie od uprawnień użytkownika).

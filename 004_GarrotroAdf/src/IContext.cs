@@ -34,9 +34,11 @@ namespace Garrotro.Adf
 
         ICommand Command { get; }
 
+#if WPF
         /// <summary>
         /// Returns null when the key is absent or the value cannot be read as T.
         /// </summary>
         T? GetPresentationDefaultValueSimpleType<T>(string key) where T : struct;
+#endif
     }
 }

@@ -9,9 +9,7 @@ namespace Garrotro.Adf
 
     void NavigateTo(ILink link, bool openInNewWindow);
 
-    event NavigateEventHandler Navigate;
+    event Garrotro.Adf.UI.NavigateEventHandler Navigate;
   }
-
-  public delegate void NavigateEventHandler(object sender, NavigateEventArgs e);
 
 }

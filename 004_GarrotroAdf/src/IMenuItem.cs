@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Input;
 
 namespace Garrotro.Adf {
   using System;
@@ -26,13 +25,6 @@ namespace Garrotro.Adf {
     bool IsSeparator { get; }
 
     void AddChildMenuItem( IMenuItem menuItem );
-    
-    KeyGesture KeyGesture { get; }
-
-    /// <summary>
-    /// The WPF command that sits beside the Adf command for binding.
-    /// </summary>
-    System.Windows.Input.ICommand WpfCommand { get; }
 
     Guid Group { get; set; }
 

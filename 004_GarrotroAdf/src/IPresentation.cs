@@ -54,7 +54,6 @@ namespace Garrotro.Adf
 
     bool ContainsDocument(System.Guid value);
 
-    System.Windows.Controls.Control CreatePresentationWpfControl();
   }
 
   /// <summary>
@@ -71,6 +70,24 @@ namespace Garrotro.Adf
     Accept = 3,
     Reject = 4,
     Delete = 5,
-    CreateDocument = 6
+    CreateDocument = 6,
+    New = 7,
+    Update = 8,
+    Insert = 9,
+    Deleted = 10,
+    Changed = 11,
+    Field = 12,
+    Remove = 13,
+    GetByFileAs = 14,
+    Read = 15,
+    // Actions of user-defined commands (their ActionID).
+    KillObject = 16,
+    MakeClass = 17,
+    MakeLink = 18,
+    ShowLog = 19,
+    ShowReport = 20,
+    ShowForm = 21,
+    ShowDocument = 22,
+    _COUNT = 23
   }
 }

@@ -14,14 +14,16 @@ namespace Garrotro.Adf
     public enum ParameterType
     {
         DB = 0,
-        Code = 1
+        Code = 1,
+        Class = Code
     }
 
     #endregion
 
     /// <summary>
     /// The logged-in session: connection, user, flags that switch modules on or off, and global
-    /// parameters.
+    /// parameters. Members under WPF belong to the later (WPF-era) session, which nothing here
+    /// implements or calls.
     /// </summary>
     public interface ISession
     {
@@ -29,12 +31,14 @@ namespace Garrotro.Adf
 
         string ConnectionString { get; }
 
+#if WPF
         /// <summary>
         /// Null means the setting has not been defined.
         /// </summary>
         bool? GroupExpenditureTypes { get; }
 
         bool? ExpenditureEntryAdditionFieldsVisible { get; }
+#endif
 
         /// <summary>
         /// Opens a new connection on each call; the caller owns it and must dispose of it.
@@ -43,7 +47,9 @@ namespace Garrotro.Adf
 
         IUser User { get; }
 
+#if WPF
         bool ShowCourtModule { get; }
+#endif
         /// <summary>
         /// Jeśli true, system jest skonfigurowany tak żeby obsługiwać zlecenia, kreator zleceń
         /// ma zostać włączony. Jeśli false, system nie jest skonfigurowany do robienia zleceń,
@@ -51,12 +57,14 @@ namespace Garrotro.Adf
         /// </summary>
         bool? EnabledServiceRequest { get; set; }
 
+#if WPF
         bool ShouldShowFactures { get; }
 
         /// <summary>
         /// Odpowiada parametrowi #ASSET_DO_NOT_USE_SIDEBAR#, który określa czy pasek z bocznym menu ma być widoczny
         /// </summary>
         bool ShouldHideIssues { get; }
+#endif
 
         #endregion
 
@@ -70,11 +78,15 @@ namespace Garrotro.Adf
         /// </summary>
         object GetParameterValue(string groupName, string parameterName);
 
+#if WPF
         void RefreshGlobalParametersCache();
+#endif
 
+#if WPF
         // PUAKAC
         string AccessToken { get; }
         HostingMode HostingMode { get; }
+#endif
 
         #endregion
     }

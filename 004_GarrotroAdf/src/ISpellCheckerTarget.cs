@@ -6,5 +6,7 @@ namespace Garrotro.Adf
   public interface ISpellCheckerTarget
   {
     string TextData { get; set; }
+
+    System.Windows.Forms.TextDataFormat TextDataFormat { get; }
   }
 }

@@ -1,5 +1,4 @@
 using System;
-using DevExpress.Xpf.Ribbon;
 
 namespace Garrotro.Adf {
   using System.Collections.Generic;

@@ -1,12 +1,11 @@
 using System;
-using System.Windows.Input;
 
 namespace Garrotro.Adf {
   /// <summary>
   /// A toolbar button; CustomToolTipText applies only when UseCustomToolTipText is true.
   /// </summary>
   public interface IToolBarButton {
-    IContextMenu DropDownMenu { get; }
+    System.Windows.Forms.ContextMenu DropDownMenu { get; }
 
     ICommand AdfUiCommand { get; }
 
@@ -17,10 +16,6 @@ namespace Garrotro.Adf {
     string CustomToolTipText { get; set; }
 
     bool UseCustomToolTipText { get; set; }
-
-    KeyGesture KeyGesture { get; }
-
-    System.Windows.Input.ICommand WpfCommand { get; }
 
     /// <summary>
     /// Position in toolbar coordinates, used for example to place pop-ups.

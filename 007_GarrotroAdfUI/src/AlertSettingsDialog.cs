@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Garrotro.Adf.UI.Properties;
+using Garrotro.Adf.Properties;
 
 namespace Garrotro.Adf.UI
 {

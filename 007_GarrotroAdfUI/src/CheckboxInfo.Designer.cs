@@ -56,7 +56,7 @@ namespace Garrotro.Adf.UI
 			this.gridLayoutManager1.SetAlignment(this.pictureInfo, System.Drawing.ContentAlignment.BottomLeft);
 			this.pictureInfo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.gridLayoutManager1.SetColumnKey(this.pictureInfo, "columnDefinition2");
-			this.pictureInfo.Image = global::Garrotro.Adf.UI.Properties.Resources.badge_information_32;
+			this.pictureInfo.Image = global::Garrotro.Adf.Properties.Resources.badge_information_32;
 			this.pictureInfo.Location = new System.Drawing.Point(73, 11);
 			this.pictureInfo.Margin = new System.Windows.Forms.Padding(0);
 			this.pictureInfo.Name = "pictureInfo";

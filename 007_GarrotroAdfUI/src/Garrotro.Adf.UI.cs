@@ -30,7 +30,13 @@ namespace Garrotro.Adf.UI {
       /// <summary>Vertical panels.</summary>
       Vertical,
       /// <summary>Both.</summary>
-      Both
+      Both,
+      Fill = Both,
+      Full = Both,
+      Proportional = Both,
+      Horizontally = Horizontal,
+      Columns = Horizontal,
+      Resize = Horizontal
    }
 }
 
@@ -83,6 +89,7 @@ namespace Garrotro.Adf.UI.Wizard {
       /// The Close wizard action is performed.
       /// </summary>
       Close = 0x10,
+      Previous = Back,
       /// <summary>
       /// All wizard actions (Back, Next, Cancel, Finish and Close) are performed.
       /// </summary>

@@ -19,7 +19,7 @@ namespace Garrotro.Adf.UI
 		/// <summary>
 		/// The tooltip
 		/// </summary>
-		LabelTooltip toolTip;
+		CustomToolTip toolTip;
 
 		/// <summary>
 		/// The init delay
@@ -231,7 +231,7 @@ namespace Garrotro.Adf.UI
 			// mouse has left.
 			if (toolTip == null)
 			{
-				toolTip = new LabelTooltip(TipHeaderText, TipContentText, TipMaxWidth);
+				toolTip = new CustomToolTip(TipHeaderText, TipContentText, TipMaxWidth);
 			}
 			ShowToolTip();
 		}
@@ -297,7 +297,7 @@ namespace Garrotro.Adf.UI
 			this.gridLayoutManager1.SetAlignment(this.pictureInfo, System.Drawing.ContentAlignment.BottomLeft);
 			this.pictureInfo.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
 			this.gridLayoutManager1.SetColumnKey(this.pictureInfo, "columnDefinition2");
-			this.pictureInfo.Image = global::Garrotro.Adf.UI.Properties.Resources.badge_information_32;
+			this.pictureInfo.Image = global::Garrotro.Adf.Properties.Resources.badge_information_32;
 			this.pictureInfo.Location = new System.Drawing.Point(55, 4);
 			this.pictureInfo.Margin = new System.Windows.Forms.Padding(0, 0, 2, 0);
 			this.pictureInfo.Name = "pictureInfo";

@@ -28,6 +28,15 @@ namespace Garrotro.Adf.UI
       this.bottom = bottom;
     }
 
+    public Thickness(double all) : this((int)all)
+    {
+    }
+
+    public Thickness(double left, double top, double right, double bottom)
+      : this((int)left, (int)top, (int)right, (int)bottom)
+    {
+    }
+
     [Browsable(false)]
     public int Width
     {

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Garrotro.Adf.UI.Properties;
+using Garrotro.Adf.Properties;
 
 namespace Garrotro.Adf.UI
 {

@@ -8,7 +8,7 @@ namespace Garrotro.Adf.UI
     /// Browser control configured through Parameters: "external" names a type whose new instance
     /// becomes ObjectForScripting, and "uri" is navigated to when layout is initialized.
     /// </summary>
-    public class WebBrowserControl : WebBrowser
+    public class WebBrowserControl : System.Windows.Forms.WebBrowser
     {
         ParameterCollection _parameters;
 

@@ -172,8 +172,8 @@ namespace Garrotro.Adf.UI
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OptionDatePeriod));
-			this.calendarComboStart = new Janus.Windows.CalendarCombo.CalendarCombo();
-			this.calendarComboFinish = new Janus.Windows.CalendarCombo.CalendarCombo();
+			this.calendarComboStart = new CalendarCombo();
+			this.calendarComboFinish = new CalendarCombo();
 			this.label1 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
 			this.SuspendLayout();

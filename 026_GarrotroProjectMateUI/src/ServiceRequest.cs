@@ -1080,7 +1080,7 @@ namespace Garrotro.ProjectMate.UI
 
             // Alignment and text both test the same zero condition, so a planned value of zero
             // never reaches the division below.
-            PercentMH.TextAlignment = Convert.ToDecimal(manHourControl.Value) == (decimal)0 ? TextAlignment.Center : TextAlignment.Far;
+            PercentMH.TextAlignment = Convert.ToDecimal(manHourControl.Value) == (decimal)0 ? Janus.Windows.GridEX.TextAlignment.Center : Janus.Windows.GridEX.TextAlignment.Far;
             // Percent of planned man-hours already spent, e.g. actual 30 over planned 40 gives
             // 0.75, formatted "P" as "75.00 %" in the current culture; when the plan is zero the
             // ratio is not computed and the box shows the not-available text centered instead of a

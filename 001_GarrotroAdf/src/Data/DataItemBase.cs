@@ -7,10 +7,6 @@ using System.Resources;
 using System.ComponentModel;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Utility;
-using Garrotro.Adf.Controls;
-using Garrotro.Adf.UI.Windows.Forms;
-using Garrotro.Adf.UI.Windows.Forms.Toolbars;
 
 #endregion
 

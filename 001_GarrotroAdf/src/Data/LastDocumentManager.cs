@@ -300,7 +300,7 @@ namespace Garrotro.Adf.Data
             }
             finally
             {
-                if (lockTaken) Monitor.Exit(sync);
+                if (lockTaken) System.Threading.Monitor.Exit(sync);
             }
         }
         #endregion

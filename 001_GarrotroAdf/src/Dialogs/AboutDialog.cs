@@ -2,8 +2,8 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Garrotro.Adf.Schedule;
 using System.IO;
+using Garrotro.Adf.ProductKeyGenerator;
 
 namespace Garrotro.Adf.Dialogs
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Management;
 
 using Garrotro.Adf.UI;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.ProductKeyGenerator;
 using Garrotro.Adf.Properties;
 using Garrotro.Adf.ru.seltatia.www;

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.UI;
 
 namespace Garrotro.Adf.Dialogs
@@ -86,7 +85,7 @@ namespace Garrotro.Adf.Dialogs
 
             // A new thread does not pick up the culture set on the main thread, so it is set here
             // to make the resource strings match the application's language.
-            Thread.CurrentThread.CurrentUICulture = Common.Common.GetUICulture();
+            Thread.CurrentThread.CurrentUICulture = Common.GetUICulture();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
@@ -128,7 +127,7 @@ namespace Garrotro.Adf.Dialogs
                 // Invoke runs Close on the splash thread, because Stop is called from another
                 // thread.
                 Instance._forceClosing = true;
-                Instance.Invoke(new Action(Instance.Close));
+                Instance.Invoke(new System.Action(Instance.Close));
             }
         }
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Utility;
 using Garrotro.Adf.Security;
 using Garrotro.Adf.UI;
 

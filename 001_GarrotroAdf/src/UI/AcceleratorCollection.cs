@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Garrotro.Adf;
 using Garrotro.Adf.CommandBars;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.Properties;
 using MenuItem = Garrotro.Adf.CommandBars.MenuItem;
 

@@ -10,7 +10,7 @@ namespace Garrotro.Adf.UI
     /// Переопределённый дефолтный репортВьювер.
     /// Добавляет функцию вывода контекстного меню из мастер-ноды в дочерние элементы.
     /// </summary>
-    class AdvanceReportViewer : ReportViewer
+    class AdvanceReportViewer : Microsoft.Reporting.WinForms.ReportViewer
     {
         /// <summary>
         /// Поиск в дочерних элементах.

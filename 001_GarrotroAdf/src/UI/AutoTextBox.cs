@@ -5,6 +5,7 @@ using System.Resources;
 using System.Collections;
 
 using Garrotro.Adf.CommandBars;
+using ContextMenu = Garrotro.Adf.CommandBars.ContextMenu;
 
 
 namespace Garrotro.Adf.UI

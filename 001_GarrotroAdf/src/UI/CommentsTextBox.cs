@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Garrotro.Adf;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.CommandBars;
+using ContextMenu = Garrotro.Adf.CommandBars.ContextMenu;
 using Garrotro.Adf.UI.RichText;
 
 namespace Garrotro.Adf.UI

@@ -229,7 +229,7 @@ namespace Garrotro.Adf.UI
 
         #region IPresentationControl Members
 
-        public Garrotro.Adf.UI.Layout.Presentation Presentation
+        public Garrotro.Adf.UI.Presentation Presentation
         {
             set
             {

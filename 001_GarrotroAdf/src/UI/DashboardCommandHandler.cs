@@ -25,7 +25,7 @@ namespace Garrotro.Adf.UI
 			try 
 			{
 				// The grid view is read here but never used by the dashboard.
-				IGridView gridView = Owner.PresentationControl;
+				IGridView gridView = Owner.PresentationControl as IGridView;
 
 				CommandManager commandManager = Owner.CommandManager;
 				commandManager.EnableCommand(Commands.OpenID, false);

@@ -369,8 +369,8 @@ namespace Garrotro.Adf.UI
 
 					try
 					{
-						// Sets the flag only when the dirty-state check returns None.
-						if (frame.ValidateDirtyState() == DialogResult.None)
+						// Sets the flag only when the dirty-state check succeeds.
+						if (frame.ValidateDirtyState() == ValidationState.Success)
 						{
 							App.DocumentManager.SetDocumentFlag(
 								DataSource, (byte)e.Command.CommandID.ID);

@@ -6,8 +6,6 @@ namespace Garrotro.Adf.UI
 	using System.ComponentModel;
 	using System.Data;
 	using System.Windows.Forms;
-	using Garrotro.Adf.Common.Plugins;
-	using Garrotro.Adf.Common;
 	using Garrotro.Adf.CommandBars;
 	using Garrotro.Adf.Data;
 	using Garrotro.Adf.Properties;

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Garrotro.Adf.UI;
-using Garrotro.Adf.UI.Events;
-using Garrotro.Adf.UI.Controls;
 using Garrotro.Adf.UI.Layout;
 using Janus.Windows.GridEX;
 using Garrotro.Adf.UI.BasicControl;

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Language;
 using Garrotro.Adf.UI.ToolBar;
 using MenuItem=Garrotro.Adf.CommandBars.MenuItem;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 
-using Garrotro.Adf.Service;
 using Garrotro.Adf.UI.BasicControl;
 
 namespace Garrotro.Adf.UI

@@ -11,10 +11,8 @@ using Janus.Windows.GridEX;
 using Garrotro.Adf.Data;
 using Janus.Windows.Schedule;
 using Garrotro.Adf.UI.BasicControl;
-using Garrotro.Atk.Web.Services;
 using Garrotro.Adf.Services;
 using Garrotro.Adf.CommandBars;
-using System.Web.Services.Descriptions;
 
 namespace Garrotro.Adf.UI
 {

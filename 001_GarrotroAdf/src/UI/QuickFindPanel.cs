@@ -376,7 +376,7 @@ namespace Garrotro.Adf.UI
 
         private void ResetAutoComplete()
         {
-            textFind.AutoCompleteMode = AutoCompleteMode.None;
+            textFind.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.None;
         }
 
         /// <summary>
@@ -398,7 +398,7 @@ namespace Garrotro.Adf.UI
 
                 textFind.AutoCompleteSource = AutoCompleteSource.CustomSource;
                 textFind.AutoCompleteCustomSource = autoCompleteCollection;
-                textFind.AutoCompleteMode = AutoCompleteMode.Suggest;
+                textFind.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest;
 
                 _dataLoaded = true;
             }

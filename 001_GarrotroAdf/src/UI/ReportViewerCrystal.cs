@@ -5,8 +5,6 @@ using Garrotro.Adf.UI.Layout;
 using Garrotro.Adf.CommandBars;
 using System.Resources;
 using System;
-using Garrotro.Adf.Common;
-using Garrotro.Adf.Common.Printing;
 
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;

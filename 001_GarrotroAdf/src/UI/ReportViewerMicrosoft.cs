@@ -5,6 +5,7 @@ using System.Data;
 using Microsoft.Reporting.WinForms;
 using DataTable = System.Data.DataTable;
 using DataSet = System.Data.DataSet;
+using StandardCommandID = Garrotro.Adf.CommandBars.StandardCommandID;
 namespace Garrotro.Adf.UI
 {
 	/// <summary>

@@ -6,7 +6,6 @@ using Garrotro.Adf.UI.Layout;
 using System.ComponentModel;
 using Garrotro.Adf.UI.BasicControl;
 
-using Garrotro.Adf.UI.Forms;
 using Garrotro.Adf.CommandBars;
 using Janus.Windows.UI.Dock;
 using Janus.Windows.GridEX;

@@ -124,7 +124,7 @@ namespace Garrotro.Adf.CommandBars
 			this.Add(new Command(Keys.None, StandardImageIndex.Tools, Commands.OptionsID));
 			this.Add(new Command(Keys.None, StandardImageIndex.Lock, Commands.ChangePasswordID));
 			this.Add(new Command(Keys.None, StandardImageIndex.None, Commands.SynchronizeID));
-			this.Add(new Command(Keys.None, Properties.Resources.Calendar, Commands.EmployeeCalendarID));
+			this.Add(new Command(Keys.None, Properties.Resources.CalendarImage, Commands.EmployeeCalendarID));
 
 			this.Add(new Command(Keys.None, StandardImageIndex.None, Commands.WindowID));
 			this.Add(new Command(Keys.None, StandardImageIndex.None, Commands.RestoreID));

@@ -105,6 +105,10 @@ namespace Garrotro.Adf.CommandBars
             // This blocks until the menu closes. Unless the flags say otherwise, the chosen item
             // is reported to the control's window as a command message. The return value is not
             // used.
+            // Without user32 (Mono) the menu is shown by WinForms at the same place, without the
+            // flags.
+            try
+            {
             TrackPopupMenuEx(
                 new HandleRef( this, this.Handle ),
                 (int)flags,
@@ -112,6 +116,11 @@ namespace Garrotro.Adf.CommandBars
                 point.Y,
                 new HandleRef( control, control.Handle ),
                 IntPtr.Zero );
+            }
+            catch (EntryPointNotFoundException)
+            {
+                base.Show( control, control.PointToClient( point ) );
+            }
         }
         /// <summary>
         /// Shows the shortcut menu at the current mouse position.

@@ -619,8 +619,9 @@ namespace Garrotro.Adf.CommandBars
                 int state = 0;
 
                 // The API result is ignored. If the call fails, state stays 0 and the menu is
-                // treated as not flat.
-                SystemParametersInfo(SPI_GETFLATMENU, 0, ref state, 0);
+                // treated as not flat; without user32 (Mono) it throws and the menu is not flat.
+                try { SystemParametersInfo(SPI_GETFLATMENU, 0, ref state, 0); }
+                catch (EntryPointNotFoundException) { }
 
                 return state != 0;
             }

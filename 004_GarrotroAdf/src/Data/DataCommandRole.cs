@@ -44,6 +44,13 @@ namespace Garrotro.Adf.Data
 		/// <summary>
 		/// сценарий получения краткой информации об объекте
 		/// </summary>
-		Info
+		Info,
+		// Names the framework's callers use for the roles above.
+		New = Initialize,
+		Select = Retrieve,
+		List = Browse,
+		FlagUpdate = UpdateFlag,
+		SetFlag = UpdateFlag,
+		SetState = ChangeState
 	}
 }

@@ -1,5 +1,4 @@
 using System.Xml;
-using Garrotro.Adf.Web.Services;
 using Microsoft.Web.Services3.Design;
 using Microsoft.Web.Services3.Security.Tokens;
 

@@ -11,7 +11,6 @@ using System.IO;
 using System.Web.Services.Protocols;
 using Microsoft.Web.Services3;
 using Microsoft.Web.Services3.Design;
-using Microsoft.Web.Services3.Messaging;
 using Microsoft.Web.Services3.Security.Tokens;
 using System.IO.Compression;
 

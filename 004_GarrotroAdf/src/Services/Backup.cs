@@ -28,9 +28,7 @@ namespace Garrotro.Adf.Services
     public interface IFormLayoutService
     {
         void LoadLayout(Garrotro.Adf.UI.ModalDialog dialog);
-        void LoadLayout(Garrotro.Adf.UI.WPF.IModalDialog dialog);
         void SaveLayout(Garrotro.Adf.UI.ModalDialog dialog);
-        void SaveLayout(Garrotro.Adf.UI.WPF.IModalDialog dialog);
     }
 
     public interface IMessageBoxService
@@ -55,6 +53,6 @@ namespace Garrotro.Adf.Services
         /// Omitting the interval passes a null TimeSpan?, so the timer is created without an
         /// interval.
         /// </summary>
-        Garrotro.Adf.Services.ITimerAdapter CreateSingleRunTimer(TimeSpan? interval = new TimeSpan?());
+        Garrotro.Adf.ITimerAdapter CreateSingleRunTimer(TimeSpan? interval = new TimeSpan?());
     }
 }

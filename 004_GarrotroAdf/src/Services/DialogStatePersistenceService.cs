@@ -1,5 +1,4 @@
 using System;
-using Garrotro.Adf.Services.StatePersistenceService;
 
 namespace Garrotro.Adf.Services
 {

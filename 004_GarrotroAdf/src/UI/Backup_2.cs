@@ -87,7 +87,25 @@ namespace Garrotro.Adf.UI
         WonderButtonNormalForeColor = 6,
         WonderButtonNormalGradientColor = 5,
         WonderButtonPushedBackColor = 10,
-        WonderButtonPushedGradientColor = 11
+        WonderButtonPushedGradientColor = 11,
+        ButtonHighlight = 61,
+        ButtonShadow = 62,
+        CaptionInactive = 63,
+        Control = 64,
+        GradientActiveCaption = 65,
+        GradientInactiveCaption = 66,
+        InfoBack = 67,
+        Line = 68,
+        ChartHeadersBack = 69,
+        ChartHeadersFore = 70,
+        HeaderBack = 71,
+        HeaderLine = 72,
+        ListBorder = 73,
+        ControlBorder = 74,
+        MessagingGradientStart = 75,
+        MessagingGradientEnd = 76,
+        MessagingRowSeparator = 77,
+        ToolbarLoginBackground = 78
     }
 
     public enum FontIndex
@@ -99,7 +117,8 @@ namespace Garrotro.Adf.UI
         DefaultFont,
         WonderButtonFont,
         HeaderFont,
-        LinkFont
+        LinkFont,
+        MenuFont
     }
 
     public interface IAutoCompleteStorage
@@ -147,11 +166,19 @@ namespace Garrotro.Adf.UI
         void ShowEditor(IWin32Window owner);
     }
 
+    /// <summary>
+    /// The frame window as the framework's callers use it; the members under WPF belong to the
+    /// WPF-era frame windows, which the WinForms implementers (FrameWindowBase, ToDoGadget) do
+    /// not have.
+    /// </summary>
     public interface IFrameWindow : ICommandManagerTarget, IWin32Window
     {
+#if WPF
         bool CanExecuteAction();
+#endif
         bool CanExecuteCommand(CommandID commandId);
         bool CanExecuteCommand(string commandName);
+#if WPF
         void Close();
         /// <summary>
         /// The force overload exists alongside plain Close so that closing can go ahead without the
@@ -159,9 +186,11 @@ namespace Garrotro.Adf.UI
         /// </summary>
         void Close(bool force);
         void DoRefresh();
+#endif
         bool ExecuteCommand(string commandName);
         bool ExecuteCommand(CommandID commandId);
         bool IsWindowKey(Keys keyData);
+#if WPF
         void SetDataItem(IDataItem dataItem);
         void ShowHelp();
         void UpdateUI();
@@ -175,15 +204,19 @@ namespace Garrotro.Adf.UI
         IPresentation ActivePresentation { get; }
 
         ICommandManager CommandManager { get; }
+#endif
 
         IDataItem DataItem { get; }
 
+#if WPF
         bool HasMenu { get; }
 
         bool IsDisposed { get; }
+#endif
 
         bool IsDisposing { get; }
 
+#if WPF
         bool IsHandleCreated { get; }
 
         bool IsMinimized { get; }
@@ -199,17 +232,21 @@ namespace Garrotro.Adf.UI
         bool LockRefresh { get; set; }
 
         ILinkManager LinkManager { get; }
+#endif
 
         System.Drawing.Point Location { get; }
 
+#if WPF
         List<IMenuItem> MenuItems { get; }
+#endif
 
-        IPresentationControlBase PresentationControl { get; }
+        System.Windows.Forms.Control PresentationControl { get; }
 
         string PresentationName { get; }
 
         IDataItem PrimarySelection { get; }
 
+#if WPF
         IToolBar SideToolBar { get; }
 
         IToolBar ToolBar { get; }
@@ -217,6 +254,7 @@ namespace Garrotro.Adf.UI
         bool Visible { get; set; }
 
         IWindowClass WindowClass { get; }
+#endif
     }
 
     public interface IPersistLayout
@@ -259,22 +297,6 @@ namespace Garrotro.Adf.UI
         event EventHandler RequireRecursiveLayout;
     }
 
-    public interface IUIService
-    {
-        void HideRevocableError();
-        System.Windows.Forms.DialogResult Question(string text);
-        System.Windows.Forms.DialogResult Question(string text, MessageBoxDefaultButton defaultButton);
-        System.Windows.Forms.DialogResult Question(string text, MessageBoxButtons buttons);
-        System.Windows.Forms.DialogResult Question(string text, MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton);
-        void ShowError(string message);
-        System.Windows.Forms.DialogResult ShowMessage(MessageBoxParameters p);
-        void ShowMessage(string text);
-        /// <summary>
-        /// Revocable errors stay until HideRevocableError is called; activeForm may be null.
-        /// </summary>
-        void ShowRevocableError(string message, IWin32Window activeForm = null);
-    }
-
     /// <summary>
     /// Flags lets values be combined; None is zero, so it means no flag is set.
     /// </summary>
@@ -313,13 +335,4 @@ namespace Garrotro.Adf.UI
         True = 1
     }
 
-    public enum UnitType
-    {
-        /// <summary>
-        /// Auto is zero and is the default for an unset UnitType.
-        /// </summary>
-        Auto,
-        Percent,
-        Pixel
-    }
 }

@@ -13,8 +13,10 @@ namespace Garrotro.Adf.UI
 		{
 		}
 
+#if WPF
 		protected override void OnValidate(System.Windows.FrameworkElement control)
 		{
 		}
+#endif
 	}
 }

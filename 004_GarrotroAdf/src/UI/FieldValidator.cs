@@ -1,6 +1,8 @@
 using System.Windows.Forms;
 using System.Xml;
+#if WPF
 using System.Windows;
+#endif
 
 namespace Garrotro.Adf.UI
 {
@@ -42,13 +44,17 @@ namespace Garrotro.Adf.UI
 			this.OnValidate(control);
 		}
 
+#if WPF
 		internal void InvokeValidate(FrameworkElement control)
 		{
 			this.OnValidate(control);
 		}
+#endif
 
 		protected abstract void OnValidate(Control control);
+#if WPF
 		protected abstract void OnValidate(FrameworkElement control);
+#endif
 
 		public override string ToString()
 		{

@@ -3,8 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
+#if WPF
 using System.Windows;
+#endif
+#if WPF
 using System.Windows.Media;
+#endif
 
 namespace Garrotro.Adf.UI
 {
@@ -79,6 +83,7 @@ namespace Garrotro.Adf.UI
 			}
 		}
 
+#if WPF
 		public void Validate(FrameworkElement control)
 		{
 			int count = this.Validators.Count;
@@ -100,6 +105,7 @@ namespace Garrotro.Adf.UI
 				}
 			}
 		}
+#endif
 
 		private static Control FindControl(ICollection controls, string controlName)
 		{
@@ -121,6 +127,7 @@ namespace Garrotro.Adf.UI
 			return null;
 		}
 
+#if WPF
 		private static FrameworkElement FindControl(FrameworkElement parent, string name)
 		{
 			Stack<FrameworkElement> stack = new Stack<FrameworkElement>();
@@ -144,5 +151,6 @@ namespace Garrotro.Adf.UI
 			}
 			return null;
 		}
+#endif
 	}
 }

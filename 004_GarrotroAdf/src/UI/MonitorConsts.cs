@@ -14,7 +14,16 @@ namespace Garrotro.Adf.UI
 			NativeMethods.MonitorEnumProc callback = new NativeMethods.MonitorEnumProc(this.EnumMonitors);
 			// Null device context and null clip rectangle enumerate every display monitor, in the
 			// order the system reports them.
-			NativeMethods.EnumDisplayMonitors(IntPtr.Zero, IntPtr.Zero, callback, IntPtr.Zero);
+			try
+			{
+				NativeMethods.EnumDisplayMonitors(IntPtr.Zero, IntPtr.Zero, callback, IntPtr.Zero);
+			}
+			catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+			{
+				// No user32 (Mono): the screens come from WinForms.
+				foreach (System.Windows.Forms.Screen screen in System.Windows.Forms.Screen.AllScreens)
+					this.monitors.Add(new Monitor(screen));
+			}
 		}
 
 		/// <summary>

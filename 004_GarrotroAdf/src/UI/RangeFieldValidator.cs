@@ -2,7 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 using System.ComponentModel;
+#if WPF
 using System.Windows;
+#endif
 
 namespace Garrotro.Adf.UI
 {
@@ -137,6 +139,7 @@ namespace Garrotro.Adf.UI
 			}
 		}
 
+#if WPF
 		/// <summary>
 		/// Same rules as the Windows Forms overload; keep the two in step.
 		/// </summary>
@@ -169,6 +172,7 @@ namespace Garrotro.Adf.UI
 				}
 			}
 		}
+#endif
 		
 		public override string ToString()
 		{

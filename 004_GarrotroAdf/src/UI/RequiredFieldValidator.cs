@@ -2,7 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 using System.ComponentModel;
+#if WPF
 using System.Windows;
+#endif
 
 
 namespace Garrotro.Adf.UI
@@ -49,6 +51,7 @@ namespace Garrotro.Adf.UI
 			}
 		}
 
+#if WPF
 		/// <summary>
 		/// Same rules as the Windows Forms overload; keep the two in step.
 		/// </summary>
@@ -73,6 +76,7 @@ namespace Garrotro.Adf.UI
 				ValidateStringValue((string)pd.GetValue(control));
 			}
 		}
+#endif
 		
 		private void ValidateStringValue( string value )
 		{

@@ -26,6 +26,11 @@ namespace Garrotro.Adf.UI
 
         #region ISpellCheckerTarget 成员
 
+        TextDataFormat ISpellCheckerTarget.TextDataFormat
+        {
+            get { return TextDataFormat.Text; }
+        }
+
         string ISpellCheckerTarget.TextData
         {
             get

@@ -90,6 +90,14 @@ namespace Garrotro.Adf.UI {
             return false;
         }
 
+        public static explicit operator Length(int value) {
+            return new Length(value);
+        }
+
+        public static implicit operator double(Length value) {
+            return value.Value;
+        }
+
         public override int GetHashCode() {
             // The value is truncated, so Pixel 2.3 and Pixel 2.9 share the hash 2 + 2 = 4; equal
             // lengths still hash the same.

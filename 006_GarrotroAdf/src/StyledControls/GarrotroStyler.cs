@@ -54,7 +54,14 @@ namespace Garrotro.Adf.StyledControls
             /// <summary>
             /// Square button
             /// </summary>
-            Square
+            Square,
+
+            /// <summary>
+            /// Named looks that other screens select; Apply leaves the control unchanged for them.
+            /// </summary>
+            Blue, Borland, ClassicRed, Custom, DBC, Default, Flat, Green, Grid, Normal, Office,
+            Office2003, Office2007, Outlook, Plain, ProjectMate, Secondary, Standard, StandardGrey,
+            StyleReadOnly, System, VS2005, Windows, WindowsXP, ВПриложении
         }
 
         /// <summary>

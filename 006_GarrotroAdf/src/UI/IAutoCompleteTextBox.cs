@@ -24,7 +24,7 @@ namespace Garrotro.Adf.UI
         /// <summary>
         /// Gets or sets a value indicating the Auto-text mode.  Refer to MSDN for more information.
         /// </summary>
-        AutoCompleteMode AutoCompleteMode { get; set; }
+        System.Windows.Forms.AutoCompleteMode AutoCompleteMode { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating the source that will be used for auto-complete text.

@@ -26,6 +26,7 @@ namespace Garrotro.Adf.UI.RichText
 		private ControlTheme theme;
 		private int freezeCount;
 		private bool detectObjects = true;
+		private bool noOle;
 
 		[DllImport("user32.dll")]
 		private static extern int SendMessage(IntPtr hWnd, int message, 
@@ -125,8 +126,17 @@ namespace Garrotro.Adf.UI.RichText
 			{
 				throw new InvalidOperationException("handle not created");
 			}
+			if (noOle)
+				return;
 			IntPtr ptr = IntPtr.Zero;
 			SendMessage(Handle, EM_GETOLEINTERFACE, IntPtr.Zero, out ptr); 
+			// A window without OLE support (Mono's) answers no interface; objects are then kept
+			// as text runs by RichEditOle alone.
+			if (ptr == IntPtr.Zero)
+			{
+				noOle = true;
+				return;
+			}
 			// GetObjectForIUnknown adds its own reference, so the raw pointer's reference from the
 			// message is released on the next line to keep the count balanced.
 			oleInterface = Marshal.GetObjectForIUnknown(ptr);
@@ -176,6 +186,8 @@ namespace Garrotro.Adf.UI.RichText
 				if (document == null)
 				{
 					EnsureOleInterface();
+					if (oleInterface == null)
+						return null;
 					document = new Garrotro.Adf.UI.RichText.TextObjectModel.TextDocument((TextObjectModel.ITextDocument)oleInterface);
 				}
 				return document;
@@ -194,8 +206,7 @@ namespace Garrotro.Adf.UI.RichText
 				if (richEditOle == null)
 				{
 					EnsureOleInterface();
-					if (oleInterface != null) 
-					    richEditOle = new RichEditOle((IRichEditOle)oleInterface, this);
+					richEditOle = new RichEditOle((IRichEditOle)oleInterface, this);
 				}
 				return richEditOle;
 			}
@@ -567,6 +578,8 @@ namespace Garrotro.Adf.UI.RichText
 		/// </summary>
 		public object ObjectFromPoint(Point point)
 		{
+			if (Document == null)
+				return null;
 			TextObjectModel.TextRange range = Document.RangeFromPoint(point);
 			if (range != null)
 			{
@@ -595,6 +608,8 @@ namespace Garrotro.Adf.UI.RichText
 
 		private HitTestResult HitTestInternal(Point point)
 		{
+			if (Document == null)
+				return HitTestResult.None;
 			TextObjectModel.TextRange range = Document.RangeFromPoint(point);
 		
 			if (range != null)

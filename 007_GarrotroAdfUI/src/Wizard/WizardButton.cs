@@ -32,23 +32,23 @@ namespace Garrotro.Adf.UI.Wizard
                     switch (value)
                     {
                         case WizardAction.Next:
-                            Text = UI.Properties.Resources.Next;
+                            Text = Garrotro.Adf.Properties.Resources.Next;
                             break;
                         case WizardAction.Back:
-                            Text = UI.Properties.Resources.Back;
+                            Text = Garrotro.Adf.Properties.Resources.Back;
                             break;
                         // The combined Back and Next value gets no caption, so the existing text
                         // stays.
                         case WizardAction.Back | WizardAction.Next:
                             break;
                         case WizardAction.Cancel:
-                            Text = UI.Properties.Resources.Cancel;
+                            Text = Garrotro.Adf.Properties.Resources.Cancel;
                             break;
                         case WizardAction.Close:
-                            Text = UI.Properties.Resources.Close;
+                            Text = Garrotro.Adf.Properties.Resources.Close;
                             break;
                         case WizardAction.Finish:
-                            Text = UI.Properties.Resources.Finish;
+                            Text = Garrotro.Adf.Properties.Resources.Finish;
                             break;
                     }
                 }

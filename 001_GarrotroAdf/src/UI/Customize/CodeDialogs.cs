@@ -6,8 +6,6 @@ using Garrotro.Adf.UI.Layout;
 using Garrotro.Adf.UI.BasicControl;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI.Dock;
-using Garrotro.Adf.UI.GridEX;
-using Garrotro.Adf.NetUI;
 
 namespace Garrotro.Adf.UI.Customize
 {

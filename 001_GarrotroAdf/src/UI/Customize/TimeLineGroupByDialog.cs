@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Janus.Windows.TimeLine;
 
 namespace Garrotro.Adf.UI.Customize
 {

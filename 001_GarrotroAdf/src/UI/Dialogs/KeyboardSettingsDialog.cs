@@ -302,7 +302,7 @@ namespace Garrotro.Adf.UI.Dialogs
         {
             try
             {
-                AppContext.SaveShortcuts();
+                Garrotro.Adf.AppContext.SaveShortcuts();
             }
             catch (Exception ex)
             {

@@ -114,7 +114,7 @@ namespace Garrotro.Adf.UI.Dialogs
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpenAttachmentDialog));
             this.button1 = new Garrotro.Adf.UI.BasicControl.ButtonEx();
-            this.pictureBox1 = new Garrotro.Adf.UI.Dialogs.SystemIcon();
+            this.pictureBox1 = new Garrotro.Adf.UI.SystemIcon();
             this.label1 = new System.Windows.Forms.Label();
             this.labelAttachment = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
@@ -138,7 +138,7 @@ namespace Garrotro.Adf.UI.Dialogs
             // 
             // pictureBox1
             // 
-            this.pictureBox1.IconType = Garrotro.Adf.UI.Dialogs.IconType.Message;
+            this.pictureBox1.IconType = Garrotro.Adf.UI.IconType.Message;
             resources.ApplyResources(this.pictureBox1, "pictureBox1");
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.TabStop = false;

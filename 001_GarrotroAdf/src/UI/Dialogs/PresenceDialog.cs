@@ -147,7 +147,7 @@ namespace Garrotro.Adf.UI.Dialogs
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PresenceDialog));
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
-            this.presenceControl = new Garrotro.Adf.UI.Dialogs.PresenceControl();
+            this.presenceControl = new Garrotro.Adf.UI.PresenceControl();
             this.SuspendLayout();
             // 
             // toolStrip1

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Xml;
+using Garrotro.Adf.CommandBars;
 
 namespace Garrotro.Adf.UI.InfoPanel
 {

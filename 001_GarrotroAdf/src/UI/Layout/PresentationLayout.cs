@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Janus.Windows.CalendarCombo;
 using Garrotro.Adf.Xml;
-using Garrotro.Adf.Layout;
 
 //****************************************************
 // Disable missing comments warning for this file

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Garrotro.Adf;
 using Garrotro.Adf.Data;
 using System.Globalization;
-using Garrotro.Adf.Server;
 
 namespace Garrotro.Adf.UI.Reminder
 {

@@ -48,7 +48,7 @@ namespace Garrotro.Adf.UI.Reminder {
                 // without any message.
                 if(!String.IsNullOrEmpty(file) && File.Exists(file))
                 {
-                    PlaySound(file, IntPtr.Zero, PlaySoundFlags.SndAsync);
+                    PlaySoundGuarded(file);
                 }
             }
         }
@@ -57,7 +57,15 @@ namespace Garrotro.Adf.UI.Reminder {
         /// <param name="file">Имя файла.</param>
         public static void PlayAlertSound(string file) {
             if (File.Exists(file)) {
+                PlaySoundGuarded(file);
+            }
+        }
+
+        /// <summary>Without winmm (Mono) the sound is not played.</summary>
+        static void PlaySoundGuarded(string file) {
+            try {
                 PlaySound(file, IntPtr.Zero, PlaySoundFlags.SndAsync);
+            } catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) {
             }
         }
 

@@ -58,7 +58,7 @@ namespace Garrotro.Adf.UI.BasicControl
                     // of any of its direct sub-conditions.
                     if ( column == RootTable.FilterCondition.FilterCondition.Column || FindColumnInFilterConditions( column ) )
                     {
-                        content = column.Caption + "\n" + string.Format( StyledControls.Properties.Resources.FilterApplied, "\n" );
+                        content = column.Caption + "\n" + string.Format( Garrotro.Adf.Properties.Resources.FilterApplied, "\n" );
                         // Clears the filtered column's own header tooltip so it does not show
                         // alongside this one.
                         column.HeaderToolTip = null;

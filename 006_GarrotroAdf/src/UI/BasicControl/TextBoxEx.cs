@@ -95,7 +95,7 @@ namespace Garrotro.Adf.UI.BasicControl
         /// Gets or sets the auto complete mode.
         /// </summary>
         /// <value>One of the <see cref="T:System.Windows.Forms.AutoCompleteMode"/> values.</value>
-		AutoCompleteMode IAutoCompleteTextBox.AutoCompleteMode
+		System.Windows.Forms.AutoCompleteMode IAutoCompleteTextBox.AutoCompleteMode
         {
             get
             {

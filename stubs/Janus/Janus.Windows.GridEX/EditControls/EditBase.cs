@@ -66,6 +66,14 @@ namespace Janus.Windows.GridEX.EditControls
 
 		public void SelectAll() { TextBox.SelectAll(); }
 
+		public void Select(int start, int length) { TextBox.Select(start, length); }
+
+		public void Cut() { TextBox.Cut(); }
+
+		public void Copy() { TextBox.Copy(); }
+
+		public void Paste() { TextBox.Paste(); }
+
 		public bool WordWrap
 		{
 			get { return TextBox.WordWrap; }

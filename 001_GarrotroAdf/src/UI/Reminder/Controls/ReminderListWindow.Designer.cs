@@ -74,6 +74,14 @@ namespace Garrotro.Adf.UI.Reminder.Controls
             // tableLayoutPanelReminderList
             // 
             resources.ApplyResources(this.tableLayoutPanelReminderList, "tableLayoutPanelReminderList");
+            // Row 0 (the grid) and column 0 take the free space; the buttons keep their own size.
+            this.tableLayoutPanelReminderList.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanelReminderList.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanelReminderList.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanelReminderList.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanelReminderList.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanelReminderList.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanelReminderList.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanelReminderList.Controls.Add(this.buttonAdd, 1, 1);
             this.tableLayoutPanelReminderList.Controls.Add(this.buttonEdit, 2, 1);
             this.tableLayoutPanelReminderList.Controls.Add(this.buttonOK, 0, 1);

@@ -7,6 +7,7 @@ using Garrotro.Adf.Properties;
 using Garrotro.Adf.UI.BasicControl;
 using Janus.Windows.GridEX;
 using MenuItem = Garrotro.Adf.CommandBars.MenuItem;
+using ContextMenu = Garrotro.Adf.CommandBars.ContextMenu;
 
 namespace Garrotro.Adf.UI.Reminder.Controls
 {

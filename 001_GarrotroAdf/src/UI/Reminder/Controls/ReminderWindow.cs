@@ -19,7 +19,7 @@ namespace Garrotro.Adf.UI.Reminder.Controls
         /// <summary>
         /// Gets or sets a reference to a reminder.
         /// </summary>
-        public Adf.Reminder Reminder
+        public Garrotro.Adf.UI.Reminder.Reminder Reminder
         {
             get;
             set;

@@ -1,0 +1,4 @@
+namespace Garrotro.Adf.CommandBars
+{
+	public delegate void CommandEventHandler(object sender, CommandEventArgs e);
+}

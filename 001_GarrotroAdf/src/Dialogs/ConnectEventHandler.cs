@@ -1,0 +1,4 @@
+namespace Garrotro.Adf.Dialogs
+{
+	public delegate void ConnectEventHandler(object sender, ConnectEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Garrotro.Adf
+{
+	public delegate void DocumentOperationEventHandler(object sender, DocumentOperationEventArgs e);
+}

@@ -1,0 +1,10 @@
+namespace Garrotro.Adf
+{
+	public enum JobStatus
+	{
+		InProgress,
+		Completed,
+		Canceled,
+		Error
+	}
+}

@@ -1,0 +1,9 @@
+namespace Garrotro.Adf.Logging
+{
+	public enum LogLevel
+	{
+		Info,
+		Warning,
+		Error
+	}
+}

@@ -1,0 +1,10 @@
+namespace Garrotro.Adf.ProductKeyGenerator
+{
+	public enum SerialNumberType
+	{
+		None,
+		Trial,
+		Permanent,
+		OldKey
+	}
+}

@@ -1,0 +1,4 @@
+namespace Garrotro.Adf
+{
+	public delegate void SynchronizeJob(object argument);
+}

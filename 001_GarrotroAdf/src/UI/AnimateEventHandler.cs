@@ -1,0 +1,3 @@
+namespace Garrotro.Adf.UI {
+	public delegate void AnimateEventHandler(object sender, AnimateEventArgs e);
+}

@@ -1,0 +1,173 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Garrotro.Adf.Data;
+using Garrotro.Adf.UI.Dialogs;
+
+namespace Garrotro.Adf.UI
+{
+	/// <summary>
+	/// An attachment of a document: a file kept in the database (adfAttachmentGet,
+	/// adfAttachmentDataGet, adfAttachmentDataUpdate) or a link to another document.
+	/// </summary>
+	public class Attachment
+	{
+		private readonly int attachmentId;
+		private readonly string name;
+		private readonly AttachmentType attachmentType;
+		private readonly DocumentRecord documentRecord;
+
+		public Attachment(int attachmentId, string name, AttachmentType attachmentType, DocumentRecord documentRecord)
+		{
+			this.attachmentId = attachmentId;
+			this.name = name;
+			this.attachmentType = attachmentType;
+			this.documentRecord = documentRecord;
+		}
+
+		public int AttachmentId
+		{
+			get { return attachmentId; }
+		}
+
+		public string Name
+		{
+			get { return name; }
+		}
+
+		public AttachmentType AttachmentType
+		{
+			get { return attachmentType; }
+		}
+
+		/// <summary>
+		/// The linked document of a Document attachment.
+		/// </summary>
+		public DocumentRecord DocumentRecord
+		{
+			get { return documentRecord; }
+		}
+
+		public override string ToString()
+		{
+			return name;
+		}
+
+		/// <summary>
+		/// Reads the attachment with the ID (columns ID, Name, Type, Class, DocumentID).
+		/// </summary>
+		public static Attachment Load(int id)
+		{
+			using (AdfConnection connection = App.Session.CreateConnection())
+			{
+				connection.Open();
+				using (AdfCommand command = App.DataManager.GetCommand("adfAttachmentGet"))
+				{
+					command.Parameters["@ID"].Value = id;
+					command.Connection = connection;
+					using (AdfDataReader reader = command.ExecuteReader())
+					{
+						if (!reader.Read())
+						{
+							throw new ArgumentException(Properties.Resources.CannotRetrieveDocument);
+						}
+						AttachmentType type = (AttachmentType)Convert.ToInt32(reader["Type"]);
+						DocumentRecord record = null;
+						if (type == AttachmentType.Document)
+						{
+							record = DocumentRecord.Load(Convert.ToInt16(reader["Class"]), Convert.ToInt32(reader["DocumentID"]));
+						}
+						return new Attachment(id, Convert.ToString(reader["Name"]), type, record);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Opens the attachment with the ID: a linked document in its window, a file in the
+		/// program the system uses for it. Interactively the user may save the file instead.
+		/// </summary>
+		public static void Open(int id, bool interactive)
+		{
+			Attachment attachment = Load(id);
+			if (attachment.AttachmentType == AttachmentType.Document)
+			{
+				IDataItem item = App.DocumentManager.Documents[attachment.DocumentRecord.Class].GetByID(new object[] { attachment.DocumentRecord.ID });
+				App.WindowManager.Open(item, null);
+				return;
+			}
+			if (interactive)
+			{
+				using (OpenAttachmentDialog dialog = new OpenAttachmentDialog())
+				{
+					dialog.Attachment = attachment;
+					if (dialog.ShowDialog(App.Context.MainForm) != DialogResult.Yes)
+					{
+						return;
+					}
+				}
+			}
+			attachment.Open();
+		}
+
+		/// <summary>
+		/// Writes the file to a temporary folder and opens it; returns its path, or an empty
+		/// string when there is no file.
+		/// </summary>
+		public string Open()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(folder);
+			string path = Path.Combine(folder, Path.GetFileName(name));
+			if (!Retrieve(path))
+			{
+				return string.Empty;
+			}
+			Process.Start(path);
+			return path;
+		}
+
+		/// <summary>
+		/// Writes the file to fileName; false when the attachment holds no data.
+		/// </summary>
+		public bool Retrieve(string fileName)
+		{
+			byte[] data;
+			using (AdfConnection connection = App.Session.CreateConnection())
+			{
+				connection.Open();
+				using (AdfCommand command = App.DataManager.GetCommand("adfAttachmentDataGet"))
+				{
+					command.Parameters["@ID"].Value = attachmentId;
+					command.Connection = connection;
+					data = command.ExecuteScalar() as byte[];
+				}
+			}
+			if (data == null)
+			{
+				return false;
+			}
+			File.WriteAllBytes(fileName, data);
+			return true;
+		}
+
+		/// <summary>
+		/// Stores the content of the file as the attachment's data.
+		/// </summary>
+		public void Update(string fileName)
+		{
+			using (AdfConnection connection = App.Session.CreateConnection())
+			{
+				connection.Open();
+				using (AdfCommand command = App.DataManager.GetCommand("adfAttachmentDataUpdate"))
+				{
+					command.Parameters["@ID"].Value = attachmentId;
+					command.Parameters["@Data"].Value = File.ReadAllBytes(fileName);
+					command.Connection = connection;
+					command.ExecuteNonQuery();
+				}
+			}
+		}
+	}
+}

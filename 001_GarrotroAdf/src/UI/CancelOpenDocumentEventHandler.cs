@@ -1,0 +1,4 @@
+namespace Garrotro.Adf.UI
+{
+	public delegate void CancelOpenDocumentEventHandler(object sender, CancelOpenDocumentEventArgs e);
+}

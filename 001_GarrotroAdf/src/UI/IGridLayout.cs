@@ -1,0 +1,9 @@
+namespace Garrotro.Adf.UI
+{
+	/// <summary>
+	/// Marks a presentation layout that is shown in a grid.
+	/// </summary>
+	public interface IGridLayout
+	{
+	}
+}

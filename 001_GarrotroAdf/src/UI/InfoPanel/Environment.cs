@@ -1,0 +1,3 @@
+namespace Garrotro.Adf.UI.InfoPanel.Environment
+{
+}

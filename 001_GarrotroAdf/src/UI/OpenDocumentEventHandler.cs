@@ -1,0 +1,4 @@
+namespace Garrotro.Adf.UI
+{
+	public delegate void OpenDocumentEventHandler(object sender, OpenDocumentEventArgs e);
+}
