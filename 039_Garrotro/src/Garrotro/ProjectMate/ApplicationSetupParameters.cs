@@ -93,7 +93,7 @@ namespace Garrotro.ProjectMate
 		{
 			get
 			{
-				string userProfile = Environment.GetEnvironmentVariable("USERPROFILE");
+				string userProfile = Environment.GetEnvironmentVariable("USERPROFILE") ?? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
 				string applicationDataDirectory = Path.Combine(userProfile, @"Local Settings\Application Data");
 				string destinationDirectory = Path.Combine(applicationDataDirectory, this.Destination);
 				
@@ -105,7 +105,7 @@ namespace Garrotro.ProjectMate
 		{
 			get
 			{
-                string userProfile = Environment.GetEnvironmentVariable("USERPROFILE");
+                string userProfile = Environment.GetEnvironmentVariable("USERPROFILE") ?? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
                 string applicationDataDirectory = Path.Combine(userProfile, @"Local Settings\Application Data");
                 string destinationDirectory = Path.Combine(applicationDataDirectory, this.Destination);
 

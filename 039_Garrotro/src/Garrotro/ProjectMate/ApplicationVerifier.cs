@@ -124,7 +124,8 @@ namespace Garrotro.ProjectMate
             string executeApp = this.setupParameters.ApplicationStartup.ExecuteAssemblyPath;
             if (System.IO.File.Exists(executeApp))
             {
-                ProcessStartInfo startInfo = new ProcessStartInfo(executeApp);
+                // Mono starts a path with backslashes from the wrong folder (MONO_IOMAP does not map it).
+                ProcessStartInfo startInfo = new ProcessStartInfo(executeApp.Replace('\\', Path.DirectorySeparatorChar));
                 // Starts the executable directly rather than through the shell.
                 startInfo.UseShellExecute = false;
                 Process.Start(startInfo);
@@ -140,7 +141,9 @@ namespace Garrotro.ProjectMate
             try
             {
                 // Throws when not running as a ClickOnce deployment; null is returned instead.
-                return System.Deployment.Application.ApplicationDeployment.CurrentDeployment.UpdateLocation.ToString();
+                // Mono has no ApplicationDeployment: its type load fails where the method holding the call is compiled.
+                string UpdateLocation() => System.Deployment.Application.ApplicationDeployment.CurrentDeployment.UpdateLocation.ToString();
+                return UpdateLocation();
             }
             catch
             {

@@ -1,0 +1,10 @@
+using System;
+
+namespace Garrotro.ProjectMate
+{
+	public enum DownloaderStatus
+	{
+		Failed,
+		Succeeded
+	}
+}
