@@ -82,8 +82,12 @@ namespace Garrotro.Adf
 			return XmlWriter.Create(path, settings);
 		}
 
+		/// <summary>
+		/// A relative path is kept in the user's application data folder.
+		/// </summary>
 		public static void SerializeObject(object value, string path)
 		{
+			path = Path.Combine(App.UserAppDataPath, path);
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			XmlSerializer serializer = new XmlSerializer(value.GetType());
 			using (StreamWriter writer = new StreamWriter(path, false, Encoding.UTF8))
@@ -91,10 +95,12 @@ namespace Garrotro.Adf
 		}
 
 		/// <summary>
-		/// Null when the file does not exist or does not hold an object of that type.
+		/// Null when the file does not exist or does not hold an object of that type; a relative
+		/// path is read from the user's application data folder.
 		/// </summary>
 		public static object DeserializeObject(Type type, string path)
 		{
+			path = Path.Combine(App.UserAppDataPath, path);
 			if (!File.Exists(path))
 				return null;
 			try

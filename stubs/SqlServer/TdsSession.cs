@@ -196,7 +196,27 @@ namespace SqlServerStandIn
 		{
 			sql = Regex.Replace(sql, @"\[([^\]]*)\]", "`$1`");
 			sql = Regex.Replace(sql, @"(\bdbo|`dbo`)\.", "", RegexOptions.IgnoreCase);
-			return Regex.Replace(sql, @"([\w`])\.\.", "$1.");
+			sql = Regex.Replace(sql, @"([\w`])\.\.", "$1.");
+			// T-SQL joins strings with '+': terms joined by '+' with a string literal among them are CONCAT(...).
+			const string term = @"(?:'(?:[^']|'')*'|[\w@`]+(?:\.[\w@`]+)*)";
+			sql = Regex.Replace(sql, term + @"(?:\s*\+\s*" + term + ")+", m => m.Value.Contains("'")
+				? "CONCAT(" + Regex.Replace(m.Value, @"\s*\+\s*(?=(?:[^']*'[^']*')*[^']*$)", ", ") + ")" : m.Value);
+			return Script(sql);
+		}
+
+		// A T-SQL script with its own transaction (BEGIN TRAN[SACTION]): its statements follow one another without ';', and
+		// IF ... BEGIN ... END runs in a MariaDB compound statement, which the first error ends (so @@ERROR is 0 where read).
+		static string Script(string sql)
+		{
+			const RegexOptions ic = RegexOptions.IgnoreCase | RegexOptions.Singleline;
+			if (!Regex.IsMatch(sql, @"\bBEGIN\s+TRAN(SACTION)?\b", ic))
+				return sql;
+			sql = Regex.Replace(sql, @"\bBEGIN\s+TRAN(SACTION)?\b", "START TRANSACTION", ic);
+			sql = Regex.Replace(sql, @"\b(COMMIT|ROLLBACK)\s+TRAN(SACTION)?\b", "$1", ic);
+			sql = Regex.Replace(sql, @"@@ERROR\b", "0", ic);
+			sql = Regex.Replace(sql, @"\bIF\b(.*?)\bBEGIN\b(.*?)\bEND\b", "IF$1THEN$2END IF", ic);
+			sql = Regex.Replace(sql, @"(?<=[^;\s])(?<!\bTHEN)(?=\s*\n\s*(START|COMMIT|ROLLBACK|DELETE|INSERT|UPDATE|IF|END IF)\b)", ";", ic);
+			return "BEGIN NOT ATOMIC " + sql + "; END";
 		}
 
 		MySqlCommand Command(string sql, IEnumerable<Param> ps = null)
@@ -370,14 +390,16 @@ namespace SqlServerStandIn
 				outs.Add((null, ret));
 			if (outs.Count == 0)
 				return 0;
+			// A sql_variant X carries its base type in the procedure's OUT parameter XBaseType.
+			var baseTypes = outs.Select(o => o.p == null ? -1 : declared.FindIndex(x => BaseTypeOf((string)x[0], o.p.Name.TrimStart('@')))).ToList();
 			int status = 0;
-			using (MySqlCommand cmd = Command("SELECT " + string.Join(", ", outs.Select(o => o.var))))
+			using (MySqlCommand cmd = Command("SELECT " + string.Join(", ", outs.Select(o => o.var).Concat(baseTypes.Where(j => j >= 0).Select(j => "@_o" + j)))))
 			using (MySqlDataReader rd = cmd.ExecuteReader())
 			{
 				rd.Read();
-				for (int i = 0; i < outs.Count; i++)
+				for (int i = 0, b = outs.Count; i < outs.Count; i++)
 					if (outs[i].p != null)
-						outs[i].p.Value = rd.GetValue(i);
+						outs[i].p.Value = baseTypes[i] < 0 ? rd.GetValue(i) : TdsType.VariantValue(rd.GetValue(i), rd.GetValue(b++));
 					else if (!rd.IsDBNull(i))
 						status = (int)(long)TdsType.Convert(new ColType(TdsType.IntN, 4), rd.GetValue(i));
 			}
@@ -403,15 +425,18 @@ namespace SqlServerStandIn
 				foreach (object[] d in declared)
 				{
 					string name = (string)d[0];
-					if (name.Equals("RETURN_VALUE", StringComparison.OrdinalIgnoreCase))
+					if (name.Equals("RETURN_VALUE", StringComparison.OrdinalIgnoreCase) || declared.Any(x => BaseTypeOf(name, (string)x[0])))
 						continue;
-					var (type, size) = TdsType.ForParameter((string)d[2], (string)d[3], Long(d[4]), Long(d[5]), Long(d[6]));
+					var (type, size) = declared.Any(x => BaseTypeOf((string)x[0], name)) ? ((short)23, (int?)null)
+						: TdsType.ForParameter((string)d[2], (string)d[3], Long(d[4]), Long(d[5]), Long(d[6]));
 					Row(cols, new object[] { "@" + name, (string)d[1] == "IN" ? 1 : 2, type, size, d[5], d[6], null, null, d[2], null, null, null, null });
 					rows++;
 				}
 			}
 			w.Done(0xFF, TdsWriter.More | TdsWriter.Count, 0xC1, rows);
 		}
+
+		static bool BaseTypeOf(string name, string variant) => name.Equals(variant + "BaseType", StringComparison.OrdinalIgnoreCase);
 
 		static long? Long(object o) => o is DBNull ? null : Convert.ToInt64(o);
 

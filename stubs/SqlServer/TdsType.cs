@@ -12,6 +12,8 @@
 //   LONGTEXT                              xml
 //   VARBINARY(n), BINARY(n) / BLOBs       varbinary(n) / varbinary(max) (image values)
 // Output parameters go back in the type the client declared (so sql_variant, money, xml... as such).
+// sql_variant: a procedure's OUT parameter X whose procedure also has an OUT parameter XBaseType (the SQL Server base
+// type name: bit, int, uniqueidentifier, nvarchar...) is a sql_variant of that base type; XBaseType stays hidden.
 using System;
 using System.Data.SqlTypes;
 using System.Globalization;
@@ -241,6 +243,29 @@ namespace SqlServerStandIn
 				case Variant: return v;
 				case Xml: return Regex.Replace(System.Convert.ToString(v, inv), @"^\s*<\?xml[^>]*\?>", "");
 				default: return binary ? (v as byte[] ?? Encoding.UTF8.GetBytes(v.ToString())) : System.Convert.ToString(v, inv);
+			}
+		}
+
+		// A sql_variant value as the CLR type of its SQL Server base type (bit, int, uniqueidentifier, nvarchar...).
+		public static object VariantValue(object v, object baseType)
+		{
+			if (v is DBNull || baseType is DBNull)
+				return v;
+			var inv = CultureInfo.InvariantCulture;
+			string s = v is byte[] b ? Encoding.UTF8.GetString(b) : System.Convert.ToString(v, inv);
+			switch (System.Convert.ToString(baseType, inv).ToLowerInvariant())
+			{
+				case "bit": return decimal.Parse(s, inv) != 0;
+				case "tinyint": return byte.Parse(s, inv);
+				case "smallint": return short.Parse(s, inv);
+				case "int": return int.Parse(s, inv);
+				case "bigint": return long.Parse(s, inv);
+				case "money": case "decimal": case "numeric": return decimal.Parse(s, inv);
+				case "float": return double.Parse(s, inv);
+				case "real": return float.Parse(s, inv);
+				case "date": case "datetime": return DateTime.Parse(s, inv);
+				case "uniqueidentifier": return System.Guid.Parse(s);
+				default: return s;
 			}
 		}
 

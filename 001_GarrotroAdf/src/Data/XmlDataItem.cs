@@ -9,7 +9,7 @@ namespace Garrotro.Adf.Data
 	/// Provides a base class for document items that provide an <see cref="IDataProvider"/>
 	/// and <see cref="DataEngine"/> for accessing Xml data from a database engine.
 	/// </summary>
-	public class XmlDataItem : DataItemBase
+	public class XmlDataDocument : DataDocument
 	{
 		/// <summary>
 		/// Initializes a new instance with the specified identifier and context.
@@ -17,7 +17,7 @@ namespace Garrotro.Adf.Data
 		/// <param name="context">This object's design context.</param>
 		/// <param name="id">A value that specifies this item's identifier.</param>
 		/// <param name="guid">A value that specifies this item's globally unique identifier.</param>
-		public XmlDataItem(IContext context, object[] id, Guid guid)
+		public XmlDataDocument(IContext context, object[] id, Guid guid)
 			: base(context, id, guid)
 		{ }
 
@@ -26,7 +26,7 @@ namespace Garrotro.Adf.Data
 		/// </summary>
 		/// <param name="context">This object's design context.</param>
 		/// <param name="guid">A value that specifies this item's globally unique identifier.</param>
-		public XmlDataItem(IContext context, Guid guid)
+		public XmlDataDocument(IContext context, Guid guid)
 			: base(context, guid)
 		{ }
 
@@ -36,7 +36,7 @@ namespace Garrotro.Adf.Data
 		/// <param name="context">This object's design context.</param>
 		/// <param name="dataItem">This instance's source data item.</param>
 		/// <param name="guid">A value that specifies this item's globally unique identifier.</param>
-		public XmlDataItem(IContext context, IDataItem dataItem, Guid guid)
+		public XmlDataDocument(IContext context, IDataItem dataItem, Guid guid)
 			: base(context, dataItem, guid)
 		{ }
 

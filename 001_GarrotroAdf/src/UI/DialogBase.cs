@@ -13,6 +13,8 @@ namespace Garrotro.Adf.UI
 	{
 		protected ButtonEx buttonOK;
 		protected ButtonEx buttonCancel;
+		private Point defaultOKLocation;
+		private Point defaultCancelLocation;
 
 		public DialogBase()
 		{
@@ -38,6 +40,8 @@ namespace Garrotro.Adf.UI
 			ClientSize = new Size(300, 200);
 			buttonOK.Location = new Point(ClientSize.Width - 164, ClientSize.Height - 31);
 			buttonCancel.Location = new Point(ClientSize.Width - 83, ClientSize.Height - 31);
+			defaultOKLocation = buttonOK.Location;
+			defaultCancelLocation = buttonCancel.Location;
 
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
@@ -47,6 +51,21 @@ namespace Garrotro.Adf.UI
 			Controls.Add(buttonOK);
 			Controls.Add(buttonCancel);
 			ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// A button that the derived form neither moved nor placed elsewhere goes to the bottom
+		/// right corner of the final client area. Anchoring alone does not do it under Mono, which
+		/// keeps the buttons where the 300x200 constructor size put them when the derived
+		/// InitializeComponent resizes the form with layout suspended.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			if (buttonOK.Parent == this && buttonOK.Location == defaultOKLocation)
+				buttonOK.Location = new Point(ClientSize.Width - buttonOK.Width - buttonCancel.Width - 14, ClientSize.Height - buttonOK.Height - 8);
+			if (buttonCancel.Parent == this && buttonCancel.Location == defaultCancelLocation)
+				buttonCancel.Location = new Point(ClientSize.Width - buttonCancel.Width - 8, ClientSize.Height - buttonCancel.Height - 8);
+			base.OnLoad(e);
 		}
 
 		private void buttonOK_Click(object sender, EventArgs e)

@@ -559,9 +559,12 @@ namespace Garrotro.Adf.UI
             this.listView.Columns.AddRange(new ColumnHeader[] {
 				this.columnHeader1});
             resources.ApplyResources(this.listView, "listView");
+            // The groups are built here from their captions rather than deserialized from the
+            // resources: Mono's ListViewGroup deserializer leaves an empty group without its item
+            // list, and adding such a group throws.
             this.listView.Groups.AddRange(new ListViewGroup[] {
-				((ListViewGroup)(resources.GetObject("listView.Groups"))),
-				((ListViewGroup)(resources.GetObject("listView.Groups1")))});
+				new ListViewGroup("groupOnline", resources.GetString("groupOnline.Header")),
+				new ListViewGroup("groupOffline", resources.GetString("groupOffline.Header"))});
             this.listView.HeaderStyle = ColumnHeaderStyle.None;
             this.listView.HotTracking = true;
             this.listView.HoverSelection = true;

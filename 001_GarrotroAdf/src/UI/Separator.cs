@@ -40,10 +40,10 @@ namespace Garrotro.Adf.UI {
 			}
 		}
 
-		void ISupportInitialize.BeginInit() {
+		public void BeginInit() {
 		}
 
-		void ISupportInitialize.EndInit() {
+		public void EndInit() {
 			Invalidate();
 		}
 	}

@@ -645,7 +645,18 @@ namespace Janus.Windows.GridEX
 
 		public GridEXRow GetRow(int position) { return position >= 0 && position < rows.Count ? rows[position] : null; }
 
-		public GridEXRow[] GetRows() { return rows.ToArray(); }
+		/// <summary>The top rows: the records, or when the root table is grouped, the group rows of the first
+		/// level, whose child rows are the next level's group rows and at last the records.</summary>
+		public GridEXRow[] GetRows() { return GroupRows(rows, 0); }
+
+		GridEXRow[] GroupRows(IEnumerable<GridEXRow> records, int level)
+		{
+			if (level >= rootTable.Groups.Count)
+				return records.ToArray();
+			GridEXColumn column = rootTable.Groups[level].Column;
+			return records.GroupBy(r => r.Cells[column].Value).Select(g =>
+				new GridEXRow(this, rootTable, RowType.GroupHeader, null, null) { ChildRows = GroupRows(g, level + 1) }).ToArray();
+		}
 
 		public GridEXRow[] GetDataRows() { return rows.Where(r => r.RowType == RowType.Record).ToArray(); }
 

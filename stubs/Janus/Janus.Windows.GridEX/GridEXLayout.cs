@@ -58,27 +58,31 @@ namespace Janus.Windows.GridEX
 			XElement columns = root.Element("Columns");
 			if (columns != null)
 			{
-				table.Columns.Clear();
+				// A column the table has already (same key) keeps its other settings (Tag, value list...).
 				var added = columns.Elements().Select(e => new
 				{
-					Column = new GridEXColumn((string)e.Element("Key") ?? (string)e.Attribute("ID"))
-					{
-						Caption = (string)e.Element("Caption"),
-						DataMember = (string)e.Element("DataMember"),
-						Width = (int?)e.Element("Width") ?? 100,
-						Visible = !string.Equals((string)e.Element("Visible"), "false", StringComparison.OrdinalIgnoreCase),
-						FormatString = (string)e.Element("FormatString"),
-						HasButton = !string.IsNullOrEmpty((string)e.Element("ButtonStyle")) && (string)e.Element("ButtonStyle") != "NoButton",
-						IsLink = (string)e.Element("ColumnType") == "Link",
-						ColumnType = Parse((string)e.Element("ColumnType"), ColumnType.Text),
-						EditType = Parse((string)e.Element("EditType"), EditType.TextBox),
-						TextAlignment = Parse((string)e.Element("TextAlignment"), TextAlignment.Empty),
-						ImageIndex = (int?)e.Element("ImageIndex") ?? -1,
-					},
+					E = e,
+					Column = table.Columns[(string)e.Element("Key") ?? (string)e.Attribute("ID")] ?? new GridEXColumn((string)e.Element("Key") ?? (string)e.Attribute("ID")),
 					Position = (int?)e.Element("Position") ?? int.MaxValue
 				}).ToList();
+				table.Columns.Clear();
 				foreach (var item in added)
-					table.Columns.Add(item.Column);
+				{
+					XElement e = item.E;
+					GridEXColumn c = item.Column;
+					c.Caption = (string)e.Element("Caption");
+					c.DataMember = (string)e.Element("DataMember");
+					c.Width = (int?)e.Element("Width") ?? 100;
+					c.Visible = !string.Equals((string)e.Element("Visible"), "false", StringComparison.OrdinalIgnoreCase);
+					c.FormatString = (string)e.Element("FormatString");
+					c.HasButton = !string.IsNullOrEmpty((string)e.Element("ButtonStyle")) && (string)e.Element("ButtonStyle") != "NoButton";
+					c.IsLink = (string)e.Element("ColumnType") == "Link";
+					c.ColumnType = Parse((string)e.Element("ColumnType"), ColumnType.Text);
+					c.EditType = Parse((string)e.Element("EditType"), EditType.TextBox);
+					c.TextAlignment = Parse((string)e.Element("TextAlignment"), TextAlignment.Empty);
+					c.ImageIndex = (int?)e.Element("ImageIndex") ?? -1;
+					table.Columns.Add(c);
+				}
 				foreach (var item in added.OrderBy(c => c.Position))
 					item.Column.Position = table.Columns.Count;
 			}

@@ -53,7 +53,9 @@ namespace Janus.Windows.GridEX
 			get { return GridEX != null && GridEX.IsSelected(this); }
 		}
 
-		public GridEXRow[] GetChildRows() { return new GridEXRow[0]; }
+		internal GridEXRow[] ChildRows;
+
+		public GridEXRow[] GetChildRows() { return ChildRows ?? new GridEXRow[0]; }
 
 		public void BeginEdit() { (DataRow as IEditableObject)?.BeginEdit(); }
 

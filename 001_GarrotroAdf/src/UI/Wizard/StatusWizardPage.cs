@@ -27,5 +27,13 @@ namespace Garrotro.Adf.UI.Wizard {
 			Controls.Add(label1);
 			ResumeLayout(false);
 		}
+
+		/// <summary>
+		/// Shows the state data's own account of the choices made.
+		/// </summary>
+		protected override void OnActivate(ActionEventArgs e) {
+			base.OnActivate(e);
+			textStatus.Text = Wizard.StateData.ToString();
+		}
 	}
 }

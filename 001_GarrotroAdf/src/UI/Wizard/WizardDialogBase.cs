@@ -199,11 +199,11 @@ namespace Garrotro.Adf.UI.Wizard {
 			switch (action) {
 				case WizardAction.Next:
 					if (Leave(action))
-						ShowPage(current + 1, action);
+						ShowPage(Step(1), action);
 					break;
 				case WizardAction.Back:
 					if (Leave(action))
-						ShowPage(current - 1, action);
+						ShowPage(Step(-1), action);
 					break;
 				case WizardAction.Finish:
 					if (Leave(action))
@@ -234,6 +234,16 @@ namespace Garrotro.Adf.UI.Wizard {
 				return false;
 			page.InvokeOnDeactivate(new ActionEventArgs(action));
 			return true;
+		}
+
+		/// <summary>
+		/// The index of the next page shown in that direction, passing pages whose condition fails.
+		/// </summary>
+		private int Step(int direction) {
+			int index = current + direction;
+			while (index >= 0 && index < wizard.Pages.Count && !wizard.Pages[index].IsShown)
+				index += direction;
+			return index;
 		}
 
 		private void ShowPage(int index, WizardAction action) {
@@ -328,6 +338,8 @@ namespace Garrotro.Adf.UI.Wizard {
 			bool lastStep = true;
 			for (int i = current + 1; i < wizard.Pages.Count; i++) {
 				Type type = wizard.Pages[i].PageType;
+				if (!wizard.Pages[i].IsShown)
+					continue;
 				if (!typeof(CompleteWizardPage).IsAssignableFrom(type) && !typeof(ProgressWizardPage).IsAssignableFrom(type)) {
 					lastStep = false;
 					break;

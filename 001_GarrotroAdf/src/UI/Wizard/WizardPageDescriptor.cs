@@ -5,7 +5,8 @@ namespace Garrotro.Adf.UI.Wizard {
 	/// <summary>
 	/// One "sequence/page" entry of a wizard's XML: the page type (attribute "type"), the header
 	/// texts shown above interior pages ("title", "description", localizable) and the page
-	/// margin ("margin", Inner or Outer). The page itself is made on first use and kept.
+	/// margin ("margin", Inner or Outer), and "condition", the bool member of the state data that
+	/// must be true for the page to be shown. The page itself is made on first use and kept.
 	/// </summary>
 	public class WizardPageDescriptor {
 		private Wizard wizard;
@@ -13,6 +14,7 @@ namespace Garrotro.Adf.UI.Wizard {
 		private string title;
 		private string description;
 		private PageMargin margin;
+		private string condition;
 		private WizardPage page;
 
 		public WizardPageDescriptor(Wizard wizard, XmlNode node) {
@@ -22,6 +24,16 @@ namespace Garrotro.Adf.UI.Wizard {
 			description = Common.GetNodeUIValue(node, "description") ?? string.Empty;
 			XmlAttribute attribute = node.Attributes["margin"];
 			margin = attribute != null ? (PageMargin)Enum.Parse(typeof(PageMargin), attribute.Value, true) : wizard.DefaultPageMargin;
+			condition = Utils.XmlAttributeValue(node, "condition", null);
+		}
+
+		public bool IsShown {
+			get {
+				if (condition == null)
+					return true;
+				object data = wizard.StateData;
+				return (bool)data.GetType().GetProperty(condition).GetValue(data, null);
+			}
 		}
 
 		public Type PageType {

@@ -147,12 +147,13 @@ namespace Garrotro.Adf.UI.BasicControl
         {
             get
             {
-                // Returns the Value of the selected Janus item, or null when nothing is selected.
+                // Returns the ValueMember value of the selected item (the item itself without a
+                // ValueMember), or null when nothing is selected.
                 if (base.SelectedItem == null)
                 {
                     return null;
                 }
-                return base.SelectedItem.Value;
+                return base.SelectedValue;
             }
             set
             {
