@@ -1,6 +1,6 @@
 using System;
 
-namespace Garrotro.ProjectMate.Data.Import
+namespace Garrotro.Adf
 {
     /// <summary>
     /// Can be stacked on one member; every instance adds its own matches to the same list, in
