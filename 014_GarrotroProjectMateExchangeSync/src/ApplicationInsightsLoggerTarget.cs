@@ -1,7 +1,6 @@
 using System;
 using Garrotro.ProjectMate.ExchangeSync.Configuration;
 using Microsoft.ApplicationInsights;
-using EWSCore;
 
 namespace Garrotro.ProjectMate.ExchangeSync
 {

@@ -105,7 +105,7 @@ namespace Garrotro.ProjectMate.ExchangeSync
               // When ProjectMate data is bound to KAD Arbitr, the Exchange entry is overwritten
               // with ProjectMate values instead.
               UpdateExchangeItem(pjmItem, mseItem, link);
-              CurrentUser.Actions.LogMessage(LogLevel.Warning, "Изменения из Exchange для судебного заседания ({0}) не могут быть перенесены в ProjectMate, так как элемент синхронизирован с КАД Арбитр");
+              CurrentUser.Actions.LogMessage(LogLevel.Warning, string.Format("Изменения из Exchange для судебного заседания ({0}) не могут быть перенесены в ProjectMate, так как элемент синхронизирован с КАД Арбитр", pjmItem));
               ExtendedLogMessage("Изменения из Exchange для судебного заседания ({0}) не могут быть перенесены в ProjectMate."+
                                     "Элемент синхронизирован с КАД Арбитр (pjmItem.IsSynchronizedWithKadArbitr = {1}, ServiceParameters.KadArbitrSyncEnabled = {2})",
                                     pjmItem,pjmItem.IsSynchronizedWithKadArbitr, ServiceParameters.KadArbitrSyncEnabled);

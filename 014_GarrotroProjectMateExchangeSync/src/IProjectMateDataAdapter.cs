@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EWSCore.Models;
 
 namespace Garrotro.ProjectMate.ExchangeSync
 {

@@ -53,5 +53,27 @@ namespace Garrotro.ProjectMate.ExchangeSync
                 localName,
                 XmlConvert.ToString(value, XmlDateTimeSerializationMode.RoundtripKind));
         }
+
+        /// <summary>
+        /// Writes nothing for a null value.
+        /// </summary>
+        public static void WriteAttribute(this XmlWriter writer, string localName, DateTime? value)
+        {
+            if (value.HasValue)
+            {
+                writer.WriteAttribute(localName, value.Value);
+            }
+        }
+
+        /// <summary>
+        /// Writes nothing for false, which is what a missing attribute reads back as.
+        /// </summary>
+        public static void WriteAttribute(this XmlWriter writer, string localName, bool value)
+        {
+            if (value)
+            {
+                writer.WriteAttributeString(localName, XmlConvert.ToString(value));
+            }
+        }
     }
 }

@@ -301,12 +301,12 @@ namespace Garrotro.ProjectMate.ExchangeSync
             writer.WriteAttribute( "Modified", (DateTime?) Modified );
             writer.WriteAttribute( "RowVersion", RowVersion );
             writer.WriteAttribute( "ExchangeID", ExchangeId );
-            // CourtInstitutionShortName and Code are read by Load but never written, so they are
-            // lost on a write and read round trip.
             writer.WriteAttribute( "SyncTime", SyncTime );
 
             writer.WriteAttribute("InstanceType", InstanceType);
             writer.WriteAttribute("CourtInstitution", CourtInstitution);
+            writer.WriteAttribute("Code", Code);
+            writer.WriteAttribute("CourtInstitutionShortName", CourtInstitutionShortName);
 
             writer.WriteAttribute("VideoconferencingCourtInstitution", VideoconferencingCourtInstitution);
             writer.WriteAttribute("Room", Room);

@@ -1,0 +1,7 @@
+namespace Garrotro.ProjectMate.ExchangeSync
+{
+    public interface IItemWithCategories
+    {
+        ICategoryList Categories { get; }
+    }
+}
