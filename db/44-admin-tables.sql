@@ -1,0 +1,31 @@
+-- The admin module (002): the SQL login of each user (the session of that login is the user's), the product key
+-- registered for a user, the stored procedures of each document class (the XML definition generator reads them) and the
+-- localisation tables (<Class>Global), listed in LocalizationObject.
+
+ALTER TABLE Trustee ADD SQLLogin VARCHAR(128) NULL UNIQUE;
+ALTER TABLE Class ADD SPGet VARCHAR(128) NULL, ADD SPCreate VARCHAR(128) NULL, ADD SPUpdate VARCHAR(128) NULL,
+	ADD SPDelete VARCHAR(128) NULL, ADD SPChangeState VARCHAR(128) NULL, ADD SPBrowse VARCHAR(128) NULL;
+
+-- Permanent: a full licence, not a trial one.
+CREATE TABLE UserLicense (
+	UserID INT PRIMARY KEY,
+	ProductKey VARCHAR(29) NOT NULL,
+	Permanent TINYINT(1) NOT NULL DEFAULT 0,
+	Registered DATETIME NOT NULL
+);
+
+-- The documents of class Adf.LocalizationObject: Name is the localisation table.
+CREATE TABLE LocalizationObject (
+	ID INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(128) NOT NULL UNIQUE,
+	State INT NOT NULL DEFAULT 1
+);
+
+-- The text of each state of a document class in each language.
+CREATE TABLE StateGlobal (
+	Class SMALLINT NOT NULL,
+	State INT NOT NULL,
+	Language VARCHAR(10) NOT NULL,
+	UIText VARCHAR(255) NULL,
+	PRIMARY KEY (Class, State, Language)
+);
