@@ -23,7 +23,8 @@ namespace Garrotro.ProjectMate.Notification
 
         protected override void OnDrawGridArea(DrawGridAreaEventArgs e)
         {
-            if (e.Column.ColumnType == ColumnType.Image)
+            // Only cells are drawn here; the grid also raises this for column headers, which have no row.
+            if (e.Column.ColumnType == ColumnType.Image && e.GridArea == OwnerDrawnArea.Cell)
             {
                 GridEXCell cell = e.Row.Cells[e.Column];
                 int index = cell.ImageIndex;

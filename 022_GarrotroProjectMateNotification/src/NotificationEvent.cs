@@ -32,9 +32,8 @@ namespace Garrotro.ProjectMate.Notification
 		/// <param name="row"></param>
 		public NotificationEvent(DataRow row)
 		{
-			// An EventType of 1 makes this an Alert; any other value makes it an Event. A null or
-			// non-integer value throws here.
-			type = ((int)row["EventType"] == 1) ? NotificationEventType.Alert : NotificationEventType.Event;
+			// A null or non-integer value throws here.
+			type = (NotificationEventType)(int)row["EventType"];
 			id = (int)row["ID"];
             doc = new DocumentKey(row["DocumentClass"], row["DocumentID"]);
 			alertTime = (DateTime)row["AlertTime"];

@@ -270,7 +270,14 @@ namespace Garrotro.ProjectMate.Notification
                 }
                 this.Visible = true;
             }
-            FlashWindow(Handle, true);
+            try
+            {
+                FlashWindow(Handle, true);
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                // Without user32 (Mono) the window is not flashed.
+            }
         }
 
         internal void ShowWindowEvent()
@@ -283,7 +290,14 @@ namespace Garrotro.ProjectMate.Notification
             {
                 this.Visible = true;
             }
-            SetForegroundWindow(new HandleRef(this, Handle));
+            try
+            {
+                SetForegroundWindow(new HandleRef(this, Handle));
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                // Without user32 (Mono) the window is shown but not brought forward.
+            }
         }
 
         bool initialized;
@@ -303,11 +317,19 @@ namespace Garrotro.ProjectMate.Notification
                 }
                 else
                 {
-                    ShowWindow(new HandleRef(this, Handle), SW_RESTORE);
-                    // IntPtr.Zero as hWndInsertAfter places the window on top. SWP_NOZORDER is
-                    // left out so that placement takes effect, while NOSIZE and NOMOVE keep the
-                    // current bounds.
-                    SetWindowPos(new HandleRef(this, Handle), IntPtr.Zero, 0, 0, 0, 0, SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE | SWP_FRAMECHANGED | SWP_SHOWWINDOW);
+                    try
+                    {
+                        ShowWindow(new HandleRef(this, Handle), SW_RESTORE);
+                        // IntPtr.Zero as hWndInsertAfter places the window on top. SWP_NOZORDER is
+                        // left out so that placement takes effect, while NOSIZE and NOMOVE keep the
+                        // current bounds.
+                        SetWindowPos(new HandleRef(this, Handle), IntPtr.Zero, 0, 0, 0, 0, SWP_NOSIZE | SWP_NOMOVE | SWP_NOACTIVATE | SWP_FRAMECHANGED | SWP_SHOWWINDOW);
+                    }
+                    catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                    {
+                        // Without user32 (Mono) the window is shown the ordinary way.
+                        base.SetVisibleCore(true);
+                    }
                 }
             }
             else

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Garrotro.ProjectMate;
-using Garrotro.ProjectMate.ProjectServices;
 using Garrotro.Adf.Data;
 using Garrotro.Adf;
 using Garrotro.ProjectMate.Notification.Agent;

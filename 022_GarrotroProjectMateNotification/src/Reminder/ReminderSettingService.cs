@@ -34,7 +34,16 @@ namespace Garrotro.ProjectMate.Notification.Reminder
             {
                 string file = Adf.App.Settings.AlertSoundFile;
                 if (!string.IsNullOrEmpty(file) && File.Exists(file))
-                    PlaySound(file, IntPtr.Zero, PlaySoundFlags.SND_ASYNC);
+                {
+                    try
+                    {
+                        PlaySound(file, IntPtr.Zero, PlaySoundFlags.SND_ASYNC);
+                    }
+                    catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                    {
+                        // Without winmm (Mono) the sound is not played.
+                    }
+                }
             }
         }
 
@@ -44,7 +53,16 @@ namespace Garrotro.ProjectMate.Notification.Reminder
         public static void PlayAlertSound(string file)
         {
             if (File.Exists(file))
-                PlaySound(file, IntPtr.Zero, PlaySoundFlags.SND_ASYNC);
+            {
+                try
+                {
+                    PlaySound(file, IntPtr.Zero, PlaySoundFlags.SND_ASYNC);
+                }
+                catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+                {
+                    // Without winmm (Mono) the sound is not played.
+                }
+            }
         }
 
         private DataSet dataSource = new DataSet();

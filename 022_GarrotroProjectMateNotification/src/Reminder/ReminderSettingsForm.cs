@@ -9,7 +9,7 @@ using Garrotro.Adf.Data;
 
 namespace Garrotro.ProjectMate.Notification.Reminder
 {
-    public class ReminderSettingsForm : UI.ModalDialog
+    public class ReminderSettingsForm : Adf.UI.ModalDialog
     {
         private enum DocumentLayout
         {
