@@ -506,11 +506,11 @@ namespace Garrotro.ProjectMate.Folder
 
 			int latestVersion = (int)document[ "LatestVersion" ];
 
-			path = String.Format( "{0}\\{1} ({2}){3}",
+			path = String.Format( "{0}{4}{1} ({2}){3}",
 				GetFolderPath( document[ "FolderID" ] ),
 				Path.GetFileNameWithoutExtension( path ),
 				version,
-				Path.GetExtension( path ) );
+				Path.GetExtension( path ), Path.DirectorySeparatorChar );
 
 			bool isFinalVersion = CheckVersion( document, ref version );
 			bool fileExists = false;
@@ -638,11 +638,11 @@ namespace Garrotro.ProjectMate.Folder
 				DataView vDocVersion = new DataView( document.DataSet.Tables[ "DocumentVersion" ], String.Empty, "[Version] DESC", DataViewRowState.CurrentRows );
 				openedVersion = (int)vDocVersion[ 0 ][ "Version" ];
 
-				path = String.Format( "{0}\\{1} ({2}){3}",
+				path = String.Format( "{0}{4}{1} ({2}){3}",
 					folderPath,
 					Path.GetFileNameWithoutExtension( path ),
 					openedVersion,
-					Path.GetExtension( path ) );
+					Path.GetExtension( path ), Path.DirectorySeparatorChar );
 
 				if ( vDocVersion[ 0 ][ "DataLength" ] != DBNull.Value )
 					actualVersion = (int)vDocVersion[ 0 ][ "Version" ];
@@ -656,11 +656,11 @@ namespace Garrotro.ProjectMate.Folder
 				   String.Empty, "[Version] DESC", DataViewRowState.CurrentRows );
 					openedVersion = (int)vDocVersion[ 0 ][ "Version" ];
 
-					path = String.Format( "{0}\\{1} ({2}){3}",
+					path = String.Format( "{0}{4}{1} ({2}){3}",
 						folderPath,
 						Path.GetFileNameWithoutExtension( path ),
 						openedVersion,
-						Path.GetExtension( path ) );
+						Path.GetExtension( path ), Path.DirectorySeparatorChar );
 
 					if ( vDocVersion[ 0 ][ "DataLength" ] != DBNull.Value )
 						actualVersion = (int)vDocVersion[ 0 ][ "Version" ];
@@ -668,10 +668,10 @@ namespace Garrotro.ProjectMate.Folder
 			}
 			else
 			{
-				path = String.Format( "{0}\\{1}{2}",
+				path = String.Format( "{0}{3}{1}{2}",
 					folderPath,
 					Path.GetFileNameWithoutExtension( path ),
-					Path.GetExtension( path ) );
+					Path.GetExtension( path ), Path.DirectorySeparatorChar );
 			}
 
 			// Checked before reading so a copy held open elsewhere is not overwritten.

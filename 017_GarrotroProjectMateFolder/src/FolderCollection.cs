@@ -66,8 +66,9 @@ namespace Garrotro.ProjectMate.Folder
 
 			FolderEntity entity = Session.Context.Folder.Create(_ownerId, name);
 			Folder folder = Folder.GetInstance(entity);
-            // Keeps the parent's SubfolderCount in step with the new child.
-            folder.Parent.SubfolderCount += 1;
+            // Keeps the parent's SubfolderCount in step with the new child; a root folder has none.
+            if (folder.Parent != null)
+                folder.Parent.SubfolderCount += 1;
 			return folder;
 		}
 		

@@ -12,16 +12,18 @@ namespace Garrotro.ProjectMate.Folder
     /// </summary>
     public enum AccessRight
     {
-        CreateItems     = 0x0001,  //  Access rights for the folder
-        ReadItems       = 0x0002,
-        CreateSubfolder = 0x0004,
+        CreateItem      = 0x0001,  //  Access rights for the folder
+        ReadItem        = 0x0002,
+        FolderCreate    = 0x0004,
 
         FolderOwner       = 0x0008,
         FolderPublication = 0x0010,
         FolderVisible     = 0x0020,
+        AddFolderVersion  = 0x0040,
 
-        EditOwn   = 0x0100,
-        EditAll   = 0x0200,
+        EditOwn      = 0x0100,
+        EditAll      = 0x0200,
+        EditAssigned = 0x0400,
         DeleteOwn = 0x1000,
         DeleteAll = 0x2000
     }

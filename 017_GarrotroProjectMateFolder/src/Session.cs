@@ -55,7 +55,7 @@ namespace Garrotro.ProjectMate.Folder
             {
                 if (_folders == null)
                 {
-                    _folders = new FolderCollection();
+                    _folders = new FolderCollection(null);
                 }
                 return _folders;
             }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
-using Garrotro.Adf.Business.Data;
+using System.Runtime.CompilerServices;
 
 namespace Garrotro.ProjectMate.Folder.Data {
 	/// <summary>
@@ -36,9 +36,10 @@ namespace Garrotro.ProjectMate.Folder.Data {
 
 		/// <summary>
 		/// Uses the calling method, one stack frame up, as the procedure to run, so it must be
-		/// called directly from the annotated method; a wrapper or an inlined caller would resolve
-		/// the wrong method.
+		/// called directly from the annotated method, which must not be inlined
+		/// ([MethodImpl(MethodImplOptions.NoInlining)]); neither may this method be.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public StoredProcedureResult ExecuteStoredProcedure(params object[] values) {
 			StackTrace st = new StackTrace(false);
 			StackFrame sf = st.GetFrame(1);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.Data.SqlClient;
-using Garrotro.Adf.App;
+using static Garrotro.Adf.App;
 using Garrotro.Adf.Data;
 
 namespace Garrotro.ProjectMate.Folder.Data {

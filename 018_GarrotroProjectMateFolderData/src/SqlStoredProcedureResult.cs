@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using Garrotro.Adf.App;
+using static Garrotro.Adf.App;
 using Garrotro.Adf.Data;
 
 namespace Garrotro.ProjectMate.Folder.Data {
