@@ -5,7 +5,7 @@ DELIMITER ;;
 
 CREATE PROCEDURE adfContactBrowse()
 	SELECT p.ID, c.Class, c.Guid, p.State, p.FileAs, p.CompanyName, p.JobTitle, p.Email, p.Phone
-	FROM Contact p JOIN Class c ON c.Class = 1
+	FROM Contact p JOIN Class c ON c.Code = IF(p.IsEmployee, 'Adf.Employee', 'Adf.Contact')
 	ORDER BY p.LastName, p.FirstName;;
 
 CREATE PROCEDURE pjm5TaskBrowse()

@@ -10,7 +10,6 @@ using System.Text;
 using Garrotro.Adf;
 using Garrotro.Adf.Data;
 using Garrotro.ProjectMate.MspIntegration.Properties;
-using Garrotro.ProjectMate.MspIntegration.Common;
 using Garrotro.ProjectMate.Folder;
 
 namespace Garrotro.ProjectMate.MspIntegration
@@ -400,9 +399,9 @@ namespace Garrotro.ProjectMate.MspIntegration
             writer.WriteElementString("RemainingOvertimeCost", XmlConvert.ToString(_remainingOvertimeCost));
             writer.WriteElementString("PercentComplete", XmlConvert.ToString(_percentComplete));
             writer.WriteElementString("PercentWorkComplete", XmlConvert.ToString(_percentWorkComplete));
-            // The file version comes from the static ProjectProvider.Version: "11.0" only for v11,
+            // The file version comes from the static ProjectProvider.Version: "11.0" only for Project2003,
             // "12.0" for every other version.
-            writer.WriteElementString("FileVersion", ProjectProvider.Version == DocumentVersion.v11 ?  "11.0" : "12.0");
+            writer.WriteElementString("FileVersion", ProjectProvider.Version == DocumentVersion.Project2003 ?  "11.0" : "12.0");
             writer.WriteEndElement();
         }
 
@@ -585,7 +584,7 @@ namespace Garrotro.ProjectMate.MspIntegration
                                             if (ProjectId != null && projectId != ProjectId)
                                             {
                                                 ProjectProvider.NotifyErrorSet(
-                                                    new NotifyErrorArgs(ErrorType.ProjectOpenedIncorrect));
+                                                    new NotifyErrorArgs(ErrorType.Project));
                                             }
                                             else _projectId = projectId; 
                                             break;
@@ -597,7 +596,7 @@ namespace Garrotro.ProjectMate.MspIntegration
                                             // GUID in the file, which raises the error.
                                             if (DatabaseGuid != null && DatabaseGuid != databaseGuid)
                                                 ProjectProvider.NotifyErrorSet(
-                                                    new NotifyErrorArgs(ErrorType.ProjectOpenedIncorrect));    
+                                                    new NotifyErrorArgs(ErrorType.Project));    
                                             else _databaseGuid = databaseGuid;
                                             break;
                                         default:

@@ -103,10 +103,17 @@ namespace Garrotro.ProjectMate.MspIntegration
 
         private void DisableCloseButton()
         {
+            // Without user32 (Mono) the Close item stays; OnFormClosing still refuses the close.
+            try
+            {
             // 1. Get the Control Box' menu handle
             IntPtr hMenu = GetSystemMenu(this.Handle, false);
             // 2. Disable the close menu item (it's grayed)
             EnableMenuItem(hMenu, SC_CLOSE, MF_GRAYED); 
+            }
+            catch (EntryPointNotFoundException)
+            {
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -83,15 +83,15 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
         // Assumes ProjectId is set once DoStart returns; a null id here throws.
         ProjectsId.Add(project.ProjectId.Value);
         //Устанавливает статус редактирование для закрытых документов
-        if (project.DocumentItem.State == (int)DocumentState.Locked)
-          DocumentManager.ChangeDocumentState(project.DocumentItem, DocumentState.Editing);  
+        if (project.DocumentItem.State == (int)DocumentState.LockedForEdit)
+          DocumentManager.ChangeDocumentState(project.DocumentItem, (int)DocumentState.InEditing);  
         // The file is written back while the document is unlocked for editing, and only then
         // locked in check-out mode.
         GarbageCollection.WriteFile(project.DocumentItem, project.FullName);
 
         //Устанавливает статус закрыт для закрытых документов
         if (ProjectProvider.OperationMode == OperationMode.CheckOut)
-          DocumentManager.ChangeDocumentState(project.DocumentItem, DocumentState.Locked);
+          DocumentManager.ChangeDocumentState(project.DocumentItem, (int)DocumentState.LockedForEdit);
 
         ProjectProvider.NotifyErrorSet(new NotifyErrorArgs(ErrorType.None, false));
 
@@ -172,7 +172,7 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
     {
       switch (e.ProgressOperationMode)
       {
-        case NotifyProgressArgs.ProgressOperation.ProgressStep:
+        case NotifyProgressArgs.ProgressOperation.Set:
           {
             // The step counter is capped at the item count so the bar never overruns.
             int progress = Math.Min(++_progress, e.ItemsCount);
@@ -181,7 +181,7 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
             Application.DoEvents();
             break;
           }
-        case NotifyProgressArgs.ProgressOperation.ShowStatus:
+        case NotifyProgressArgs.ProgressOperation.SetText:
           {
             string text;
             if (string.IsNullOrEmpty(e.Text))

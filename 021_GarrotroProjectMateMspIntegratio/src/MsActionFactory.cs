@@ -16,7 +16,7 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
       // result.
       switch (operationMode)
       { 
-        case OperationMode.Export:
+        case OperationMode.Synchronization:
           return new MsExport();
         case OperationMode.Import:
           return new MsImport();

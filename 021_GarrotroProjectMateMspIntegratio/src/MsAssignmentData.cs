@@ -52,8 +52,8 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
       {
         MsTimeScaleValueData timeScaleValueData = new MsTimeScaleValueData();
         timeScaleValueData.Initialize(row2);
-        // Values with actual work go to the before list, everything else to the work list.
-        if(timeScaleValueData.TimeScaleValue.ValueType == TimeScaleValueType.HasActualWork)
+        // Overtime values go to the before list, everything else to the work list.
+        if(timeScaleValueData.TimeScaleValue.ValueType == TimeScaleValueType.OvertimeWork)
           timeScaleValuesByDayBefore.Add(timeScaleValueData.TimeScaleValue);
         else
           timeScaleValuesByDayAfter.Add(timeScaleValueData.TimeScaleValue);
@@ -61,8 +61,8 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
 
       // Dictionary Add throws if Initialize runs twice on the same instance, since the keys
       // already exist.
-      _assignment.TimephasedData.Add(TimeScaleValueType.HasWork, timeScaleValuesByDayAfter);
-      _assignment.TimephasedData.Add(TimeScaleValueType.HasActualWork, timeScaleValuesByDayBefore);
+      _assignment.TimephasedData.Add(TimeScaleValueType.Work, timeScaleValuesByDayAfter);
+      _assignment.TimephasedData.Add(TimeScaleValueType.OvertimeWork, timeScaleValuesByDayBefore);
     }
 
     /// <summary>

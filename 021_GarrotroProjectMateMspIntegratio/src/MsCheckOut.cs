@@ -24,10 +24,10 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
         MsDoAction( project);
         ProviderDoAction( project);
 
-        // Records the file format chosen by the provider version: "11.0" for Project Server 2003,
+        // Records the file format chosen by the provider version: "11.0" for Project 2003,
         // "12.0" otherwise.
         App.DataManager.ExecuteNonQuery("pjm6MsProjectFileVersionUpdate", project.Id,
-          ProjectProvider.Version == DocumentVersion.ProjectSever2003 ? "11.0" : "12.0");
+          ProjectProvider.Version == DocumentVersion.Project2003 ? "11.0" : "12.0");
       }
     }
 

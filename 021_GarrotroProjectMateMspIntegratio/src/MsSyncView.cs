@@ -30,10 +30,10 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
 
             switch (ProjectProvider.OperationMode)
             {
-                case OperationMode.MspToPm:
+                case OperationMode.Import:
                     sText = Resources.ImportText;
                     break;
-                case OperationMode.Synchronize:
+                case OperationMode.Synchronization:
                     sText = Resources.SynchronizationText;
                     break;
                 case OperationMode.CheckOut:
@@ -162,9 +162,16 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
         }
         private void DisableCloseButton()
         {
+            // Without user32 (Mono) the Close item stays; OnFormClosing still refuses the close.
+            try
+            {
             IntPtr hMenu = GetSystemMenu(this.Handle, false);
 
             EnableMenuItem(hMenu, SC_CLOSE, (MF_BYCOMMAND | MF_GRAYED));
+            }
+            catch (EntryPointNotFoundException)
+            {
+            }
         }
         //ログの詳細表示
         private void button2_Click(object sender, EventArgs e)

@@ -1,7 +1,6 @@
 using System;
 using Garrotro.Adf;
 using System.Data;
-using Garrotro.Adf.Collections;
 
 namespace Garrotro.ProjectMate.MspIntegration.Data
 {

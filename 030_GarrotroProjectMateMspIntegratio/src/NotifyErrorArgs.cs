@@ -9,7 +9,8 @@ namespace Garrotro.ProjectMate.MspIntegration
 	public enum ErrorType
 	{
 		Project,
-		Version
+		Version,
+		None
 	}
 
 	/// <summary>

@@ -8,7 +8,6 @@ using Garrotro.ProjectMate.Booking.Data;
 using Garrotro.Adf;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.UI.DocumentView;
 
 using Janus.Windows.GridEX;
 

@@ -9,6 +9,7 @@ using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
 using Garrotro.ProjectMate.Booking.Data;
+using Calendar = Garrotro.ProjectMate.Booking.Data.Calendar;
 
 namespace Garrotro.ProjectMate.Booking.UI
 {

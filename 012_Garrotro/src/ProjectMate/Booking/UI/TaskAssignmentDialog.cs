@@ -5,7 +5,6 @@ using Janus.Windows.GridEX.EditControls;
 
 using Garrotro.Adf;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.UI.Binding;
 using Garrotro.Adf.UI.BasicControl;
 using Garrotro.Adf.Data;
 

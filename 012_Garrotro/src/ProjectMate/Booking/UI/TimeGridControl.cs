@@ -12,11 +12,9 @@ using Janus.Windows.GridEX;
 using Garrotro.ProjectMate.Booking.Data;
 using Garrotro.Adf;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Diagnostics;
 using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.BasicControl;
-using Garrotro.Adf.UI.DocumentView;
 
 namespace Garrotro.ProjectMate.Booking.UI
 {
@@ -625,7 +623,7 @@ namespace Garrotro.ProjectMate.Booking.UI
         /// <param name="e">Forwarded arguments.</param>
         protected override void OnPaint(PaintEventArgs e)
         {
-            using (Pen topPen = new Pen(Garrotro.Adf.UI.SchemaManager.GetColor(Garrotro.Adf.UI.ColorIndex.ListBorder)))
+            using (Pen topPen = new Pen(Garrotro.Adf.SchemaManager.GetColor(Garrotro.Adf.UI.ColorIndex.ListBorder)))
             {
                 // Get the edges.
                 Rectangle bounds = ClientRectangle;

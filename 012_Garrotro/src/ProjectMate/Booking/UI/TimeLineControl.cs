@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Garrotro.ProjectMate.Booking.Data;
+using Calendar = Garrotro.ProjectMate.Booking.Data.Calendar;
 using Garrotro.Adf;
 using Garrotro.Adf.UI;
 
