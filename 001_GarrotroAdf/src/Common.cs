@@ -110,7 +110,7 @@ namespace Garrotro.Adf
 		/// Exceptions after which the process cannot go on; callers rethrow them instead of showing
 		/// them.
 		/// </summary>
-		public static bool IsCriticalException(Exception ex)
+		public static bool IsCriticalException(this Exception ex)
 		{
 			return ex is NullReferenceException || ex is StackOverflowException || ex is OutOfMemoryException
 				|| ex is ThreadAbortException || ex is ExecutionEngineException || ex is IndexOutOfRangeException

@@ -30,7 +30,7 @@ namespace Garrotro.Adf.CommandBars
         /// Used for InsertNew commands: the document is identified by the command GUID and the
         /// default window is used.
         /// </summary>
-        internal CreateDocumentCommandJob(Command command)
+        public CreateDocumentCommandJob(Command command)
             : base(command.Name, string.Empty)
         {
             this.documentGuid = command.CommandID.Guid;

@@ -177,9 +177,10 @@ namespace Garrotro.Adf.CommandBars
             string clsName = App.DocumentManager.Documents[documentGuid].ClassName.Split('.')[1];
 
             //::-----------
-            //:: Searching for type
-            Type cls = null;
+            //:: Searching for type: a marked handler first, else the first type of that name
+            Type cls = ProcessFiredHandlerAttribute.FindHandlerType(clsName, transitionTemplate.PreProcessMethod);
             Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            if (cls == null)
             foreach (Assembly assembly in assemblies)
             {
                 // Dynamic assemblies are skipped because GetExportedTypes is not supported on
@@ -238,9 +239,10 @@ namespace Garrotro.Adf.CommandBars
             string clsName = App.DocumentManager.Documents[documentGuid].ClassName.Split('.')[1];
 
             //::-----------
-            //:: Searching for type
-            Type cls = null;
+            //:: Searching for type: a marked handler first, else the first type of that name
+            Type cls = ProcessFiredHandlerAttribute.FindHandlerType(clsName, transitionTemplate.PostProcessMethod);
             Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            if (cls == null)
             foreach (Assembly assembly in assemblies)
             {
                 if (!assembly.IsDynamic)

@@ -441,6 +441,14 @@ namespace Garrotro.Adf.Data
 				return this["Comments"].ToString();
 			}
 		}
+
+		/// <summary>
+		/// The contacts the document is linked to, read each time.
+		/// </summary>
+		public DocumentContactList Contacts
+		{
+			get { return new DocumentContactList(this); }
+		}
 		#endregion
 		
 		#region Methods

@@ -39,46 +39,39 @@ namespace Garrotro.Adf.Data
 			return content;
 		}
 
+		/// <summary>
+		/// The contents come as a stream (TYMED_ISTREAM), as mail programs hand them over.
+		/// </summary>
 		private Stream ReadContents(int index)
 		{
 			FORMATETC format = new FORMATETC();
 			format.cfFormat = (short)DataFormats.GetFormat("FileContents").Id;
 			format.dwAspect = DVASPECT.DVASPECT_CONTENT;
 			format.lindex = index;
-			format.tymed = TYMED.TYMED_ISTREAM | TYMED.TYMED_HGLOBAL;
+			format.tymed = TYMED.TYMED_ISTREAM;
 			STGMEDIUM medium;
 			((System.Runtime.InteropServices.ComTypes.IDataObject)data).GetData(ref format, out medium);
+			IStream source = (IStream)Marshal.GetObjectForIUnknown(medium.unionmember);
+			if (medium.pUnkForRelease == null)
+				Marshal.Release(medium.unionmember);
+			MemoryStream result = new MemoryStream();
+			byte[] buffer = new byte[64 * 1024];
+			IntPtr read = Marshal.AllocCoTaskMem(4);
 			try
 			{
-				if (medium.tymed == TYMED.TYMED_ISTREAM)
+				do
 				{
-					IStream source = (IStream)Marshal.GetObjectForIUnknown(medium.unionmember);
-					MemoryStream result = new MemoryStream();
-					byte[] buffer = new byte[64 * 1024];
-					IntPtr read = Marshal.AllocCoTaskMem(4);
-					try
-					{
-						do
-						{
-							source.Read(buffer, buffer.Length, read);
-							result.Write(buffer, 0, Marshal.ReadInt32(read));
-						} while (Marshal.ReadInt32(read) > 0);
-					}
-					finally
-					{
-						Marshal.FreeCoTaskMem(read);
-						Marshal.ReleaseComObject(source);
-					}
-					result.Position = 0;
-					return result;
-				}
-				return (MemoryStream)data.GetData("FileContents");
+					source.Read(buffer, buffer.Length, read);
+					result.Write(buffer, 0, Marshal.ReadInt32(read));
+				} while (Marshal.ReadInt32(read) > 0);
 			}
 			finally
 			{
-				if (medium.pUnkForRelease == null && medium.tymed == TYMED.TYMED_ISTREAM)
-					Marshal.Release(medium.unionmember);
+				Marshal.FreeCoTaskMem(read);
+				Marshal.ReleaseComObject(source);
 			}
+			result.Position = 0;
+			return result;
 		}
 
 		/// <summary>

@@ -437,6 +437,11 @@ namespace Garrotro.Adf.Properties
 			get { return ResourceManager.GetString("GreenFlag", resourceCulture); }
 		}
 
+		internal static string CurrencyRateNotFound
+		{
+			get { return ResourceManager.GetString("CurrencyRateNotFound", resourceCulture); }
+		}
+
 		internal static string GS_BaseCurrencyMustBeSet
 		{
 			get { return ResourceManager.GetString("GS_BaseCurrencyMustBeSet", resourceCulture); }

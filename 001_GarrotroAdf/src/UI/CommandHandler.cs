@@ -16,14 +16,27 @@ namespace Garrotro.Adf.UI
     {
         private FrameWindowBase owner;
 
+        private IFrameWindow frame;
+
         public CommandHandler(FrameWindowBase owner)
         {
             this.owner = owner;
         }
 
+        /// <summary>
+        /// For a part of a frame window (a gadget): commands run in its context, the frame's
+        /// command states are refreshed.
+        /// </summary>
+        public CommandHandler(IFrameWindow frame)
+            : this((FrameWindowBase)((Control)frame).FindForm())
+        {
+            this.frame = frame;
+        }
+
         protected IContext CreateContext(CommandEventArgs e)
         {
-            return new Context((ICommand)e.Command, Owner.PrimarySelection, (IFrameWindow)Owner);
+            IFrameWindow window = frame ?? (IFrameWindow)Owner;
+            return new Context((ICommand)e.Command, window.PrimarySelection, window);
         }
 
         void ICommandHandler.OnQueryCommandText(QueryCommandTextEventArgs e)

@@ -189,6 +189,7 @@ namespace Garrotro.Adf.UI
 			{
 				return false;
 			}
+			OnBeforeValidate(EventArgs.Empty);
 			if (presentation != null && presentation.Validator != null)
 			{
 				presentation.Validator.Validate(this);
@@ -226,6 +227,13 @@ namespace Garrotro.Adf.UI
 				dataSource.Undo();
 				DataSource = dataSource;
 			}
+		}
+
+		/// <summary>
+		/// Runs when a save starts, before the presentation's validators.
+		/// </summary>
+		protected virtual void OnBeforeValidate(EventArgs e)
+		{
 		}
 
 		protected virtual void OnAfterValidate(EventArgs e)

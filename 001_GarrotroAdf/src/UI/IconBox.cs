@@ -21,5 +21,13 @@ namespace Garrotro.Adf.UI {
 				Image = value == null ? null : value.ToBitmap();
 			}
 		}
+
+		public void BeginInit() {
+			((ISupportInitialize)this).BeginInit();
+		}
+
+		public void EndInit() {
+			((ISupportInitialize)this).EndInit();
+		}
 	}
 }

@@ -19,6 +19,8 @@ namespace Garrotro.Adf.UI.Dialogs
 		private Button buttonCancel;
 		private DataTable contacts;
 		private DocumentRecord selected;
+		private ContactType contactType = ContactType.All;
+		private ContactSubset subset = ContactSubset.Both;
 
 		public ContactSelectorDialog()
 		{
@@ -77,6 +79,24 @@ namespace Garrotro.Adf.UI.Dialogs
 			get { return selected; }
 		}
 
+		/// <summary>
+		/// The kind of contact offered (all by default).
+		/// </summary>
+		public ContactType ContactType
+		{
+			get { return contactType; }
+			set { contactType = value; }
+		}
+
+		/// <summary>
+		/// The part of the contacts a derived selector offers.
+		/// </summary>
+		public ContactSubset Subset
+		{
+			get { return subset; }
+			set { subset = value; }
+		}
+
 		protected override void OnLoad(EventArgs e)
 		{
 			if (App.IsCreated)
@@ -109,10 +129,16 @@ namespace Garrotro.Adf.UI.Dialogs
 			contacts = table;
 			DataView view = new DataView(table);
 			string name = textName.Text.Trim();
+			string filter = string.Empty;
 			if (name.Length > 0 && table.Columns.Contains("FileAs"))
 			{
-				view.RowFilter = string.Format("[FileAs] LIKE '{0}*'", name.Replace("'", "''").Replace("[", "[[]").Replace("*", "[*]").Replace("%", "[%]"));
+				filter = string.Format("[FileAs] LIKE '{0}*'", name.Replace("'", "''").Replace("[", "[[]").Replace("*", "[*]").Replace("%", "[%]"));
 			}
+			if (contactType != ContactType.All && table.Columns.Contains("Class"))
+			{
+				filter += (filter.Length > 0 ? " AND " : string.Empty) + "[Class] = " + App.DocumentManager.GetClass("Adf." + contactType);
+			}
+			view.RowFilter = filter;
 			return view;
 		}
 
