@@ -28,5 +28,27 @@ namespace Garrotro.Adf
 		{
 			return text;
 		}
+
+		/// <summary>Named objects are equal when their values are (numbers of any integral type by value), so a combo box
+		/// finds its item from a new NamedObject(value, "").</summary>
+		public override bool Equals(object obj)
+		{
+			NamedObject other = obj as NamedObject;
+			if (other == null)
+				return false;
+			if (object.Equals(value, other.value))
+				return true;
+			return IsIntegral(value) && IsIntegral(other.value) && System.Convert.ToInt64(value) == System.Convert.ToInt64(other.value);
+		}
+
+		public override int GetHashCode()
+		{
+			return value == null ? 0 : IsIntegral(value) ? System.Convert.ToInt64(value).GetHashCode() : value.GetHashCode();
+		}
+
+		private static bool IsIntegral(object o)
+		{
+			return o is byte || o is sbyte || o is short || o is ushort || o is int || o is uint || o is long;
+		}
 	}
 }

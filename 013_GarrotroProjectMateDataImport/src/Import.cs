@@ -3,6 +3,8 @@ using System.Collections;
 using System.Xml;
 using System.IO;
 
+using Garrotro.Adf;
+
 using Garrotro.ProjectMate.Data.Import;
 
 namespace Garrotro.ProjectMate.Data.Import
@@ -69,6 +71,7 @@ namespace Garrotro.ProjectMate.Data.Import
         {
             System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
             settings.Schemas.Add(string.Empty, schema);
+            settings.ValidationType = System.Xml.ValidationType.Schema;
             settings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler(validReader_ValidationEventHandler);
 
             using (XmlReader validReader = XmlReader.Create(reader, settings))
@@ -97,21 +100,6 @@ namespace Garrotro.ProjectMate.Data.Import
         public abstract int Count
         {
             get;
-        }
-    }
-
-    // ------------- XmlObject ------------------ //
-
-    public abstract class XmlObject
-    {
-        protected XmlObject(XmlNode node)
-        {
-            // A null node leaves every field unset, for objects built in code rather than from
-            // XML.
-            if (node != null)
-            {
-                XmlObjectReader.ReadObject(this, node);
-            }
         }
     }
 

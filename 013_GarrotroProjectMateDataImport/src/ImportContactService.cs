@@ -52,6 +52,7 @@ namespace Garrotro.ProjectMate.Data.Import
 		{
 			XmlReaderSettings settings = new XmlReaderSettings();
             settings.Schemas.Add(string.Empty, schema);
+			settings.ValidationType = ValidationType.Schema;
 			settings.ValidationEventHandler += new ValidationEventHandler(validReader_ValidationEventHandler);
 
 			XmlDocument doc = new XmlDocument();

@@ -1,4 +1,5 @@
 using System.Xml;
+using Garrotro.Adf;
 
 namespace Garrotro.ProjectMate.Data.Import
 {

@@ -8,7 +8,6 @@ using System.Text;
 
 using Garrotro.Adf;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Business.Data;
 
 namespace Garrotro.ProjectMate.Data.Import
 {
@@ -107,7 +106,16 @@ namespace Garrotro.ProjectMate.Data.Import
 			{}
 
 			// Create copy of object
-			Type type = Type.GetTypeFromProgID(progID);
+			Type type;
+			try
+			{
+				type = Type.GetTypeFromProgID(progID);
+			}
+			catch (NotImplementedException)
+			{
+				// No COM activation (Mono): the host's stand-in, type Library.Class of assembly Library.
+				type = Type.GetType(progID + ", " + progID.Substring(0, progID.IndexOf('.')));
+			}
 			if ( type == null )
 				throw new ApplicationException("ApplicationNotInstalled");
 			
@@ -361,7 +369,7 @@ namespace Garrotro.ProjectMate.Data.Import
 		/// </summary>
 		private void EnumFolderItems(object oFolder)
 		{
-			if ( oFolder == null || !Marshal.IsComObject(oFolder) ) return;
+			if ( oFolder == null ) return;
 
 			object oItems = null;
 			try

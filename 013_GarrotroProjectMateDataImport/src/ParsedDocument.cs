@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Business.Data;
 using Garrotro.Adf.Data;
 
 namespace Garrotro.ProjectMate.Data.Import

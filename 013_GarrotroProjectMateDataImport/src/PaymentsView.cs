@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.BasicControl;

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using Garrotro.Adf;
 
 namespace Garrotro.ProjectMate.Data.Import
 {

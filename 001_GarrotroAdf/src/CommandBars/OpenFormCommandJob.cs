@@ -20,7 +20,8 @@ namespace Garrotro.Adf.CommandBars
 		protected override void Execute(IContext context, CommandEventArgs e)
 		{
 			Type type = Common.ResolveType(formType);
-			using (Form form = (Form)Activator.CreateInstance(type))
+			// A form made for a command's context (a constructor taking IContext) is given it.
+			using (Form form = (Form)(type.GetConstructor(new Type[] { typeof(IContext) }) != null ? Activator.CreateInstance(type, context) : Activator.CreateInstance(type)))
 			{
 				form.ShowDialog(context == null ? null : context.Owner);
 			}

@@ -7,7 +7,7 @@ namespace Garrotro.Adf.Data
 {
 	/// <summary>
 	/// A database command. Commands read from configuration (a &lt;command&gt; node: text or name
-	/// attribute or the node text, type, role, context, timeout) learn the parameters of their
+	/// attribute or the node text, type, role, context, timeout, parameter source columns) learn the parameters of their
 	/// stored procedure from the server on first use; a command without a connection uses a new
 	/// connection of the current session.
 	/// </summary>
@@ -18,6 +18,7 @@ namespace Garrotro.Adf.Data
 		private DataCommandRole dataCommandRole;
 		private Guid contextGuid = Guid.Empty;
 		private bool deriveParameters;
+		private XmlNodeList sourceColumns;
 
 		public AdfCommand(string commandText, AdfConnection connection)
 		{
@@ -46,6 +47,7 @@ namespace Garrotro.Adf.Data
 			if (context != null)
 				contextGuid = new Guid(context);
 			deriveParameters = nativeCommand.CommandType == CommandType.StoredProcedure;
+			sourceColumns = node.SelectNodes("parameter[@source-column]");
 		}
 
 		/// <summary>
@@ -104,6 +106,10 @@ namespace Garrotro.Adf.Data
 					deriveParameters = false;
 					EnsureConnection();
 					AdfParameterCache.RefreshParameters(this);
+					// <parameter name="@X" source-column="Y"/>: the field (or bound control) a parameter takes its value from.
+					if (sourceColumns != null)
+						foreach (XmlNode parameter in sourceColumns)
+							nativeCommand.Parameters[parameter.Attributes["name"].Value].SourceColumn = parameter.Attributes["source-column"].Value;
 				}
 				return nativeCommand.Parameters;
 			}

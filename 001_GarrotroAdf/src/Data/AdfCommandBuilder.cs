@@ -6,7 +6,8 @@ namespace Garrotro.Adf.Data
 {
 	/// <summary>
 	/// Reads the parameters of a command's stored procedure from the server: through SqlClient, or,
-	/// on a web-service connection, from INFORMATION_SCHEMA.PARAMETERS.
+	/// on a web-service connection, from the same system procedure (sp_procedure_params_100_managed)
+	/// run through the service.
 	/// </summary>
 	internal static class AdfCommandBuilder
 	{
@@ -20,26 +21,23 @@ namespace Garrotro.Adf.Data
 				return;
 			}
 			SqlParameterCollection parameters = command.NativeCommand.Parameters;
-			parameters.Add(new SqlParameter("@RETURN_VALUE", SqlDbType.Int) { Direction = ParameterDirection.ReturnValue });
-			using (AdfCommand query = new AdfCommand("SELECT PARAMETER_NAME, DATA_TYPE, CHARACTER_MAXIMUM_LENGTH, PARAMETER_MODE, NUMERIC_PRECISION, NUMERIC_SCALE " +
-				"FROM INFORMATION_SCHEMA.PARAMETERS WHERE SPECIFIC_NAME = @Name AND PARAMETER_NAME <> '' ORDER BY ORDINAL_POSITION", command.Connection))
+			using (AdfCommand query = new AdfCommand("sys.sp_procedure_params_100_managed", command.Connection))
 			{
-				query.CommandType = CommandType.Text;
-				query.Parameters.AddWithValue("@Name", command.CommandText);
+				query.CommandType = CommandType.StoredProcedure;
+				query.Parameters.AddWithValue("@procedure_name", command.CommandText);
 				using (AdfDataReader reader = query.ExecuteReader())
 				{
 					while (reader.Read())
 					{
-						string type = ((string)reader["DATA_TYPE"]).Replace("sql_variant", "variant").Replace("numeric", "decimal");
-						SqlParameter p = new SqlParameter((string)reader["PARAMETER_NAME"], (SqlDbType)Enum.Parse(typeof(SqlDbType), type, true));
+						SqlParameter p = new SqlParameter((string)reader["PARAMETER_NAME"], (SqlDbType)Convert.ToInt32(reader["MANAGED_DATA_TYPE"]));
 						if (reader["CHARACTER_MAXIMUM_LENGTH"] != DBNull.Value)
 							p.Size = Convert.ToInt32(reader["CHARACTER_MAXIMUM_LENGTH"]);
 						if (reader["NUMERIC_PRECISION"] != DBNull.Value)
 							p.Precision = Convert.ToByte(reader["NUMERIC_PRECISION"]);
 						if (reader["NUMERIC_SCALE"] != DBNull.Value)
 							p.Scale = Convert.ToByte(reader["NUMERIC_SCALE"]);
-						string mode = (string)reader["PARAMETER_MODE"];
-						p.Direction = mode == "INOUT" ? ParameterDirection.InputOutput : mode == "OUT" ? ParameterDirection.Output : ParameterDirection.Input;
+						int type = Convert.ToInt32(reader["PARAMETER_TYPE"]);
+						p.Direction = type == 4 ? ParameterDirection.ReturnValue : type == 3 ? ParameterDirection.Output : type == 2 ? ParameterDirection.InputOutput : ParameterDirection.Input;
 						parameters.Add(p);
 					}
 				}

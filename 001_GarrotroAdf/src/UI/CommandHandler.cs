@@ -291,6 +291,29 @@ namespace Garrotro.Adf.UI
         }
 
         /// <summary>
+        /// Puts into the data set's Assignments table (EmployeeID, AssignmentID) the employees chosen
+        /// for a project (of the document class) with their assignment to it, if any; with check,
+        /// people who are not employees are left out.
+        /// </summary>
+        public static void GetAndCheckAssignments(DataSet dataSet, object projectID, Guid classGuid, DocumentRecord[] employees, bool check)
+        {
+            DataTable table = dataSet.Tables.Contains("Assignments") ? dataSet.Tables["Assignments"] : dataSet.Tables.Add("Assignments");
+            if (table.Columns.Count == 0)
+            {
+                table.Columns.Add("EmployeeID", typeof(int));
+                table.Columns.Add("AssignmentID", typeof(int));
+            }
+            short employeeClass = App.DocumentManager.GetClass("Adf.Employee");
+            foreach (DocumentRecord employee in employees)
+            {
+                if (check && employee.Class != employeeClass)
+                    continue;
+                object assignment = App.DataManager.ExecuteScalar("pjm5AssignmentGetByEmployee", projectID, employee.ID);
+                table.Rows.Add(employee.ID, assignment ?? DBNull.Value);
+            }
+        }
+
+        /// <summary>
         /// The lookup order is the presentation's default create command, then the first visible
         /// and enabled entry under the New menu, then the first such entry in the New toolbar
         /// button's drop-down. It returns null if none is found.

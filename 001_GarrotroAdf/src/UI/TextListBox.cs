@@ -219,6 +219,16 @@ namespace Garrotro.Adf.UI {
 				return owner.Objects.Count > 0 && owner.Objects.Contains(item);
 			}
 
+			public void Remove(object item) {
+				ArrayList rest = new ArrayList();
+				foreach (object value in this) {
+					if (!Equals(value, item))
+						rest.Add(value);
+				}
+				if (rest.Count != Count)
+					owner.SetItems(rest);
+			}
+
 			public IEnumerator GetEnumerator() {
 				ArrayList list = new ArrayList();
 				for (int i = 0; i < Count; i++)

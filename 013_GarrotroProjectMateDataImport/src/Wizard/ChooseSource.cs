@@ -145,9 +145,9 @@ namespace Garrotro.ProjectMate.Data.Import.Wizard
 			// throws.
 			comboFlag.SelectedIndex = Data.FlagIndex;
 		
-			// Only the Optimise format can import from an application; other formats force a file
+			// Only contacts can be imported from an application; other documents force a file
 			// source before the checks below.
-			if (Data.ImportType != Data.ImportFormat.Optimise)
+			if (Data.ImportType != Data.ImportDocument.Contact)
 			{
 				radioApp.Enabled = false;
 				Data.SourceType = Data.ImportSource.File;

@@ -5,7 +5,6 @@ using Garrotro.Adf;
 
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.Wizard;
-using Garrotro.Adf.UI.Guidelines;
 
 namespace Garrotro.ProjectMate.Data.Import.Wizard
 {

@@ -144,6 +144,8 @@ namespace Garrotro.ProjectMate.Data.Import.Wizard
             Type type = null;
             while (reader.NodeType == XmlNodeType.Element && reader.LocalName == XML_TAG_CONTAINER)
             {
+                // A page that saved no control is written as an empty element, which has no end tag.
+                bool empty = reader.IsEmptyElement;
                 reader.MoveToAttribute(XML_ATR_TYPE);
                 // The page type is resolved from its name; a type that cannot be found yields
                 // null.
@@ -173,7 +175,8 @@ namespace Garrotro.ProjectMate.Data.Import.Wizard
                     reader.ReadEndElement();
                     reader.MoveToContent();
                 }
-                reader.ReadEndElement();
+                if (!empty)
+                    reader.ReadEndElement();
                 // Add throws on a duplicate page type, and the caller logs that and keeps what it
                 // has.
                 _settings.Add(type, dictionary);

@@ -36,6 +36,7 @@ namespace Janus.Windows.GridEX
 					new XElement("EditType", column.EditType),
 					new XElement("TextAlignment", column.TextAlignment),
 					new XElement("ImageIndex", column.ImageIndex),
+					column.Type == typeof(bool) ? new XElement("DataTypeCode", "Boolean") : null,
 					column.HasButton ? new XElement("ButtonStyle", "Button") : null));
 			var root = new XElement("RootTable", new XElement("DataMember", table.DataMember), columns);
 			root.Add(new XElement("SortKeys", table.SortKeys.Where(k => k.Column != null).Select((k, i) =>
@@ -81,6 +82,8 @@ namespace Janus.Windows.GridEX
 					c.EditType = Parse((string)e.Element("EditType"), EditType.TextBox);
 					c.TextAlignment = Parse((string)e.Element("TextAlignment"), TextAlignment.Empty);
 					c.ImageIndex = (int?)e.Element("ImageIndex") ?? -1;
+					if ((string)e.Element("DataTypeCode") == "Boolean")
+						c.Type = typeof(bool);
 					table.Columns.Add(c);
 				}
 				foreach (var item in added.OrderBy(c => c.Position))

@@ -21,6 +21,7 @@ namespace Garrotro.Adf.UI.Dialogs
 		private DocumentRecord selected;
 		private ContactType contactType = ContactType.All;
 		private ContactSubset subset = ContactSubset.Both;
+		private int companyID = -1;
 
 		public ContactSelectorDialog()
 		{
@@ -89,6 +90,47 @@ namespace Garrotro.Adf.UI.Dialogs
 		}
 
 		/// <summary>
+		/// Only the people of this company are offered (none when not positive).
+		/// </summary>
+		public int CompanyID
+		{
+			get { return companyID; }
+			set { companyID = value; }
+		}
+
+		/// <summary>
+		/// Only employees are offered.
+		/// </summary>
+		public bool EmployeeOnly
+		{
+			get { return contactType == ContactType.Employee; }
+			set { contactType = value ? ContactType.Employee : ContactType.All; }
+		}
+
+		/// <summary>
+		/// Persons and companies alike are offered (the private persons' choice).
+		/// </summary>
+		public bool RadioPrivate
+		{
+			get { return contactType == ContactType.All; }
+			set
+			{
+				if (value)
+					contactType = ContactType.All;
+			}
+		}
+
+		/// <summary>
+		/// Of the companies, only the own ones are offered.
+		/// </summary>
+		public bool OnlyOwn { get; set; }
+
+		/// <summary>
+		/// The employee is picked for a calculation's entries.
+		/// </summary>
+		public bool EmployeeCalculation { get; set; }
+
+		/// <summary>
 		/// The part of the contacts a derived selector offers.
 		/// </summary>
 		public ContactSubset Subset
@@ -134,9 +176,27 @@ namespace Garrotro.Adf.UI.Dialogs
 			{
 				filter = string.Format("[FileAs] LIKE '{0}*'", name.Replace("'", "''").Replace("[", "[[]").Replace("*", "[*]").Replace("%", "[%]"));
 			}
-			if (contactType != ContactType.All && table.Columns.Contains("Class"))
+			string classFilter = null;
+			short employee = App.DocumentManager.GetClass("Adf.Employee"), contact = App.DocumentManager.GetClass("Adf.Contact"), company = App.DocumentManager.GetClass("Adf.Company");
+			switch (contactType)
 			{
-				filter += (filter.Length > 0 ? " AND " : string.Empty) + "[Class] = " + App.DocumentManager.GetClass("Adf." + contactType);
+				case ContactType.Employee: classFilter = "[Class] = " + employee; break;
+				case ContactType.Contact: classFilter = "[Class] = " + contact; break;
+				case ContactType.Individual: classFilter = string.Format("[Class] IN ({0}, {1})", employee, contact); break;
+				case ContactType.Company: classFilter = "[Class] = " + company; break;
+				case ContactType.Supplier: classFilter = "[Class] = " + company + (table.Columns.Contains("Own") ? " AND [Own] = 1" : string.Empty); break;
+			}
+			if (classFilter != null && table.Columns.Contains("Class"))
+			{
+				filter += (filter.Length > 0 ? " AND " : string.Empty) + classFilter;
+			}
+			if (OnlyOwn && table.Columns.Contains("Own") && table.Columns.Contains("Class"))
+			{
+				filter += (filter.Length > 0 ? " AND " : string.Empty) + string.Format("([Class] <> {0} OR [Own] = 1)", company);
+			}
+			if (companyID > 0 && table.Columns.Contains("CompanyID"))
+			{
+				filter += (filter.Length > 0 ? " AND " : string.Empty) + "[CompanyID] = " + companyID;
 			}
 			view.RowFilter = filter;
 			return view;

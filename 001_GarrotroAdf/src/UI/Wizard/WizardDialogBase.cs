@@ -74,7 +74,7 @@ namespace Garrotro.Adf.UI.Wizard {
 
 			buttons.Dock = DockStyle.Bottom;
 			buttons.Height = 46;
-			buttons.Controls.AddRange(new Control[] { buttonBack, buttonNext, buttonFinish, buttonCancel });
+			buttonBack.Name = "button2";
 			buttons.Paint += new PaintEventHandler(Buttons_Paint);
 			buttonFinish.Visible = wizard.Style == WizardStyle.FourButtons;
 			if (!buttonFinish.Visible) {
@@ -92,6 +92,14 @@ namespace Garrotro.Adf.UI.Wizard {
 			Controls.Add(progressPanel);
 			Controls.Add(buttons);
 			Controls.Add(header);
+			// The buttons lie on the form itself, over their band, so that pages can reach them by name (Back is
+			// "button2").
+			foreach (WizardButton button in new WizardButton[] { buttonBack, buttonNext, buttonFinish, buttonCancel }) {
+				button.Top += ClientSize.Height - buttons.Height;
+				button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+				Controls.Add(button);
+				button.BringToFront();
+			}
 			ResumeLayout(false);
 		}
 

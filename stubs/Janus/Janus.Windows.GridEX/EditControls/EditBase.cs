@@ -64,6 +64,12 @@ namespace Janus.Windows.GridEX.EditControls
 			set { TextBox.SelectionLength = value; }
 		}
 
+		public string SelectedText
+		{
+			get { return TextBox.SelectedText; }
+			set { TextBox.SelectedText = value; }
+		}
+
 		public void SelectAll() { TextBox.SelectAll(); }
 
 		public void Select(int start, int length) { TextBox.Select(start, length); }

@@ -1,0 +1,4 @@
+namespace Garrotro.ProjectMate.Data.Import
+{
+	public delegate void ProgressImportEventHandler(object sender, ProgressImportEventArgs e);
+}
