@@ -1,18 +1,10 @@
--- The admin module (002): the SQL login of each user (the session of that login is the user's), the product key
--- registered for a user, the stored procedures of each document class (the XML definition generator reads them) and the
--- localisation tables (<Class>Global), listed in LocalizationObject.
+-- The admin module (002): the SQL login of each user (the session of that login is the user's) and the product key
+-- registered for it (Permanent: a full licence, not a trial one), the stored procedures of each document class (the XML
+-- definition generator reads them) and the localisation tables (<Class>Global), listed in LocalizationObject.
 
-ALTER TABLE Trustee ADD SQLLogin VARCHAR(128) NULL UNIQUE;
+ALTER TABLE Trustee ADD SQLLogin VARCHAR(128) NULL UNIQUE, ADD ProductKey VARCHAR(29) NULL, ADD Permanent TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE Class ADD SPGet VARCHAR(128) NULL, ADD SPCreate VARCHAR(128) NULL, ADD SPUpdate VARCHAR(128) NULL,
 	ADD SPDelete VARCHAR(128) NULL, ADD SPChangeState VARCHAR(128) NULL, ADD SPBrowse VARCHAR(128) NULL;
-
--- Permanent: a full licence, not a trial one.
-CREATE TABLE UserLicense (
-	UserID INT PRIMARY KEY,
-	ProductKey VARCHAR(29) NOT NULL,
-	Permanent TINYINT(1) NOT NULL DEFAULT 0,
-	Registered DATETIME NOT NULL
-);
 
 -- The documents of class Adf.LocalizationObject: Name is the localisation table.
 CREATE TABLE LocalizationObject (

@@ -1,6 +1,7 @@
--- The admin module (002): each user starts with the SQL login of its name, the localisation table class and its table
--- of state texts, the stored procedures (and blank icons) of the classes the framework ships, and the rights of the installation's login
--- (pjm) to manage logins and this database's users.
+-- The admin module (002): each user starts with the SQL login of its name; the localisation table class and its table
+-- of state texts; the stored procedures of the classes the framework ships (and the sticker's blank large icon, the small
+-- one comes from 99-class-image-rows.sql); the rights of the installation's login (pjm) to manage logins and this
+-- database's users.
 
 UPDATE Trustee SET SQLLogin = Name WHERE Type = 2;
 
@@ -12,7 +13,6 @@ INSERT INTO Transition (Class, FromState, ToState, ActionID, `Right`) VALUES (10
 
 UPDATE Class SET SPGet = 'adfStickerGet', SPCreate = 'adfStickerCreate', SPUpdate = 'adfStickerUpdate',
 	SPDelete = 'adfStickerDelete', SPBrowse = 'adfStickerBrowse',
-	SmallImage = FROM_BASE64('iVBORw0KGgoAAAANSUhEUgAAABAAAAAQCAYAAAAf8/9hAAAAEklEQVR42mNgGAWjYBSMAggAAAQQAAGvRYgsAAAAAElFTkSuQmCC'),
 	LargeImage = FROM_BASE64('iVBORw0KGgoAAAANSUhEUgAAACAAAAAgCAYAAABzenr0AAAAGklEQVR42u3BAQEAAACCIP+vbkhAAQAAAO8GECAAAcm1w7EAAAAASUVORK5CYII=')
 	WHERE Code = 'Adf.Sticker';
 UPDATE Class SET SPGet = 'adfUserGet', SPUpdate = 'adfUserUpdate', SPBrowse = 'adfUserBrowse' WHERE Code = 'Adf.User';

@@ -1,5 +1,4 @@
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Sql;
 using Garrotro.Adf;
 
 namespace Garrotro.Adf.Data.Admin.SqlServer
@@ -21,7 +20,12 @@ namespace Garrotro.Adf.Data.Admin.SqlServer
 		/// <summary>
 		/// Indicates that this login is for a Standard Microsoft SQL Server Authenticated User.
 		/// </summary>
-		Standard
+		Standard,
+		SqlLogin = Standard,
+		/// <summary>
+		/// A Windows login that is neither a user nor a group.
+		/// </summary>
+		Unknown
 	}
 	#endregion
 }

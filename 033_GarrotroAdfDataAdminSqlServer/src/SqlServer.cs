@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Garrotro.Adf.App;
+using Garrotro.Adf;
 
 namespace Garrotro.Adf.Data.Admin.SqlServer
 {
@@ -93,9 +93,10 @@ namespace Garrotro.Adf.Data.Admin.SqlServer
 		public void Connect()
 		{
 			// The field is assigned only after Open succeeds, so a failed open leaves the previous
-			// state unchanged.
+			// state unchanged; the previous connection is closed.
 			AdfConnection conn = new AdfConnection(this.ConnectionString);
 			conn.Open();
+			Disconnect();
 			this.connection = conn;
 		}
 
@@ -318,7 +319,7 @@ namespace Garrotro.Adf.Data.Admin.SqlServer
 					}
 					else
 					{
-						db_name = Session.Database;
+						db_name = App.Session.Database;
 					}
 				}
 				return db_name;

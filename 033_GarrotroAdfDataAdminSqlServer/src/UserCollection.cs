@@ -1,5 +1,4 @@
 using System;
-using Garrotro.Adf.Sql;
 
 namespace Garrotro.Adf.Data.Admin.SqlServer
 {

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft SQL Server: one client connection. Pre-login (no encryption), login with a SQL user
-// checked by MariaDB itself, then SQL batches, RPCs and transaction requests, each run on the connection's
+// checked by MariaDB itself (a new password given at login is set), then SQL batches, RPCs and transaction requests, each run on the connection's
 // MariaDB session through MySqlConnector. An RPC by name becomes CALL name(...) with the parameters matched by
 // name (missing ones are NULL); OUT/INOUT parameters go through user variables; a procedure's OUT parameter
 // RETURN_VALUE, where it has one, is its return status. Text runs as given, with [x] as `x` and no dbo. prefix.
@@ -124,15 +124,19 @@ namespace SqlServerStandIn
 			string Field(int at) => Encoding.Unicode.GetString(d, BitConverter.ToUInt16(d, at), BitConverter.ToUInt16(d, at + 2) * 2);
 			string user = Field(40);
 			database = Field(68);
-			byte[] pw = Encoding.Unicode.GetBytes(Field(44));
-			for (int i = 0; i < pw.Length; i++)
+			string Password(int at)
 			{
-				int b = pw[i] ^ 0xA5;
-				pw[i] = (byte)((b << 4 | b >> 4) & 0xFF);
+				byte[] pw = Encoding.Unicode.GetBytes(Field(at));
+				for (int i = 0; i < pw.Length; i++)
+				{
+					int b = pw[i] ^ 0xA5;
+					pw[i] = (byte)((b << 4 | b >> 4) & 0xFF);
+				}
+				return Encoding.Unicode.GetString(pw);
 			}
 			var cs = new MySqlConnectionStringBuilder
 			{
-				Server = mariaDb, UserID = user, Password = Encoding.Unicode.GetString(pw), Database = database,
+				Server = mariaDb, UserID = user, Password = Password(44), Database = database,
 				AllowUserVariables = true, IgnoreCommandTransaction = true, Pooling = false, SslMode = MySqlSslMode.None,
 				DefaultCommandTimeout = 0,
 			};
@@ -140,6 +144,13 @@ namespace SqlServerStandIn
 			{
 				db = new MySqlConnection(cs.ConnectionString);
 				db.Open();
+				// SqlConnection.ChangePassword: the login's new password (OptionFlags3 fChangePassword).
+				if ((d[27] & 0x01) != 0)
+					using (MySqlCommand cmd = Command("SET PASSWORD = PASSWORD(@p)"))
+					{
+						cmd.Parameters.AddWithValue("@p", Password(86));
+						cmd.ExecuteNonQuery();
+					}
 			}
 			catch (MySqlException e)
 			{

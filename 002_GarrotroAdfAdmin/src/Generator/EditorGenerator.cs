@@ -123,7 +123,7 @@ namespace Garrotro.Adf.Admin.Generator {
 			WriteAttributeString("control", control);
 			WriteAttributeString("property", property);
 			WriteAttributeString("value", Convert.ToString(value, CultureInfo.InvariantCulture));
-			WriteAttributeString("read-only", "true");
+			WriteAttributeString("readOnly", "true");
 			WriteEndElement();
 		}
 
@@ -136,7 +136,7 @@ namespace Garrotro.Adf.Admin.Generator {
 			WriteAttributeString("property", property);
 			WriteAttributeString("data-member", dataMember);
 			if (readOnly) {
-				WriteAttributeString("read-only", "true");
+				WriteAttributeString("readOnly", "true");
 			}
 			WriteEndElement();
 			if (readOnly) {

@@ -40,10 +40,9 @@ namespace Garrotro.Adf.Admin.UI
 			control.Name = "DirectEditControl";
 			control.Dock = DockStyle.Fill;
 			this.Controls.Add(control);
-			// SetChildIndex moves the editor off index 0, so the control already there keeps the
-			// front of the z-order and is docked first, and the Fill editor takes only the space
-			// left over.
-			this.Controls.SetChildIndex(control, 1);
+			// SetChildIndex puts the editor at index 0, the front of the z-order, which is docked
+			// last, so the Fill editor takes only the space the toolbar leaves over.
+			this.Controls.SetChildIndex(control, 0);
 			
 			
 		}

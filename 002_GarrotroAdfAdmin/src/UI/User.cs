@@ -340,6 +340,7 @@ namespace Garrotro.Adf.Admin.UI
                     }
                 }
             }
+            sqlServer.Unregister();
 
             // Setting the check boxes fires their CheckedChanged handlers. Those enable or disable
             // the matching inputs, and clearing a box also wipes its value (the Windows name or

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="src/SqlDataService.asmx.cs" Class="SqlDataService" %>

@@ -1,0 +1,330 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Garrotro.Adf;
+using Garrotro.Adf.Admin.UI;
+using Garrotro.Adf.CommandBars;
+using Garrotro.Adf.Data;
+using Garrotro.Adf.UI;
+using Garrotro.Adf.UI.WonderBar;
+using Xunit;
+
+namespace Garrotro.Tests.Admin
+{
+	/// <summary>
+	/// The admin module (002 with 033) in the main program started with the shipped Config/config.xml behind the licence
+	/// check (set here), each start in an application domain of its own, against the SQL Server stand-in (PJM_SQL_SERVER...).
+	/// The screens open as the program opens them: a list of the Administration links, its row opened in its window.
+	/// </summary>
+	public class AdminTests
+	{
+		static string Env(string name, string value)
+		{
+			return Environment.GetEnvironmentVariable(name) ?? value;
+		}
+
+		static object Sql(string text, params object[] values)
+		{
+			using (SqlConnection connection = new SqlConnection(string.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3}",
+				Env("PJM_SQL_SERVER", "127.0.0.1"), Env("PJM_SQL_DATABASE", "ProjectMate"), Env("PJM_SQL_USER", "pjm"), Env("PJM_SQL_PASSWORD", "pjm"))))
+			using (SqlCommand command = new SqlCommand(text, connection))
+			{
+				for (int i = 0; i < values.Length; i++)
+					command.Parameters.AddWithValue("@p" + i, values[i]);
+				connection.Open();
+				return command.ExecuteScalar();
+			}
+		}
+
+		/// <summary>Runs the scenario (a static method of this class taking the values) in a new application domain.</summary>
+		static string[] Run(string scenario, params string[] values)
+		{
+			AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				Scenario runner = (Scenario)domain.CreateInstanceAndUnwrap(typeof(Scenario).Assembly.FullName, typeof(Scenario).FullName);
+				return runner.Run(scenario, values);
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+			}
+		}
+
+		public class Scenario : MarshalByRefObject
+		{
+			public string[] Run(string scenario, string[] values)
+			{
+				return (string[])typeof(AdminTests).GetMethod(scenario, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { values });
+			}
+		}
+
+		/// <summary>
+		/// Starts the program and runs the action on its main window, then closes it; the texts of the message windows that
+		/// open meanwhile are added to the result ("message: ..."), and those windows closed.
+		/// </summary>
+		static string[] Started(Func<MainFrame, IEnumerable<string>> action)
+		{
+			App.License = new AdfRuntimeLicense();
+			List<string> seen = new List<string>();
+			HashSet<Form> handled = new HashSet<Form>();
+			using (Timer timer = new Timer { Interval = 200 })
+			using (Timer messages = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					MainFrame main = Application.OpenForms.OfType<MainFrame>().FirstOrDefault(f => f.Visible);
+					if (main != null && handled.Add(main))
+					{
+						seen.InsertRange(0, action(main));
+						main.Close();
+					}
+				};
+				messages.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+						if (form.Visible && form.GetType().Name.Contains("MessageBox") && handled.Add(form))
+						{
+							seen.Add("message: " + string.Join(" ", All(form).Select(c => c.Text).Where(t => t.Length > 0)));
+							form.Close();
+						}
+				};
+				timer.Start();
+				messages.Start();
+				App.Start(new[] { "-config", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "config.xml"),
+					"-datasource", Env("PJM_SQL_SERVER", "127.0.0.1"), "-database", Env("PJM_SQL_DATABASE", "ProjectMate"),
+					"-user", Env("PJM_SQL_USER", "pjm"), "-password", Env("PJM_SQL_PASSWORD", "pjm"), "-nosingleinstance", "-nopersistlayout" });
+			}
+			return seen.Concat(failures).ToArray();
+		}
+
+		static IEnumerable<Control> All(Control control)
+		{
+			return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+		}
+
+		static T Find<T>(Control control, string name) where T : Control
+		{
+			return (T)control.Controls.Find(name, true)[0];
+		}
+
+		static readonly List<string> failures = new List<string>();
+
+		/// <summary>Handles the next window of the type when it shows (a modal one, opened after this call); a failing
+		/// handler closes it and its failure goes to the scenario's result.</summary>
+		static void Answer<T>(Action<T> handle) where T : Form
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (form != null)
+				{
+					timer.Dispose();
+					try
+					{
+						handle(form);
+					}
+					catch (Exception ex)
+					{
+						failures.Add(ex.ToString());
+						form.Close();
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		/// <summary>Opens the Administration link and, in its list, the row whose column has the value; the window it opens
+		/// (modal) goes to the handler.</summary>
+		static void Open(MainFrame main, string link, string column, string value, Action<ModalFrame> handle)
+		{
+			WonderBar bar = (WonderBar)main.Navigator;
+			bar.SelectedButton = All(bar).OfType<WonderBarButton>().First(b => b.Text == "Administration");
+			bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == link)));
+			Grid grid = (Grid)main.PresentationControl;
+			grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)[column].ToString() == value);
+			main.UpdateUI();
+			Answer(handle);
+			main.ExecuteCommand(Commands.OpenID);
+		}
+
+		/// <summary>Saves the window's editor (its Save command, Ctrl+S) once the window's commands know its state.</summary>
+		static bool Save(FrameWindowBase window)
+		{
+			window.UpdateUI();
+			return window.ExecuteCommand(Commands.SaveID);
+		}
+
+		static IEnumerable<string> Logins(ModalFrame window)
+		{
+			return Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(window, "comboSQL").Items.Cast<object>().Select(i => i.ToString());
+		}
+
+		static string[] LinkLogin(string[] values)
+		{
+			List<string> seen = new List<string>();
+			return Started(main =>
+			{
+				Open(main, "Users", "Name", values[1], window =>
+				{
+					seen.Add(string.Join(",", Logins(window)));
+					Find<CheckBox>(window, "checkSQL").Checked = true;
+					Garrotro.Adf.UI.BasicControl.ComboBoxEx combo = Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(window, "comboSQL");
+					combo.SelectedIndex = combo.Items.IndexOf(values[0]);
+					Save(window);
+					window.Close();
+				});
+				main.ExecuteCommand(Commands.RefreshID);
+				Open(main, "Users", "Name", values[2], window =>
+				{
+					seen.Add(string.Join(",", Logins(window)));
+					window.Close();
+				});
+				Open(main, "Users", "Name", values[1], window =>
+				{
+					seen.Add(Find<Control>(window, "comboSQL").Text);
+					window.Close();
+				});
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void AUserSavedWithASqlLoginKeepsItAndTheListOffersOnlyUnlinkedLogins()
+		{
+			string login = "adm" + Guid.NewGuid().ToString("N").Substring(0, 12);
+			string user = "User " + login, other = "Other " + login;
+			Sql("CREATE USER '" + login + "'@'localhost' IDENTIFIED BY 'x'; GRANT ALL ON `" + Env("PJM_SQL_DATABASE", "ProjectMate") + "`.* TO '" + login + "'@'localhost'");
+			try
+			{
+				Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0), (2, @p1, @p1)", user, other);
+				string[] seen = Run("LinkLogin", login, user, other);
+				Assert.Contains(login, seen[0].Split(','));
+				Assert.DoesNotContain(Env("PJM_SQL_USER", "pjm"), seen[0].Split(','));
+				Assert.DoesNotContain(login, seen[1].Split(','));
+				Assert.DoesNotContain(Env("PJM_SQL_USER", "pjm"), seen[1].Split(','));
+				Assert.Equal(login, seen[2]);
+				Assert.Equal(login, Sql("SELECT SQLLogin FROM Trustee WHERE Name = @p0", user));
+			}
+			finally
+			{
+				Sql("DROP USER '" + login + "'@'localhost'");
+			}
+		}
+
+		static string[] EditLocalization(string[] values)
+		{
+			List<string> seen = new List<string>();
+			return Started(main =>
+			{
+				Open(main, "Localization tables", "Name", "StateGlobal", window =>
+				{
+					LocalizationObject editor = (LocalizationObject)window.PresentationControl;
+					DataGridView view = All(editor).OfType<DataGridView>().First();
+					Func<string, int> column = caption => view.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == caption).Index;
+					int row = Enumerable.Range(0, view.RowCount).First(i => view[column("Class"), i].Value.ToString() == values[0]
+						&& view[column("Language"), i].Value.ToString() == "en");
+					view.CurrentCell = view[column("UIText"), row];
+					view.BeginEdit(true);
+					view.EditingControl.Text = values[1];
+					view.EndEdit();
+					Save(window);
+					seen.Add(editor.Dirty.ToString());
+					seen.AddRange(Enumerable.Range(0, view.RowCount).Where(i => view[column("Class"), i].Value.ToString() == values[0])
+						.Select(i => view[column("UIText"), i].Value.ToString()));
+					window.Close();
+				});
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void ALocalizationTableEditedAndSavedIsReadBack()
+		{
+			string text = "Active " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string @class = Sql("SELECT Class FROM Class WHERE Code = 'Adf.Sticker'").ToString();
+			string[] seen = Run("EditLocalization", @class, text);
+			Assert.Equal(new[] { "False", text }, seen.Take(2));
+			Assert.Equal(text, Sql("SELECT UIText FROM StateGlobal WHERE Class = @p0 AND State = 1 AND Language = 'en'", @class));
+		}
+
+		static string[] Generate(string[] values)
+		{
+			return Started(main =>
+			{
+				DataTable classes = new DataTable();
+				using (AdfCommand command = new AdfCommand("SELECT * FROM Class WHERE Code = 'Adf.Sticker'", App.Session.CreateConnection()))
+				using (AdfDataAdapter adapter = new AdfDataAdapter(command))
+				{
+					command.CommandType = CommandType.Text;
+					adapter.Fill(classes);
+				}
+				new Garrotro.Adf.Admin.Generator.Generator(classes.Rows[0], values[0]).Generate();
+				return new string[0];
+			});
+		}
+
+		[Fact]
+		public void TheGeneratorWritesDocumentEditorAndFilterXmlForADocumentClass()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "generator-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				Assert.Empty(Run("Generate", path));
+				string document = File.ReadAllText(Path.Combine(path, "StickerDocument.xml"));
+				Assert.Contains("<command role=\"retrieve\" name=\"adfStickerGet\" />", document);
+				Assert.Contains("<command role=\"delete\" name=\"adfStickerDelete\" />", document);
+				Assert.Contains("schema=\"StickerData.xsd\"", document);
+				Assert.True(File.Exists(Path.Combine(path, "StickerData.xsd")) && File.Exists(Path.Combine(path, "Sticker_s.png")));
+				string editor = File.ReadAllText(Path.Combine(path, "StickerEditor.xml"));
+				Assert.Contains("<presentation class=\"Garrotro.Adf.UI.EditorControl, Garrotro.Adf\" />", editor);
+				string filter = File.ReadAllText(Path.Combine(path, "StickerFilter.xml"));
+				Assert.Contains("<radio text=\"Active\" />", filter);
+				Assert.Contains("<binding control=\"State\" property=\"SelectedIndex\" data-member=\"StateSelector\" />", filter);
+			}
+			finally
+			{
+				if (Directory.Exists(path))
+					Directory.Delete(path, true);
+			}
+		}
+
+		static string[] RegisterKey(string[] values)
+		{
+			List<string> seen = new List<string>();
+			return Started(main =>
+			{
+				Open(main, "Users", "Name", values[0], window =>
+				{
+					Answer<RegisterProductKeyForm>(form =>
+					{
+						Find<Control>(form, "textProductKey").Text = "ABCDE-FGHIJ-KLMNO-PQRST-UVWXY";
+						((IButtonControl)Find<Control>(form, "buttonOK")).PerformClick();
+						seen.Add(form.Visible + " " + form.newkey);
+						form.Close();
+					});
+					window.UpdateUI();
+					window.ExecuteCommand("UD.SetRegistrationKey");
+					window.Close();
+				});
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void AKeyEnteredInTheRegistrationFormIsRefused()
+		{
+			string user = "User " + Guid.NewGuid().ToString("N");
+			object id = Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0); SELECT LAST_INSERT_ID()", user);
+			string[] seen = Run("RegisterKey", user);
+			Assert.Equal(new[] { "True False", "message: The product key is not valid. OK" }, seen);
+			Assert.Equal(DBNull.Value, Sql("SELECT ProductKey FROM Trustee WHERE ID = @p0", id));
+		}
+	}
+}

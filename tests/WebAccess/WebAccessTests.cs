@@ -1,0 +1,162 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Xml;
+using Garrotro.Adf.Data;
+using Xunit;
+
+namespace Garrotro.Tests.WebAccess
+{
+	/// <summary>
+	/// The client's web-service connection (an AdfConnection whose data source is the service's address) against the web
+	/// data service (040), served by the ASP.NET host stand-in from a folder laid out as 040's build output, on the
+	/// database of the service's web.config (127.0.0.1, ProjectMate); checks go straight to that database.
+	/// </summary>
+	public class WebAccessTests : IClassFixture<WebAccessTests.Service>
+	{
+		readonly string url;
+		readonly string mark = Guid.NewGuid().ToString("N").Substring(0, 10);
+
+		public WebAccessTests(Service service)
+		{
+			url = service.Url;
+		}
+
+		public class Service : IDisposable
+		{
+			readonly AspNetHost.Host host;
+
+			public Service()
+			{
+				string bin = AppDomain.CurrentDomain.BaseDirectory, folder = Path.Combine(bin, "WebAccess");
+				Directory.CreateDirectory(Path.Combine(folder, "bin"));
+				foreach (string file in new[] { "Garrotro.ProjectMate.WebAccess.dll", "Microsoft.Web.Services3.dll" })
+					File.Copy(Path.Combine(bin, file), Path.Combine(folder, "bin", file), true);
+				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				probe.Stop();
+				host = AspNetHost.Program.Start(folder, port);
+				Url = "http://127.0.0.1:" + port + "/SqlDataService.asmx";
+			}
+
+			public string Url { get; private set; }
+
+			public void Dispose()
+			{
+				host.Stop();
+			}
+		}
+
+		AdfConnection Connection(string user, string password)
+		{
+			return new AdfConnection("Data Source=" + url + ";Initial Catalog=ProjectMate;User Id=" + user + ";Password=" + password);
+		}
+
+		static object Database(string sql, params object[] values)
+		{
+			using (SqlConnection connection = new SqlConnection("Data Source=" + (Environment.GetEnvironmentVariable("PJM_SQL_SERVER") ?? "127.0.0.1") +
+				";Initial Catalog=" + (Environment.GetEnvironmentVariable("PJM_SQL_DATABASE") ?? "ProjectMate") + ";User Id=pjm;Password=pjm"))
+			using (SqlCommand command = new SqlCommand(sql, connection))
+			{
+				for (int i = 0; i < values.Length; i++)
+					command.Parameters.AddWithValue("@p" + i, values[i]);
+				connection.Open();
+				return command.ExecuteScalar();
+			}
+		}
+
+		// The program's clock check at login (Session.CheckTimeSync).
+		static DateTime Clock(AdfConnection connection)
+		{
+			AdfCommand command = connection.CreateCommand("SELECT GETUTCDATE()");
+			command.CommandType = CommandType.Text;
+			return (DateTime)command.ExecuteScalar();
+		}
+
+		[Fact]
+		public void ACommandReadsADataSetAndAScalarThroughTheService()
+		{
+			using (AdfConnection connection = Connection("pjm", "pjm"))
+			{
+				AdfCommand browse = AdfCommand.CreateCommand("adfUserBrowse", connection);
+				browse.Parameters["@OnlyActive"].Value = true;
+				DataSet users = new DataSet();
+				new AdfDataAdapter(browse).Fill(users);
+				Assert.Contains(users.Tables[0].Rows.Cast<DataRow>(), row => "pjm".Equals(row["SQLLogin"]));
+
+				Assert.InRange(Clock(connection), DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddMinutes(5));
+			}
+		}
+
+		[Fact]
+		public void ANonQueryChangesARowAndBringsBackItsOutputs()
+		{
+			using (AdfConnection connection = Connection("pjm", "pjm"))
+			{
+				AdfCommand set = AdfCommand.CreateCommand("adfUserParameterSet", connection);
+				set.Parameters["@Name"].Value = mark;
+				set.Parameters["@Value"].Value = 42;
+				set.ExecuteNonQuery();
+				Assert.Equal(42, Convert.ToInt32(Database("SELECT Value FROM UserParameter WHERE Name = @p0", mark)));
+
+				AdfCommand get = AdfCommand.CreateCommand("adfParameterGet", connection);
+				get.Parameters["@Group"].Value = "Pjm5";
+				get.Parameters["@Name"].Value = "WorkTime";
+				get.ExecuteNonQuery();
+				Assert.Equal(Convert.ToInt32(Database("SELECT Value FROM Parameter WHERE GroupName = 'Pjm5' AND Name = 'WorkTime'")), get.Parameters["@Value"].Value);
+			}
+		}
+
+		[Fact]
+		public void AnXmlReaderReturnsTheProceduresXml()
+		{
+			Database("INSERT INTO Contact (LastName, IsEmployee, Login) VALUES (@p0, 1, @p0)", mark);
+			int employee = Convert.ToInt32(Database("SELECT LAST_INSERT_ID()"));
+			Database("INSERT INTO Project (Code, Name) VALUES (@p0, @p0)", mark);
+			Database("INSERT INTO LegalCase (ProjectID, Number, Subject, Side) VALUES (LAST_INSERT_ID(), @p0, @p0, 'Истец')", mark);
+			Database("INSERT INTO CourtMeeting (LegalCaseID, EmployeeID, Subject, StartTime, EndTime) VALUES (LAST_INSERT_ID(), @p0, @p1, '2025-03-05 10:30', '2025-03-05 11:30')", employee, mark);
+			using (AdfConnection connection = Connection("pjm", "pjm"))
+			{
+				AdfCommand command = AdfCommand.CreateCommand("ExchangeSyncGetCourtMeetings", connection);
+				command.Parameters["@EmployeeID"].Value = employee;
+				XmlDocument meetings = new XmlDocument();
+				meetings.Load(command.ExecuteXmlReader());
+				Assert.Equal(mark, meetings.SelectSingleNode("CourtMeetings/CourtMeeting/@FileAs").Value);
+			}
+		}
+
+		[Fact]
+		public void AWrongPasswordIsRefused()
+		{
+			using (AdfConnection connection = Connection("pjm", "wrong"))
+			{
+				Assert.Contains("Login failed for user 'pjm'", Assert.Throws<SqlException>(() => Clock(connection)).Message);
+			}
+		}
+
+		[Fact]
+		public void APasswordChangeTakesEffect()
+		{
+			Database("CALL master.sp_addlogin(@p0, 'old', NULL, NULL, NULL, NULL)", mark);
+			try
+			{
+				Database("CALL sp_grantdbaccess(@p0, @p0)", mark);
+				using (AdfConnection connection = Connection(mark, "old"))
+					connection.CreateCommand(string.Empty).ChangePassword("new");
+				using (AdfConnection connection = Connection(mark, "new"))
+					Clock(connection);
+				using (AdfConnection connection = Connection(mark, "old"))
+					Assert.Throws<SqlException>(() => Clock(connection));
+			}
+			finally
+			{
+				Database("CALL master.sp_droplogin(@p0)", mark);
+			}
+		}
+	}
+}
