@@ -5,11 +5,13 @@
 
 ALTER TABLE Task ADD ProjectID INT NULL, ADD FromMsProject TINYINT(1) NOT NULL DEFAULT 0;
 
--- An employee's membership of a project (document class Pjm5.Assignment).
+-- An employee's membership of a project (document class Pjm5.Assignment); FileAs, its name, is set by the triggers
+-- of 80-booking-procedures.sql.
 CREATE TABLE Assignment (
 	ID INT AUTO_INCREMENT PRIMARY KEY,
 	ProjectID INT NOT NULL,
-	EmployeeID INT NOT NULL
+	EmployeeID INT NOT NULL,
+	FileAs VARCHAR(255) NULL
 );
 
 -- Units: the share of the working day (1 = all of it); Work and RemainingOvertimeWork in minutes; State 0 active,

@@ -29,7 +29,7 @@ CREATE FUNCTION pjm5ActualMinutes(EmployeeID INT, Day DATETIME) RETURNS INT READ
 
 -- The exclusions of the calendar.
 CREATE PROCEDURE pjm5CalendarBrowse()
-	SELECT e.Date, e.NonWorkingTime, e.Recurrent FROM CalendarExclusion e ORDER BY e.Date;;
+	SELECT e.Date, e.NonWorkingTime, e.Recurrent, e.Description FROM CalendarExclusion e ORDER BY e.Date;;
 
 -- An employee's calendar, its exclusions, then a row per day with bookings or time entries.
 CREATE PROCEDURE EmployeeCalendarBrowse(IN EmployeeID INT)
@@ -149,6 +149,14 @@ CREATE PROCEDURE pjm5TaskGet(IN ID INT)
 	SELECT t.ID, c.Guid, t.State, t.FileAs, t.Subject, t.ProjectID, DATE(COALESCE(t.StartDate, CURRENT_DATE)) AS StartDate,
 		DATE(COALESCE(t.DueDate, t.StartDate, CURRENT_DATE)) AS DueDate
 	FROM Task t JOIN Class c ON c.Code = 'Pjm5.Task' WHERE t.ID = ID;;
+
+-- An assignment is named after its employee, else the qualification a template's assignment asks for.
+CREATE TRIGGER AssignmentName BEFORE INSERT ON Assignment FOR EACH ROW
+	SET NEW.FileAs = COALESCE((SELECT c.FileAs FROM Contact c WHERE c.ID = NEW.EmployeeID),
+		(SELECT q.FileAs FROM Qualification q WHERE q.ID = NEW.QualificationID), '');;
+CREATE TRIGGER AssignmentRename BEFORE UPDATE ON Assignment FOR EACH ROW
+	SET NEW.FileAs = COALESCE((SELECT c.FileAs FROM Contact c WHERE c.ID = NEW.EmployeeID),
+		(SELECT q.FileAs FROM Qualification q WHERE q.ID = NEW.QualificationID), '');;
 
 CREATE PROCEDURE adfEmployeeGet(IN ID INT)
 	SELECT p.ID, c.Guid, p.State, p.FileAs FROM Contact p JOIN Class c ON c.Code = 'Adf.Employee'

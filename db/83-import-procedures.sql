@@ -145,10 +145,13 @@ CREATE PROCEDURE pjm5InvoiceList()
 	FROM Invoice i ORDER BY i.ID;;
 
 -- The name template a company (or its project) set for a class of documents.
+-- (none set: the class's name with the number and date, "Invoice {0} of {1:d}")
 CREATE PROCEDURE pjm6DocumentNumberTemplateGet(IN pCompanyID INT, IN pProjectID INT, IN pClassGuid CHAR(36))
-	SELECT n.NameFormat FROM DocumentNumbering n
-	WHERE n.CompanyID = pCompanyID AND n.ClassGuid = pClassGuid AND (n.ProjectID IS NULL OR n.ProjectID = pProjectID)
-	ORDER BY n.ProjectID IS NULL LIMIT 1;;
+	SELECT x.NameFormat FROM (
+		SELECT n.NameFormat, IF(n.ProjectID IS NULL, 1, 0) AS Rank FROM DocumentNumbering n
+		WHERE n.CompanyID = pCompanyID AND n.ClassGuid = pClassGuid AND (n.ProjectID IS NULL OR n.ProjectID = pProjectID)
+		UNION ALL SELECT CONCAT(c.Name, ' {0} of {1:d}'), 2 FROM Class c WHERE c.Guid = pClassGuid) x
+	ORDER BY x.Rank LIMIT 1;;
 
 -- Payments of a bank statement already in the database (not annulled).
 CREATE PROCEDURE pjm5PaymentCheckImported(IN pDate DATETIME, IN pNumber VARCHAR(50), IN pPayerCompanyID INT, IN pBankAccountID INT,

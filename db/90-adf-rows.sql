@@ -19,7 +19,7 @@ INSERT INTO Parameter (GroupName, Name, Value, ValueBaseType) VALUES
 	('Pjm7', 'UseCompanyRelationships', '0', 'bit'),
 	('CommonBusiness', 'NationalCurrency', 'RUB', 'nvarchar'),
 	('CommonBusiness', 'BaseCurrency', 'RUB', 'nvarchar'),
-	('CommonBusiness', 'VATRate', '18', 'decimal');
+	('CommonBusiness', 'VATRate', '0.18', 'decimal');
 
 INSERT INTO DatabaseProperty (Name, Value) VALUES ('Version', '3.0.3656.0');
 INSERT INTO ApplicationSettings (Settings) VALUES ('<settings />');

@@ -58,7 +58,7 @@ namespace Garrotro.Adf
 			{
 				Type type = Type.GetType(node.GetAttribute("type"), false);
 				if (type != null)
-					values[node.GetAttribute("name")] = TypeDescriptor.GetConverter(type).ConvertFromInvariantString(node.InnerText);
+					values[node.GetAttribute("name")] = type == typeof(DBNull) ? DBNull.Value : TypeDescriptor.GetConverter(type).ConvertFromInvariantString(node.InnerText);
 			}
 		}
 

@@ -9,13 +9,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 
 using System.Xml.Linq;
-using Garrotro.Adf.StartupMaster.Data.Extensions;
-using Garrotro.Adf.StartupMaster.Data;
-using Garrotro.Adf.DataAccess;
 
 namespace Garrotro.Adf.StartupMaster
 {
-    public delegate void ReInitializeDataGrid();
 
     public class DataGridCustomizer
     {

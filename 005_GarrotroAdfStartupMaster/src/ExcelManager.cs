@@ -20,7 +20,7 @@ namespace Garrotro.Adf.StartupMaster
 
 		private List<string> _columns;
 
-		public static IImportProgressBarPage owner;
+		public static Config.Pages.IImportProgressBarPage owner;
 
 		public ExcelManager(string fileName, bool? IsContentHeaderInFirstRow)
 		{

@@ -5,13 +5,8 @@ using Garrotro.Adf.StartupMaster.Config.Pages;
 using System.Windows;
 using Garrotro.Adf.StartupMaster.Core;
 using System.Windows.Threading;
-using Garrotro.Adf.StartupMaster.Controls;
-using Garrotro.Adf.StartupMaster.Extensions;
 using Garrotro.Adf.StartupMaster.Dictionaries;
-using Garrotro.Adf.StartupMaster.Main;
 using Garrotro.Adf.StartupMaster.Interfaces;
-using Garrotro.Adf.Log;
-using Garrotro.Adf.StartupMaster.Dictionaries.Pages;
 
 namespace Garrotro.Adf.StartupMaster
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Xml;
-using Garrotro.Adf.Core;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
 

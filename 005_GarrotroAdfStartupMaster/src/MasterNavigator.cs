@@ -11,7 +11,7 @@ using System.Xml;
 using System.IO;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.StartupMaster.Core;
-using Garrotro.Adf.StartupMaster.Config.Pages.CompanyDetails.ManageDictionaries;
+using static Garrotro.Adf.StartupMaster.Config.Pages.CompanyDetails.ManageDictionaries;
 using Garrotro.Adf.StartupMaster.Config.Pages;
 using Garrotro.Adf.StartupMaster.Dictionaries;
 using MessageBox = Garrotro.Adf.UI.MessageBox;

@@ -14,8 +14,6 @@ using Garrotro.Adf.StartupMaster.Interfaces;
 using Garrotro.Adf.StartupMaster.Config.Pages;
 using Garrotro.Adf.StartupMaster.Dictionaries;
 using Garrotro.Adf.StartupMaster.Core;
-using Garrotro.Adf.StartupMaster.Controls;
-using Garrotro.Adf.StartupMaster.Main;
 using System.Windows.Automation.Peers;
 
 namespace Garrotro.Adf.StartupMaster
@@ -204,7 +202,7 @@ namespace Garrotro.Adf.StartupMaster
 		/// <param name="that"></param>
 		/// <param name="currentTabIndex"></param>
 		/// <returns></returns>
-		public static int? SetFocusOnFirstElement(FrameworkElement that, int? currentTabIndex)
+		public static int? SetFocusOnFirstElement(FrameworkElement that, int? currentTabIndex = null)
 		{
 			foreach (object child in LogicalTreeHelper.GetChildren(that))
 			{

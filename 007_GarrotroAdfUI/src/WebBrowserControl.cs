@@ -59,6 +59,20 @@ namespace Garrotro.Adf.UI
         }
 
         /// <summary>
+        /// Under Mono (no browser engine) Refresh throws; it runs whenever a modal dialog disables the window.
+        /// </summary>
+        public override void Refresh()
+        {
+            try
+            {
+                base.Refresh();
+            }
+            catch (NullReferenceException)
+            {
+            }
+        }
+
+        /// <summary>
         /// Raising TextChanged here lets anything bound to Text follow the page title, since Text
         /// is the document title.
         /// </summary>

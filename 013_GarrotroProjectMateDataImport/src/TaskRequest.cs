@@ -7,9 +7,10 @@ namespace Garrotro.ProjectMate.Data
 	/// <summary>
 	/// The data item of a task request (Pjm5.TaskRequest): the request, its assignees
 	/// (TaskRequestAssignment) and their responses. SendResponse records the current employee's
-	/// answer; an accepted request becomes the employee's task.
+	/// answer; an accepted request becomes the employee's task. Saved as one XML data set
+	/// (pjm5TaskRequestUpdate).
 	/// </summary>
-	public class TaskRequest : DataDocument
+	public class TaskRequest : XmlDataDocument
 	{
 		public TaskRequest(IContext context, object[] id, Guid guid) : base(context, id, guid)
 		{

@@ -47,13 +47,14 @@ namespace Garrotro.ProjectMate.UI {
             this.listView.ContextMenuStrip = this.contextMenuStrip1;
             resources.ApplyResources(this.listView, "listView");
             this.listView.FullRowSelect = true;
+            // Mono leaves a deserialized empty ListViewGroup without its item list (adding it throws): built from captions.
             this.listView.Groups.AddRange(new System.Windows.Forms.ListViewGroup[] {
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView.Groups"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView.Groups1"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView.Groups2"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView.Groups3"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView.Groups4"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView.Groups5")))});
+            new System.Windows.Forms.ListViewGroup("groupToday", resources.GetString("groupToday.Header")),
+            new System.Windows.Forms.ListViewGroup("groupYesterday", resources.GetString("groupYesterday.Header")),
+            new System.Windows.Forms.ListViewGroup("groupThisWeek", resources.GetString("groupThisWeek.Header")),
+            new System.Windows.Forms.ListViewGroup("groupThisMonth", resources.GetString("groupThisMonth.Header")),
+            new System.Windows.Forms.ListViewGroup("groupOlder", resources.GetString("groupOlder.Header")),
+            new System.Windows.Forms.ListViewGroup("groupArchive", resources.GetString("groupArchive.Header"))});
             this.listView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
             this.listView.HotTracking = true;
             this.listView.HoverSelection = true;

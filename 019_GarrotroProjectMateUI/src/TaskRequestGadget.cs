@@ -304,9 +304,10 @@ namespace Garrotro.ProjectMate.UI
             this.listView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader1});
             resources.ApplyResources(this.listView, "listView");
+            // Mono leaves a deserialized empty ListViewGroup without its item list (adding it throws): built from captions.
             this.listView.Groups.AddRange(new System.Windows.Forms.ListViewGroup[] {
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView.Groups"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView.Groups1")))});
+            new System.Windows.Forms.ListViewGroup("groupToday", resources.GetString("groupToday.Header")),
+            new System.Windows.Forms.ListViewGroup("groupNext7Days", resources.GetString("groupNext7Days.Header"))});
             this.listView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
             this.listView.HotTracking = true;
             this.listView.HoverSelection = true;

@@ -71,7 +71,7 @@ namespace Garrotro.ProjectMate.UI
             // 
             this.linkCreateTimeEntry.AutoSize = true;
             this.linkCreateTimeEntry.LinkColor = System.Drawing.Color.Black;
-            this.linkCreateTimeEntry.Location = new System.Drawing.Point(0, 1182);
+            this.linkCreateTimeEntry.Location = new System.Drawing.Point(0, 12);
             this.linkCreateTimeEntry.Margin = new System.Windows.Forms.Padding(48, 0, 48, 0);
             this.linkCreateTimeEntry.Name = "linkCreateTimeEntry";
             this.linkCreateTimeEntry.Size = new System.Drawing.Size(141, 18);

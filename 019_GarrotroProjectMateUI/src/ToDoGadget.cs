@@ -245,6 +245,25 @@ namespace Garrotro.ProjectMate.UI
 				return true;
 			}
 		}
+		/// <summary>
+		/// Reads the user's items of the classes the settings select, up to the day picked in the calendar.
+		/// </summary>
+		protected override void OnRequery(EventArgs e)
+		{
+			try
+			{
+				DataTable table = CreateDataTable();
+				App.DataManager.FillDataTable(table, "pjm5ToDoBrowse", Classes, calendar1.SelectionStart.Date);
+				App.Offline = false;
+				gridEX1.SetDataBinding(table, string.Empty);
+			}
+			catch (SqlException)
+			{
+				if (!App.Offline)
+					if (!App.TrySetOnline())
+						App.Offline = true;
+			}
+		}
 		protected override bool SupportsSettings
 		{
 			get
@@ -627,7 +646,7 @@ namespace Garrotro.ProjectMate.UI
 			XmlDocument xml = Resolver.GetXmlDocument(App.BaseUri);
 
 			// Collects type guids listed under the named document in the folder config.
-			XmlNodeList docTypes = xml.SelectNodes(string.Format("config/document-types/document[@name='{0}']/type", source));
+			XmlNodeList docTypes = xml.SelectNodes(string.Format("/*/document-types/document[@name='{0}']/type", source));
 
 			foreach(XmlNode node in docTypes)
 			{

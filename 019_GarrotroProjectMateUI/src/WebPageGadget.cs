@@ -37,8 +37,8 @@ namespace Garrotro.ProjectMate.UI
             base.OnLoad(e);
             // Rereads stored settings instead of keeping in-memory values, so the last saved URL
             // is used.
-            Settings.Default.Reload();
-            Url = Settings.Default.WP_Url;
+            Properties.Settings.Default.Reload();
+            Url = Properties.Settings.Default.WP_Url;
         }
 
         private string url;

@@ -23,8 +23,8 @@ namespace Garrotro.ProjectMate.UI
 		{
 			// Reload drops any unsaved in-memory change, so the box shows the value last saved to
 			// disk.
-			Settings.Default.Reload();
-			this.textUrl.Text = Settings.Default.WP_Url;
+			Properties.Settings.Default.Reload();
+			this.textUrl.Text = Properties.Settings.Default.WP_Url;
 			base.OnLoad(e);
 		}
 
@@ -39,8 +39,8 @@ namespace Garrotro.ProjectMate.UI
 			{
 				// The button's DialogResult closes the dialog whether or not Save succeeds; a
 				// failure is only reported to the user.
-				Settings.Default.WP_Url = this.textUrl.Text;
-                Settings.Default.Save();
+				Properties.Settings.Default.WP_Url = this.textUrl.Text;
+                Properties.Settings.Default.Save();
 			}
 			catch (Exception ex)
 			{
@@ -87,7 +87,7 @@ namespace Garrotro.ProjectMate.UI
             resources.ApplyResources(this.label1, "label1");
             this.label1.BackColor = Color.Transparent;
             this.label1.Name = "label1";
-            this.textUrl.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
+            this.textUrl.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend;
             this.textUrl.AutoCompleteSource = AutoCompleteSource.AllUrl;
             resources.ApplyResources(this.textUrl, "textUrl");
             this.textUrl.Name = "textUrl";

@@ -5,19 +5,12 @@ using System.Data;
 using System.Windows.Forms;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
-using Garrotro.Adf.Config;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Data.Command;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.BasicControl;
-using Garrotro.Adf.UI.Validation;
 using Garrotro.Adf.Services;
-using Garrotro.ProjectMate.Data.Command;
 using Janus.Windows.GridEX;
-using Garrotro.Adf.Collections;
 using Garrotro.ProjectMate.Data;
-using Garrotro.ProjectMate.Engine;
 using System.Drawing;
 
 namespace Garrotro.ProjectMate.UI

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.UI;
 
 namespace Garrotro.ProjectMate.UI

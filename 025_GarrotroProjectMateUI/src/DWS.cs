@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Garrotro.Adf;
 using Garrotro.Adf.UI;
+using Garrotro.Adf.Data;
 
 namespace Garrotro.ProjectMate.UI
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using Garrotro.Adf;
-using Garrotro.Adf.Business;
 using Garrotro.Adf.UI;
 
 namespace Garrotro.ProjectMate.UI

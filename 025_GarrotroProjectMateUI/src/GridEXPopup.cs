@@ -235,14 +235,25 @@ namespace Garrotro.ProjectMate.UI
             me.dwHoverTime = HOVER_DEFAULT;
             me.hwndTrack = this.Handle;
 
-            // Call function.
-            TrackMouseEvent(ref me);
+            // user32 is missing where the grid runs without Windows (Mono): hover then comes from the
+            // control's own MouseHover.
+            try
+            {
+                // Call function.
+                TrackMouseEvent(ref me);
 
-            // Now, we track our mouse event again.
-            me.dwFlags = TME_HOVER | TME_LEAVE;
+                // Now, we track our mouse event again.
+                me.dwFlags = TME_HOVER | TME_LEAVE;
 
-            // Call function.
-            TrackMouseEvent(ref me);
+                // Call function.
+                TrackMouseEvent(ref me);
+            }
+            catch (EntryPointNotFoundException)
+            {
+            }
+            catch (DllNotFoundException)
+            {
+            }
         }
 
         #endregion

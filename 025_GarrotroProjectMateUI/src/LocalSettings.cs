@@ -1,5 +1,3 @@
-using Garrotro.Adf.Common;
-using Garrotro.Adf.Business.Common;
 
 using Garrotro.Adf;
 using Garrotro.ProjectMate.Data;

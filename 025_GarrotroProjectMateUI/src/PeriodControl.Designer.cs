@@ -6,17 +6,10 @@ using System.Windows.Forms;
 
 using Garrotro;
 using Garrotro.Adf;
-using Garrotro.Adf.Business;
 using Garrotro.Adf.CommandBars;
-using Garrotro.Adf.Common;
-using Garrotro.Adf.IO;
-using Garrotro.Adf.Print;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.UI.Action;
 
-using Garrotro.ProjectMate.Business;
 using Garrotro.ProjectMate.Data;
-using Garrotro.ProjectMate.Data.View;
 using Garrotro.ProjectMate.UI;
 #endregion
 

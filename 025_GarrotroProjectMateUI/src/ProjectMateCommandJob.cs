@@ -1,13 +1,8 @@
 using Garrotro.Adf;
 using Garrotro.Adf.CommandBars;
 using Garrotro.ProjectMate.Data;
-using Garrotro.ProjectMate.Data.View;
-using Garrotro.ProjectMate.Business;
 using Garrotro.ProjectMate.UI;
-using Garrotro.Adf.Table;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.UI.Action;
-using Garrotro.Adf.Business;
 
 namespace Garrotro.ProjectMate.UI
 {

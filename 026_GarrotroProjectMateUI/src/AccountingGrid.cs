@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Garrotro.Adf.Common;
 using Janus.Windows.GridEX;
 
 namespace Garrotro.ProjectMate.UI

@@ -1,7 +1,5 @@
 using System;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
-using Garrotro.Adf.Business;
 using Garrotro.Adf.Data;
 using System.Windows.Forms;
 using Garrotro.Adf.UI;

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
-using Garrotro.Adf.Business;
 
 
 namespace Garrotro.ProjectMate.UI

@@ -6,15 +6,11 @@ using System.Data.Common;
 using System.Windows.Forms;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Business.UI;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.BasicControl;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Business.Data;
 
-using Garrotro.ProjectMate.Business.Data;
 using Garrotro.ProjectMate.Data;
-using Garrotro.ProjectMate.Business;
 
 namespace Garrotro.ProjectMate.UI
 {

@@ -8,19 +8,13 @@ using Garrotro.Adf.UI;
 using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.UI.Dialogs;
 
-using Garrotro.Adf.Business.UI;
 using Garrotro.Adf.UI.BasicControl;
-using Garrotro.Adf.Common;
 using Janus.Windows.GridEX;
 using Garrotro.Adf.Data;
 using Janus.Windows.EditControls;
 using Garrotro.ProjectMate.Data;
-using Garrotro.Adf.Business.UI.StandardOperate;
 using Garrotro.ProjectMate.Notification;
 using Garrotro.Adf.Security;
-using Garrotro.Adf.Business.Client;
-using Garrotro.Adf.Business.Data;
-using Garrotro.Adf.Business.Managers;
 using Janus.Windows.UI.Dock;
 using Garrotro.ProjectMate.UI.Word;
 

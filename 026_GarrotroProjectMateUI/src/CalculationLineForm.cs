@@ -60,7 +60,7 @@ namespace Garrotro.ProjectMate.UI
 			this.row = row;
 			this.dataSource = dataSource;
 
-			System.Data.DataRow docRec;
+			Garrotro.Adf.Data.DocumentRecord docRec;
 
 			short documentClass = (short)this.row["DocumentClass"];
 			docRec = App.DataManager.GetDocumentRecord(documentClass, (int)this.row["DocumentID"]);

@@ -9,17 +9,12 @@ using Garrotro.Adf;
 using Garrotro.Adf.StyledControls;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.BasicControl;
-using Garrotro.Adf.UI.Document;
 using Garrotro.Adf.UI.Dialogs;
 using Garrotro.Adf.UI.RichText;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Business.Data;
-using Garrotro.Adf.Business.UI;
 using Garrotro.ProjectMate.Booking.Data;
-using Garrotro.Adf.Transport.Soap;
-using Garrotro.Adf.Common;
 using Janus.Windows.GridEX;
-using Message = Garrotro.ProjectMate.UI.Notification.Message;
+using ConditionOperator = Janus.Windows.GridEX.ConditionOperator;
 using Garrotro.ProjectMate.Notification;
 namespace Garrotro.ProjectMate.UI
 {

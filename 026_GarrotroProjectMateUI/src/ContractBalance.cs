@@ -7,8 +7,6 @@ using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
 using Garrotro.Adf;
-using Garrotro.Adf.App;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
 
@@ -760,20 +758,20 @@ namespace Garrotro.ProjectMate.UI
 		{
 			try
 			{
-				using( AdfConnection conn = Session.CreateConnection() )
+				using( AdfConnection conn = App.Session.CreateConnection() )
 				{
 					conn.Open();
-					using( AdfCommand cmd = DataManager.GetCommand( "pjm5ProjectBalanceGet" ) )
+					using( AdfCommand cmd = App.DataManager.GetCommand( "pjm5ProjectBalanceGet" ) )
 					{
 						cmd.Connection = conn;
                         // For a project, the company parameter comes from the project's customer
                         // company and the project ID narrows the query.
-                        if (base.ParentFrame.PrimarySelection.Guid == DocumentManager.GetClassGuid("Pjm5.Project"))
+                        if (base.ParentFrame.PrimarySelection.Guid == App.DocumentManager.GetClassGuid("Pjm5.Project"))
                         {
                             cmd.Parameters["@CompanyID"].Value = ((IValueMap)base.ParentFrame.PrimarySelection)["CustomerCompanyID"];
                             cmd.Parameters["@ProjectID"].Value = ((IValueMap)base.ParentFrame.PrimarySelection)["ID"];
                         }
-                        else if (base.ParentFrame.PrimarySelection.Guid == DocumentManager.GetClassGuid("Adf.Company"))
+                        else if (base.ParentFrame.PrimarySelection.Guid == App.DocumentManager.GetClassGuid("Adf.Company"))
                         {
                             cmd.Parameters["@CompanyID"].Value = ((IValueMap)base.ParentFrame.PrimarySelection)["ID"];
                             // For a company, no project is passed, so the query runs with DBNull

@@ -11,6 +11,7 @@ using System.Data;
 using Garrotro.Adf.CommandBars;
 using Janus.Windows.CalendarCombo;
 using MenuItem = Garrotro.Adf.CommandBars.MenuItem;
+using ContextMenu = System.Windows.Forms.ContextMenu;
 
 namespace Garrotro.ProjectMate.UI
 {
@@ -93,11 +94,11 @@ namespace Garrotro.ProjectMate.UI
                 }
 
                 //Для нового документа печать отключена.
-                ParentFrame.CommandManager.Commands[Commands.PrintPreviewID].Enabled &= DataSource.State != DataRowState.Added;
+                ParentFrame.CommandManager.Commands[Commands.PrintPreviewID].Enabled &= DataSource.State != DataItemState.Added;
                 // The &= only narrows: a command already disabled by the base class stays
                 // disabled, and a new document turns it off.
-                ParentFrame.CommandManager.Commands[Commands.PrintID].Enabled &= DataSource.State != DataRowState.Added;
-                ParentFrame.CommandManager.Commands[Commands.PrintImmediateID].Enabled &= DataSource.State != DataRowState.Added;
+                ParentFrame.CommandManager.Commands[Commands.PrintID].Enabled &= DataSource.State != DataItemState.Added;
+                ParentFrame.CommandManager.Commands[Commands.PrintImmediateID].Enabled &= DataSource.State != DataItemState.Added;
             }
         }
 
@@ -272,7 +273,7 @@ namespace Garrotro.ProjectMate.UI
 
             // Defaults are only filled for a new record and only where the field exists and is
             // still empty, so existing data is never overwritten.
-            if (this.DataSource.State == DataRowState.Added)
+            if (this.DataSource.State == DataItemState.Added)
             {
                 if (DataSource.Contains("Date") && DataSource["Date"] == DBNull.Value)
                     DataSource["Date"] = System.DateTime.Today;
@@ -649,7 +650,7 @@ namespace Garrotro.ProjectMate.UI
 
                 if (dropContract.Items.Count == 1 && dropContract.Value == DBNull.Value)
                 {
-                    dropContract.Value = dropContract.Items[0].Value;
+                    dropContract.Value = ((NamedObject)dropContract.Items[0]).Value;
                     // OnContractChange calls this method again. That nested call sees an unchanged
                     // filter, so the recursion stops there.
                     OnContractChange();
@@ -851,7 +852,7 @@ namespace Garrotro.ProjectMate.UI
             // Asks to save only when there are unsaved changes or the record is new. Answering No
             // cancels the operation. The setting name includes buttonText, so each button
             // remembers its own choice. The result is whether the save command succeeded.
-            if (Dirty || this.DataSource.State == DataRowState.Added)
+            if (Dirty || this.DataSource.State == DataItemState.Added)
             {
                 string optName = ParentFrame.ActivePresentation.Guid.ToString() + buttonText + "ShowOptionalMessage";
                 object alwaysSave = App.Settings[optName];

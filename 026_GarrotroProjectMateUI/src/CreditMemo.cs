@@ -5,13 +5,8 @@ using System.Windows.Forms;
 
 using Garrotro.ProjectMate.UI.Properties;
 using Garrotro.Adf;
-using Garrotro.Adf.Tracing;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.UI.Business;
 using Garrotro.Adf.UI.BasicControl;
-using Garrotro.Adf.Data.JanusGrid;
-using Garrotro.Adf.Business.Data;
-using Garrotro.ProjectMate.Business.Data;
 
 namespace Garrotro.ProjectMate.UI
 {

@@ -5,8 +5,6 @@ using System.ComponentModel;
 
 using Garrotro.Adf;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Common;
-using Garrotro.Adf.Business.Data;
 
 namespace Garrotro.ProjectMate.UI
 {

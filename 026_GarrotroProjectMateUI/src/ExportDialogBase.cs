@@ -6,7 +6,6 @@ using Garrotro.Adf;
 using System.Xml;
 using System.Text;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.Data;
 using Garrotro.ProjectMate.UI.Properties;
 

@@ -6,7 +6,6 @@ namespace Garrotro.ProjectMate.UI
     using System.ComponentModel;
     using Garrotro.Adf;
     using Garrotro.Adf.Data;
-    using Garrotro.ProjectMate.UI.ProjectManagement;
 
     public class FactureDocumentLine : DocumentLine
     {

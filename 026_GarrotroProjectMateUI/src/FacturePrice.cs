@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.Data;
 
 namespace Garrotro.ProjectMate.UI

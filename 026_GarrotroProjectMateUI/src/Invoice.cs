@@ -13,10 +13,7 @@ using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.Dialogs;
 using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.Business.UI;
 using Garrotro.Adf.StyledControls;
-using Garrotro.Adf.Options;
-using Garrotro.ProjectMate.UI.ProjectManagement;
 using Garrotro.Adf.UI.BasicControl;
 
 namespace Garrotro.ProjectMate.UI
@@ -123,6 +120,23 @@ namespace Garrotro.ProjectMate.UI
 			bool canEdit=this.CanEdit();
 			dropSupplierAcc.ReadOnly=!canEdit;
 			comboCurrencyDate.Enabled=canEdit;
+		}
+
+		/// <summary>
+		/// The date whose rate converts the invoice into the payment currency (PaymentCurrencyPoint).
+		/// </summary>
+		public enum RatePoint
+		{
+			PaymentDate = 0,
+			InvoiceDate = 1
+		}
+
+		/// <summary>
+		/// The invoice is dated after today.
+		/// </summary>
+		private bool IsDateFuture
+		{
+			get { return calendarDate.Value.Date > DateTime.Today; }
 		}
 
 		protected override bool NumberIsMandatory
@@ -756,8 +770,10 @@ namespace Garrotro.ProjectMate.UI
 			showInvoicePaymentCurrency=setting!=null && (bool) setting;
 			if(showInvoicePaymentCurrency)
 				currencyCodeForLabels=linkCurrencyRate.ContractCurrency;
-			else
+			else if(dropSupplierAcc.DataItem!=null)
 				currencyCodeForLabels=((IValueMap)dropSupplierAcc.DataItem)["CurrencyCode"];
+			else
+				currencyCodeForLabels=DataSource["CurrencyCode"];
 			OnDocumentCurrencyChange();
 		}
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
 using Garrotro.ProjectMate.Notification.Reminder;
 using Garrotro.Adf.Data;
 using Garrotro.ProjectMate.UI.Properties;
@@ -13,6 +12,7 @@ using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.RichText;
 using System.ComponentModel;
 using Calendar=Garrotro.ProjectMate.Booking.Data.Calendar;
+using ContextMenu = System.Windows.Forms.ContextMenu;
 
 namespace Garrotro.ProjectMate.UI
 {
@@ -177,6 +177,12 @@ namespace Garrotro.ProjectMate.UI
                 gridEX1.RootTable.Columns["PaymentVAT"].Visible = false;
                 RefreshAdvanceInvoiceList();
             }
+
+            // A new invoice (or one saved without it) is due on its date until the period is set.
+            if (DataSource["Date"] == DBNull.Value)
+                DataSource["Date"] = DateTime.Today;
+            if (DataSource["DueDate"] == DBNull.Value)
+                DataSource["DueDate"] = DataSource["Date"];
 
             // Stored type 1 means working days. The handlers test
             // comboInvoiceExpirationPeriodType.SelectedIndex == 1 for the same thing, so the

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Garrotro.Adf;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.UI.BasicControl.GroupTableEdit;
 
 using Garrotro.ProjectMate.UI.Properties;
 namespace Garrotro.ProjectMate.UI

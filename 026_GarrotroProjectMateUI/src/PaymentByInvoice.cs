@@ -3,17 +3,12 @@ using System.Data.SqlTypes;
 using System.Drawing;
 using System.Windows.Forms;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.UI.Reporting;
-using Garrotro.Data.Engine;
-using Garrotro.ProjectMate.UI.Common;
 using Garrotro.ProjectMate.UI.Properties;
 using Janus.Windows.EditControls;
 using Janus.Windows.GridEX;
 using Janus.Windows.GridEX.EditControls;
-using Application=Garrotro.Adf.Application;
 
 namespace Garrotro.ProjectMate.UI
 {

@@ -121,7 +121,7 @@ namespace Garrotro.ProjectMate.UI
 
 			// Payments that are not in the Edit state are shown read-only, and the OK button is
 			// disabled.
-			if (this.payment.State != CommandType.Edit) 
+			if (this.payment.State != ActionModes.Update) 
 			{
 				DisableControls();
 			}

@@ -2,7 +2,6 @@ using System;
 using Garrotro.Adf.Data;
 using System.Data;
 using Garrotro.Adf;
-using Garrotro.Adf.Data.SupportClasses;
 
 namespace Garrotro.ProjectMate.UI
 {
@@ -23,6 +22,11 @@ namespace Garrotro.ProjectMate.UI
         public int InvoiceId
         {
             get { return (int)invoice["ID"]; }
+        }
+
+        internal bool HasInvoice
+        {
+            get { return invoice != null; }
         }
 
         public decimal InvoiceSum { get; protected set; }

@@ -3,7 +3,6 @@ namespace Garrotro.ProjectMate.UI
 	using System;
 	using System.Data;
 	using Garrotro.Adf;
-	using Garrotro.Adf.App;
 	using System.ComponentModel;
 	using Garrotro.ProjectMate.Booking.Data;
 	using Garrotro.Adf.Data;
@@ -300,7 +299,7 @@ namespace Garrotro.ProjectMate.UI
 		{
 			short docClass = (short) dataItem["Class"];
 
-			if (docClass == DocumentManager.GetClass("Pjm5.TimeEntry")) 
+			if (docClass == App.DocumentManager.GetClass("Pjm5.TimeEntry")) 
 			{
                 _vatIsIncluded = (bool)dataItem["RatesWithVAT"];
                 // A missing rate is treated as 0.
@@ -318,7 +317,7 @@ namespace Garrotro.ProjectMate.UI
 				return;
 			}
 
-			if (docClass == DocumentManager.GetClass("Pjm5.ServiceRequest")) 
+			if (docClass == App.DocumentManager.GetClass("Pjm5.ServiceRequest")) 
 			{
                 _vatIsIncluded = (bool)dataItem["VATIsIncluded"];
                 _price = _vatIsIncluded ? dataItem["TotalWithVAT"] : dataItem["Total"];
@@ -326,7 +325,7 @@ namespace Garrotro.ProjectMate.UI
 				return;
 			}
 
-			if (docClass == DocumentManager.GetClass("Pjm5.ServiceAssignment")) 
+			if (docClass == App.DocumentManager.GetClass("Pjm5.ServiceAssignment")) 
 			{
                 _vatIsIncluded = (bool)dataItem["VATIsIncluded"];
                 _price = dataItem["Price"] != DBNull.Value ? dataItem["Price"] : 0m;
@@ -343,7 +342,7 @@ namespace Garrotro.ProjectMate.UI
                 return;
 			}
 
-			if (docClass == DocumentManager.GetClass("Pjm5.Calculation"))
+			if (docClass == App.DocumentManager.GetClass("Pjm5.Calculation"))
 			{
                 _vatIsIncluded = (bool)dataItem["VATIsIncluded"];
                 _price = _parent.VatIsIncluded ? dataItem["TotalWithVATPC"] : dataItem["TotalPC"];
@@ -351,7 +350,7 @@ namespace Garrotro.ProjectMate.UI
 				return;
 			}
 
-			if (docClass == DocumentManager.GetClass("Pjm5.Expense"))
+			if (docClass == App.DocumentManager.GetClass("Pjm5.Expense"))
 			{
 				_vatIsIncluded = (bool)dataItem["VATIsIncluded"];
 				if (dataItem["FromCurrencyCode"].ToString() == _currency)
@@ -378,14 +377,14 @@ namespace Garrotro.ProjectMate.UI
 
             _vatIsIncluded = (bool)dataItem["VATIsIncluded"];
 
-            if (docClass == DocumentManager.GetClass("Pjm5.Calculation"))
+            if (docClass == App.DocumentManager.GetClass("Pjm5.Calculation"))
 			{
                 _price = _vatIsIncluded ? dataItem["TotalWithVAT"] : dataItem["Total"];
                 _vat = dataItem["VAT"];
 				return;
 			}
 
-			if (docClass == DocumentManager.GetClass("Pjm5.Expense"))
+			if (docClass == App.DocumentManager.GetClass("Pjm5.Expense"))
 			{
 				_price = dataItem["Price"];
 				_vat   = dataItem["VAT"];

@@ -9,8 +9,6 @@ using Garrotro.ProjectMate.UI;
 using Garrotro.ProjectMate.UI.Properties;
 using Janus.Windows.GridEX;
 using Janus.Windows.GridEX.EditControls;
-using Garrotro.Adf.Business;
-using Garrotro.ProjectMate.UI.ProjectManagement;
 using Garrotro.Adf.CommandBars;
 using Garrotro.ProjectMate;
 

@@ -12,17 +12,12 @@ using System.Globalization;
 using Garrotro.Adf;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.UI.Add_Ins;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.CommandBars;
-using Garrotro.Adf.Business;
-using Garrotro.Adf.PrintControl;
 using Garrotro.Adf.UI.Dialogs;
 using Garrotro.Adf.UI.BasicControl;
 using Janus.Windows.Common;
 using Janus.Windows.UI.CommandBars;
 using Janus.Windows.GridEX;
-using Garrotro.Adf.UI.Grid;
 using Janus.Windows.CalendarCombo;
 using Janus.Windows.EditControls;  
 
@@ -966,7 +961,7 @@ namespace Garrotro.ProjectMate.UI
 			{
 				string filter = string.Format("[State]=1 AND [ProjectID]={0} " + "AND [EmployeeID]={1}", 
 					this.dropContract.Value, this.documentEmployee.Value);
-				Garrotro.Adf.Data.IAdfDataView view = App.ComboDataSources["Assignment"].GetDataView(filter, string.Empty);
+				System.Data.DataView view = App.ComboDataSources["Assignment"].GetDataView(filter, string.Empty);
 				if (view.Count>0	)
 					return ;
 			}

@@ -4,11 +4,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.Business;
-using Garrotro.ProjectMate.UI.Booking;
 using System.Data.SqlClient;
 
 

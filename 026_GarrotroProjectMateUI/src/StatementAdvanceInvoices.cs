@@ -10,12 +10,6 @@ using Garrotro.Adf.UI;
 using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.UI.BasicControl;
 using Garrotro.Adf;
-using Garrotro.Adf.Filter;
-using Garrotro.ProjectMate.UI.Bookings.List;
-using Garrotro.Adf.Business.Reporting;
-using Garrotro.Adf.DatabaseManager;
-using Garrotro.Adf.Business;
-using Garrotro.Adf.Common;
 using Garrotro.Adf.Security;
 using Garrotro.ProjectMate.Notification.Reminder;
 
@@ -370,7 +364,7 @@ namespace Garrotro.ProjectMate.UI{
             {
                 using (StatementAdvanceInvoiceNew dlgAdvanceInvoice = new
                            StatementAdvanceInvoiceNew(DataSource,
-                           advanceStatementDetailView, ReadOnly))
+                           advanceStatementDetailView, !DocumentManager.CanEdit(DataSource)))
                 {
                     dlgAdvanceInvoice.ShowDialog();
                 }

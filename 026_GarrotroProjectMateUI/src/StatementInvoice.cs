@@ -6,11 +6,9 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Business;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.BasicControl;
-using Garrotro.Adf.UI.Business;
 using Garrotro.Adf.CommandBars;
 
 using Janus.Windows.GridEX;

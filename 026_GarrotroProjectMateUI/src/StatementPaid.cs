@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Garrotro.Adf.Business;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
 using Janus.Windows.CalendarCombo;

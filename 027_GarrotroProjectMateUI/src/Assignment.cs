@@ -5,7 +5,6 @@ using Garrotro.Adf.UI;
 using Garrotro.Adf.Data;
 using Garrotro.ProjectMate.Data;
 using Garrotro.Adf.UI.RichText;
-using Garrotro.Adf.Business.Data;
 using System.Data;
 using System.Windows.Forms;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using BorderStyle = System.Windows.Forms.BorderStyle;
 
 using Janus.Windows.GridEX;
 

@@ -15,11 +15,11 @@ using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.StyledControls;
 
 using Garrotro.ProjectMate.Data;
-using Garrotro.ProjectMate.UI.Budget;
 
 using Adf = Garrotro.Adf;
 
 using StringList = System.Collections.Generic.List<string>;
+using BasicControl = Garrotro.Adf.UI.BasicControl;
 
 using Garrotro.ProjectMate.Notification.Reminder;
 using Garrotro.ProjectMate.Notification;
@@ -983,7 +983,7 @@ namespace Garrotro.ProjectMate.UI
 
                 // The casts throw when no matching reminder setting exists. The catch shows the
                 // error, and the form opens without reminder defaults.
-                checkReminder.Checked = ((bool)reminderSettingService["InitialState"])
+                checkReminder.Checked = (reminderSettingService["InitialState"] != 0)
                     ? true : false;
 
                 durationReminder.Value = reminderSettingService["InitialInterval"];

@@ -298,8 +298,8 @@ namespace Garrotro.ProjectMate.UI
             {
                 Garrotro.ProjectMate.MspIntegration.Data.MsUI msUI;
                 msUI = new Garrotro.ProjectMate.MspIntegration.Data.MsUI();
-                Garrotro.ProjectMate.MspIntegration.ProjectProvider.OperationMode = Garrotro.ProjectMate.MspIntegration.OperationMode.Create;
-                Garrotro.ProjectMate.MspIntegration.ProjectProvider.Version = Garrotro.ProjectMate.MspIntegration.DocumentVersion.MicrosoftProject2007;
+                Garrotro.ProjectMate.MspIntegration.ProjectProvider.OperationMode = Garrotro.ProjectMate.MspIntegration.OperationMode.Import;
+                Garrotro.ProjectMate.MspIntegration.ProjectProvider.Version = Garrotro.ProjectMate.MspIntegration.DocumentVersion.Project2007;
 
                 // The import runs only when the file dialog returns true, but the main window is
                 // refreshed either way.
@@ -320,7 +320,7 @@ namespace Garrotro.ProjectMate.UI
             {
                 // The version is set to the same value again on every exit, including after an
                 // exception, so later uses of the shared provider start from it.
-                Garrotro.ProjectMate.MspIntegration.ProjectProvider.Version = Garrotro.ProjectMate.MspIntegration.DocumentVersion.MicrosoftProject2007;
+                Garrotro.ProjectMate.MspIntegration.ProjectProvider.Version = Garrotro.ProjectMate.MspIntegration.DocumentVersion.Project2007;
                 
             }
             

@@ -11,8 +11,6 @@ using Garrotro.Adf.Data;
 using Garrotro.Adf.StyledControls;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.Dialogs;
-using Garrotro.Adf.NetUI;
-using Garrotro.Adf.Business.UI;
 
 using Garrotro.ProjectMate.Data;
 namespace Garrotro.ProjectMate.UI

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
+using static Garrotro.Adf.Common;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.RichText;

@@ -8,7 +8,6 @@ namespace Garrotro.ProjectMate.UI {
 	using Garrotro.Adf;
 	using System.Drawing;
 using Garrotro.ProjectMate.Notification;
-using Garrotro.ProjectMate.Folder.UI;
 
 	public class ProjectParameters : Garrotro.Adf.UI.EditorControl
 	{

@@ -1,17 +1,15 @@
 using System;
 using System.Data;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
+using static Garrotro.Adf.Common;
 using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.UI.Data;
 using Garrotro.Adf.UI.Dialogs;
 using Garrotro.ProjectMate.Data;
 using Garrotro.ProjectMate.UI;
 using Garrotro.ProjectMate.MspIntegration.Data;
 using MspIntegration=Garrotro.ProjectMate.MspIntegration;
-using Garrotro.ProjectMate.Folder.UI;
 #pragma warning disable 1591
 namespace Garrotro.ProjectMate.UI
 {
@@ -219,23 +217,23 @@ namespace Garrotro.ProjectMate.UI
                 ui.DatabaseGuid = new Guid(datatable.Rows[0]["DatabaseGuid"].ToString());
                 
                 
-                // Only the exact string "11.0" selects V2000; any other text selects V2003. A
-                // DBNull FileVersion makes the string cast throw.
+                // Only the exact string "11.0" selects Project2003; any other text selects
+                // Project2007. A DBNull FileVersion makes the string cast throw.
                 MspIntegration.ProjectProvider.Version = ((string)datatable.Rows[0]["FileVersion"] == "11.0") ? 
-                    (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.V2000 : 
-                    (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.V2003;
+                    (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Project2003 : 
+                    (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Project2007;
 
                 MspIntegration.ProjectProvider.NotifyProjectError+=new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_RootErrorHandling);
                 MspIntegration.ProjectProvider.NotifyVersionError+=new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_VersionErrorHandling);
                
-                MspIntegration.ProjectProvider.OperationMode = (MspIntegration.OperationMode)MspIntegration.OperationMode.Normal;
+                MspIntegration.ProjectProvider.OperationMode = (MspIntegration.OperationMode)MspIntegration.OperationMode.Synchronization;
 
                  
                 // The CheckedOut state goes to both the dialog and Start, so a checked-out file is
                 // synchronised in check-in mode.
-                if (ui.OpenFileDialog((int)madataSet.Rows[0]["DocumentItemState"] == (int)MspIntegration.DocumentState.CheckedOut))
+                if (ui.OpenFileDialog((int)madataSet.Rows[0]["DocumentItemState"] == (int)Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit))
                 {
-                    ui.Start((int)madataSet.Rows[0]["DocumentItemState"] == (int)MspIntegration.DocumentState.CheckedOut);
+                    ui.Start((int)madataSet.Rows[0]["DocumentItemState"] == (int)Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit);
                 }
                 // The refresh runs even when the dialog is cancelled.
                 this.ParentFrame.DoRefresh();
@@ -248,7 +246,7 @@ namespace Garrotro.ProjectMate.UI
                      // resetting Version and removing the handlers keeps the next operation from
                      // inheriting them. Removal with a new delegate works because delegates
                      // compare equal by target and method.
-                     MspIntegration.ProjectProvider.Version = (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.NotUsed;
+                     MspIntegration.ProjectProvider.Version = (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Unknown;
             }
         }
         void InitializeFileButtonMenu()
@@ -322,9 +320,9 @@ namespace Garrotro.ProjectMate.UI
                 MspIntegration.ProjectProvider.NotifyProjectError += new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_RootErrorHandling);
                 MspIntegration.ProjectProvider.NotifyVersionError += new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_VersionErrorHandling);
                 // Check-in works only on a checked-out file and uses the file dialog; check-out
-                // (ToCheckOut) uses a folder dialog instead.
-                MspIntegration.ProjectProvider.OperationMode = (MspIntegration.OperationMode)MspIntegration.OperationMode.OnlyForCheckedOut;
-                MspIntegration.ProjectProvider.Version = ((string)dataTable.Rows[0]["FileVersion"] == "11.0") ? MspIntegration.DocumentVersion.V2000 : MspIntegration.DocumentVersion.V2003;
+                // (CheckOut) uses a folder dialog instead.
+                MspIntegration.ProjectProvider.OperationMode = (MspIntegration.OperationMode)MspIntegration.OperationMode.Import;
+                MspIntegration.ProjectProvider.Version = ((string)dataTable.Rows[0]["FileVersion"] == "11.0") ? MspIntegration.DocumentVersion.Project2003 : MspIntegration.DocumentVersion.Project2007;
                 
                 // check in
                 if (ui.OpenFileDialog(true))
@@ -341,7 +339,7 @@ namespace Garrotro.ProjectMate.UI
             {
                 MspIntegration.ProjectProvider.NotifyProjectError -= new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_RootErrorHandling);
                 MspIntegration.ProjectProvider.NotifyVersionError -= new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_VersionErrorHandling);
-                MspIntegration.ProjectProvider.Version = (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.NotUsed;
+                MspIntegration.ProjectProvider.Version = (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Unknown;
             }
         }
         void CheckOutProject()
@@ -351,9 +349,9 @@ namespace Garrotro.ProjectMate.UI
             {
                 // make settings for Microsoft Project native file synchronization
                 ui.ProjectId = (int)this.DataSource["ID"];
-                MspIntegration.ProjectProvider.OperationMode = (MspIntegration.OperationMode)MspIntegration.OperationMode.ToCheckOut;
+                MspIntegration.ProjectProvider.OperationMode = (MspIntegration.OperationMode)MspIntegration.OperationMode.CheckOut;
                 DataTable dataTable = this.DataSource.DataSet.Tables["MsProject"];
-                MspIntegration.ProjectProvider.Version = ((string)dataTable.Rows[0]["FileVersion"] == "11.0") ?  MspIntegration.DocumentVersion.V2000 : MspIntegration.DocumentVersion.V2003;    
+                MspIntegration.ProjectProvider.Version = ((string)dataTable.Rows[0]["FileVersion"] == "11.0") ?  MspIntegration.DocumentVersion.Project2003 : MspIntegration.DocumentVersion.Project2007;    
                 // Check-out subscribes only the version error handler; finally removes just that
                 // one.
                 MspIntegration.ProjectProvider.NotifyVersionError += new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_VersionErrorHandling);
@@ -370,7 +368,7 @@ namespace Garrotro.ProjectMate.UI
             }
             finally
             {
-                MspIntegration.ProjectProvider.Version = (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.NotUsed;
+                MspIntegration.ProjectProvider.Version = (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Unknown;
                 MspIntegration.ProjectProvider.NotifyVersionError -= new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_VersionErrorHandling);
             }
         }
@@ -394,7 +392,7 @@ namespace Garrotro.ProjectMate.UI
                     this.SetMSVisible(true);
                     this.documentReferenceItemID.Text = datatable.Rows[0]["FullName"].ToString();
                     
-                    if ((int)datatable.Rows[0]["DocumentItemState"] == (int)MspIntegration.DocumentState.CheckedOut)
+                    if ((int)datatable.Rows[0]["DocumentItemState"] == (int)Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit)
                     {
                         this.labelMsSyncText.Text = Garrotro.ProjectMate.UI.Properties.Resources.CheckedOut;
                         // When checked out, only check-in is offered, and the sync item is

@@ -3,8 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Garrotro.Adf.UI;
-using Garrotro.Adf.App;
-using Garrotro.Adf.Business.UI;
+using Garrotro.Adf;
 using Garrotro.ProjectMate.Data;
 using Garrotro.ProjectMate.Folder;
 

@@ -20,11 +20,6 @@ using Garrotro.ProjectMate.Data;
 using Garrotro.ProjectMate.UI.Properties;
 using Garrotro.Adf.UI.BasicControl;
 using Garrotro.ProjectMate.Notification.Reminder;
-using Garrotro.Adf.Business.Data;
-using Garrotro.Adf.Business.UI;
-using Garrotro.Adf.NetUI;
-using Garrotro.Logging;
-using Garrotro.ProjectMate.Data.JanusAdapter;
 
 namespace Garrotro.ProjectMate.UI
 {
@@ -109,7 +104,7 @@ namespace Garrotro.ProjectMate.UI
 					// Check if the assignment is already included in the Task's assignment-collection.
 					if (this.bookingTask.Assignments[new Garrotro.ProjectMate.Booking.Data.Assignment(ass)] == null)
 					{
-						this.bookingTask.Assignments.Add(new Assignment(ass), 1, 1);
+						this.bookingTask.Assignments.Add(new Garrotro.ProjectMate.Booking.Data.Assignment(ass), 1, 1);
 					}
 				}
 				// Reset only after a pass over a non-empty list; with no items the flag stays set.
@@ -207,8 +202,8 @@ namespace Garrotro.ProjectMate.UI
             {
                 // Init task with assignments
 
-                object id = DataSource.State == DataRowState.Detached ? DBNull.Value : DataSource["ID"];
-                if (DataSource.State != DataRowState.Detached)
+                object id = DataSource.State == DocumentState.Detached ? DBNull.Value : DataSource["ID"];
+                if (DataSource.State != DocumentState.Detached)
                 {
                     this.bookingTask = new Garrotro.ProjectMate.Booking.Data.Task((int)id);
                 }
@@ -238,7 +233,7 @@ namespace Garrotro.ProjectMate.UI
                 }
 				
 				// Init reminder as project template
-				if (DataSource.State == DataRowState.Detached)
+				if (DataSource.State == DocumentState.Detached)
 				{
 					InitReminderSetting();
 				}
@@ -1285,10 +1280,10 @@ namespace Garrotro.ProjectMate.UI
             base.OnUpdateUI();
 
             bool isAssigned = false;
-            var employee = (string)App.ComboDataSources.LookUp("Employee", "Name", "ID=" + Utils.GetCurrentEmployeeID());
+            var employee = (string)App.ComboDataSources.LookUp("Employee", "Name", "ID=" + ProjectMate.Data.Utils.GetCurrentEmployeeID());
             // The timer needs a saved row without pending edits, and the current employee's name
             // must match a listed assignment's text.
-            bool enableTimer = DataSource != null && DataSource.State == DataRowState.Unchanged;
+            bool enableTimer = DataSource != null && DataSource.State == DocumentState.Unchanged;
             
             for(int i=0; i<listAssignment.Items.Count; i++)
             {
@@ -1304,7 +1299,7 @@ namespace Garrotro.ProjectMate.UI
 
             ParentFrame.CommandManager.EnableCommand(Commands.CreateTimerAndStartID, enableTimer);
             // Reminders cannot be edited on deleted rows or in template context.
-            EnableReminder(DataSource.State != DataRowState.Deleted && !IsProjectTemplateContext);
+            EnableReminder(DataSource.State != DocumentState.Deleted && !IsProjectTemplateContext);
         }
 
         private void EnableReminder(bool enable)

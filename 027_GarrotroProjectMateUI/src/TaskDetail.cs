@@ -37,7 +37,7 @@ namespace Garrotro.ProjectMate.UI
 		private Garrotro.Adf.UI.Separator separator1;
 		private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label label1;
-        private Garrotro.Adf.UI.TextBoxEx textEndDate;
+        private Garrotro.Adf.UI.BasicControl.TextBoxEx textEndDate;
 		private Garrotro.Adf.UI.GridLayoutManager gridLayoutManager1;
 		private Garrotro.Adf.UI.ColumnDefinition columnDefinition1;
 		private Garrotro.Adf.UI.ColumnDefinition columnDefinition2;
@@ -108,7 +108,7 @@ namespace Garrotro.ProjectMate.UI
             this.labelBudget = new System.Windows.Forms.Label();
             this.separator1 = new Garrotro.Adf.UI.Separator();
             this.label1 = new System.Windows.Forms.Label();
-            this.textEndDate = new Garrotro.Adf.UI.TextBoxEx();
+            this.textEndDate = new Garrotro.Adf.UI.BasicControl.TextBoxEx();
             this.gridLayoutManager1 = new Garrotro.Adf.UI.GridLayoutManager(this.components);
             this.columnDefinition1 = new Garrotro.Adf.UI.ColumnDefinition();
             this.columnDefinition2 = new Garrotro.Adf.UI.ColumnDefinition();

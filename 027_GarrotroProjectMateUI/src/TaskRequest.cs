@@ -13,7 +13,6 @@ using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.Dialogs;
 using Garrotro.ProjectMate.Data;
 using Garrotro.ProjectMate.Folder;
-using Garrotro.ProjectMate.MspIntegration.Common;
 using Garrotro.ProjectMate.Notification.Reminder;
 using Garrotro.Adf.UI.ToolBar;
 using Garrotro.Adf.UI.BasicControl;
@@ -36,8 +35,20 @@ namespace Garrotro.ProjectMate.UI {
         /// </summary>
         private bool _isProjectTemplateContext;
 
-        [System.Runtime.InteropServices.DllImport("User32.DLL")]
-        public static extern bool LockWindowUpdate(IntPtr hWnd);
+        [System.Runtime.InteropServices.DllImport("User32.DLL", EntryPoint = "LockWindowUpdate")]
+        private static extern bool NativeLockWindowUpdate(IntPtr hWnd);
+
+        /// <summary>
+        /// Locks (or, with IntPtr.Zero, unlocks) the window's painting; where user32 is missing
+        /// (Mono on Linux) painting is simply not locked.
+        /// </summary>
+        public static bool LockWindowUpdate(IntPtr hWnd) {
+            try {
+                return NativeLockWindowUpdate(hWnd);
+            } catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) {
+                return false;
+            }
+        }
 
         /// <summary>
         /// Re-entry guard for the two calendar handlers. Each one may write the other calendar's
@@ -1104,7 +1115,7 @@ namespace Garrotro.ProjectMate.UI {
                     // DataSource must be a Garrotro.ProjectMate.Data.TaskRequest for this cast.
                     Garrotro.ProjectMate.Data.TaskRequest wizard = (Garrotro.ProjectMate.Data.TaskRequest)this.DataSource;
                     TaskRequestChangeResponse response2 = new TaskRequestChangeResponse(wizard, dialog.ResponseType);
-                    if (response == TaskRequestResponse.Show) { // Show Schedule
+                    if (response == TaskRequestResponse.ChangeResponse) { // Show Schedule
                         response2.Show();
                     } else {
                         if (response == TaskRequestResponse.SendImmediate) { // Send immediately if possible

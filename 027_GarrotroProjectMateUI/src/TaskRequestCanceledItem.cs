@@ -1,7 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
 
-using Garrotro.ProjectMate.Mail;
 using Garrotro.ProjectMate.UI.Properties;
 
 namespace Garrotro.ProjectMate.UI

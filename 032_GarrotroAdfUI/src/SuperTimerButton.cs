@@ -377,9 +377,9 @@ namespace Garrotro.Adf.UI
                 g.FillRectangle(brush, bounds);
             }
 
-            // Every button but the first in its parent gets a border one pixel taller. Parent must
-            // be set whenever the button paints.
-            if (Parent.Controls.IndexOf(this) > 0)
+            // Every button but the first in its parent gets a border one pixel taller. Mono still
+            // paints a button just taken off its panel (a stopped timer's), which has no Parent.
+            if (Parent != null && Parent.Controls.IndexOf(this) > 0)
                 bounds.Height += 1;
 
             style.DrawBorder(g, bounds);

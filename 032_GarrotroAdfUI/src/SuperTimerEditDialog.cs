@@ -8,7 +8,7 @@ using Garrotro.Adf;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.Dialogs;
-using Garrotro.Adf.UI.PropertyPages;
+using Shared = Garrotro.Adf.UI;
 
 using Janus.Windows.GridEX;
 
@@ -67,24 +67,24 @@ namespace Garrotro.Adf.UI
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof(SuperTimerEditDialog) );
 			this.tabControl1 = new Garrotro.Adf.UI.BasicControl.UITabEx();
 			this.tabPage1 = new Janus.Windows.UI.Tab.UITabPage();
-			this.separator2 = new Garrotro.Adf.UI.BasicControl.Separator();
+			this.separator2 = new Garrotro.Adf.UI.Separator();
 			this.comboDuration = new Garrotro.Adf.UI.DurationControl();
 			this.label3 = new System.Windows.Forms.Label();
 			this.calendarStart = new Garrotro.Adf.UI.Calendar();
 			this.label2 = new System.Windows.Forms.Label();
-			this.separator1 = new Garrotro.Adf.UI.BasicControl.Separator();
-			this.comboType = new Garrotro.Adf.UI.BasicControl.DropDownList();
+			this.separator1 = new Garrotro.Adf.UI.Separator();
+			this.comboType = new Garrotro.Adf.UI.DropDownList();
 			this.labelType = new System.Windows.Forms.Label();
-			this.refProject = new Garrotro.Adf.UI.BasicControl.DocumentReference();
+			this.refProject = new Garrotro.Adf.UI.DocumentReference();
 			this.buttonProject = new Garrotro.Adf.UI.BasicControl.ButtonEx();
 			this.checkPersistent = new Garrotro.Adf.UI.BasicControl.CheckBoxEx();
 			this.buttonStop = new Garrotro.Adf.UI.BasicControl.ButtonEx();
 			this.buttonPause = new Garrotro.Adf.UI.BasicControl.ButtonEx();
 			this.buttonStart = new Garrotro.Adf.UI.BasicControl.ButtonEx();
-			this.textComments = new Garrotro.Adf.UI.BasicControl.CommentsControl();
+			this.textComments = new Garrotro.Adf.UI.CommentsControl();
 			this.buttonContact = new Garrotro.Adf.UI.BasicControl.ButtonEx();
-			this.refContact = new Garrotro.Adf.UI.BasicControl.DocumentReference();
-			this.refDocument = new Garrotro.Adf.UI.BasicControl.DocumentReference();
+			this.refContact = new Garrotro.Adf.UI.DocumentReference();
+			this.refDocument = new Garrotro.Adf.UI.DocumentReference();
 			this.buttonDocument = new Garrotro.Adf.UI.BasicControl.ButtonEx();
 			this.textFileAs = new Garrotro.Adf.UI.BasicControl.TextBoxEx();
 			this.label1 = new System.Windows.Forms.Label();
@@ -118,9 +118,9 @@ namespace Garrotro.Adf.UI
 			this.rowDefinition14 = new Shared.RowDefinition();
 			this.rowDefinition8 = new Shared.RowDefinition();
 			this.rowDefinition11 = new Shared.RowDefinition();
-			this.autoComplete1 = new Garrotro.Adf.UI.BasicControl.AutoComplete();
+			this.autoComplete1 = new Garrotro.Adf.UI.AutoComplete();
 			this.flowLayoutPanel = new System.Windows.Forms.FlowLayoutPanel();
-			this.autoCompleteStorage1 = new Garrotro.Adf.UI.BasicControl.AutoCompleteStorage( this.components );
+			this.autoCompleteStorage1 = new Garrotro.Adf.UI.AutoCompleteStorage( this.components );
 			((System.ComponentModel.ISupportInitialize)(this.tabControl1)).BeginInit();
 			this.tabControl1.SuspendLayout();
 			this.tabPage1.SuspendLayout();
@@ -322,7 +322,6 @@ namespace Garrotro.Adf.UI
 			this.textComments.BackColor = System.Drawing.Color.Transparent;
 			this.gridLayoutManager2.SetColumnKey( this.textComments, "columnDefinition4" );
 			this.gridLayoutManager2.SetColumnSpan( this.textComments, 7 );
-			this.textComments.DataSource = null;
 			resources.ApplyResources( this.textComments, "textComments" );
 			this.gridLayoutManager2.SetMargin( this.textComments, new Shared.Thickness( 0 ) );
 			this.textComments.MaxLength = 2048;
@@ -331,7 +330,7 @@ namespace Garrotro.Adf.UI
 			this.gridLayoutManager2.SetRowKey( this.textComments, "rowDefinition8" );
 			this.textComments.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Vertical;
 			this.gridLayoutManager2.SetStretch( this.textComments, Shared.Stretch.Horizontal | Shared.Stretch.Vertical );
-			this.textComments.View = Garrotro.Adf.UI.BasicControl.CommentsView.TEXT;
+			this.textComments.View = Garrotro.Adf.UI.CommentsView.TEXT;
 			//
 			// buttonContact
 			//
@@ -374,8 +373,7 @@ namespace Garrotro.Adf.UI
 			this.autoComplete1.SetAutoComplete( this.textFileAs, true );
 			this.autoComplete1.SetAutoCompleteKey( this.textFileAs, "SuperTimer" );
 			this.textFileAs.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest;
-			this.autoComplete1.SetAutoCompleteMode( this.textFileAs, ((Garrotro.Adf.UI.BasicControl.AutoCompleteMode)(((Garrotro.Adf.UI.BasicControl.AutoCompleteMode.AutoSuggest | Garrotro.Adf.UI.BasicControl.AutoCompleteMode.AutoAppend) 
-				| Garrotro.Adf.UI.BasicControl.AutoCompleteMode.LocalHistory))) );
+			this.autoComplete1.SetAutoCompleteMode( this.textFileAs, Garrotro.Adf.UI.AutoCompleteMode.Auto );
 			this.textFileAs.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.CustomSource;
 			this.gridLayoutManager2.SetColumnKey( this.textFileAs, "columnDefinition5" );
 			this.gridLayoutManager2.SetColumnSpan( this.textFileAs, 6 );
@@ -626,33 +624,33 @@ namespace Garrotro.Adf.UI
 		private Shared.RowDefinition rowDefinition3;
 		private Shared.RowDefinition rowDefinition4;
 		private Shared.RowDefinition rowDefinition5;
-		private Garrotro.Adf.UI.BasicControl.DocumentReference refContact;
-		private Garrotro.Adf.UI.BasicControl.DocumentReference refDocument;
+		private Garrotro.Adf.UI.DocumentReference refContact;
+		private Garrotro.Adf.UI.DocumentReference refDocument;
 		private Garrotro.Adf.UI.BasicControl.TextBoxEx textFileAs;
 		private Shared.RowDefinition rowDefinition6;
-		private Garrotro.Adf.UI.BasicControl.CommentsControl textComments;
+		private Garrotro.Adf.UI.CommentsControl textComments;
 		private Shared.RowDefinition rowDefinition7;
 		private Shared.RowDefinition rowDefinition8;
 		private Garrotro.Adf.UI.BasicControl.ButtonEx buttonStart;
 		private Garrotro.Adf.UI.BasicControl.ButtonEx buttonStop;
 		private Garrotro.Adf.UI.BasicControl.ButtonEx buttonPause;
-		private Garrotro.Adf.UI.BasicControl.AutoComplete autoComplete1;
-		private Garrotro.Adf.UI.BasicControl.AutoCompleteStorage autoCompleteStorage1;
+		private Garrotro.Adf.UI.AutoComplete autoComplete1;
+		private Garrotro.Adf.UI.AutoCompleteStorage autoCompleteStorage1;
 		private Garrotro.Adf.UI.BasicControl.CheckBoxEx checkPersistent;
 		private Shared.RowDefinition rowDefinition9;
-		private Garrotro.Adf.UI.BasicControl.DocumentReference refProject;
+		private Garrotro.Adf.UI.DocumentReference refProject;
 		private Garrotro.Adf.UI.BasicControl.ButtonEx buttonProject;
-		private Garrotro.Adf.UI.BasicControl.DropDownList comboType;
+		private Garrotro.Adf.UI.DropDownList comboType;
 		private System.Windows.Forms.Label labelType;
 		private Shared.RowDefinition rowDefinition10;
 		private Shared.RowDefinition rowDefinition11;
 		private Shared.RowDefinition rowDefinition12;
 		private Shared.RowDefinition rowDefinition13;
 		private Shared.RowDefinition rowDefinition14;
-		private Garrotro.Adf.UI.BasicControl.Separator separator1;
+		private Garrotro.Adf.UI.Separator separator1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label3;
-		private Garrotro.Adf.UI.BasicControl.Separator separator2;
+		private Garrotro.Adf.UI.Separator separator2;
 		private DurationControl comboDuration;
 		private Garrotro.Adf.UI.Calendar calendarStart;
 		private Shared.ColumnDefinition columnDefinition11;

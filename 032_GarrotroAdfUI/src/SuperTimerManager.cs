@@ -228,7 +228,8 @@ namespace Garrotro.Adf.UI {
 					text = String.Format("{0}\r\n{1} ({2})", defaultText, fileAs,
 						Common.FormatTimeSpan(timer.Duration));
 				}
-				App.NotifyIcon.Text = text;
+				// A tray tip holds at most 63 characters.
+				App.NotifyIcon.Text = text.Length > 63 ? text.Substring(0, 63) : text;
 			}
 		}
 

@@ -152,7 +152,8 @@ namespace SqlServerStandIn
 					return new SqlDecimal(t.Prec, t.Scale, d[0] == 1, ints).Value;
 				case Guid: return new System.Guid(d);
 				case VarChar: case Char: case Text: return Ansi.GetString(d);
-				case NVarChar: case NChar: case NText: case Xml: return Encoding.Unicode.GetString(d);
+				case NVarChar: case NChar: case NText: return Encoding.Unicode.GetString(d);
+				case Xml: return Encoding.Unicode.GetString(d).TrimStart('\uFEFF');	// SqlClient sends xml with its byte order mark
 				case Variant:
 					ColType v = Norm(d[0]);
 					if (d[1] == 2 && (v.Type == DecimalN || v.Type == NumericN)) { v.Prec = d[2]; v.Scale = d[3]; }

@@ -83,10 +83,27 @@ namespace Garrotro.Tests.Booking
 						if (form.Visible && !(form is TabbedChildFrame) && !answered.Contains(form.GetType()) && handled.Add(form))
 						{
 							if (form is MainFrame)
-								seen.InsertRange(0, action((MainFrame)form));
+							{
+								// Run after the tick, so that the timer closes the windows the action brings up.
+								MainFrame main = (MainFrame)form;
+								main.BeginInvoke((MethodInvoker)delegate
+								{
+									try
+									{
+										seen.InsertRange(0, action(main));
+									}
+									catch (Exception ex)
+									{
+										seen.Insert(0, ex.Message);
+									}
+									main.Close();
+								});
+							}
 							else
+							{
 								seen.Add(form.GetType().Name + ": " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
-							form.Close();
+								form.Close();
+							}
 						}
 				};
 				timer.Start();
@@ -144,14 +161,22 @@ namespace Garrotro.Tests.Booking
 			return (T)parent.Controls.Find(name, true).Single();
 		}
 
+		/// <summary>Shows the navigator's list (ProjectMate group); its grid.</summary>
+		static Grid List(MainFrame main, string list)
+		{
+			WonderBar bar = (WonderBar)main.Navigator;
+			bar.SelectedButton = bar.Controls.OfType<WonderBarButton>().First(b => b.Link.Text == "ProjectMate");
+			WonderBarButton button = bar.SelectedButton;
+			button.SelectLink(button.Links.IndexOf(button.Links.First(l => l.Text == list)));
+			return (Grid)main.PresentationControl;
+		}
+
 		/// <summary>Opens the document of the row of the navigator's list whose column holds the text; its window once it shows.</summary>
 		static TabbedChildFrame Open(MainFrame main, string list, string column, string text)
 		{
-			WonderBarButton button = ((WonderBar)main.Navigator).SelectedButton;
-			button.SelectLink(button.Links.IndexOf(button.Links.First(l => l.Text == list)));
-			Grid grid = (Grid)main.PresentationControl;
+			Grid grid = List(main, list);
 			grid.Row = grid.GetRows().ToList().FindIndex(r => (string)((DataRowView)r.DataRow)[column] == text);
-			WaitFor(() => main.CanExecuteCommand("Open"));
+			main.UpdateUI();
 			main.ExecuteCommand("Open");
 			TabbedChildFrame frame = null;
 			WaitFor(() => (frame = Application.OpenForms.OfType<TabbedChildFrame>().FirstOrDefault()) != null && frame.PresentationControl != null);
@@ -197,6 +222,7 @@ namespace Garrotro.Tests.Booking
 			return Started(main =>
 			{
 				TabbedChildFrame frame = Open(main, "Tasks", "Subject", values[0]);
+				frame.LinkManager.Links.Cast<Link>().First(l => l.Text == "Assignments").Navigate();
 				Answer<TaskAssignmentDialog>(dialog =>
 				{
 					NumericEditEx work = Find<NumericEditEx>(dialog, "numericWork");
@@ -220,6 +246,41 @@ namespace Garrotro.Tests.Booking
 			// 12 hours: the committed 8 of the first day stay, the other 4 are shared by the two days left.
 			Assert.Equal("720", Sql("SELECT Work FROM TaskAssignment WHERE TaskID = @p0", booked[1]).ToString());
 			Assert.Equal("480 120 120", Sql("SELECT GROUP_CONCAT(Planned ORDER BY Date SEPARATOR ' ') FROM BusyEntry WHERE TaskID = @p0", booked[1]));
+		}
+
+		static string[] NewTask(string[] values)
+		{
+			return Started(main =>
+			{
+				List(main, "Tasks");
+				main.ExecuteCommand("New");
+				TabbedChildFrame frame = null;
+				if (!WaitFor(() => (frame = Application.OpenForms.OfType<TabbedChildFrame>().FirstOrDefault(f => f.Visible)) != null && frame.PresentationControl != null))
+					return new[] { "no window" };
+				Control card = frame.PresentationControl;
+				CalendarCombo start = Find<CalendarCombo>(card, "calendarStartDate");
+				List<string> seen = new List<string> { frame.PresentationName, "starts today " + DateTime.Today.Equals(start.BindableValue) };
+				Find<TextBoxEx>(card, "textFileAs").Text = values[0];
+				Find<DocumentReference>(card, "listProject").Value = int.Parse(values[1]);
+				start.Value = new DateTime(2031, 7, 7);
+				Find<CalendarCombo>(card, "calendarDueDate").Value = new DateTime(2031, 7, 9);
+				frame.UpdateUI();
+				seen.Add("saved " + frame.ExecuteCommand("Save"));
+				frame.Close();
+				main.UpdateUI();
+				main.ExecuteCommand("Refresh");
+				seen.Add("listed " + ((Grid)main.PresentationControl).GetRows().Any(r => (string)((DataRowView)r.DataRow)["Subject"] == values[0]));
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void ANewTaskFromTheTasksListOpensAndSaves()
+		{
+			string subject = "Task " + Guid.NewGuid().ToString("N");
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", subject);
+			Assert.Equal(new[] { "Task", "starts today True", "saved True", "listed True" }, Run("NewTask", subject, project.ToString()));
+			Assert.Equal("2031-07-07 2031-07-09", Sql("SELECT CONCAT(DATE(StartDate), ' ', DATE(DueDate)) FROM Task WHERE Subject = @p0", subject));
 		}
 
 		static string[] FreeBusy(string[] values)

@@ -182,7 +182,7 @@ namespace Garrotro.Tests.Start
 				command.ExecuteNonQuery();
 			}
 			string[] seen = Run("Tasks", Env("PJM_SQL_PASSWORD", "pjm"));
-			Assert.Equal("Tasks", seen[0]);
+			Assert.True(seen[0] == "Tasks", string.Join(" | ", seen));
 			Assert.Contains(subject, seen);
 		}
 	}

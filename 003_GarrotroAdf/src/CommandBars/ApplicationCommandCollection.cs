@@ -470,6 +470,12 @@ namespace Garrotro.Adf.CommandBars
 
 			switch ((Operation)operation)
 			{
+				// A workflow transition (ActionID 0) and the creation of a document of the class
+				// (ActionID 6) are the two verbs DefaultCommandJob runs.
+				case (Operation.ChangeState):
+					return CommandVerb.ChangeState;
+				case (Operation.CreateDocument):
+					return CommandVerb.InsertNew;
 				// Removing an object and showing a form or document all map to Server. MakeClass
 				// and MakeLink both create, and ShowLog maps to AttachFile.
 				case (Operation.KillObject):

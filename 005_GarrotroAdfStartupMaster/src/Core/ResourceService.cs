@@ -59,7 +59,7 @@ namespace Garrotro.Adf.StartupMaster.Core
 				// process.
 				if (messages == null)
 				{
-					string resourceName = Resources.GarrotroAdfStartupMasterResourcesMessages;
+					string resourceName = "Garrotro.Adf.StartupMaster.Resources.Messages.txt";
 					// If no resource has this name, the stream is null and Load throws.
 					using (Stream messagesStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
 					{

@@ -5,15 +5,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
 
-using Garrotro.Adf.Common.Services;
 
 using Garrotro.Adf.StartupMaster.Core;
 using Garrotro.Adf.StartupMaster.Config.Pages;
 using Garrotro.Adf.StartupMaster.Config.Pages.CompanyInfo;
-using Garrotro.Adf.StartupMaster.Config.Pages.WorkActivity;
 using System.Data;
-using FlexCel.Core;
-using FlexCel.Report;
 
 namespace Garrotro.Adf.StartupMaster.Dictionaries
 {

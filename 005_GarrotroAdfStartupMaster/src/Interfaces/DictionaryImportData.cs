@@ -4,13 +4,7 @@ using System.Windows;
 using Garrotro.Adf.StartupMaster.Core;
 using System.Windows.Threading;
 using Garrotro.Adf.StartupMaster.Interfaces;
-using Garrotro.Adf.StartupMaster.Controls;
-using Garrotro.Adf.StartupMaster.Configuration;
-using Garrotro.Adf.StartupMaster.Config.Pages.Import;
 using Garrotro.Adf.UI;
-using Garrotro.Adf.StartupMaster.Core.Helpers;
-using Garrotro.Adf.StartupMaster.Extensions;
-using Garrotro.Adf.StartupMaster.Dictionaries.Pages;
 
 namespace Garrotro.Adf.StartupMaster.Interfaces
 {

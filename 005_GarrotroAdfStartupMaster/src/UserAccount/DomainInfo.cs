@@ -11,7 +11,7 @@ namespace Garrotro.Adf.StartupMaster.UserAccount
     /// </summary>
     public class DomainInfo
     {
-        private Domain _domain;
+        private System.DirectoryServices.ActiveDirectory.Domain _domain;
 
         private bool? _inDomain = null;
 
@@ -37,7 +37,7 @@ namespace Garrotro.Adf.StartupMaster.UserAccount
                             // Any exception from the domain lookup counts as not being in a
                             // domain. When the lookup succeeds, _domain is set for later use by
                             // GetUsersInfo.
-                            _domain = Domain.GetComputerDomain();
+                            _domain = System.DirectoryServices.ActiveDirectory.Domain.GetComputerDomain();
                             _inDomain = true;
                         }
                         catch 

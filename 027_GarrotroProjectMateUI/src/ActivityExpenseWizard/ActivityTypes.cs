@@ -93,6 +93,7 @@ namespace Garrotro.ProjectMate.UI.ActivityExpenseWizard
 
             // Передать данные
             Data.ActivityTypeList = ActivitiesList;
+            Data.ShowActivityTypesPage = true;
         }
 
         protected override bool ValidatePage()

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Garrotro.ProjectMate.UI;
-using Garrotro.ProjectMate.UI.MspActivities;
 using Garrotro.Adf;
 using Garrotro.Adf.UI;
 using Garrotro.ProjectMate.Booking.Data;
 using Garrotro.Adf.Data;
-using Garrotro.ProjectMate.Common.Data;
 using Garrotro.ProjectMate.Data;
 
 namespace Garrotro.ProjectMate.UI.ActivityExpenseWizard

@@ -74,6 +74,7 @@ namespace Garrotro.ProjectMate.UI.ActivityExpenseWizard
             // Only the list object is handed over; Selected and Billable are read from it later.
             // No XML is built here.
             this.Data.ExpenseCodeList = ExpensesList;
+            this.Data.ShowExpenseCodesPage = true;
         }
 
 

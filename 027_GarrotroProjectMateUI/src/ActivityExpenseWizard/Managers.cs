@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Business;
 using Garrotro.Adf.UI.Wizard;
 
 namespace Garrotro.ProjectMate.UI.ActivityExpenseWizard

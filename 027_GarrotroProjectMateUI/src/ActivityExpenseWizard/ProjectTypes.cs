@@ -8,7 +8,6 @@ using Garrotro.Adf;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.BasicControl;
 using Garrotro.Adf.UI.Wizard;
-using Garrotro.Adf.Data.DataSource;
 
 
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Business;
 using Garrotro.Adf.UI.Wizard;
 
 using Janus.Windows.GridEX;

@@ -3,9 +3,8 @@ namespace Garrotro.ProjectMate.UI.ChangePricesWizard
     using System.Collections.Generic;
     using System.Text;
     using Garrotro.Adf;
-    using Garrotro.Adf.Common;
+    using static Garrotro.Adf.Common;
     using System.Xml;
-    using Garrotro.Adf.Business;
     using System.IO;
 
     public class ListToXMLConverter

@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Business;
 using Garrotro.Adf.UI.Wizard;
-using Garrotro.ProjectMate.Business;
 
 namespace Garrotro.ProjectMate.UI.PriceWizard
 {

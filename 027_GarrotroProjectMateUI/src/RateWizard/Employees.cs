@@ -4,7 +4,7 @@ using System.Data;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;
-using Garrotro.Adf.App;
+using Garrotro.Adf;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI.Wizard;

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Garrotro.Adf.App;
+using Garrotro.Adf;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.Wizard;
 using Garrotro.ProjectMate.UI.Properties;

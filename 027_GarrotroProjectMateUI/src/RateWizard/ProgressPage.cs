@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Garrotro.Adf.App;
+using Garrotro.Adf;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.Wizard;
 

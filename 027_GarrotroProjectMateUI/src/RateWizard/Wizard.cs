@@ -12,7 +12,7 @@ namespace Garrotro.ProjectMate.UI.RateWizard
     /// Wizard whose pages and steps come from the embedded Wizard.xml document, shared by every
     /// instance.
     /// </summary>
-    public class Wizard : Garrotro.Adf.UI.Wizard.Wizard
+    public partial class Wizard : Garrotro.Adf.UI.Wizard.Wizard
     {
         #region Fields
         private static readonly XmlDocument wizardDocument;

@@ -285,7 +285,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
                     foreach (DataRow daRow in dt.Rows)
                     {
                         int taskID = (int)daRow["ID"];
-                        Task task = new Task(taskID);
+                        Booking.Data.Task task = new Booking.Data.Task(taskID);
                         task.StartDate = (DateTime)daRow["StartDate"];
                         task.Duration = (decimal)daRow["Duration"];
                         // ManHour is divided by 60, so for example 90 gives 1.5.

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Garrotro.Adf;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
-using Garrotro.ProjectMate.UI.ProjectManagement;
 using Janus.Windows.GridEX;
 
 namespace Garrotro.ProjectMate.UI.TemplateWizard

@@ -5,12 +5,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
+using static Garrotro.Adf.Common;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.BasicControl;
 using Garrotro.Adf.UI.Wizard;
-using Garrotro.ProjectMate.UI.ProjectManagement;
 using Garrotro.ProjectMate.UI.Properties;
 using Janus.Windows.GridEX;
 

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
+using static Garrotro.Adf.Common;
 using Garrotro.Adf.Data;
 using Garrotro.Adf.UI.Wizard;
 using Garrotro.ProjectMate.UI.Properties;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Garrotro.ProjectMate.UI.Properties;
 using Garrotro.Adf;
 using Garrotro.Adf.UI.Wizard;
-using Garrotro.Adf.Business.Data;
 using Garrotro.Adf.Data;
 using System.Drawing;
 using System.Data;

@@ -1,8 +1,6 @@
-using Garrotro.Adf.Business.UI.ActiveLog;
 using Garrotro.Adf.UI.Wizard;
 using Garrotro.ProjectMate.Data;
 using Garrotro.Adf;
-using Garrotro.ProjectMate.Mail;
 using Garrotro.ProjectMate.Notification;
 
 namespace Garrotro.ProjectMate.UI.TemplateWizard

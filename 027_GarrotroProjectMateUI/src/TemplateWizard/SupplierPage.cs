@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Garrotro.Adf;
-using Garrotro.Adf.Common;
+using static Garrotro.Adf.Common;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.Dialogs;
 using Garrotro.Adf.UI.Wizard;
 using System.Data;
-using Garrotro.Adf.UI.Dialog;
 using System.Drawing;
 using Garrotro.Adf.Data;
 

@@ -3,14 +3,10 @@ using System.Xml;
 
 using Garrotro.ProjectMate.Data;
 using Garrotro.Adf;
-using Garrotro.Adf.Business.UI.ActiveLog;
 using Garrotro.Adf.Data;
-using Garrotro.Adf.UI.Data;
 using Garrotro.Adf.UI.Dialogs;
 using Garrotro.Adf.UI.Wizard;
-using Garrotro.ProjectMate.Data.Enum;
 
-using WB = Garrotro.Adf.Business.UI;
 
 namespace Garrotro.ProjectMate.UI.TemplateWizard
 {

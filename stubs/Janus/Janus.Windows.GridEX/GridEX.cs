@@ -216,10 +216,10 @@ namespace Janus.Windows.GridEX
 		/// <summary>Number of leading columns that do not scroll; -1 for none.</summary>
 		public int FrozenColumns { get; set; } = -1;
 
-		/// <summary>Position of the first row shown.</summary>
+		/// <summary>Position of the first row shown (0 when the grid has no rows: a scroll bar's value is set from it).</summary>
 		public int FirstRow
 		{
-			get { return view.RowCount == 0 ? -1 : view.FirstDisplayedScrollingRowIndex; }
+			get { return view.RowCount == 0 ? 0 : Math.Max(0, view.FirstDisplayedScrollingRowIndex); }
 			set
 			{
 				if (value >= 0 && value < view.RowCount && view.ColumnCount > 0)
@@ -441,7 +441,9 @@ namespace Janus.Windows.GridEX
 				int oldCount = rows.Count;
 				rows.Clear();
 				unformatted.Clear();
-				if (boundMode == BoundMode.Unbound)
+				// Items added with AddItem show when the grid is unbound, or bound to nothing.
+				bool unbound = boundMode == BoundMode.Unbound || (list == null && items.Count > 0);
+				if (unbound)
 					rows.AddRange(items.Select(v => new GridEXRow(this, rootTable, RowType.Record, null, v)));
 				else if (list != null)
 					rows.AddRange(list.Cast<object>().Select(item => new GridEXRow(this, rootTable, RowType.Record, item, null)));
@@ -468,7 +470,7 @@ namespace Janus.Windows.GridEX
 				}
 				for (int i = 0; i < rows.Count; i++)
 					rows[i].Position = i;
-				if (boundMode == BoundMode.Unbound && rows.Count > 0)
+				if (unbound && rows.Count > 0)
 				{
 					var untyped = rootTable.Columns.Where(c => c.Type == null && rows[0].Cells[c].Value != null).ToList();
 					foreach (GridEXColumn column in untyped)

@@ -8,6 +8,8 @@ using System.Windows.Documents;
 
 namespace Garrotro.Adf.StartupMaster.Config.Pages
 {
+    using Action = System.Action;
+
     /// <summary>
     /// Логика взаимодействия для ImportProgressBarPage.xaml
     /// </summary>

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
 
-using Garrotro.Adf.Common.Services;
 
 using Garrotro.Adf.StartupMaster.Config.Pages;
 using Garrotro.Adf.StartupMaster.Config.Pages.CompanyInfo;
@@ -56,13 +55,13 @@ namespace Garrotro.Adf.StartupMaster.Dictionaries.Initializers
                 DictionaryElement countryDictionary = DictionariesManager.Instance.GetDictionaryByName("Валюты_и_страны");
 
                 // The stored country index selects the country row whose "Страна" value names the
-                // holiday sheet.
+                // holiday sheet (spaces written as "_", as in the sheet names).
                 int countryId = Core.StartupMasterApp.Instance.ParseIntExtra("CountryID", countryDictionary.FirstSheet.Count);
                 if (countryDictionary.FirstSheet[countryId].StringOptions.ContainsKey("Страна"))
                 {
 
                     List<DictionaryItem> holidaysByCountry = holidaysDictionary.GetSheetByName
-                        (countryDictionary.FirstSheet[countryId].StringOptions["Страна"]);
+                        (countryDictionary.FirstSheet[countryId].StringOptions["Страна"].Replace(" ", "_"));
 
                     if (holidaysByCountry != null)
                     {

@@ -5,9 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Garrotro.Adf.Files;
 using Garrotro.Adf.StartupMaster.Core;
-using Garrotro.Adf.StartupMaster.Misc;
 using System.Xml.Linq;
 
 namespace Garrotro.Adf.StartupMaster.Dictionaries.Initializers

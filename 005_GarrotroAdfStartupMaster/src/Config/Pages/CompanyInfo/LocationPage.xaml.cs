@@ -94,7 +94,7 @@ namespace Garrotro.Adf.StartupMaster.Config.Pages.CompanyInfo
                         case Country.Kazakhstan:
                             countryChanged = countries.IndexOf(Properties.Resources.CountryKazakhstan);
                             break;
-                        case Country.Kirghiza:
+                        case Country.Kyrgyzstan:
                             countryChanged = countries.IndexOf (Properties.Resources.CountryKyrgyzstan);
                             break;
                         case Country.Azerbaijan:

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Garrotro.Adf.StartupMaster.Core;
-using Garrotro.Adf.StartupMaster.Data;
 using Garrotro.Adf.DirectoryServices.UI;
 using System.Windows.Forms;
 

@@ -1,0 +1,31 @@
+-- Document classes of the project screens (027): assignments and templates (Project rows in states 3 and 4), the
+-- states of projects, templates, assignments and task requests.
+
+INSERT INTO Class (Class, Code, Name, TableName, Guid) VALUES
+	(60, 'Pjm5.Assignment', 'Assignment', 'Assignment', 'd635a585-bebb-49b2-9244-f2c57c0e94fd'),
+	(61, 'Pjm5.ProjectTemplate', 'Project template', 'Project', '7e171619-4844-4fa7-8049-5556cc2bf187');
+UPDATE Class SET TableName = 'TaskRequest' WHERE Code = 'Pjm5.TaskRequest';
+
+INSERT INTO State (Class, State, Name, UIText) VALUES
+	(20, 2, 'Closed', 'Closed'), (60, 1, 'Active', 'Active'), (60, 2, 'Deactivated', 'Deactivated'),
+	(61, 3, 'Draft', 'Draft'), (61, 4, 'Template', 'Template');
+INSERT IGNORE INTO State (Class, State, Name, UIText) VALUES (22, 1, 'Active', 'Active'), (22, 2, 'Completed', 'Completed');
+INSERT INTO Transition (Class, FromState, ToState, ActionID, `Right`) VALUES
+	(20, 1, 2, 0, ''), (60, 0, 1, 1, ''), (60, 1, 1, 2, ''), (60, 1, 2, 0, ''), (60, 1, 0, 5, ''),
+	(61, 0, 4, 1, ''), (61, 3, 3, 2, ''), (61, 4, 4, 2, ''), (61, 3, 4, 0, ''), (61, 3, 0, 5, ''), (61, 4, 0, 5, '');
+
+INSERT INTO ProjectType (ID, Name) VALUES (1, 'Work by contract'), (2, 'Internal');
+UPDATE Parameter SET Value = '1' WHERE GroupName = 'Pjm5' AND Name = 'DefaultProjectType' AND Value IS NULL;
+
+-- The project screens' rights, held by the administrators.
+INSERT IGNORE INTO TrusteeRight (TrusteeID, Name)
+	SELECT t.ID, r.Name FROM Trustee t JOIN (SELECT 'ManageProject' AS Name UNION ALL SELECT 'ViewAllProjects' UNION ALL SELECT 'EditProject'
+		UNION ALL SELECT 'EditAllProjects' UNION ALL SELECT 'EditAssignment' UNION ALL SELECT 'AssignProjectManager'
+		UNION ALL SELECT 'ViewAllFinance' UNION ALL SELECT 'ViewFinance' UNION ALL SELECT 'ManageAllTaskRequest'
+		UNION ALL SELECT 'MsProjectSync' UNION ALL SELECT 'AccessToPublicFolders') r
+	WHERE t.Name = 'Administrators';
+
+-- Their icons (blank).
+UPDATE Class SET SmallImage = 0x89504e470d0a1a0a0000000d49484452000000100000001008060000001ff3ff61000000124944415478da63601805a360148c0208000004100001af45882c0000000049454e44ae426082,
+	LargeImage = 0x89504e470d0a1a0a0000000d49484452000000100000001008060000001ff3ff61000000124944415478da63601805a360148c0208000004100001af45882c0000000049454e44ae426082
+WHERE Code IN ('Pjm5.Project', 'Pjm5.ProjectTemplate', 'Pjm5.Assignment', 'Pjm5.TaskRequest') AND LargeImage IS NULL;

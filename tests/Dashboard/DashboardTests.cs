@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Garrotro.Adf;
+using Garrotro.Adf.UI;
+using Garrotro.Adf.UI.BasicControl;
+using Garrotro.Adf.UI.WonderBar;
+using Garrotro.ProjectMate.UI;
+using Garrotro.ProjectMate.UI.Settings;
+using Janus.Windows.GridEX;
+using Xunit;
+
+namespace Garrotro.Tests.Dashboard
+{
+	/// <summary>
+	/// The start page's gadgets (019) and the settings form (035) in the main program started with the shipped
+	/// Config/config.xml behind the licence check (set here), each start in an application domain of its own, against the
+	/// SQL Server stand-in (PJM_SQL_SERVER...).
+	/// </summary>
+	public class DashboardTests
+	{
+		static string Env(string name, string value)
+		{
+			return Environment.GetEnvironmentVariable(name) ?? value;
+		}
+
+		static object Sql(string text, params object[] values)
+		{
+			using (SqlConnection connection = new SqlConnection(string.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3}",
+				Env("PJM_SQL_SERVER", "127.0.0.1"), Env("PJM_SQL_DATABASE", "ProjectMate"), Env("PJM_SQL_USER", "pjm"), Env("PJM_SQL_PASSWORD", "pjm"))))
+			using (SqlCommand command = new SqlCommand(text, connection))
+			{
+				for (int i = 0; i < values.Length; i++)
+					command.Parameters.AddWithValue("@p" + i, values[i]);
+				connection.Open();
+				return command.ExecuteScalar();
+			}
+		}
+
+		/// <summary>A parameter of the program (Parameter) as adfParameterGet reads it.</summary>
+		static object Parameter(string group, string name)
+		{
+			using (SqlConnection connection = new SqlConnection(string.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3}",
+				Env("PJM_SQL_SERVER", "127.0.0.1"), Env("PJM_SQL_DATABASE", "ProjectMate"), Env("PJM_SQL_USER", "pjm"), Env("PJM_SQL_PASSWORD", "pjm"))))
+			using (SqlCommand command = new SqlCommand("adfParameterGet", connection) { CommandType = CommandType.StoredProcedure })
+			{
+				connection.Open();
+				SqlCommandBuilder.DeriveParameters(command);
+				command.Parameters["@Group"].Value = group;
+				command.Parameters["@Name"].Value = name;
+				command.ExecuteNonQuery();
+				return command.Parameters["@Value"].Value;
+			}
+		}
+
+		/// <summary>Runs the scenario (a static method of this class taking the values) in a new application domain.</summary>
+		static string[] Run(string scenario, params string[] values)
+		{
+			AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				Scenario runner = (Scenario)domain.CreateInstanceAndUnwrap(typeof(Scenario).Assembly.FullName, typeof(Scenario).FullName);
+				return runner.Run(scenario, values);
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+			}
+		}
+
+		public class Scenario : MarshalByRefObject
+		{
+			public string[] Run(string scenario, string[] values)
+			{
+				return (string[])typeof(DashboardTests).GetMethod(scenario, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { values });
+			}
+		}
+
+		/// <summary>Starts the program, runs the action on its main window once it shows, then closes it.</summary>
+		static string[] Started(Func<MainFrame, IEnumerable<string>> action)
+		{
+			App.License = new AdfRuntimeLicense();
+			List<string> seen = new List<string>();
+			HashSet<Form> handled = new HashSet<Form>();
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+						if (form.Visible && form is MainFrame && handled.Add(form))
+						{
+							seen.AddRange(action((MainFrame)form));
+							form.Close();
+						}
+				};
+				timer.Start();
+				App.Start(new[] { "-config", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "config.xml"),
+					"-datasource", Env("PJM_SQL_SERVER", "127.0.0.1"), "-database", Env("PJM_SQL_DATABASE", "ProjectMate"),
+					"-user", Env("PJM_SQL_USER", "pjm"), "-password", Env("PJM_SQL_PASSWORD", "pjm"), "-nosingleinstance", "-nopersistlayout" });
+			}
+			return seen.ToArray();
+		}
+
+		/// <summary>Handles the next window of the type when it shows (a modal one, opened after this call).</summary>
+		static void Answer<T>(Action<T> handle) where T : Form
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (form != null)
+				{
+					timer.Dispose();
+					handle(form);
+				}
+			};
+			timer.Start();
+		}
+
+		static IEnumerable<Control> All(Control control)
+		{
+			return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(All));
+		}
+
+		static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).Single();
+		}
+
+		/// <summary>The start page (the navigator's link Today).</summary>
+		static Garrotro.Adf.UI.Dashboard Today(MainFrame main)
+		{
+			WonderBar bar = (WonderBar)main.Navigator;
+			bar.SelectedButton = bar.Controls.OfType<WonderBarButton>().First(b => b.Link.Text == "ProjectMate");
+			bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Today")));
+			return (Garrotro.Adf.UI.Dashboard)main.PresentationControl;
+		}
+
+		static string[] Announcements(string[] values)
+		{
+			return Started(main => Find<ListView>(Today(main).Controls.Find("Announcements", true).Single(), "listView").Items.Cast<ListViewItem>()
+				.Select(i => i.Text + "|" + i.Group.Name));
+		}
+
+		[Fact]
+		public void ANewAnnouncementIsGroupedUnderToday()
+		{
+			string subject = "Announcement " + Guid.NewGuid().ToString("N");
+			Sql("INSERT INTO Announcement (FileAs) VALUES (@p0)", subject);
+			Assert.Contains(subject + "|groupToday", Run("Announcements"));
+		}
+
+		/// <summary>The to-do list's items after its settings show tasks and appointments, then tasks only.</summary>
+		static string[] ToDo(string[] values)
+		{
+			return Started(main =>
+			{
+				ToDoGadget gadget = All(main).OfType<ToDoGadget>().Single();
+				List<string> seen = new List<string>();
+				foreach (string classes in new[] { "checkBox03 checkBox04", "checkBox03" })
+				{
+					Answer<ToDoSettings>(dialog =>
+					{
+						foreach (string box in new[] { "checkBox01", "checkBox02", "checkBox03", "checkBox04", "checkBox05", "checkBox06", "checkBox07", "checkContactBirthdays" })
+							Find<CheckBoxEx>(dialog, box).Checked = classes.Contains(box);
+						Find<ButtonEx>(dialog, "buttonOK").PerformClick();
+					});
+					gadget.Controls.OfType<ToolStrip>().Single().Items["tsButtonSettings"].PerformClick();
+					seen.Add(string.Join("|", Find<GridEX>(gadget, "gridEX1").GetRows().Select(r => ((DataRowView)r.DataRow)["FileAs"])));
+				}
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void TheToDoListShowsTheUsersOpenItemsAndItsSettingsNarrowThem()
+		{
+			string id = Guid.NewGuid().ToString("N");
+			Sql("INSERT INTO Task (EmployeeID, Subject, DueDate) VALUES (adfGetCurrentEmployeeID(), @p0, CURRENT_DATE)", "Open " + id);
+			Sql("INSERT INTO Task (EmployeeID, Subject, Complete) VALUES (adfGetCurrentEmployeeID(), @p0, 1)", "Done " + id);
+			Sql("INSERT INTO Task (EmployeeID, Subject) VALUES (adfGetCurrentEmployeeID() + 1000, @p0)", "Others " + id);
+			Sql("INSERT INTO Appointment (EmployeeID, Subject, StartTime, EndTime) VALUES (adfGetCurrentEmployeeID(), @p0, " +
+				"CURRENT_DATE + INTERVAL 23 HOUR, CURRENT_DATE + INTERVAL 1439 MINUTE)", "Meeting " + id);
+			string[] lists = Run("ToDo");
+			string[] all = lists[0].Split('|'), tasks = lists[1].Split('|');
+			Assert.Contains("Open " + id, all);
+			Assert.Contains("Meeting " + id, all);
+			Assert.DoesNotContain("Done " + id, all);
+			Assert.DoesNotContain("Others " + id, all);
+			Assert.Contains("Open " + id, tasks);
+			Assert.DoesNotContain("Meeting " + id, tasks);
+		}
+
+		/// <summary>Sets the employees' expense code and the export-once option in the settings form, then opens it again.</summary>
+		static string[] Settings(string[] values)
+		{
+			return Started(main =>
+			{
+				Answer<SettingsFormNew>(form =>
+				{
+					Find<TextBoxEx>(form, "textEmployeeExpenceCode").Text = values[0];
+					Find<CheckBoxEx>(form, "checkExportOnce").Checked = values[1] == "True";
+					Find<ButtonEx>(form, "buttonOK").PerformClick();
+				});
+				main.ExecuteCommand("Options");
+				string[] read = null;
+				Answer<SettingsFormNew>(form =>
+				{
+					read = new[] { Find<TextBoxEx>(form, "textEmployeeExpenceCode").Text, Find<CheckBoxEx>(form, "checkExportOnce").Checked.ToString() };
+					form.Close();
+				});
+				main.ExecuteCommand("Options");
+				return read;
+			});
+		}
+
+		[Fact]
+		public void ASettingChangedInTheSettingsFormIsSavedInTheParameterStoreAndReadBack()
+		{
+			string code = "E" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string once = (!(bool)Parameter("Pjm6", "ExportOnce")).ToString();
+			Assert.Equal(new[] { code, once }, Run("Settings", code, once));
+			Assert.Equal(code, Parameter("Pjm5", "EmployeeExpenseCode"));
+			Assert.Equal(once, Parameter("Pjm6", "ExportOnce").ToString());
+		}
+	}
+}

@@ -1,0 +1,474 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Garrotro.Adf;
+using Garrotro.Adf.UI;
+using Garrotro.ProjectMate.UI;
+using Janus.Windows.GridEX;
+using Xunit;
+
+namespace Garrotro.Tests.Finance
+{
+	/// <summary>
+	/// The finance jobs (026), one test a job, each run in the started program on rows the test makes.
+	/// </summary>
+	public partial class FinanceTests
+	{
+		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+
+		/// <summary>The first row of the first result of the text (a CALL or SELECT).</summary>
+		static DataRow Row(string text, params object[] values)
+		{
+			using (SqlConnection connection = new SqlConnection(string.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3}",
+				Env("PJM_SQL_SERVER", "127.0.0.1"), Env("PJM_SQL_DATABASE", "ProjectMate"), Env("PJM_SQL_USER", "pjm"), Env("PJM_SQL_PASSWORD", "pjm"))))
+			using (SqlCommand command = new SqlCommand(text, connection))
+			{
+				for (int i = 0; i < values.Length; i++)
+					command.Parameters.AddWithValue("@p" + i, values[i]);
+				DataTable table = new DataTable();
+				new SqlDataAdapter(command).Fill(table);
+				return table.Rows.Count > 0 ? table.Rows[0] : null;
+			}
+		}
+
+		/// <summary>Asserts the scenario saw the line, showing all it saw when not.</summary>
+		static void Has(string[] seen, string line)
+		{
+			Assert.True(seen.Contains(line), "expected \"" + line + "\" in:\n" + string.Join("\n", seen));
+		}
+
+		static int Int(object value)
+		{
+			return Convert.ToInt32(value, Inv);
+		}
+
+		static decimal Dec(object value)
+		{
+			return Convert.ToDecimal(value, Inv);
+		}
+
+		static int ClassOf(string name)
+		{
+			return Int(Sql("SELECT pjm5ClassOf(@p0)", name));
+		}
+
+		/// <summary>The project's supplier (an own company with a bank account in roubles) and customer.</summary>
+		static int[] Companies(int project)
+		{
+			DataRow p = Row("SELECT SupplierCompanyID, CustomerCompanyID FROM Project WHERE ID = @p0", project);
+			return new[] { Int(p[0]), Int(p[1]) };
+		}
+
+		/// <summary>The company's bank account (made once).</summary>
+		static int BankAccount(int company)
+		{
+			object existing = Sql("SELECT MIN(ID) FROM BankAccount WHERE CompanyID = @p0", company);
+			if (!(existing is DBNull))
+				return Int(existing);
+			return Int(Sql("INSERT INTO BankAccount (CompanyID, Account, CurrencyCode, Bank) VALUES (@p0, @p1, 'RUB', 'Bank'); SELECT LAST_INSERT_ID()",
+				company, "40702810" + company.ToString("D12", Inv)));
+		}
+
+		static int Employee()
+		{
+			return Int(Sql("INSERT INTO Contact (FirstName, LastName, IsEmployee, State) VALUES ('Test', @p0, 1, 1); SELECT LAST_INSERT_ID()",
+				"Employee " + Guid.NewGuid().ToString("N").Substring(0, 8)));
+		}
+
+		static int TimeEntry(int project, int employee, string start, double hours, decimal price)
+		{
+			DateTime s = DateTime.Parse(start, Inv);
+			return Int(Sql("INSERT INTO TimeEntry (EmployeeID, FileAs, StartTime, EndTime, ProjectID, Billable, Price, SentToApprove, State) " +
+				"VALUES (@p0, 'Work', @p1, @p2, @p3, 1, @p4, 1, 1); SELECT LAST_INSERT_ID()", employee, s, s.AddHours(hours), project, price));
+		}
+
+		/// <summary>A calculation of time entries of March 2024 (a draft, no lines).</summary>
+		static int Calculation(int project)
+		{
+			int[] c = Companies(project);
+			return Int(Sql("CALL pjm5CalculationCreate(@p0, '2024-03-31', 'Calculation', NULL, NULL, @p1, @p2, @p3, 'RUB', 1, 1, @p4, " +
+				"'2024-03-01', '2024-03-31', NULL, 0, NULL, 0, 0, 0, 0, 0, 0, 0, 0)", "C-" + project, project, c[0], c[1], ClassOf("Pjm5.TimeEntry")));
+		}
+
+		/// <summary>An approved calculation of the project with two lines: 2 h at 100 and 3 h at 200 (cost 800).</summary>
+		static int ApprovedCalculation(int project)
+		{
+			int employee = Employee();
+			int calculation = Calculation(project);
+			int cls = ClassOf("Pjm5.TimeEntry");
+			foreach (var e in new[] { new { Start = "2024-03-05 09:00", Hours = 2.0, Price = 100m }, new { Start = "2024-03-06 10:00", Hours = 3.0, Price = 200m } })
+			{
+				int entry = TimeEntry(project, employee, e.Start, e.Hours, e.Price);
+				Sql("INSERT INTO CalculationLine (CalculationID, DocumentClass, DocumentID, Date, EmployeeID, Description, Amount, Price, PricePC, VATIsIncluded) " +
+					"VALUES (@p0, @p1, @p2, @p3, @p4, 'Work', @p5, @p6, @p6, 0)", calculation, cls, entry, DateTime.Parse(e.Start, Inv), employee, (decimal)e.Hours, e.Price);
+			}
+			Sql("UPDATE Calculation SET State = 2 WHERE ID = @p0", calculation);
+			return calculation;
+		}
+
+		/// <summary>A draft invoice of the project dated 2024-04-01 for 1000 + 200 VAT (one free line).</summary>
+		static int Invoice(int project, string number, bool advance)
+		{
+			int[] c = Companies(project);
+			int account = BankAccount(c[0]);
+			int invoice = Int(Sql("CALL pjm5InvoiceCreate(@p0, '2024-04-01', NULL, NULL, @p1, @p2, @p3, 'RUB', 1, 1, '2024-04-15', 0, NULL, NULL, @p4, @p5, NULL, 0)",
+				number, project, c[0], c[1], account, advance ? 1 : 0));
+			Sql("INSERT INTO FinanceLine (OwnerClass, OwnerID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC, SortKey) " +
+				"VALUES (@p0, @p1, 'Services', 1, 0, 0.2, 1000, 200, 1000, 200, '1')", ClassOf("Pjm5.Invoice"), invoice);
+			Sql("CALL pjm5FinanceDocumentTotal(@p0, @p1)", ClassOf("Pjm5.Invoice"), invoice);
+			return invoice;
+		}
+
+		static object Call(object target, string method, params object[] args)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null,
+					args.Select(a => a.GetType()).ToArray(), null);
+				if (m != null)
+					return m.Invoke(target, args);
+			}
+			throw new MissingMethodException(target.GetType().Name, method);
+		}
+
+		static T Get<T>(object target, string field)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(target);
+			}
+			throw new MissingFieldException(target.GetType().Name, field);
+		}
+
+		/// <summary>Clicks the form's OK (the button that closes it with OK, else its accept button).</summary>
+		static void Ok(Form form)
+		{
+			IButtonControl ok = All(form).OfType<IButtonControl>().FirstOrDefault(b => b.DialogResult == DialogResult.OK) ?? form.AcceptButton;
+			ok.PerformClick();
+			// a refused OK leaves the form open (after its message): close it, so the scenario goes on and reports
+			if (!form.IsDisposed && form.Visible && form.DialogResult == DialogResult.None)
+			{
+				Control c = ok as Control;
+				Problems.Add(form.GetType().Name + " stayed open after OK" + (c == null ? "" : string.Format(" ({0} visible {1} enabled {2} can select {3})",
+					c.Name, c.Visible, c.Enabled, c.CanSelect)));
+				form.Close();
+			}
+		}
+
+		/// <summary>Ticks every row of a selector grid whose rows carry a Selected column.</summary>
+		static void TickAll(GridEX grid)
+		{
+			DataView view = (DataView)grid.DataSource;
+			foreach (DataRowView row in view)
+				row["Selected"] = true;
+		}
+
+		// ---- a calculation built from time entries totals cost and VAT
+
+		static string[] CalculationFromTimeEntries(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Calculation", int.Parse(values[0]), w =>
+			{
+				CalculationGridLines lines = (CalculationGridLines)Tab(w, "Lines");
+				Answer<CalculationSelectorDialog>(d =>
+				{
+					TickAll(Get<GridEX>(d, "gridEX1"));
+					Ok(d);
+				});
+				lines.ContextMenu.MenuItems[0].PerformClick();
+				int count = ((CalculationGridLines)Tab(w, "Lines")).RowCount;
+				Control editor = Tab(w, "Calculation");
+				return new[] { "lines " + count, "cost " + Dec(Find<NumericEditEx>(editor, "numericCost").Value).ToString("0.00", Inv),
+					"vat " + Dec(Find<NumericEditEx>(editor, "numericVAT").Value).ToString("0.00", Inv) };
+			}));
+		}
+
+		[Fact]
+		public void CalculationFromTimeEntriesTotalsCostAndVAT()
+		{
+			int project = Project();
+			int employee = Employee();
+			TimeEntry(project, employee, "2024-03-05 09:00", 2, 100m);
+			TimeEntry(project, employee, "2024-03-06 10:00", 3, 200m);
+			TimeEntry(project, employee, "2024-04-02 10:00", 1, 500m);
+			int calculation = Calculation(project);
+			string[] seen = Run("CalculationFromTimeEntries", calculation.ToString(Inv));
+			Has(seen, "lines 2");
+			Has(seen, "cost 800.00");
+			Has(seen, "vat 160.00");
+			DataRow saved = Row("CALL pjm5CalculationGet(@p0)", calculation);
+			Assert.Equal(800m, Dec(saved["Total"]));
+			Assert.Equal(160m, Dec(saved["VAT"]));
+			Assert.Equal(2, Int(Sql("SELECT COUNT(*) FROM CalculationLine WHERE CalculationID = @p0", calculation)));
+		}
+
+		// ---- an invoice generated from a calculation carries its lines and approving it runs the handler
+
+		static string[] InvoiceFromCalculation(string[] values)
+		{
+			return Started(main =>
+			{
+				List<string> r = new List<string>();
+				r.AddRange(Opened("Pjm5.Calculation", int.Parse(values[0]), w =>
+				{
+					Answer<StatementInvoice>(d =>
+					{
+						Find<Control>(d, "textNumber").Text = values[1];
+						Ok(d);
+					});
+					return new[] { "generated " + w.ExecuteCommand("Pjm5.GenerateInvoiceFromStatement") };
+				}));
+				object invoice = Sql("SELECT MAX(ID) FROM Invoice WHERE Code = @p0", values[1]);
+				r.Add("invoice " + invoice);
+				if (invoice is DBNull)
+					return r;
+				r.AddRange(Opened("Pjm5.Invoice", Int(invoice), w =>
+				{
+					Garrotro.Adf.CommandBars.Command c = w.CommandManager.Commands["Pjm5.ApproveInvoice"];
+					return new[] { "command " + (c == null ? "none" : c.Enabled + " " + c.Verb), "approved " + w.ExecuteCommand("Pjm5.ApproveInvoice") };
+				}));
+				// An advance invoice whose statements took more than its total: the handler asks, and the answer the harness
+				// gives (closing the question) keeps it a draft.
+				r.AddRange(Opened("Pjm5.Invoice", int.Parse(values[2]), w => new[] { "advance approved " + w.ExecuteCommand("Pjm5.ApproveInvoice") }));
+				return r;
+			});
+		}
+
+		[Fact]
+		public void InvoiceFromCalculationCarriesLinesAndApprovalRunsHandler()
+		{
+			int project = Project();
+			int calculation = ApprovedCalculation(project);
+			BankAccount(Companies(project)[0]);
+			string number = "INV-" + project;
+			int advance = Invoice(project, "ADV-" + project, true);
+			int statement = Int(Sql("CALL pjm5StatementCreate(@p0, '2024-04-10', 'Statement', NULL, NULL, @p1, @p2, @p3, 'RUB', 1, 1, NULL, NULL, NULL, 0, 0, NULL)",
+				"S-" + project, project, Companies(project)[0], Companies(project)[1]));
+			Sql("INSERT INTO StatementAdvanceInvoice (StatementID, InvoiceID, StatementPaymentValue, StatementPaymentVAT, StatementPaymentValuePC, StatementPaymentVATPC) " +
+				"VALUES (@p0, @p1, 1500, 250, 1500, 250)", statement, advance);
+			string[] seen = Run("InvoiceFromCalculation", calculation.ToString(Inv), number, advance.ToString(Inv));
+			Assert.False(seen.Contains("invoice ") || !seen.Contains("generated True"), "no invoice generated:\n" + string.Join("\n", seen));
+			int invoice = Int(Sql("SELECT MAX(ID) FROM Invoice WHERE Code = @p0", number));
+			int invoiceClass = ClassOf("Pjm5.Invoice");
+			// the calculation's two lines, their amounts and the net total 800 with VAT 160
+			Assert.Equal(2, Int(Sql("SELECT COUNT(*) FROM FinanceLine WHERE OwnerClass = @p0 AND OwnerID = @p1 AND DocumentClass = @p2 AND DocumentID = @p3",
+				invoiceClass, invoice, ClassOf("Pjm5.Calculation"), calculation)));
+			Assert.Equal(5m, Dec(Sql("SELECT SUM(Amount) FROM FinanceLine WHERE OwnerClass = @p0 AND OwnerID = @p1", invoiceClass, invoice)));
+			DataRow saved = Row("CALL pjm5InvoiceGet(@p0)", invoice);
+			Assert.Equal(960m, Dec(saved["TotalWithVAT"]));
+			Assert.Equal(160m, Dec(saved["VAT"]));
+			// approved (the handler let it through), and the advance one stayed a draft after its question
+			Assert.True(Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", invoice)) == 2, "not approved:\n" + string.Join("\n", seen));
+			Assert.True(Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", advance)) == 1, "advance approved:\n" + string.Join("\n", seen));
+			Assert.Contains(seen, s => s.StartsWith("MessageBoxForm") && s.Contains("statement"));
+		}
+
+		// ---- a statement allocates an advance invoice
+
+		static string[] StatementAdvance(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Statement", int.Parse(values[0]), w =>
+			{
+				Control advances = Tab(w, "Advance invoices");
+				Answer<SelectorDialog>(d =>
+				{
+					// the list fills on activation, which Xvfb does not give: Find fills it as the user can
+					((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
+					GridEX grid = Get<GridEX>(d, "gridEX1");
+					grid.Row = 0;
+					Answer<StatementAdvanceInvoiceNew>(a => Ok(a));
+					Ok(d);
+				});
+				Call(advances, "AppendAdvanceInvoice");
+				return new[] { "allocated" };
+			}));
+		}
+
+		[Fact]
+		public void StatementAllocatesAdvanceInvoice()
+		{
+			int project = Project();
+			int[] c = Companies(project);
+			int advance = Invoice(project, "ADV-" + project, true);
+			// approved, dated within the selector's default period (the last three months) and paid: a statement takes only what was paid
+			Sql("UPDATE Invoice SET State = 2, Date = CURRENT_DATE WHERE ID = @p0", advance);
+			int payment = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, Value, VAT, ProjectID) " +
+				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, 1200, 200, @p3); SELECT LAST_INSERT_ID()", "P-" + project, c[0], c[1], project));
+			Sql("INSERT INTO PaymentLine (PaymentID, InvoiceID, Sum, VAT) VALUES (@p0, @p1, 1200, 200)", payment, advance);
+			int statement = Int(Sql("CALL pjm5StatementCreate(@p0, CURRENT_DATE, 'Statement', NULL, NULL, @p1, @p2, @p3, 'RUB', 1, 1, NULL, NULL, NULL, 0, 0, NULL)",
+				"S-" + project, project, c[0], c[1]));
+			Sql("INSERT INTO FinanceLine (OwnerClass, OwnerID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC, SortKey) " +
+				"VALUES (@p0, @p1, 'Services', 1, 0, 0.2, 2000, 400, 2000, 400, '1')", ClassOf("Pjm5.Statement"), statement);
+			string[] seen = Run("StatementAdvance", statement.ToString(Inv));
+			Has(seen, "allocated");
+			DataRow allocation = Row("SELECT StatementPaymentValue, StatementPaymentVAT FROM StatementAdvanceInvoice WHERE StatementID = @p0 AND InvoiceID = @p1",
+				statement, advance);
+			Assert.True(allocation != null, string.Join("\n", seen));
+			Assert.Equal(1200m, Dec(allocation["StatementPaymentValue"]));
+			DataRow saved = Row("CALL pjm5StatementGet(@p0)", statement);
+			Assert.Equal(1200m, Dec(saved["AdvanceValue"]));
+		}
+
+		// ---- a payment against an invoice settles it
+
+		static string[] PaymentFromInvoice(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Invoice", int.Parse(values[0]), w =>
+			{
+				Answer<PaymentFromInvoiceNew>(d =>
+				{
+					Find<Control>(d, "textPaymentNumber").Text = values[1];
+					Ok(d);
+				});
+				bool done = w.ExecuteCommand("Pjm5.CreatePaymentFromInvoice");
+				Form payment = Application.OpenForms.OfType<FrameWindowBase>().FirstOrDefault(f => f != w && f.PresentationControl is Payment);
+				if (payment != null)
+					payment.Close();
+				return new[] { "paid " + done, "payment window " + (payment != null) };
+			}));
+		}
+
+		[Fact]
+		public void PaymentAgainstInvoiceSettlesIt()
+		{
+			int project = Project();
+			int invoice = Invoice(project, "INV-" + project, false);
+			Sql("UPDATE Invoice SET State = 2 WHERE ID = @p0", invoice);
+			string number = "PAY-" + project;
+			string[] seen = Run("PaymentFromInvoice", invoice.ToString(Inv), number);
+			Has(seen, "payment window True");
+			DataRow payment = Row("SELECT p.ID, p.Value, l.InvoiceID, l.Sum FROM Payment p JOIN PaymentLine l ON l.PaymentID = p.ID WHERE l.InvoiceID = @p0", invoice);
+			Assert.NotNull(payment);
+			Assert.Equal(1200m, Dec(payment["Sum"]));
+			Assert.Equal(3, Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", invoice)));
+		}
+
+		// ---- a facture takes lines from a calculation
+
+		static string[] FactureFromCalculation(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Facture", int.Parse(values[0]), w =>
+			{
+				Control facture = w.PresentationControl;
+				Answer<FactureLine>(f =>
+				{
+					Get<ButtonMenu>(f, "buttonLineType").Value = (int)FactureLineClassValues.Calculation;
+					Answer<CalculationSelectorDialog>(d =>
+					{
+						TickAll(Get<GridEX>(d, "gridEX1"));
+						Ok(d);
+					});
+					Call(f, "OpenSelectDialog");
+					Ok(f);
+				});
+				return new[] { "appended " + Call(facture, "AppendRow") };
+			}));
+		}
+
+		[Fact]
+		public void FactureTakesLinesFromCalculation()
+		{
+			int project = Project();
+			int[] c = Companies(project);
+			int calculation = ApprovedCalculation(project);
+			int facture = Int(Sql("CALL pjm5FactureCreate(@p0, '2024-03-31', 'Facture', NULL, @p1, @p2, @p3, 'RUB', 1, 1, 0)", "F-" + project, project, c[0], c[1]));
+			string[] seen = Run("FactureFromCalculation", facture.ToString(Inv));
+			Has(seen, "appended True");
+			DataRow line = Row("SELECT DocumentID, Amount, Price, VAT FROM FinanceLine WHERE OwnerClass = @p0 AND OwnerID = @p1 AND DocumentClass = @p2",
+				ClassOf("Pjm5.Facture"), facture, ClassOf("Pjm5.Calculation"));
+			Assert.NotNull(line);
+			Assert.Equal(calculation, Int(line["DocumentID"]));
+			Assert.Equal(800m, Dec(line["Amount"]) * Dec(line["Price"]));
+			Assert.Equal(160m, Dec(line["VAT"]));
+		}
+
+		// ---- export to 1C writes the period's documents
+
+		static string[] Export1C(string[] values)
+		{
+			return Started(main =>
+			{
+				string file = values[1];
+				Answer<ExportDialogBase>(d =>
+				{
+					Get<DropDownList>(d, "comboSupplier").Value = int.Parse(values[0]);
+					Get<RadioButton>(d, "periodButton").Checked = true;
+					DatePeriodControl period = Get<DatePeriodControl>(d, "periodControl");
+					Find<ComboBox>(period, "comboPeriod").SelectedItem = DatePeriodControl.PeriodType.Custom;
+					Find<CalendarCombo>(period, "calendarStart").Value = new DateTime(2024, 4, 1);
+					Find<CalendarCombo>(period, "calendarEnd").Value = new DateTime(2024, 4, 30);
+					// what OnOK saves where the file prompt answers
+					d.RequestXmlData().Save(file);
+					d.Close();
+				});
+				return new[] { "export " + main.ExecuteCommand("Pjm5.Export1C") };
+			});
+		}
+
+		[Fact]
+		public void Export1CWritesPeriodDocuments()
+		{
+			int project = Project();
+			int supplier = Companies(project)[0];
+			int inPeriod = Invoice(project, "E-IN-" + project, false);
+			int outside = Invoice(project, "E-OUT-" + project, false);
+			Sql("UPDATE Invoice SET Date = '2024-05-20' WHERE ID = @p0", outside);
+			Sql("UPDATE Invoice SET State = 2 WHERE ID IN (@p0, @p1)", inPeriod, outside);
+			string file = Path.Combine(Path.GetTempPath(), "export1c-" + project + ".xml");
+			File.Delete(file);
+			string[] seen = Run("Export1C", supplier.ToString(Inv), file);
+			Assert.True(File.Exists(file), string.Join("\n", seen));
+			string xml = File.ReadAllText(file);
+			new XmlDocument().LoadXml(xml);
+			Assert.Contains("E-IN-" + project, xml);
+			Assert.DoesNotContain("E-OUT-" + project, xml);
+		}
+
+		// ---- a locked period refuses a change in it
+
+		static string[] LockedPeriod(string[] values)
+		{
+			return Started(main =>
+			{
+				List<string> r = new List<string>();
+				Answer<LockPeriodDialog>(d =>
+				{
+					Get<DropDownList>(d, "comboSupplier").Value = int.Parse(values[0]);
+					Get<RadioButton>(d, "radioLock").Checked = true;
+					Get<CalendarCombo>(d, "calendarStart").Value = new DateTime(2024, 4, 1);
+					Get<CalendarCombo>(d, "calendarEnd").Value = new DateTime(2024, 4, 30);
+					Ok(d);
+				});
+				r.Add("locked " + main.ExecuteCommand("Pjm6.LockFinancePeriod"));
+				r.AddRange(Opened("Pjm5.Invoice", int.Parse(values[1]), w =>
+				{
+					Find<Control>(w, "textFileAs").Text = "Changed";
+					w.UpdateUI(); // what the next idle does: Save follows the change
+					return new[] { "saved " + w.ExecuteCommand("Save") };
+				}));
+				return r;
+			});
+		}
+
+		[Fact]
+		public void LockedPeriodRefusesChange()
+		{
+			int project = Project();
+			int supplier = Companies(project)[0];
+			int invoice = Invoice(project, "L-" + project, false);
+			string[] seen = Run("LockedPeriod", supplier.ToString(Inv), invoice.ToString(Inv));
+			Has(seen, "locked True");
+			Assert.Contains(seen, s => s.StartsWith("MessageBoxForm") && s.Contains("period of the document is locked"));
+			Assert.NotEqual("Changed", Convert.ToString(Sql("SELECT FileAs FROM Invoice WHERE ID = @p0", invoice), Inv));
+		}
+	}
+}

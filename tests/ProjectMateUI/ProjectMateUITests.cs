@@ -1,0 +1,330 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Garrotro.Adf;
+using Garrotro.Adf.Data;
+using Garrotro.Adf.UI;
+using Garrotro.ProjectMate.UI;
+using Xunit;
+
+namespace Garrotro.Tests.ProjectMateUI
+{
+	/// <summary>
+	/// The common ProjectMate screens (025) in the main program started with the shipped Config/config.xml behind the
+	/// licence check (set here), each start in an application domain of its own, against the SQL Server stand-in
+	/// (PJM_SQL_SERVER...); each screen is reached the way the program reaches it.
+	/// </summary>
+	public class ProjectMateUITests
+	{
+		static string Env(string name, string value)
+		{
+			return Environment.GetEnvironmentVariable(name) ?? value;
+		}
+
+		static object[] Sql(string text, params object[] values)
+		{
+			using (SqlConnection connection = new SqlConnection(string.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3}",
+				Env("PJM_SQL_SERVER", "127.0.0.1"), Env("PJM_SQL_DATABASE", "ProjectMate"), Env("PJM_SQL_USER", "pjm"), Env("PJM_SQL_PASSWORD", "pjm"))))
+			using (SqlCommand command = new SqlCommand(text, connection))
+			{
+				for (int i = 0; i < values.Length; i++)
+					command.Parameters.AddWithValue("@p" + i, values[i]);
+				connection.Open();
+				using (SqlDataReader reader = command.ExecuteReader())
+				{
+					if (!reader.Read())
+						return null;
+					object[] row = new object[reader.FieldCount];
+					reader.GetValues(row);
+					return row;
+				}
+			}
+		}
+
+		static string NewName(string prefix)
+		{
+			return prefix + " " + Guid.NewGuid().ToString("N");
+		}
+
+		/// <summary>Runs the scenario (a static method of this class taking the values) in a new application domain.</summary>
+		static string[] Run(string scenario, params string[] values)
+		{
+			AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				Scenario runner = (Scenario)domain.CreateInstanceAndUnwrap(typeof(Scenario).Assembly.FullName, typeof(Scenario).FullName);
+				return runner.Run(scenario, values);
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+			}
+		}
+
+		public class Scenario : MarshalByRefObject
+		{
+			public string[] Run(string scenario, string[] values)
+			{
+				return (string[])typeof(ProjectMateUITests).GetMethod(scenario, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { values });
+			}
+		}
+
+		/// <summary>
+		/// Starts the program and runs the action once its main window shows, then closes the program; message boxes are
+		/// closed and their texts, or the action's failure, come back in the result.
+		/// </summary>
+		static string[] Started(Func<MainFrame, IEnumerable<string>> action)
+		{
+			App.License = new AdfRuntimeLicense();
+			List<string> seen = new List<string>();
+			bool started = false;
+			using (System.Windows.Forms.Timer boxes = new System.Windows.Forms.Timer { Interval = 200 })
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+			{
+				boxes.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						seen.Add(string.Join(" ", All(box).OfType<Label>().Select(c => c.Text)));
+						box.Close();
+					}
+				};
+				timer.Tick += delegate
+				{
+					MainFrame main = Application.OpenForms.OfType<MainFrame>().FirstOrDefault(f => f.Visible);
+					if (main != null && !started)
+					{
+						started = true;
+						timer.Stop();
+						try
+						{
+							seen.AddRange(action(main));
+						}
+						catch (Exception ex)
+						{
+							seen.Add(ex.ToString());
+						}
+						main.Close();
+					}
+				};
+				boxes.Start();
+				timer.Start();
+				App.Start(new[] { "-config", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "config.xml"),
+					"-datasource", Env("PJM_SQL_SERVER", "127.0.0.1"), "-database", Env("PJM_SQL_DATABASE", "ProjectMate"),
+					"-user", Env("PJM_SQL_USER", "pjm"), "-password", Env("PJM_SQL_PASSWORD", "pjm"), "-nosingleinstance", "-nopersistlayout" });
+			}
+			return seen.ToArray();
+		}
+
+		/// <summary>Handles the next window that matches when it shows (a modal one, opened after this call).</summary>
+		static void Answer(Func<Form, bool> match, Action<Form> handle)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+				if (form != null)
+				{
+					timer.Dispose();
+					handle(form);
+				}
+			};
+			timer.Start();
+		}
+
+		static IEnumerable<Control> All(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+		}
+
+		static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).Single();
+		}
+
+		static void Click(Control parent, string name)
+		{
+			((IButtonControl)Find<Control>(parent, name)).PerformClick();
+		}
+
+		/// <summary>The selector made and read as the timer's edit dialog (032) does: by type name, its SelectedItem.</summary>
+		static string[] PickAProject(string[] values)
+		{
+			return Started(main =>
+			{
+				Answer(f => f is ProjectSelectorDialog, selector =>
+				{
+					Find<ComboBox>(selector, "comboSource").SelectedIndex = 4;
+					ListViewItem item = Find<ListView>(selector, "listView1").Items.Cast<ListViewItem>().Single(i => i.Text == values[0]);
+					item.Selected = true;
+					item.Focused = true;
+					Click(selector, "buttonOK");
+				});
+				using (Form form = (Form)Activator.CreateInstance(Type.GetType("Garrotro.ProjectMate.UI.ProjectSelectorDialog, Garrotro.ProjectMate.UI")))
+				{
+					DialogResult result = form.ShowDialog();
+					DocumentRecord picked = (DocumentRecord)System.ComponentModel.TypeDescriptor.GetProperties(form)["SelectedItem"].GetValue(form);
+					return new[] { result.ToString(), picked.Class.ToString(), picked.ID.ToString(), picked.FileAs };
+				}
+			});
+		}
+
+		[Fact]
+		public void PickingAProjectInTheSelectorReturnsIt()
+		{
+			string code = NewName("P");
+			int project = Convert.ToInt32(Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", code, "Name of " + code)[0]);
+			Assert.Equal(new[] { "OK", "20", project.ToString(), "Name of " + code }, Run("PickAProject", code).Take(4));
+		}
+
+		/// <summary>The contract selector as the service assignment (026) opens it: filtered by the typed name, then picked.</summary>
+		static string[] PickAContract(string[] values)
+		{
+			return Started(main =>
+			{
+				int rows = -1;
+				Answer(f => f is SelectorDialog, selector =>
+				{
+					Find<Control>(selector, "textName").Text = values[0];
+					Click(selector, "buttonFind");
+					rows = ((SelectorDialog)selector).RowCount;
+					Click(selector, "buttonOK");
+				});
+				using (SelectorDialog dialog = new SelectorDialog("ContractSelector", false))
+				{
+					DialogResult result = dialog.ShowDialog(main);
+					DocumentRecord picked = dialog.Selected;
+					return new[] { result.ToString(), rows.ToString(), picked.Class.ToString(), picked.ID.ToString() };
+				}
+			});
+		}
+
+		[Fact]
+		public void TheXmlSelectorFiltersAndReturnsAContract()
+		{
+			string code = NewName("C");
+			int contract = Convert.ToInt32(Sql("INSERT INTO Project (Code, Name, ContractNumber) VALUES (@p0, 'Contract', @p0); SELECT LAST_INSERT_ID()", code)[0]);
+			Sql("INSERT INTO Project (Code, Name, ContractNumber) VALUES (@p0, 'Other contract', @p0)", NewName("C"));
+			Assert.Equal(new[] { "OK", "1", "20", contract.ToString() }, Run("PickAContract", code).Take(4));
+		}
+
+		/// <summary>Tools > Exchange rates: the rates of 10 January 2024 from the rates service (stand-in), saved.</summary>
+		static string[] DownloadRates(string[] values)
+		{
+			return Started(main =>
+			{
+				string[] ticked = null;
+				Answer(f => f is GetExchangeRatesDialog, dialog =>
+				{
+					Find<Garrotro.Adf.UI.CalendarCombo>(dialog, "calendarDate").Value = new DateTime(2024, 1, 10);
+					Click(dialog, "buttonRefresh");
+					Janus.Windows.GridEX.GridEX grid = Find<Janus.Windows.GridEX.GridEX>(dialog, "gridEX1");
+					ticked = grid.GetCheckedRows().Select(r => (string)r.Cells["Code"].Value).OrderBy(c => c).ToArray();
+					Click(dialog, "buttonOK");
+					Click(dialog, "buttonCancel");
+				});
+				main.ExecuteCommand("Pjm5.GetExchangeRates");
+				return ticked;
+			});
+		}
+
+		[Fact]
+		public void RatesDownloadedForADateAreSaved()
+		{
+			Sql("DELETE FROM CurrencyRate WHERE Date = '2024-01-10'");
+			System.Net.HttpListener service = CurrencyRatesStandIn.CurrencyRatesServer.Start(8025, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "rates.csv"));
+			try
+			{
+				string[] seen = Run("DownloadRates");
+				Assert.Equal(new[] { "All exchange rates are saved.", "EUR", "USD" }, seen.Take(3));
+			}
+			finally
+			{
+				service.Close();
+			}
+			Assert.Equal(new object[] { "EUR:98.8528 USD:90.4040" }, Sql("SELECT GROUP_CONCAT(CONCAT(CurrencyCode, ':', Rate) ORDER BY CurrencyCode SEPARATOR ' ') FROM CurrencyRate WHERE Date = '2024-01-10' AND BaseCurrencyCode = 'RUB'"));
+		}
+
+		/// <summary>
+		/// A new calendar day as the settings form (035) adds it, then Tools > Calendar employees: all removed, the one
+		/// given added.
+		/// </summary>
+		static string[] NewCalendar(string[] values)
+		{
+			return Started(main =>
+			{
+				Answer(f => f is CalendarSettings, dialog =>
+				{
+					Find<Garrotro.Adf.UI.CalendarCombo>(dialog, "calendarDate").Value = DateTime.Parse(values[0]);
+					Find<CheckBox>(dialog, "checkNonWorkingTime").Checked = true;
+					Find<Control>(dialog, "textDescription").Text = values[1];
+					Click(dialog, "buttonOK");
+				});
+				using (CalendarSettings settings = new CalendarSettings())
+					settings.ShowDialog(main);
+				Answer(f => f is CalendarEmployeeSettingsDialog, dialog =>
+				{
+					Click(dialog, "buttonRemoveAll");
+					Find<ListView>(dialog, "listAvailable").Items.Cast<ListViewItem>().Single(i => i.Text == values[2]).Selected = true;
+					// The dialog enables Add on its next idle.
+					Answer(f => f == dialog && Find<Control>(f, "buttonAdd").Enabled, added =>
+					{
+						Click(added, "buttonAdd");
+						Click(added, "buttonOK");
+					});
+				});
+				main.ExecuteCommand("Pjm5.CalendarEmployees");
+				return new string[0];
+			});
+		}
+
+		[Fact]
+		public void ANewCalendarWithEmployeesIsSaved()
+		{
+			string description = NewName("Holiday");
+			DateTime day = new DateTime(2040, 1, 1).AddDays(new Random().Next(3000));
+			string employee = NewName("Employee");
+			int id = Convert.ToInt32(Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", employee)[0]);
+			Assert.Empty(Run("NewCalendar", day.ToString("o"), description, employee));
+			Assert.Equal(new object[] { day, true, false }, Sql("SELECT Date, NonWorkingTime, Recurrent FROM CalendarExclusion WHERE Description = @p0", description));
+			Assert.Equal(new object[] { id.ToString() }, Sql("SELECT GROUP_CONCAT(EmployeeID) FROM CalendarEmployee WHERE UserID = adfGetCurrentUserID()"));
+		}
+
+		/// <summary>File > New > Activity type (a create command of the database with its CreateDocument job), then saved.</summary>
+		static string[] NewActivityType(string[] values)
+		{
+			return Started(main =>
+			{
+				List<string> seen = new List<string>();
+				Answer(f => f is ModalFrame, frame =>
+				{
+					ActivityType editor = All(frame).OfType<ActivityType>().Single();
+					seen.AddRange(new[] { editor.DataSource.Document.ClassName, editor.DataSource.State.ToString(), (editor.DataSource.ID == null).ToString(),
+						Find<Control>(editor, "textFileAs").Text });
+					Find<Control>(editor, "textFileAs").Text = values[0];
+					Find<Control>(editor, "textCode").Text = "AT";
+					((ModalFrame)frame).UpdateUI();
+					((ModalFrame)frame).ExecuteCommand(Garrotro.Adf.CommandBars.Commands.SaveID);
+					frame.Close();
+				});
+				main.ExecuteCommand("Adf.NewActivityType");
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void ANewDocumentCommandOpensAnEmptyDocumentOfItsClass()
+		{
+			string name = NewName("Activity");
+			string[] seen = Run("NewActivityType", name);
+			Assert.Equal(new[] { "Adf.ActivityType", "0", "True", "" }, seen.Take(4));
+			Assert.Equal(new object[] { "AT", 1 }, Sql("SELECT Code, State FROM ActivityType WHERE Name = @p0", name));
+		}
+	}
+}

@@ -1,0 +1,528 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Garrotro.Adf;
+using Garrotro.Adf.UI;
+using Garrotro.Adf.UI.BasicControl;
+using Garrotro.Adf.UI.Wizard;
+using Garrotro.ProjectMate.UI;
+using Janus.Windows.GridEX;
+using Xunit;
+
+namespace Garrotro.Tests.Projects
+{
+	/// <summary>
+	/// The project screens (027) in the main program started with the shipped Config/config.xml behind the licence check
+	/// (set here), each start in an application domain of its own, against the SQL Server stand-in (PJM_SQL_SERVER,
+	/// PJM_SQL_DATABASE, PJM_SQL_USER, PJM_SQL_PASSWORD, else 127.0.0.1, ProjectMate, pjm, pjm). Each test makes its own rows.
+	/// </summary>
+	public class ProjectTests
+	{
+		static string Env(string name, string value)
+		{
+			return Environment.GetEnvironmentVariable(name) ?? value;
+		}
+
+		static object Sql(string text, params object[] values)
+		{
+			using (SqlConnection connection = new SqlConnection(string.Format("Data Source={0};Initial Catalog={1};User Id={2};Password={3}",
+				Env("PJM_SQL_SERVER", "127.0.0.1"), Env("PJM_SQL_DATABASE", "ProjectMate"), Env("PJM_SQL_USER", "pjm"), Env("PJM_SQL_PASSWORD", "pjm"))))
+			using (SqlCommand command = new SqlCommand(text, connection))
+			{
+				for (int i = 0; i < values.Length; i++)
+					command.Parameters.AddWithValue("@p" + i, values[i]);
+				connection.Open();
+				return command.ExecuteScalar();
+			}
+		}
+
+		static string Unique(string text)
+		{
+			return text + " " + Guid.NewGuid().ToString("N").Substring(0, 10);
+		}
+
+		/// <summary>Runs the scenario (a static method of this class taking the values) in a new application domain.</summary>
+		static string[] Run(string scenario, params string[] values)
+		{
+			AppDomain domain = AppDomain.CreateDomain(scenario, null, AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				Scenario runner = (Scenario)domain.CreateInstanceAndUnwrap(typeof(Scenario).Assembly.FullName, typeof(Scenario).FullName);
+				return runner.Run(scenario, values);
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+			}
+		}
+
+		public class Scenario : MarshalByRefObject
+		{
+			public string[] Run(string scenario, string[] values)
+			{
+				return (string[])typeof(ProjectTests).GetMethod(scenario, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { values });
+			}
+		}
+
+		/// <summary>
+		/// Starts the program and runs the action once the main window shows, then closes it. Any other window that shows
+		/// and is not of a type the test answers itself is added to the result as its type and texts, and closed.
+		/// </summary>
+		static string[] Started(Func<MainFrame, IEnumerable<string>> action, params Type[] answered)
+		{
+			App.License = new AdfRuntimeLicense();
+			AppDomain.CurrentDomain.FirstChanceException += (o, a) => { if (a.Exception.Message.Contains("DBNull")) Console.Error.WriteLine("DEBUG first chance " + a.Exception + "\n" + Environment.StackTrace); };
+			List<string> seen = new List<string>();
+			HashSet<Form> handled = new HashSet<Form>();
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+						if (form.Visible && !answered.Any(t => t.IsInstanceOfType(form)) && handled.Add(form))
+						{
+							if (form is MainFrame)
+							{
+								MainFrame main = (MainFrame)form;
+								main.BeginInvoke((MethodInvoker)delegate
+								{
+									try
+									{
+										seen.InsertRange(0, action(main));
+									}
+									catch (Exception ex)
+									{
+										seen.Insert(0, ex.ToString());
+										Console.Error.WriteLine("DEBUG " + ex);
+									}
+									main.Close();
+								});
+							}
+							else
+							{
+								seen.Add(form.GetType().Name + ": " + string.Join(" ", All(form).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
+								Console.Error.WriteLine("DEBUG " + seen[seen.Count - 1] + "\n" + Environment.StackTrace);
+								form.Close();
+							}
+						}
+				};
+				timer.Start();
+				// The program's own Main (a wizard takes its window icon from the entry assembly).
+				AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectMate.exe"), new[] { "-config", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "config.xml"),
+					"-datasource", Env("PJM_SQL_SERVER", "127.0.0.1"), "-database", Env("PJM_SQL_DATABASE", "ProjectMate"),
+					"-user", Env("PJM_SQL_USER", "pjm"), "-password", Env("PJM_SQL_PASSWORD", "pjm"), "-nosingleinstance", "-nopersistlayout" });
+			}
+			return seen.ToArray();
+		}
+
+		static IEnumerable<Control> All(Control control)
+		{
+			return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+		}
+
+		static T Find<T>(Control form, string name) where T : Control
+		{
+			return (T)All(form).First(c => c.Name == name && c.Visible);
+		}
+
+		/// <summary>Handles the next window of the type when it shows (a modal one, opened after this call).</summary>
+		static void Answer<T>(Action<T> handle) where T : Form
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (form != null)
+				{
+					timer.Dispose();
+					handle(form);
+				}
+			};
+			timer.Start();
+		}
+
+		/// <summary>Runs the wizard of the main window's command, its pages answered by the steps in turn (each given the dialog).</summary>
+		static string[] Wizard(MainFrame main, string command, params Action<WizardDialogBase>[] steps)
+		{
+			List<string> seen = new List<string>();
+			Answer<WizardDialogBase>(wizard =>
+			{
+				try
+				{
+					foreach (Action<WizardDialogBase> step in steps)
+					{
+						Console.Error.WriteLine("DEBUG step on " + wizard.CurrentPage.GetType().FullName);
+						step(wizard);
+					}
+					// A progress page runs the wizard's job once it shows; the completion page follows.
+					for (DateTime until = DateTime.Now.AddSeconds(30); !(wizard.CurrentPage is CompleteWizardPage) && DateTime.Now < until; Thread.Sleep(20))
+						Application.DoEvents();
+					seen.Add(Find<Control>(wizard, "labelHeader").Text);
+				}
+				catch (Exception ex)
+				{
+					seen.Add(ex.ToString());
+					Console.Error.WriteLine("DEBUG " + ex);
+				}
+				wizard.Close();
+			});
+			main.ExecuteCommand(command);
+			return seen.ToArray();
+		}
+
+		static void Next(WizardDialogBase wizard)
+		{
+			wizard.NavigateNext();
+		}
+
+		static void Finish(WizardDialogBase wizard)
+		{
+			All(wizard).OfType<WizardButton>().First(b => b.Action == WizardAction.Finish && b.Visible && b.Enabled).PerformClick();
+		}
+
+		/// <summary>Moves the item of the page's available list named so to its chosen list.</summary>
+		static void Choose(WizardDialogBase wizard, string name)
+		{
+			ListView available = Find<ListView>(wizard, "listAvailable");
+			available.SelectedItems.Clear();
+			available.Items.Cast<ListViewItem>().First(i => i.Text == name).Selected = true;
+			Find<ButtonEx>(wizard, "buttonAdd").PerformClick();
+		}
+
+		/// <summary>Ticks the row of the page's grid whose column holds the text.</summary>
+		static void Tick(WizardDialogBase wizard, string grid, string column, string text)
+		{
+			GridEX gridEX = Find<GridEX>(wizard, grid);
+			GridEXRow row = gridEX.GetRows().First(r => Convert.ToString(r.Cells[column].Value) == text);
+			row.Cells["Selected"].Value = true;
+		}
+
+		static string[] ActivityTypesAndExpenseCodes(string[] values)
+		{
+			return Started(main => Wizard(main, "Pjm5.InvokeActivityExpenseWizard",
+				Next,
+				w => { Find<RadioButton>(w, "radiobutton2").Checked = true; Next(w); },
+				w => { Find<CheckBox>(w, "checkBox4").Checked = true; Next(w); },
+				w => { Choose(w, values[0]); Next(w); },
+				w => { Tick(w, "gridEX1", "Code", values[1]); Next(w); },
+				w => { Choose(w, values[2]); Next(w); },
+				w => { Choose(w, values[3]); Next(w); },
+				Finish), typeof(WizardDialogBase));
+		}
+
+		static string[] ProjectFromTemplate(string[] values)
+		{
+			List<string> seen = new List<string>();
+			string[] wizard = Started(main =>
+			{
+				string[] result = Wizard(main, "Pjm5.CreateProjectUsingTemplate",
+					w => { ListView list = Find<ListView>(w, "listView1"); list.Items.Cast<ListViewItem>().First(i => i.Text == values[0]).Selected = true; Next(w); },
+					w => { Find<Janus.Windows.CalendarCombo.CalendarCombo>(w, "calendarStart").Value = new DateTime(2031, 9, 1); Next(w); },
+					Next,
+					Next,
+					w => { Find<CheckBox>(w, "chkSetProjectStateOpen").Checked = true; Next(w); },
+					Finish);
+				// The new project opens in its window.
+				TabbedChildFrame frame = Application.OpenForms.OfType<TabbedChildFrame>().FirstOrDefault();
+				if (frame != null)
+				{
+					seen.Add(frame.PresentationName);
+					frame.Close();
+				}
+				return result;
+			}, typeof(WizardDialogBase), typeof(TabbedChildFrame));
+			return wizard.Concat(seen).ToArray();
+		}
+
+		[Fact]
+		public void AProjectCreatedFromATemplateGetsTheTemplatesTasks()
+		{
+			string template = Unique("Template"), supplier = Unique("Supplier");
+			object supplierID = Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", supplier);
+			object templateID = Sql("INSERT INTO Project (Code, Name, State, ProjectTypeID, SupplierCompanyID, StartDate, EndDate) "
+				+ "VALUES (@p0, @p0, 4, 2, @p1, '2030-01-07', '2030-01-31'); SELECT LAST_INSERT_ID()", template, supplierID);
+			Sql("INSERT INTO Task (EmployeeID, Subject, StartDate, DueDate, ProjectID, TaskIndex) VALUES "
+				+ "(1, 'Survey', '2030-01-07', '2030-01-09', @p0, 1), (1, 'Report', '2030-01-14', '2030-01-15', @p0, 2)", templateID);
+			string[] seen = Run("ProjectFromTemplate", template);
+			Assert.Equal(new[] { "The project is created", "Project" }, seen);
+			object project = Sql("SELECT ID FROM Project WHERE TemplateID = @p0 AND State = 1", templateID);
+			Assert.Equal("Survey 2031-09-01|Report 2031-09-08", Sql("SELECT GROUP_CONCAT(CONCAT(Subject, ' ', DATE(StartDate)) ORDER BY TaskIndex SEPARATOR '|') FROM Task WHERE ProjectID = @p0", project));
+		}
+
+		/// <summary>Shows the navigator's list and selects its row whose column holds the text.</summary>
+		static void Select(MainFrame main, string list, string column, string text)
+		{
+			Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+			for (int i = 0; !bar.SelectedButton.Links.Any(l => l.Text == list); i++)
+				bar.SelectedIndex = i;
+			Garrotro.Adf.UI.WonderBar.WonderBarButton button = bar.SelectedButton;
+			button.SelectLink(button.Links.IndexOf(button.Links.First(l => l.Text == list)));
+			Grid grid = (Grid)main.PresentationControl;
+			grid.Row = grid.GetRows().ToList().FindIndex(r => Convert.ToString(((System.Data.DataRowView)r.DataRow)[column]) == text);
+			main.UpdateUI(); // what the next idle does: the list's commands follow the row
+		}
+
+		static string[] EmployeeRates(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Projects", "Number", values[0]);
+				return Wizard(main, "Pjm5.ChangeEmployeeRates",
+					w => { Find<Janus.Windows.CalendarCombo.CalendarCombo>(w, "calendarStartDate").Value = new DateTime(2031, 1, 1);
+						Find<Janus.Windows.CalendarCombo.CalendarCombo>(w, "calendarEndDate").Value = new DateTime(2031, 12, 31); Next(w); },
+					w =>
+					{
+						GridEXRow row = Find<GridEX>(w, "gridEmployees").GetRows().First(r => Convert.ToString(r.Cells["Name"].Value) == values[1]);
+						row.Cells["Rate"].Value = 45m;
+						row.Cells["OvertimeRate"].Value = 60m;
+						Next(w);
+					});
+			}, typeof(WizardDialogBase));
+		}
+
+		[Fact]
+		public void TheRatesWizardSavesTheRatesTypedForTheProjectsEmployees()
+		{
+			string code = Unique("P"), name = Unique("Employee");
+			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", name);
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", code);
+			object assignment = Sql("INSERT INTO Assignment (ProjectID, EmployeeID, StandardRate, OvertimeRate) VALUES (@p0, @p1, 30, 30); SELECT LAST_INSERT_ID()", project, employee);
+			Assert.Equal(new[] { "The rates are changed" }, Run("EmployeeRates", code, name));
+			Assert.Equal("45.0000 60.0000", Sql("SELECT CONCAT(StandardRate, ' ', OvertimeRate) FROM Assignment WHERE ID = @p0", assignment));
+		}
+
+		static string[] ChangePrices(string[] values)
+		{
+			return Started(main => Wizard(main, "Pjm5.ChangePrices",
+				Next,
+				w => { Choose(w, values[0]); Next(w); },
+				w => { Choose(w, values[1]); Next(w); },
+				w => { Choose(w, "(не указан)"); Next(w); },
+				w => { Choose(w, "(не указана)"); Next(w); },
+				w => { Find<ComboBoxEx>(w, "comboBox1").SelectedItem = "RUB"; Next(w); },
+				w =>
+				{
+					ComboBox services = Find<ComboBox>(w, "comboService");
+					services.SelectedIndex = services.FindStringExact(values[2]);
+					Find<NumericEditEx>(w, "numericPrice").Value = 150m;
+					Next(w);
+				},
+				Finish), typeof(WizardDialogBase));
+		}
+
+		/// <summary>A service of the price list (RUB 200) assigned at 100 to a project of the customer and manager, and to another project.</summary>
+		static object[] ServiceAssignments(string customer, string manager, string service)
+		{
+			object customerID = Sql("INSERT INTO Company (FileAs) VALUES (@p0); SELECT LAST_INSERT_ID()", customer);
+			object managerID = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", manager);
+			object project = Sql("INSERT INTO Project (Code, Name, CustomerCompanyID, ManagerID) VALUES (@p0, @p0, @p1, @p2); SELECT LAST_INSERT_ID()",
+				Unique("P"), customerID, managerID);
+			object other = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", Unique("P"));
+			object serviceID = Sql("INSERT INTO Service (Code, FileAs) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", service);
+			Sql("INSERT INTO ServicePrice (ServiceID, CurrencyCode, Price) VALUES (@p0, 'RUB', 200)", serviceID);
+			object assignment = Sql("INSERT INTO ServiceAssignment (FileAs, ProjectID, ServiceID, CurrencyCode, Price) VALUES (@p0, @p1, @p2, 'RUB', 100); "
+				+ "SELECT LAST_INSERT_ID()", service, project, serviceID);
+			object otherAssignment = Sql("INSERT INTO ServiceAssignment (FileAs, ProjectID, ServiceID, CurrencyCode, Price) VALUES (@p0, @p1, @p2, 'RUB', 100); "
+				+ "SELECT LAST_INSERT_ID()", service, other, serviceID);
+			return new[] { assignment, otherAssignment };
+		}
+
+		[Fact]
+		public void TheChangePricesWizardGivesTheFilteredProjectsAssignmentsOfTheServiceTheNewPrice()
+		{
+			string customer = Unique("Customer"), manager = Unique("Manager"), service = Unique("Audit");
+			object[] assignments = ServiceAssignments(customer, manager, service);
+			Assert.Equal(new[] { "The prices are changed" }, Run("ChangePrices", customer, manager, service));
+			Assert.Equal(150m, Sql("SELECT Price FROM ServiceAssignment WHERE ID = @p0", assignments[0]));
+			Assert.Equal(100m, Sql("SELECT Price FROM ServiceAssignment WHERE ID = @p0", assignments[1]));
+		}
+
+		static string[] ServicePrice(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Services", "FileAs", values[1]);
+				return Wizard(main, "Pjm5.ChangeServicePrice",
+					Next,
+					w => { Find<ListView>(w, "listView2").Items[0].Selected = true; Next(w); },
+					w => { Find<CheckBox>(w, "checkBox3").Checked = true; Next(w); },
+					w => { Find<CheckBox>(w, "checkBox4").Checked = true; Next(w); },
+					w => { Choose(w, values[0]); Next(w); },
+					w => { Tick(w, "gridEX1", "Price", "100"); Next(w); },
+					Finish);
+			}, typeof(WizardDialogBase));
+		}
+
+		[Fact]
+		public void TheServicePriceWizardGivesTheChosenProjectsAssignmentsThePriceListsPrice()
+		{
+			string customer = Unique("Customer"), service = Unique("Audit");
+			object[] assignments = ServiceAssignments(customer, Unique("Manager"), service);
+			Assert.Equal(new[] { "The service's assignments are changed" }, Run("ServicePrice", customer, service));
+			Assert.Equal(200m, Sql("SELECT Price FROM ServiceAssignment WHERE ID = @p0", assignments[0]));
+			Assert.Equal(100m, Sql("SELECT Price FROM ServiceAssignment WHERE ID = @p0", assignments[1]));
+		}
+
+		/// <summary>Lets the program run until the condition holds, 30 s at most.</summary>
+		static bool WaitFor(Func<bool> condition)
+		{
+			for (DateTime until = DateTime.Now.AddSeconds(30); !condition() && DateTime.Now < until; Thread.Sleep(20))
+				Application.DoEvents();
+			return condition();
+		}
+
+		/// <summary>The document window that opens, shown on its tab.</summary>
+		static TabbedChildFrame Frame(string tab)
+		{
+			TabbedChildFrame frame = null;
+			WaitFor(() => (frame = Application.OpenForms.OfType<TabbedChildFrame>().FirstOrDefault(f => f.Visible)) != null && frame.PresentationControl != null);
+			frame.LinkManager.Links.Cast<Link>().First(l => l.Text == tab).Navigate();
+			WaitFor(() => frame.PresentationName == tab);
+			return frame;
+		}
+
+		static string[] AssignedTask(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Tasks", "Subject", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Task");
+				Answer<AssignmentSelectorDialog>(dialog =>
+				{
+					GridEX grid = Find<GridEX>(dialog, "gridList");
+					grid.Row = grid.GetRows().ToList().FindIndex(r => Convert.ToString(((System.Data.DataRowView)r.DataRow)["FileAs"]) == values[1]);
+					Find<ButtonEx>(dialog, "buttonOK").PerformClick();
+				});
+				Find<ButtonEx>(frame, "pictureButtonAssignment").PerformClick();
+				frame.UpdateUI(); // what the next idle does: Save follows the change
+				List<string> seen = new List<string> { "saved " + frame.ExecuteCommand("Save") };
+				frame.Close();
+				// The employee's window lists his tasks.
+				Select(main, "Contacts", "FileAs", values[1]);
+				main.ExecuteCommand("Open");
+				frame = Frame("Tasks");
+				seen.Add((string)((Garrotro.ProjectMate.Booking.UI.EmployeeTasksGrid)frame.PresentationControl).SelectedRow["TaskName"]);
+				frame.Close();
+				return seen;
+			}, typeof(AssignmentSelectorDialog), typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void ATaskAssignedToAnEmployeeShowsInHisAssignments()
+		{
+			string name = Unique("Employee"), subject = Unique("Survey");
+			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", name);
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", Unique("P"));
+			object assignment = Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", project, employee);
+			Sql("INSERT INTO Task (EmployeeID, Subject, StartDate, DueDate, ProjectID) VALUES (1, @p0, '2031-06-02', '2031-06-04', @p1)", subject, project);
+			Assert.Equal(new[] { "saved True", subject }, Run("AssignedTask", subject, name));
+			Assert.Equal(Convert.ToInt64(employee), Convert.ToInt64(Sql("SELECT t.EmployeeID FROM Task t JOIN TaskAssignment a ON a.TaskID = t.ID WHERE a.AssignmentID = @p0", assignment)));
+		}
+
+		/// <summary>Whether the main window's list shows a row whose column holds the text.</summary>
+		static bool Listed(MainFrame main, string list, string column, string text)
+		{
+			Select(main, list, column, text);
+			Grid grid = (Grid)main.PresentationControl;
+			return grid.GetRows().Any(r => Convert.ToString(((System.Data.DataRowView)r.DataRow)[column]) == text);
+		}
+
+		static string[] AcceptedRequest(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Task requests", "FileAs", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Task request");
+				frame.UpdateUI();
+				Garrotro.Adf.UI.ToolBar.ToolBar bar = (Garrotro.Adf.UI.ToolBar.ToolBar)frame.ToolBar;
+				List<string> seen = new List<string> { "accept offered " + bar.Buttons["Pjm5.AcceptTaskRequest"].Visible };
+				Answer<TaskRequestAcceptDialog>(dialog => Find<ButtonEx>(dialog, "buttonOK").PerformClick());
+				frame.ExecuteCommand("Pjm5.AcceptTaskRequest");
+				seen.Add("closed " + WaitFor(() => !frame.Visible));
+				// His tasks list it now.
+				seen.Add("listed " + Listed(main, "Tasks", "Subject", values[0]));
+				return seen;
+			}, typeof(TaskRequestAcceptDialog), typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void ATaskRequestAcceptedByTheEmployeeBecomesHisTask()
+		{
+			string subject = Unique("Review");
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", Unique("P"));
+			// Asked of the user's employee (1, ProjectMate Administrator) by someone else.
+			object request = Sql("INSERT INTO TaskRequest (FileAs, ProjectID, EmployeeID, StartTime, DueTime, ManHour) " +
+				"VALUES (@p0, @p1, 1, '2031-07-01 09:00', '2031-07-03 18:00', 240); SELECT LAST_INSERT_ID()", subject, project);
+			Sql("INSERT INTO TaskRequestAssignment (TaskRequestID, EmployeeID) VALUES (@p0, 1)", request);
+			Assert.Equal(new[] { "accept offered True", "closed True", "listed True" }, Run("AcceptedRequest", subject));
+			Assert.Equal(1L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM Task t JOIN TaskRequestAssignment a ON a.TaskID = t.ID " +
+				"WHERE a.TaskRequestID = @p0 AND a.Accepted AND t.EmployeeID = 1 AND t.Subject = @p1 AND t.ProjectID = @p2", request, subject, project)));
+		}
+
+		static string[] IssueWithField(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Issues", "Subject", "");
+				// A new issue starts in the project last used (the user's settings, kept between runs).
+				Garrotro.ProjectMate.Data.Settings.SetDefaultProject(typeof(Issue), int.Parse(values[0]));
+				main.ExecuteCommand("New");
+				TabbedChildFrame frame = Frame("Issue");
+				Find<Garrotro.Adf.UI.DocumentReference>(frame, "listProject").Value = int.Parse(values[0]);
+				Find<Garrotro.Adf.UI.BasicControl.TextBoxEx>(frame, "textFileAs").Text = values[1];
+				UDFComboBox field = Find<UDFComboBox>(frame, "comboUDF1");
+				List<string> seen = new List<string> { Find<Label>(frame, "labelUDF1").Text + ": " + string.Join(",", field.Items.Cast<object>()) };
+				field.SelectedItem = values[2];
+				frame.UpdateUI();
+				seen.Add("saved " + frame.ExecuteCommand("Save"));
+				frame.Close();
+				// Opened again from the list, refreshed as the user does, the issue shows the code kept.
+				main.ExecuteCommand("Refresh");
+				Select(main, "Issues", "Subject", values[1]);
+				main.ExecuteCommand("Open");
+				frame = Frame("Issue");
+				seen.Add(Find<UDFComboBox>(frame, "comboUDF1").Text);
+				frame.Close();
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void AnIssueSavedWithAUserDefinedFieldKeepsIt()
+		{
+			string subject = Unique("Crash"), code = Unique("P");
+			// The card limits its assignees to the own company's employees.
+			Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1)", Unique("Own"));
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", code);
+			object list = Sql("INSERT INTO NamedList (ProjectID, Name) VALUES (@p0, 'Components'); SELECT LAST_INSERT_ID()", project);
+			Sql("INSERT INTO NamedListEntry (NamedListID, Code) VALUES (@p0, 'Screens'), (@p0, 'Database')", list);
+			Sql("INSERT INTO NamedListBinding (ProjectID, UDFIndex, NamedListID, UDFCaption) VALUES (@p0, 1, @p1, 'Component')", project, list);
+			Assert.Equal(new[] { "Component: ,Database,Screens", "saved True", "Database" },
+				Run("IssueWithField", Convert.ToString(project), subject, "Database"));
+			Assert.Equal("Database", Sql("SELECT UDF1 FROM Issue WHERE Subject = @p0 AND ProjectID = @p1", subject, project));
+			Assert.Equal(code + "-", ((string)Sql("SELECT Number FROM Issue WHERE Subject = @p0", subject)).Substring(0, code.Length + 1));
+		}
+
+		[Fact]
+		public void TheActivityTypesWizardAddsTheChosenTypesAndCodesToTheFilteredProjects()
+		{
+			string customer = Unique("Customer"), code = Unique("P"), type = Unique("Design"), expense = Unique("Travel");
+			object customerID = Sql("INSERT INTO Company (FileAs) VALUES (@p0); SELECT LAST_INSERT_ID()", customer);
+			object project = Sql("INSERT INTO Project (Code, Name, CustomerCompanyID) VALUES (@p0, @p0, @p1); SELECT LAST_INSERT_ID()", code, customerID);
+			object other = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", Unique("P"));
+			object typeID = Sql("INSERT INTO ActivityType (Name) VALUES (@p0); SELECT LAST_INSERT_ID()", type);
+			object expenseID = Sql("INSERT INTO ExpenseCode (Name) VALUES (@p0); SELECT LAST_INSERT_ID()", expense);
+			Assert.Equal(new[] { "The projects are updated" }, Run("ActivityTypesAndExpenseCodes", customer, code, type, expense));
+			Assert.Equal(1L, Sql("SELECT COUNT(*) FROM ProjectActivityType WHERE ProjectID = @p0 AND ActivityTypeID = @p1 AND State = 1", project, typeID));
+			Assert.Equal(1L, Sql("SELECT COUNT(*) FROM ProjectExpenseCode WHERE ProjectID = @p0 AND ExpenseCodeID = @p1 AND State = 1", project, expenseID));
+			Assert.Equal(0L, Sql("SELECT COUNT(*) FROM ProjectActivityType WHERE ProjectID = @p0", other));
+		}
+	}
+}
