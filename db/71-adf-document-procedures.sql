@@ -168,9 +168,9 @@ CREATE PROCEDURE pjm7ReminderForUserGet(IN ReminderID INT, IN UserID INT)
 
 CREATE PROCEDURE pjm7ReminderForUserCreate(IN DocumentClass SMALLINT, IN DocumentID INT, IN ReminderSubtype VARCHAR(10),
 	IN ReminderEventTime DATETIME, IN ReminderState INT, IN ReminderInterval INT, IN ReminderDescription TEXT, IN UserID INT, IN Now DATETIME)
-	INSERT INTO Reminder (UserID, DocumentClass, DocumentID, Subtype, EventTime, State, NextInterval, OriginalInterval, Description, Created)
+	INSERT INTO Reminder (UserID, DocumentClass, DocumentID, Subtype, EventTime, State, NextInterval, OriginalInterval, IsTimeFormat, Description, Created)
 	VALUES (UserID, DocumentClass, DocumentID, ReminderSubtype, ReminderEventTime, ReminderState, ReminderInterval, ReminderInterval,
-		ReminderDescription, Now);;
+		(SELECT t.IsTimeFormat FROM ReminderType t WHERE t.Subtype = ReminderSubtype), ReminderDescription, Now);;
 
 CREATE PROCEDURE pjm7ReminderForUserUpdate(IN ReminderID INT, IN ReminderEventTime DATETIME, IN ReminderState INT, IN ReminderInterval INT,
 	IN ReminderDescription TEXT, IN UserID INT, IN Now DATETIME)

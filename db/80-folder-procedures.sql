@@ -219,7 +219,8 @@ CREATE PROCEDURE pjm5FolderCardBrowse(IN ID INT)
 	CALL pjm5DocumentCardBrowseByFolder(ID);;
 
 CREATE PROCEDURE pjm5DocumentCardGet(IN ID INT)
-	SELECT c.*, k.Class, k.Guid, (SELECT MAX(i.LatestVersion) FROM DocumentItem i WHERE i.DocumentCardID = c.ID) AS LatestVersion
+	SELECT c.*, k.Class, k.Guid, (SELECT MAX(i.LatestVersion) FROM DocumentItem i WHERE i.DocumentCardID = c.ID) AS LatestVersion,
+		(SELECT MIN(i.ID) FROM DocumentItem i WHERE i.DocumentCardID = c.ID) AS DocumentItemID
 	FROM DocumentCard c JOIN Class k ON k.Code = 'Pjm5.DocumentCard' WHERE c.ID = ID;;
 
 CREATE PROCEDURE pjm5DocumentCardCheckDelete(IN ID INT)
@@ -287,7 +288,7 @@ END;;
 CREATE PROCEDURE pjm5DocumentItemGet(IN ID INT)
 BEGIN
 	SELECT i.ID, c.FolderID, i.DocumentCardID, i.State, i.FileAs, i.FileName, i.Extension, i.LatestVersion, i.CheckedOutBy, i.Comments,
-		i.Created, i.CreatedBy, i.Modified, i.ModifiedBy, pjm5DocumentItemDataLength(i.ID) AS DataLength, k.Class, k.Guid
+		i.Created, i.CreatedBy, i.Modified, i.ModifiedBy, pjm5DocumentItemDataLength(i.ID) AS DataLength, k.Class, k.Guid, c.CardOwnerID
 	FROM DocumentItem i JOIN DocumentCard c ON c.ID = i.DocumentCardID JOIN Class k ON k.Code = 'Pjm5.DocumentItem' WHERE i.ID = ID;
 	SELECT v.ID, v.DocumentItemID, v.Version, v.DataLength, v.Created, v.CreatedBy, t.Name AS UserName
 	FROM DocumentVersion v LEFT JOIN Trustee t ON t.ID = v.CreatedBy WHERE v.DocumentItemID = ID ORDER BY v.Version;

@@ -202,3 +202,20 @@ CREATE PROCEDURE pjm5NotificationWayList()
 
 CREATE PROCEDURE pjm5NotificationMessageTokenList()
 	SELECT t.Code, t.TokenText, t.FileAs FROM NotificationMessageToken t ORDER BY t.FileAs;;
+
+-- The user's reminder of a task (subtype TD, shown by the notification agent when due) as the task's card sets it
+-- (ReminderTime): a new time makes a new active reminder due at that time, no time leaves none; a reminder dismissed or
+-- postponed stays so while the time stays.
+CREATE PROCEDURE pjm5TaskReminderUpdate(IN TaskID INT)
+BEGIN
+	DECLARE cls SMALLINT DEFAULT pjm5ClassOf('Pjm5.Task');
+	DECLARE At DATETIME;
+	SELECT t.ReminderTime INTO At FROM Task t WHERE t.ID = TaskID;
+	DELETE FROM Reminder WHERE Reminder.DocumentClass = cls AND Reminder.DocumentID = TaskID AND Reminder.Subtype = 'TD'
+		AND Reminder.UserID = adfGetCurrentUserID() AND NOT (Reminder.EventTime <=> At);
+	IF At IS NOT NULL AND NOT EXISTS (SELECT 1 FROM Reminder r WHERE r.DocumentClass = cls AND r.DocumentID = TaskID
+		AND r.Subtype = 'TD' AND r.UserID = adfGetCurrentUserID()) THEN
+		INSERT INTO Reminder (UserID, DocumentClass, DocumentID, Subtype, EventTime, State, NextInterval, OriginalInterval, IsTimeFormat, Created)
+		VALUES (adfGetCurrentUserID(), cls, TaskID, 'TD', At, 1, 0, 0, 1, NOW());
+	END IF;
+END;;

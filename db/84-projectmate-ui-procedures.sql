@@ -215,6 +215,18 @@ CREATE PROCEDURE adfCurrencyDictionaryBrowse()
 CREATE PROCEDURE adfCurrencyGet(IN ID INT)
 	SELECT c.ID, k.Class, k.Guid, c.State, c.Code, c.Name AS FileAs FROM Currency c JOIN Class k ON k.Code = 'Adf.Currency' WHERE c.ID = ID;;
 
+-- Saves a currency (a new one when ID is not a stored one's): its code and name.
+CREATE PROCEDURE adfCurrencyUpdate(IN ID INT, IN Code CHAR(3), IN FileAs VARCHAR(100))
+BEGIN
+	IF ID IS NULL OR ID < 0 THEN
+		INSERT INTO Currency (Code, Name) VALUES (Code, FileAs);
+		SET ID = LAST_INSERT_ID();
+	ELSE
+		UPDATE Currency c SET c.Code = Code, c.Name = FileAs WHERE c.ID = ID;
+	END IF;
+	CALL adfCurrencyGet(ID);
+END;;
+
 -- A rate is no document: its rows carry the empty Guid, which opens nothing.
 CREATE FUNCTION adfNoDocumentGuid() RETURNS CHAR(36) DETERMINISTIC
 	RETURN '00000000-0000-0000-0000-000000000000';;

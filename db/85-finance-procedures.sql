@@ -256,8 +256,8 @@ BEGIN
 				c.CurrencyRate, c.BaseCurrencyRate, c.DocumentClass, c.PeriodStart, c.PeriodEnd, c.ServiceTypeID, c.RatesWithVAT,
 				c.RatesWithVAT AS VATIsIncluded, IFNULL(c.VATRate, pjm5ProjectVATRate(c.ProjectID)) AS VATRate, c.EditedInProjectCurrency, c.Scale, c.DiscountType, c.DiscountView,
 				c.DiscountTotal, c.DiscountTotalPC, c.DiscountPercent, c.AdvanceFlag, c.AdvanceValue, c.AdvanceVAT,
-				p.CurrencyCode AS ProjectCurrencyCode, p.ApplyVAT AS ProjectApplyVAT, p.RatesWithVAT AS ProjectRatesWithVAT,
-				IFNULL(c.VATRate, pjm5ProjectVATRate(c.ProjectID)) AS Rate,
+				COALESCE(p.CurrencyCode, c.CurrencyCode, '') AS ProjectCurrencyCode, pjm5Bit(p.ApplyVAT) AS ProjectApplyVAT,
+				pjm5Bit(p.RatesWithVAT) AS ProjectRatesWithVAT, IFNULL(c.VATRate, pjm5ProjectVATRate(c.ProjectID)) AS Rate,
 				CAST(IFNULL(t.Net, 0) AS DECIMAL(19,4)) AS TotalWithoutDiscount, CAST(IFNULL(t.Gross, 0) AS DECIMAL(19,4)) AS TotalWithVATWithoutDiscount,
 				CAST(IFNULL(t.NetPC, 0) AS DECIMAL(19,4)) AS TotalWithoutDiscountPC,
 				CAST(IFNULL(t.GrossPC, 0) AS DECIMAL(19,4)) AS TotalWithVATWithoutDiscountPC,
@@ -435,7 +435,7 @@ BEGIN
 	DECLARE n INT DEFAULT ExtractValue(RecordIDs, 'count(//ID)');
 	DECLARE docID INT;
 	WHILE i <= n DO
-		SET docID = ExtractValue(RecordIDs, CONCAT('(//ID)[', i, ']')), i = i + 1;
+		SET docID = ExtractValue(RecordIDs, CONCAT('/*/*[', i, ']/ID')), i = i + 1;
 		IF DocumentClass = pjm5ClassOf('Pjm5.TimeEntry') THEN
 			UPDATE TimeEntry t SET t.Billable = BillableFlagNewValue WHERE t.ID = docID;
 		ELSE
@@ -512,6 +512,7 @@ BEGIN
 	FROM StatementAdvanceInvoice s WHERE s.InvoiceID = ID;
 END;;
 
+-- A new invoice; without a period it covers the month of its date.
 CREATE PROCEDURE pjm5InvoiceCreate(IN Number VARCHAR(50), IN `Date` DATETIME, IN Description TEXT, IN Comments TEXT, IN ProjectID INT,
 	IN SupplierCompanyID INT, IN CustomerCompanyID INT, IN CurrencyCode CHAR(3), IN CurrencyRate DECIMAL(19,4), IN BaseCurrencyRate DECIMAL(19,4),
 	IN DueDate DATETIME, IN InvoiceExpirationPeriodType INT, IN PeriodStart DATETIME, IN PeriodEnd DATETIME, IN SupplierBankAccountID INT,
@@ -521,7 +522,8 @@ BEGIN
 	INSERT INTO Invoice (Code, Date, Description, Comments, ProjectID, SupplierCompanyID, CustomerCompanyID, CurrencyCode, CurrencyRate,
 		BaseCurrencyRate, Value, VAT, DueDate, InvoiceExpirationPeriodType, PeriodStart, PeriodEnd, SupplierBankAccountID, Advance, ServiceTypeID, Flag)
 	VALUES (IFNULL(Number, ''), IFNULL(`Date`, CURRENT_DATE), Description, Comments, ProjectID, SupplierCompanyID, CustomerCompanyID,
-		CurrencyCode, CurrencyRate, BaseCurrencyRate, 0, 0, DueDate, IFNULL(InvoiceExpirationPeriodType, 0), PeriodStart, PeriodEnd,
+		CurrencyCode, CurrencyRate, BaseCurrencyRate, 0, 0, DueDate, IFNULL(InvoiceExpirationPeriodType, 0),
+		IFNULL(PeriodStart, DATE_FORMAT(IFNULL(`Date`, CURRENT_DATE), '%Y-%m-01')), IFNULL(PeriodEnd, LAST_DAY(IFNULL(`Date`, CURRENT_DATE))),
 		SupplierBankAccountID, IFNULL(Advance, 0), ServiceTypeID, IFNULL(Flag, 0));
 	CALL pjm5InvoiceGet(LAST_INSERT_ID());
 END;;
@@ -642,20 +644,24 @@ CREATE PROCEDURE pjm5InvoiceAdvanceRemove(IN ID INT, IN AdvanceInvoiceID INT)
 	DELETE FROM InvoiceAdvance WHERE InvoiceAdvance.InvoiceID = ID AND InvoiceAdvance.AdvanceInvoiceID = AdvanceInvoiceID;;
 
 -- Makes an invoice from a record (Xml: the record's data set, its first table's ID; DocumentClass its class): a line for
--- each line of a calculation or statement, one line for any other record. Returns the new invoice (ID, Class, State, FileAs).
+-- each line of a calculation or statement (and its period; else the month of the date), one line for any other record. Returns the new
+-- invoice (ID, Class, State, FileAs).
 CREATE PROCEDURE pjm5GenerateInvoiceFromRecord(IN `Xml` LONGTEXT, IN DocumentClass SMALLINT, IN Number VARCHAR(50), IN `Date` DATETIME,
 	IN FileAs VARCHAR(255), IN BankAccountID INT, IN CurrencyCode CHAR(3), IN CurrencyRate DECIMAL(19,4), IN Advance TINYINT(1),
 	IN ServiceTypeID INT, IN Description TEXT)
 BEGIN
 	DECLARE sourceID INT DEFAULT ExtractValue(`Xml`, '/*/*[1]/ID');
 	DECLARE projectID, supplier, customer, invoiceID INT;
+	DECLARE periodStart, periodEnd DATETIME;
 	DECLARE rate DECIMAL(9,4);
 	DECLARE invoiceClass SMALLINT DEFAULT pjm5ClassOf('Pjm5.Invoice');
 	DECLARE r DECIMAL(19,4) DEFAULT IFNULL(NULLIF(CurrencyRate, 0), 1);
 	IF DocumentClass = pjm5ClassOf('Pjm5.Calculation') THEN
-		SELECT c.ProjectID, c.SupplierCompanyID, c.CustomerCompanyID INTO projectID, supplier, customer FROM Calculation c WHERE c.ID = sourceID;
+		SELECT c.ProjectID, c.SupplierCompanyID, c.CustomerCompanyID, c.PeriodStart, c.PeriodEnd INTO projectID, supplier, customer, periodStart, periodEnd
+		FROM Calculation c WHERE c.ID = sourceID;
 	ELSEIF DocumentClass = pjm5ClassOf('Pjm5.Statement') THEN
-		SELECT s.ProjectID, s.SupplierCompanyID, s.CustomerCompanyID INTO projectID, supplier, customer FROM Statement s WHERE s.ID = sourceID;
+		SELECT s.ProjectID, s.SupplierCompanyID, s.CustomerCompanyID, s.PeriodStart, s.PeriodEnd INTO projectID, supplier, customer, periodStart, periodEnd
+		FROM Statement s WHERE s.ID = sourceID;
 	ELSEIF DocumentClass = pjm5ClassOf('Pjm5.ServiceRequest') THEN
 		SELECT s.ProjectID, s.SupplierCompanyID, s.CustomerCompanyID INTO projectID, supplier, customer FROM ServiceRequest s WHERE s.ID = sourceID;
 	ELSEIF DocumentClass = pjm5ClassOf('Pjm5.ServiceAssignment') THEN
@@ -669,8 +675,9 @@ BEGIN
 		INTO supplier, customer, rate FROM Project p WHERE p.ID = projectID;
 	CALL pjm6CheckFinancePeriod(supplier, `Date`);
 	INSERT INTO Invoice (Code, Date, Description, ProjectID, SupplierCompanyID, CustomerCompanyID, CurrencyCode, CurrencyRate, Value, VAT,
-		SupplierBankAccountID, Advance, ServiceTypeID)
+		PeriodStart, PeriodEnd, SupplierBankAccountID, Advance, ServiceTypeID)
 	VALUES (IFNULL(Number, ''), IFNULL(`Date`, CURRENT_DATE), IFNULL(Description, FileAs), projectID, supplier, customer, CurrencyCode, r, 0, 0,
+		IFNULL(periodStart, DATE_FORMAT(IFNULL(`Date`, CURRENT_DATE), '%Y-%m-01')), IFNULL(periodEnd, LAST_DAY(IFNULL(`Date`, CURRENT_DATE))),
 		BankAccountID, IFNULL(Advance, 0), ServiceTypeID);
 	SET invoiceID = LAST_INSERT_ID();
 	IF DocumentClass = pjm5ClassOf('Pjm5.Calculation') THEN
@@ -930,6 +937,32 @@ BEGIN
 		f.CurrencyRate = CurrencyRate, f.BaseCurrencyRate = BaseCurrencyRate, f.Flag = IFNULL(Flag, 0)
 	WHERE f.ID = ID;
 	CALL pjm5FactureGet(ID);
+END;;
+
+-- Saves a facture from its data set's XML (FactureData: Facture and the Payment it stands for) and returns it as pjm5FactureGet.
+CREATE PROCEDURE pjm5FactureSave(IN `Xml` LONGTEXT)
+BEGIN
+	DECLARE fid INT DEFAULT pjmXmlValue(`Xml`, '/*/Facture/ID');
+	DECLARE supplier INT DEFAULT pjmXmlValue(`Xml`, '/*/Facture/SupplierCompanyID');
+	DECLARE d DATETIME DEFAULT IFNULL(pjmXmlDate(`Xml`, '/*/Facture/Date'), CURRENT_DATE);
+	DECLARE oldSupplier INT;
+	DECLARE oldDate DATETIME;
+	CALL pjm6CheckFinancePeriod(supplier, d);
+	IF fid IS NULL OR fid < 0 THEN
+		INSERT INTO Facture (Date, SupplierCompanyID) VALUES (d, supplier);
+		SET fid = LAST_INSERT_ID();
+	ELSE
+		SELECT f.SupplierCompanyID, f.Date INTO oldSupplier, oldDate FROM Facture f WHERE f.ID = fid;
+		CALL pjm6CheckFinancePeriod(oldSupplier, oldDate);
+	END IF;
+	UPDATE Facture f SET f.Number = pjmXmlValue(`Xml`, '/*/Facture/Number'), f.Date = d, f.FileAs = pjmXmlValue(`Xml`, '/*/Facture/FileAs'),
+		f.Comments = pjmXmlValue(`Xml`, '/*/Facture/Comments'), f.ProjectID = pjmXmlValue(`Xml`, '/*/Facture/ProjectID'),
+		f.SupplierCompanyID = supplier, f.CustomerCompanyID = pjmXmlValue(`Xml`, '/*/Facture/CustomerCompanyID'),
+		f.CurrencyCode = pjmXmlValue(`Xml`, '/*/Facture/CurrencyCode'), f.CurrencyRate = pjmXmlValue(`Xml`, '/*/Facture/CurrencyRate'),
+		f.BaseCurrencyRate = pjmXmlValue(`Xml`, '/*/Facture/BaseCurrencyRate'), f.Flag = IFNULL(pjmXmlValue(`Xml`, '/*/Facture/Flag'), 0),
+		f.PaymentID = pjmXmlValue(`Xml`, '/*/Payment[1]/PaymentID')
+	WHERE f.ID = fid;
+	CALL pjm5FactureGet(fid);
 END;;
 
 CREATE PROCEDURE pjm5FactureBrowse()
@@ -1207,7 +1240,7 @@ CREATE PROCEDURE pjm5ServiceAssignmentBrowse()
 -- The price of a service assignment (in its currency) for a service request line.
 CREATE PROCEDURE pjm5ServiceAssignmentInfo(IN ID INT)
 	SELECT a.ID, a.FileAs, CAST(a.Price * a.RateMultiplier AS DECIMAL(19,4)) AS Price, a.VATIsIncluded, a.ServiceTypeID,
-		IFNULL(a.CurrencyCode, p.CurrencyCode) AS CurrencyCode, a.FinanceEnable
+		IFNULL(a.CurrencyCode, p.CurrencyCode) AS CurrencyCode, a.FinanceEnable, pjm5Bit(p.ApplyVAT) AS ProjectApplyVAT
 	FROM ServiceAssignment a LEFT JOIN Project p ON p.ID = a.ProjectID WHERE a.ID = ID;;
 
 -- Service requests and their lines.
@@ -1497,9 +1530,10 @@ CREATE PROCEDURE adfPaymentList()
 CREATE PROCEDURE pjm5TimeEntryList()
 	SELECT t.ID, t.FileAs, t.FileAs AS Name, t.State, t.ProjectID FROM TimeEntry t ORDER BY t.StartTime DESC;;
 
--- The billing assistant: for each project schedule, its next payment date and the kind's last document.
+-- The billing assistant: for each project schedule (a row of no document class), its next payment date and the kind's last document.
 CREATE PROCEDURE pjm6AssistantBrowse()
-	SELECT r.ID, r.ProjectID, p.FileAs AS Project, r.DocumentType, CASE r.DocumentType WHEN 1 THEN 'Calculation' WHEN 2 THEN 'Statement' ELSE 'Invoice' END AS Kind,
+	SELECT r.ID, adfNoDocumentGuid() AS Guid, CAST(NULL AS SIGNED) AS Class, r.ProjectID, p.FileAs AS Project, r.DocumentType,
+		CASE r.DocumentType WHEN 1 THEN 'Calculation' WHEN 2 THEN 'Statement' ELSE 'Invoice' END AS Kind,
 		CASE r.DocumentType WHEN 1 THEN p.CalculationNextPaymentDate WHEN 2 THEN p.StatementNextPaymentDate ELSE p.InvoiceNextPaymentDate END AS NextPaymentDate,
 		CASE r.DocumentType WHEN 1 THEN pjm5ClassOf('Pjm5.Calculation') WHEN 2 THEN pjm5ClassOf('Pjm5.Statement') ELSE pjm5ClassOf('Pjm5.Invoice') END AS DocumentClass,
 		CASE r.DocumentType WHEN 1 THEN (SELECT MAX(c.ID) FROM Calculation c WHERE c.ProjectID = p.ID)

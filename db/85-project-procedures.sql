@@ -51,7 +51,7 @@ CREATE PROCEDURE pjm5SeverityList()
 	SELECT 1 AS ID, 'Minor' AS Name UNION ALL SELECT 2, 'Major' UNION ALL SELECT 3, 'Critical';;
 
 CREATE PROCEDURE pjm5ResolutionList()
-	SELECT 1 AS ID, 'Fixed' AS Name UNION ALL SELECT 2, 'Won''t fix' UNION ALL SELECT 3, 'Duplicate';;
+	SELECT 1 AS ID, 'Fixed' AS Name, 1 AS State UNION ALL SELECT 2, 'Won''t fix', 1 UNION ALL SELECT 3, 'Duplicate', 1;;
 
 -- Dictionaries the wizards list (State: 1 those in use).
 
@@ -339,8 +339,12 @@ CREATE PROCEDURE pjm6ProjectParentsGet(IN ID INT)
 	SELECT q.ID, k.Class, q.State, q.FileAs FROM p JOIN Project q ON q.ID = p.ID JOIN Class k ON k.Code = 'Pjm5.Project'
 	ORDER BY p.Level DESC;;
 
+-- The project card (027 ProjectBase) takes the rows this touches: 3 when the project is one of the user's frequently used.
 CREATE PROCEDURE pjm6CheckFrequentlyUsed(IN ProjectID INT)
-	SELECT pjm5IsFrequentProject(ProjectID) AS IsFrequentlyUsed;;
+BEGIN
+	CREATE OR REPLACE TEMPORARY TABLE FrequentlyUsedCheck (n INT);
+	INSERT INTO FrequentlyUsedCheck SELECT s.seq FROM seq_1_to_3 s WHERE pjm5IsFrequentProject(ProjectID);
+END;;
 
 CREATE PROCEDURE pjm6SubProjectRemove(IN ID INT)
 	UPDATE Project p SET p.ParentProjectID = NULL WHERE p.ID = ID;;
@@ -358,7 +362,7 @@ CREATE PROCEDURE pjm5ProjectGetInfo(IN ID INT)
 	FROM Project p WHERE p.ID = ID;;
 
 -- (pjm5Bit: 85-finance-procedures.sql.) A project or template document: the project (its class by its state), its activity types and expense codes (those
--- in use: Actively) and its MS Project link.
+-- in use: Actively) and its MS Project link; a NULL invoice expiration period comes as its default, 0.
 CREATE PROCEDURE pjm5ProjectGet(IN ID INT)
 BEGIN
 	SELECT p.ID, k.Guid, k.Class, p.State, p.FileAs, p.Code AS Number, p.Comments, p.StartDate, p.EndDate, p.ActualEndDate,
@@ -371,8 +375,8 @@ BEGIN
 		pjm5Bit(p.ManagerID = adfGetCurrentEmployeeID()) AS ProjectPM, pjm5Bit(0) AS AddManagerToParticipants,
 		pjm5Bit(0) AS AddManagerAssistantToParticipants, p.NotificationTemplateID, p.IssueSubjectTemplate, p.IssueSelected,
 		p.ApplyVAT, p.Created, p.Modified,
-		p.ContractNumber, p.ContractDate, p.ContractSubject, p.ContractEndDate, p.InvoiceExpirationPeriod,
-		p.InvoiceExpirationPeriodType, p.PaymentCurrencyPoint, p.StatementCurrencyPoint, p.VATRate, p.RatesWithVAT,
+		p.ContractNumber, p.ContractDate, p.ContractSubject, p.ContractEndDate, COALESCE(p.InvoiceExpirationPeriod, 0) AS InvoiceExpirationPeriod,
+		p.InvoiceExpirationPeriodType, p.PaymentCurrencyPoint, p.StatementCurrencyPoint, p.CurrencyCode AS StatementCurrencyCode, p.VATRate, p.RatesWithVAT,
 		p.GroupAdvanceCalculation, p.NumericCode, p.Description, p.DiscountTypeByTime, p.DiscountViewByTime, p.DiscountByTime,
 		p.DiscountPercentByTime, p.DiscountTypeByExpense, p.DiscountViewByExpense, p.DiscountByExpense,
 		p.DiscountPercentByExpense, p.DiscountTypeByPhone, p.DiscountViewByPhone, p.DiscountByPhone, p.DiscountPercentByPhone,
@@ -400,7 +404,7 @@ BEGIN
 	DECLARE i INT DEFAULT 1;
 	DECLARE n INT;
 	IF ID IS NULL THEN
-		INSERT INTO Project (Code, State, CreatedBy) VALUES (COALESCE(Number, UUID()),
+		INSERT INTO Project (Code, State, CreatedBy) VALUES (COALESCE(Number, CAST(UUID() AS CHAR)),
 			IF(pjm5XmlValue(`Xml`, CONCAT(P, 'Guid')) = (SELECT k.Guid FROM Class k WHERE k.Code = 'Pjm5.ProjectTemplate'), 4, 1),
 			adfGetCurrentUserID());
 		SET ID = LAST_INSERT_ID();
@@ -529,8 +533,20 @@ BEGIN
 	SELECT b.AssignmentID AS ID, b.Date, b.Planned AS WorkMinutes, b.Committed FROM BusyEntry b WHERE b.TaskID = ID ORDER BY b.AssignmentID, b.Date;
 END;;
 
+-- A task's state (Pjm5.CompleteTask: 3, completed) and its deletion with its assignments and planned work.
+CREATE PROCEDURE pjm5TaskSetState(IN ID INT, IN ToState INT)
+	UPDATE Task t SET t.State = ToState, t.Complete = (ToState = 3) WHERE t.ID = ID;;
+
+CREATE PROCEDURE pjm5TaskDelete(IN ID INT)
+BEGIN
+	DELETE FROM BusyEntry WHERE BusyEntry.TaskID = ID;
+	DELETE FROM TaskAssignment WHERE TaskAssignment.TaskID = ID;
+	DELETE FROM Task WHERE Task.ID = ID;
+END;;
+
 -- Saves a task document (root TaskData): the task (assigned to the employee of its first active assignment, else kept,
--- else the user's), its assignments as listed (others leave it) and their planned work (committed days stay).
+-- else the user's), its assignments as listed (others leave it), their planned work (committed days stay) and the user's
+-- reminder of it.
 CREATE PROCEDURE pjm5TaskUpdate(IN `Xml` LONGTEXT)
 BEGIN
 	DECLARE ID INT DEFAULT NULLIF(pjm5XmlValue(`Xml`, '/TaskData/Task[1]/ID'), '-1');
@@ -539,7 +555,8 @@ BEGIN
 	DECLARE n INT DEFAULT ExtractValue(`Xml`, 'count(/TaskData/BusinessCard)');
 	DECLARE Path VARCHAR(60);
 	IF ID IS NULL THEN
-		INSERT INTO Task (EmployeeID, Subject) VALUES (COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'EmployeeID')), adfGetCurrentEmployeeID()), '');
+		INSERT INTO Task (EmployeeID, Subject) VALUES (COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'EmployeeID')), adfGetCurrentEmployeeID()),
+			COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'FileAs')), ''));
 		SET ID = LAST_INSERT_ID();
 	END IF;
 	UPDATE Task t SET t.Subject = COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'FileAs')), ''), t.Body = pjm5XmlValue(`Xml`, CONCAT(T, 'Comments')),
@@ -575,6 +592,7 @@ BEGIN
 	END WHILE;
 	UPDATE Task t SET t.EmployeeID = COALESCE((SELECT a.EmployeeID FROM TaskAssignment ta JOIN Assignment a ON a.ID = ta.AssignmentID
 		WHERE ta.TaskID = ID AND ta.State = 0 AND a.EmployeeID IS NOT NULL ORDER BY ta.AssignmentID LIMIT 1), t.EmployeeID) WHERE t.ID = ID;
+	CALL pjm5TaskReminderUpdate(ID);
 	CALL pjm5TaskDocumentGet(ID);
 END;;
 
@@ -699,7 +717,7 @@ BEGIN
 		SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'An issue needs a project.';
 	END IF;
 	IF ID IS NULL THEN
-		INSERT INTO Issue (ProjectID, Subject) VALUES (ProjectID, '');
+		INSERT INTO Issue (ProjectID, Subject) VALUES (ProjectID, COALESCE(pjm5XmlValue(`Xml`, CONCAT(I, 'FileAs')), ''));
 		SET ID = LAST_INSERT_ID();
 	END IF;
 	UPDATE Issue i SET i.ProjectID = ProjectID, i.Subject = COALESCE(pjm5XmlValue(`Xml`, CONCAT(I, 'FileAs')), ''),
@@ -718,6 +736,13 @@ BEGIN
 	WHERE i.ID = ID;
 	CALL pjm5IssueGet(ID);
 END;;
+
+-- An issue's state (Pjm5.CloseIssue: 5, closed) and its deletion.
+CREATE PROCEDURE pjm5IssueSetState(IN ID INT, IN ToState INT)
+	UPDATE Issue i SET i.State = ToState WHERE i.ID = ID;;
+
+CREATE PROCEDURE pjm5IssueDelete(IN ID INT)
+	DELETE FROM Issue WHERE Issue.ID = ID;;
 
 -- The issues of a project (the Issues list's project strip; none chosen: all).
 CREATE PROCEDURE pjm5IssueBrowseByProject(IN ProjectID INT)
@@ -797,3 +822,23 @@ BEGIN
 	END WHILE;
 	DROP TEMPORARY TABLE NamedListMap;
 END;;
+
+-- The document card of a task request (its Documents tab) and the files of a card (the card's window).
+CREATE PROCEDURE pjm5TaskRequestDocumentBrowse(IN ID INT)
+	SELECT c.ID, k.Class, k.Guid, c.State, c.FileAs, c.Number, c.Modified
+	FROM TaskRequest r JOIN DocumentCard c ON c.ID = r.DocumentCardID JOIN Class k ON k.Code = 'Pjm5.DocumentCard' WHERE r.ID = ID;;
+
+CREATE PROCEDURE pjm5DocumentCardItemBrowse(IN ID INT)
+	SELECT i.ID, k.Class, k.Guid, i.State, i.FileAs, i.Modified, pjm5DocumentItemDataLength(i.ID) AS DataLength
+	FROM DocumentItem i JOIN Class k ON k.Code = 'Pjm5.DocumentItem' WHERE i.DocumentCardID = ID ORDER BY i.FileAs;;
+
+-- The projects an employee is assigned to (the employee's Projects tab; IsProjectMember: the user's employee is
+-- assigned too), and an assignment's state (2: deactivated).
+CREATE PROCEDURE pjm5EmployeeProjectBrowse(IN ID INT)
+	SELECT p.ID, k.Class, k.Guid, p.State, p.FileAs, p.Code AS Number,
+		pjm5Bit(EXISTS (SELECT 1 FROM Assignment m WHERE m.ProjectID = p.ID AND m.EmployeeID = adfGetCurrentEmployeeID() AND m.State = 1)) AS IsProjectMember
+	FROM Project p JOIN Class k ON k.Code = 'Pjm5.Project'
+	WHERE EXISTS (SELECT 1 FROM Assignment a WHERE a.ProjectID = p.ID AND a.EmployeeID = ID AND a.State = 1) ORDER BY p.Code;;
+
+CREATE PROCEDURE pjm5AssignmentSetState(IN ID INT, IN ToState INT)
+	UPDATE Assignment a SET a.State = ToState WHERE a.ID = ID;;

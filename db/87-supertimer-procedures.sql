@@ -9,6 +9,8 @@ CREATE FUNCTION fnPjm5GetDocumentProject(DocumentClass SMALLINT, DocumentID INT)
 		WHEN 'Pjm5.Project' THEN DocumentID
 		WHEN 'Pjm5.Issue' THEN (SELECT i.ProjectID FROM Issue i WHERE i.ID = DocumentID)
 		WHEN 'Pjm5.Task' THEN (SELECT t.ProjectID FROM Task t WHERE t.ID = DocumentID)
+		WHEN 'Pjm5.ServiceRequest' THEN (SELECT r.ProjectID FROM ServiceRequest r WHERE r.ID = DocumentID)
+		WHEN 'Pjm5.ServiceAssignment' THEN (SELECT a.ProjectID FROM ServiceAssignment a WHERE a.ID = DocumentID)
 	END;;
 
 -- Whether the document is assigned to the employee (the current one when NULL); documents that are assigned to no one

@@ -32,12 +32,12 @@ END;;
 CREATE PROCEDURE adfAnnouncementDelete(IN ID INT)
 	DELETE FROM Announcement WHERE Announcement.ID = ID;;
 
--- The users with their presence, the caller's seen now; a user not seen for two minutes (the colleagues' list
--- refreshes every 30 seconds) is offline.
+-- The users with their presence as their programs set it (online from the start, offline at the end, else as the user
+-- picks it), the caller's seen now.
 CREATE PROCEDURE adfUserPresenceBrowse()
 BEGIN
 	INSERT INTO UserPresence (UserID) VALUES (adfGetCurrentUserID()) ON DUPLICATE KEY UPDATE LastSeen = NOW();
-	SELECT t.ID AS UserID, IF(p.LastSeen > NOW() - INTERVAL 2 MINUTE, p.Status, 0) AS Status, t.DisplayName, e.Email,
+	SELECT t.ID AS UserID, COALESCE(p.Status, 0) AS Status, t.DisplayName, e.Email,
 		e.ID AS EmployeeID
 	FROM Trustee t LEFT JOIN UserPresence p ON p.UserID = t.ID
 		LEFT JOIN Contact e ON e.ID = (SELECT c.ID FROM Contact c WHERE c.IsEmployee AND c.Login = t.SQLLogin ORDER BY c.ID LIMIT 1)

@@ -11,6 +11,6 @@ CREATE PROCEDURE pjm5CalendarUpdate(IN Date DATETIME, IN NonWorkingTime BOOLEAN,
 CREATE PROCEDURE pjm5CalendarDelete(IN Date DATETIME)
 	DELETE FROM CalendarExclusion WHERE CalendarExclusion.Date = Date;;
 
--- The languages of names and texts (combo list LanguageCode).
+-- The languages of names and texts (combo list LanguageCode), each in use (State 1).
 CREATE PROCEDURE pjm5LanguageCodeList()
-	SELECT 'en' AS Code, 'English' AS Name UNION ALL SELECT 'ru', 'Russian';;
+	SELECT 'en' AS Code, 'English' AS Name, 1 AS State UNION ALL SELECT 'ru', 'Russian', 1;;

@@ -62,6 +62,7 @@ INSERT INTO Command (Class, ID, ActionID, Name, Text, Position, BeginGroup) VALU
 	(43, 1, 6, 'Pjm5.CreateServiceAssignment', 'Service assignment', 47, 0),
 	(44, 1, 6, 'Pjm5.CreateService', 'Service', 48, 1), (45, 1, 6, 'Pjm5.CreateServiceType', 'Service type', 49, 0),
 	(47, 1, 6, 'Pjm5.CreateContractAddendum', 'Contract addendum', 50, 0);
+UPDATE Command SET AlternateText = Text WHERE ActionID = 6;
 
 INSERT INTO Parameter (GroupName, Name, Value, ValueBaseType) VALUES
 	('Pjm5', 'DefaultServiceType', NULL, 'int'),

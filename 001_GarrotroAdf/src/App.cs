@@ -74,7 +74,10 @@ namespace Garrotro.Adf
 				}
 				expressionService.Add(EvaluateScript);
 				context.Events.InvokeOnStarted(EventArgs.Empty);
+				// The user shows online to his colleagues while the program runs.
+				PresenceManager.SetStatus(UserPresenceStatus.Online);
 				Application.Run(context);
+				PresenceManager.SetStatus(UserPresenceStatus.Offline);
 			}
 			catch (Exception ex)
 			{

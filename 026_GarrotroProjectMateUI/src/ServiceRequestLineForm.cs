@@ -150,7 +150,6 @@ namespace Garrotro.ProjectMate.UI
                 numericAmountPlan.Value = 1;
             if (numericAmountFact.Value == DBNull.Value || (decimal)numericAmountFact.Value == 0)
                 numericAmountFact.Value = 1;
-            DocumentRecord currency = (DocumentRecord)requestDataSource["CurrencyID"];
             // The rate is a fraction, not a percent, because it is used as (1 + vatRate). It falls
             // back to 0 when the parameter is not set, which leaves prices unchanged.
             decimal vatRate = (decimal)App.Session.GetParameterValue(@"CommonBusiness", @"VATRate", 0m);

@@ -152,9 +152,9 @@ namespace Garrotro.ProjectMate.UI
                 this.numericManHourPercent.Value = manHourPercent;
 
                 manHourPercent = DBNull.Value;
-                // A DBNull EstimatedManHour makes this cast throw. The first ratio is already set,
-                // and the second keeps its previous value.
-                decimal planManHourWorkAccomplish = (decimal)DataSource["EstimatedManHour"];
+                // A DBNull EstimatedManHour counts as 0; its norm is then DBNull too, so the second
+                // ratio stays blank.
+                decimal planManHourWorkAccomplish = DataSource["EstimatedManHour"] == DBNull.Value ? 0 : (decimal)DataSource["EstimatedManHour"];
                 if (numericManHour.Value != DBNull.Value)
                 {
                     decimal totalManHourWorkNorm = (decimal)numericManHour.Value;
@@ -194,8 +194,8 @@ namespace Garrotro.ProjectMate.UI
                 this.numericBudgetPercent.Value = budgetPercent;
 
                 budgetPercent = DBNull.Value;
-                // Throws on a DBNull EstimatedBudget, the same way as EstimatedManHour.
-                decimal planBudgetWorkAccomplish = (decimal)DataSource["EstimatedBudget"];
+                // A DBNull EstimatedBudget counts as 0, the same way as EstimatedManHour.
+                decimal planBudgetWorkAccomplish = DataSource["EstimatedBudget"] == DBNull.Value ? 0 : (decimal)DataSource["EstimatedBudget"];
                 if (numericBudget.Value != DBNull.Value)
                 {
                     decimal totalBudgetWorkNorm = (decimal)numericBudget.Value;

@@ -144,14 +144,21 @@ namespace Garrotro.Tests.Admin
 		/// (modal) goes to the handler.</summary>
 		static void Open(MainFrame main, string link, string column, string value, Action<ModalFrame> handle)
 		{
+			Select(main, link, column, value);
+			Answer(handle);
+			main.ExecuteCommand(Commands.OpenID);
+		}
+
+		/// <summary>Shows the Administration link and selects the row of its list whose column has the value, if given.</summary>
+		static void Select(MainFrame main, string link, string column = null, string value = null)
+		{
 			WonderBar bar = (WonderBar)main.Navigator;
 			bar.SelectedButton = All(bar).OfType<WonderBarButton>().First(b => b.Text == "Administration");
 			bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == link)));
 			Grid grid = (Grid)main.PresentationControl;
-			grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)[column].ToString() == value);
+			if (column != null)
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)[column].ToString() == value);
 			main.UpdateUI();
-			Answer(handle);
-			main.ExecuteCommand(Commands.OpenID);
 		}
 
 		/// <summary>Saves the window's editor (its Save command, Ctrl+S) once the window's commands know its state.</summary>
@@ -254,6 +261,53 @@ namespace Garrotro.Tests.Admin
 			Assert.Equal(text, Sql("SELECT UIText FROM StateGlobal WHERE Class = @p0 AND State = 1 AND Language = 'en'", @class));
 		}
 
+		/// <summary>Tools, Direct edit..., table Project: from the column of the row with the code (the new row when none has it)
+		/// each text typed into its cell and the cell left by Tab, as the keyboard does; then Save.</summary>
+		static string[] DirectEdit(string[] values)
+		{
+			return Started(main =>
+			{
+				Answer<DirectEditWindow>(window =>
+				{
+					Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(window, "comboTable").SelectedItem = "Project";
+					Garrotro.Adf.UI.BasicControl.GridEx grid = Find<Garrotro.Adf.UI.BasicControl.GridEx>(window, "grid");
+					DataGridView view = All(grid).OfType<DataGridView>().Single();
+					int row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["Code"].ToString() == values[0]);
+					view.CurrentCell = view[view.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == values[1]).Index, row < 0 ? view.RowCount - 1 : row];
+					foreach (string text in values.Skip(2))
+					{
+						view.BeginEdit(true);
+						view.EditingControl.Text = text;
+						typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { Keys.Tab });
+						Application.DoEvents();
+					}
+					Save(window);
+					window.Close();
+				});
+				main.ExecuteCommand("Adf.DirectEdit");
+				return new string[0];
+			});
+		}
+
+		[Fact]
+		public void ANewRowTypedAcrossTwoCellsOfDirectEditIsInsertedWithBothValues()
+		{
+			string code = "D-" + Guid.NewGuid().ToString("N").Substring(0, 12), name = "Name of " + code;
+			Sql("INSERT INTO Project (Code, Name) VALUES (@p0, 'Alpha')", code + "x");
+			Assert.Empty(Run("DirectEdit", "", "Code", code, name));
+			Assert.Equal(code, Sql("SELECT GROUP_CONCAT(Code) FROM Project WHERE Name = @p0", name));
+		}
+
+		[Fact]
+		public void AValueANumberColumnCannotHoldIsReportedAndNotSaved()
+		{
+			string code = "E-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+			Sql("INSERT INTO Project (Code, Name, PriorityID) VALUES (@p0, 'Alpha', 500)", code);
+			string[] seen = Run("DirectEdit", code, "PriorityID", "abc");
+			Assert.True(seen.Length == 1 && seen[0].StartsWith("message: "), string.Join("\n", seen));
+			Assert.Equal(500, Sql("SELECT PriorityID FROM Project WHERE Code = @p0", code));
+		}
+
 		static string[] Generate(string[] values)
 		{
 			return Started(main =>
@@ -325,6 +379,73 @@ namespace Garrotro.Tests.Admin
 			string[] seen = Run("RegisterKey", user);
 			Assert.Equal(new[] { "True False", "message: The product key is not valid. OK" }, seen);
 			Assert.Equal(DBNull.Value, Sql("SELECT ProductKey FROM Trustee WHERE ID = @p0", id));
+		}
+
+		/// <summary>Users, Actions > User: the editor's SQL login chosen, saved.</summary>
+		static string[] NewUser(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Users");
+				Answer<ModalFrame>(window =>
+				{
+					Find<CheckBox>(window, "checkSQL").Checked = true;
+					Garrotro.Adf.UI.BasicControl.ComboBoxEx combo = Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(window, "comboSQL");
+					combo.SelectedIndex = combo.Items.IndexOf(values[0]);
+					Save(window);
+					window.Close();
+				});
+				main.ExecuteCommand("Adf.NewUser");
+				return new string[0];
+			});
+		}
+
+		[Fact]
+		public void ANewUserMadeInUsersIsNamedByTheSqlLoginChosenInTheEditor()
+		{
+			string login = "new" + Guid.NewGuid().ToString("N").Substring(0, 12);
+			Sql("CREATE USER '" + login + "'@'localhost' IDENTIFIED BY 'x'; GRANT ALL ON `" + Env("PJM_SQL_DATABASE", "ProjectMate") + "`.* TO '" + login + "'@'localhost'");
+			try
+			{
+				Assert.Empty(Run("NewUser", login));
+				Assert.Equal("2 " + login + " " + login, Sql("SELECT CONCAT_WS(' ', Type, Name, DisplayName) FROM Trustee WHERE SQLLogin = @p0", login));
+			}
+			finally
+			{
+				Sql("DROP USER '" + login + "'@'localhost'");
+			}
+		}
+
+		/// <summary>Roles, the role opened, a user added on its Users page through the trustee picker, saved.</summary>
+		static string[] AddRoleUser(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Roles", "Name", values[0]);
+				main.ExecuteCommand(Commands.OpenID);
+				TabbedChildFrame window = Application.OpenForms.OfType<TabbedChildFrame>().Last();
+				PresentationBar pages = All(window).OfType<PresentationBar>().First();
+				pages.SelectedButton = pages.Buttons.First(b => b.Link.Text == "Users");
+				Answer<Garrotro.Adf.Dialogs.TrusteePicker>(picker =>
+				{
+					((IButtonControl)Find<Control>(picker, "buttonFind")).PerformClick();
+					Find<ListView>(picker, "listObjects").Items.Cast<ListViewItem>().First(i => i.Text == values[1]).Selected = true;
+					((IButtonControl)Find<Control>(picker, "buttonOK")).PerformClick();
+				});
+				((IButtonControl)Find<Control>(window, "buttonAddRole")).PerformClick();
+				Save(window);
+				window.Close();
+				return new[] { window.Text };
+			});
+		}
+
+		[Fact]
+		public void AUserAddedToARoleInItsWindowBecomesItsMember()
+		{
+			string role = "Role " + Guid.NewGuid().ToString("N"), user = "User " + Guid.NewGuid().ToString("N");
+			Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (1, @p0, @p0), (2, @p1, @p1)", role, user);
+			Assert.Equal(new[] { role + " - Role" }, Run("AddRoleUser", role, user));
+			Assert.Equal(user, Sql("SELECT u.Name FROM RoleMember m JOIN Trustee r ON r.ID = m.RoleID JOIN Trustee u ON u.ID = m.MemberID WHERE r.Name = @p0", role));
 		}
 	}
 }

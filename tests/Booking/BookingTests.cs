@@ -203,7 +203,7 @@ namespace Garrotro.Tests.Booking
 				TabbedChildFrame frame = Open(main, "Contacts", "FileAs", values[0]);
 				EmployeeTasksGrid chart = (EmployeeTasksGrid)frame.PresentationControl;
 				TimeSeries series = Find<TimeGrid>(chart, "timeGrid").TimeSeries[0];
-				string[] seen = new[] { frame.PresentationName, (string)chart.SelectedRow["TaskName"] }.Concat(Enumerable.Range(1, 4)
+				string[] seen = new[] { frame.Text, frame.PresentationName, (string)chart.SelectedRow["TaskName"] }.Concat(Enumerable.Range(1, 4)
 					.Select(day => series[new DateTime(2031, 6, day)]).Select(entry => entry == null ? "-" : string.Format("{0:0.##}", entry.Value))).ToArray();
 				frame.Close();
 				return seen;
@@ -214,7 +214,7 @@ namespace Garrotro.Tests.Booking
 		public void TheTaskLoadChartShowsAnEmployeesAssignedWorkPerDay()
 		{
 			string[] booked = Booked();
-			Assert.Equal(new[] { "Task load", booked[0], "-", "8", "8", "8" }, Run("TaskLoad", booked));
+			Assert.Equal(new[] { booked[0] + " - Employee", "Task load", booked[0], "-", "8", "8", "8" }, Run("TaskLoad", booked));
 		}
 
 		static string[] EditWork(string[] values)

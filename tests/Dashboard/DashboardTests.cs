@@ -196,6 +196,41 @@ namespace Garrotro.Tests.Dashboard
 			Assert.DoesNotContain("Meeting " + id, tasks);
 		}
 
+		/// <summary>Right-clicks the task in the to-do list, picks Expense, gives the card a price and saves it.</summary>
+		static string[] ToDoExpense(string[] values)
+		{
+			return Started(main =>
+			{
+				ToDoGadget todo = All(main).OfType<ToDoGadget>().Single();
+				GridEX grid = Find<GridEX>(todo, "gridEX1");
+				GridEXRow row = grid.GetRows().Single(r => ((DataRowView)r.DataRow)["FileAs"].ToString() == values[0]);
+				System.Drawing.Rectangle cell = All(grid).OfType<DataGridView>().Single().GetCellDisplayRectangle(1, row.Position, false);
+				System.Drawing.Point point = new System.Drawing.Point(cell.X + 5, cell.Y + cell.Height / 2);
+				Cursor.Position = grid.PointToScreen(point);
+				typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, point.X, point.Y, 0) });
+				ContextMenuStrip menu = (ContextMenuStrip)typeof(ToDoGadget).GetField("contextItemMenuStrip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(todo);
+				menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Expense").PerformClick();
+				TabbedChildFrame window = Application.OpenForms.OfType<TabbedChildFrame>().Single();
+				ExpenseControl card = All(window).OfType<ExpenseControl>().Single();
+				string subject = Find<TextBoxEx>(card, "textFileAs").Text;
+				Find<Garrotro.Adf.UI.NumericEditEx>(card, "numericPrice").Value = 120m;
+				window.UpdateUI();
+				window.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.SaveAndCloseID);
+				return new[] { subject, window.IsDisposed.ToString() };
+			});
+		}
+
+		[Fact]
+		public void TheToDoListMakesAnExpenseOfATaskInItsProject()
+		{
+			string subject = "Offer " + Guid.NewGuid().ToString("N");
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", subject);
+			Sql("INSERT INTO Task (EmployeeID, Subject, DueDate, ProjectID) VALUES (adfGetCurrentEmployeeID(), @p0, CURRENT_DATE, @p1)", subject, project);
+			Assert.Equal(new[] { subject, "True" }, Run("ToDoExpense", subject));
+			Assert.Equal(120m, Sql("SELECT Price FROM Expense WHERE FileAs = @p0 AND ProjectID = @p1 AND NOT PhoneCall", subject, project));
+		}
+
 		/// <summary>Sets the employees' expense code and the export-once option in the settings form, then opens it again.</summary>
 		static string[] Settings(string[] values)
 		{
@@ -227,6 +262,62 @@ namespace Garrotro.Tests.Dashboard
 			Assert.Equal(new[] { code, once }, Run("Settings", code, once));
 			Assert.Equal(code, Parameter("Pjm5", "EmployeeExpenseCode"));
 			Assert.Equal(once, Parameter("Pjm6", "ExportOnce").ToString());
+		}
+
+		/// <summary>The colleagues gadget's note to a colleague, written and saved (Save and Close), then read.</summary>
+		static string[] Sticker(string[] values)
+		{
+			return Started(main =>
+			{
+				Today(main);
+				PresenceControl presence = All(main).OfType<PresenceControl>().Single();
+				All(presence).OfType<ListView>().Single().Items.Cast<ListViewItem>().Single(i => i.Text == values[0]).Selected = true;
+				((ToolStripItem)typeof(PresenceControl).GetField("toolStripMenuItem2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presence)).PerformClick();
+				StickerWindow window = Application.OpenForms.OfType<StickerWindow>().Single();
+				TextBox notes = All(window).OfType<TextBox>().Single();
+				notes.Text = values[1];
+				notes.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Save and Close").PerformClick();
+				Garrotro.Adf.Data.StickerDocument read = Garrotro.Adf.Data.StickerDocument.Load(window.DataSource.Id);
+				return new[] { read.Comments };
+			});
+		}
+
+		[Fact]
+		public void ANoteToAColleagueIsSavedAndReadAsRead()
+		{
+			string colleague = "Colleague " + Guid.NewGuid().ToString("N"), text = "Please look at the task " + Guid.NewGuid().ToString("N");
+			Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0)", colleague);
+			Assert.Equal(new[] { text }, Run("Sticker", colleague, text));
+			Assert.Equal(1L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM Sticker s JOIN Trustee t ON t.ID = s.RecipientUserID JOIN DocumentRead r ON r.DocumentID = s.ID "
+				+ "AND r.DocumentClass = (SELECT Class FROM Class WHERE Code = 'Adf.Sticker') WHERE t.Name = @p0 AND s.Comments = @p1", colleague, text)));
+		}
+
+		/// <summary>The user's presence once the program runs and after he picks Busy in the colleagues gadget; a colleague's in Contacts.</summary>
+		static string[] Presence(string[] values)
+		{
+			return Started(main =>
+			{
+				List<string> seen = new List<string> { Convert.ToString(Sql("SELECT Status FROM UserPresence WHERE UserID = adfGetCurrentUserID()")) };
+				Today(main);
+				PresenceControl presence = All(main).OfType<PresenceControl>().Single();
+				((ToolStripItem)typeof(PresenceControl).GetField("itemBusy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presence)).PerformClick();
+				seen.Add(Convert.ToString(Sql("SELECT Status FROM UserPresence WHERE UserID = adfGetCurrentUserID()")));
+				WonderBarButton group = ((WonderBar)main.Navigator).SelectedButton;
+				group.SelectLink(group.Links.IndexOf(group.Links.First(l => l.Text == "Contacts")));
+				GridEXRow row = ((Grid)main.PresentationControl).GetRows().Single(r => ((DataRowView)r.DataRow)["FileAs"].ToString() == values[0]);
+				seen.Add(row.Cells["Presence"].Text);
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void TheRunningProgramSetsItsUsersPresenceAndContactsShowAColleagues()
+		{
+			string login = "c" + Guid.NewGuid().ToString("N").Substring(0, 12), name = "Colleague " + login;
+			Sql("INSERT INTO Trustee (Type, Name, DisplayName, SQLLogin) VALUES (2, @p0, @p1, @p0); INSERT INTO UserPresence (UserID, Status) VALUES (LAST_INSERT_ID(), 2)", login, name);
+			Sql("INSERT INTO Contact (FirstName, IsEmployee, Login) VALUES (@p0, 1, @p1)", name, login);
+			Assert.Equal(new[] { "1", "3", "Away" }, Run("Presence", name));
+			Assert.Equal(0, Sql("SELECT Status FROM UserPresence WHERE UserID = adfGetCurrentUserID()"));
 		}
 	}
 }

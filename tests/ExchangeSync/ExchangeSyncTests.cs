@@ -154,7 +154,7 @@ namespace Garrotro.Tests.ExchangeSync
 			const string conflict = "При синхронизации возник конфликт. Для завершения синхронизации обновите запись в ProjectMate либо в Microsoft Exchange.";
 			string log = File.ReadAllText(Path.Combine(_folder, _settings.ExchangeSyncLoggerName + ".log"));
 			Assert.Single(log.Split('\n').Where(line => line.Contains("WARNING " + conflict + " (P-" + _mark)));
-			Assert.Contains("Warning: " + conflict, Report());
+			Assert.Single(Report().Split('\n').Where(line => line.Contains("Warning: " + conflict)));
 			Assert.Equal(new DateTime(2025, 3, 5, 10, 30, 0), Query("SELECT StartTime FROM CourtMeeting WHERE ID = @p0", hearing).Single()[0]);
 			Assert.Equal(new DateTime(2025, 3, 6, 14, 0, 0), ExchangeCourtMeeting.Load(Mailbox(), ExchangeId(hearing)).Start);
 		}

@@ -89,12 +89,12 @@ namespace Garrotro.Tests.Finance
 				"VALUES (@p0, 'Work', @p1, @p2, @p3, 1, @p4, 1, 1); SELECT LAST_INSERT_ID()", employee, s, s.AddHours(hours), project, price));
 		}
 
-		/// <summary>A calculation of time entries of March 2024 (a draft, no lines).</summary>
-		static int Calculation(int project)
+		/// <summary>A calculation of time entries (or of the kind given) of March 2024 (a draft, no lines).</summary>
+		static int Calculation(int project, string kind = "Pjm5.TimeEntry")
 		{
 			int[] c = Companies(project);
 			return Int(Sql("CALL pjm5CalculationCreate(@p0, '2024-03-31', 'Calculation', NULL, NULL, @p1, @p2, @p3, 'RUB', 1, 1, @p4, " +
-				"'2024-03-01', '2024-03-31', NULL, 0, NULL, 0, 0, 0, 0, 0, 0, 0, 0)", "C-" + project, project, c[0], c[1], ClassOf("Pjm5.TimeEntry")));
+				"'2024-03-01', '2024-03-31', NULL, 0, NULL, 0, 0, 0, 0, 0, 0, 0, 0)", "C-" + project, project, c[0], c[1], ClassOf(kind)));
 		}
 
 		/// <summary>An approved calculation of the project with two lines: 2 h at 100 and 3 h at 200 (cost 800).</summary>
@@ -209,6 +209,42 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(800m, Dec(saved["Total"]));
 			Assert.Equal(160m, Dec(saved["VAT"]));
 			Assert.Equal(2, Int(Sql("SELECT COUNT(*) FROM CalculationLine WHERE CalculationID = @p0", calculation)));
+		}
+
+		// ---- a calculation of phone calls takes the phone calls, whose lines open in the expense window
+
+		static string[] PhoneCallCalculation(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Calculation", int.Parse(values[0]), w =>
+			{
+				List<string> seen = new List<string>();
+				Answer<CalculationSelectorDialog>(d =>
+				{
+					seen.AddRange(((DataView)Get<GridEX>(d, "gridEX1").DataSource).Cast<DataRowView>().Select(r => "offered " + r["Description"]));
+					TickAll(Get<GridEX>(d, "gridEX1"));
+					Ok(d);
+				});
+				CalculationGridLines lines = (CalculationGridLines)Tab(w, "Lines");
+				lines.ContextMenu.MenuItems[0].PerformClick();
+				((CalculationGridLines)Tab(w, "Lines")).ContextMenu.MenuItems[3].PerformClick();
+				ExpenseControl card = Application.OpenForms.Cast<Form>().SelectMany(All).OfType<ExpenseControl>().Single();
+				seen.Add("opened " + card.FindForm().Text + " " + Find<Garrotro.Adf.UI.BasicControl.CheckBoxEx>(card, "checkPhoneCall").Checked);
+				card.FindForm().Close();
+				return seen;
+			}));
+		}
+
+		[Fact]
+		public void APhoneCallCalculationTakesThePhoneCallsAndOpensThemAsExpenses()
+		{
+			int project = Project();
+			int employee = Employee();
+			Sql("INSERT INTO Expense (EmployeeID, ProjectID, Date, FileAs, Amount, Price, PhoneCall) VALUES (@p0, @p1, '2024-03-10', 'Taxi', 1, 300, 0), " +
+				"(@p0, @p1, '2024-03-11', 'Call', 2, 50, 1)", employee, project);
+			int calculation = Calculation(project, "Pjm5.PhoneCall");
+			string[] seen = Run("PhoneCallCalculation", calculation.ToString(Inv));
+			Assert.Equal(new[] { "offered Call", "opened Call - Phone call True" }, seen);
+			Assert.Equal(100m, Dec(Sql("SELECT SUM(Amount * Price) FROM CalculationLine WHERE CalculationID = @p0", calculation)));
 		}
 
 		// ---- an invoice generated from a calculation carries its lines and approving it runs the handler
@@ -352,7 +388,7 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(3, Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", invoice)));
 		}
 
-		// ---- a facture takes lines from a calculation
+		// ---- a facture takes lines from a calculation, shows them and keeps the payment it stands for
 
 		static string[] FactureFromCalculation(string[] values)
 		{
@@ -370,7 +406,20 @@ namespace Garrotro.Tests.Finance
 					Call(f, "OpenSelectDialog");
 					Ok(f);
 				});
-				return new[] { "appended " + Call(facture, "AppendRow") };
+				List<string> r = new List<string> { "appended " + Call(facture, "AppendRow"), "grid rows " + Get<GridEX>(facture, "gridLines").RowCount };
+				// the payment the facture stands for, picked with Payments...
+				Answer<MultiSelectorDialog>(d =>
+				{
+					((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
+					GridEX grid = Get<GridEX>(d, "gridEX1");
+					grid.Row = 0;
+					grid.SelectedItems.Add(0);
+					Ok(d);
+				});
+				Call(facture, "buttonPayments_Click", w, EventArgs.Empty);
+				w.UpdateUI();
+				r.Add("saved " + w.ExecuteCommand("Save"));
+				return r;
 			}));
 		}
 
@@ -381,8 +430,13 @@ namespace Garrotro.Tests.Finance
 			int[] c = Companies(project);
 			int calculation = ApprovedCalculation(project);
 			int facture = Int(Sql("CALL pjm5FactureCreate(@p0, '2024-03-31', 'Facture', NULL, @p1, @p2, @p3, 'RUB', 1, 1, 0)", "F-" + project, project, c[0], c[1]));
+			int payment = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, Value, VAT, ProjectID) " +
+				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, 960, 160, @p3); SELECT LAST_INSERT_ID()", "P-" + project, c[0], c[1], project));
 			string[] seen = Run("FactureFromCalculation", facture.ToString(Inv));
 			Has(seen, "appended True");
+			Has(seen, "grid rows 1");
+			Has(seen, "saved True");
+			Assert.Equal(payment, Int(Sql("SELECT PaymentID FROM Facture WHERE ID = @p0", facture)));
 			DataRow line = Row("SELECT DocumentID, Amount, Price, VAT FROM FinanceLine WHERE OwnerClass = @p0 AND OwnerID = @p1 AND DocumentClass = @p2",
 				ClassOf("Pjm5.Facture"), facture, ClassOf("Pjm5.Calculation"));
 			Assert.NotNull(line);
@@ -469,6 +523,305 @@ namespace Garrotro.Tests.Finance
 			Has(seen, "locked True");
 			Assert.Contains(seen, s => s.StartsWith("MessageBoxForm") && s.Contains("period of the document is locked"));
 			Assert.NotEqual("Changed", Convert.ToString(Sql("SELECT FileAs FROM Invoice WHERE ID = @p0", invoice), Inv));
+		}
+
+		// ---- new documents from File -> New: an invoice and a statement with their contract and lines
+
+		/// <summary>Asserts the scenario showed no message, showing all it saw when it did.</summary>
+		static void NoMessage(string[] seen)
+		{
+			Assert.False(seen.Any(s => s.StartsWith("MessageBoxForm")), "a message in:\n" + string.Join("\n", seen));
+		}
+
+		/// <summary>Runs the create command (File -> New) and gives the new document's window.</summary>
+		static FrameWindowBase Created(MainFrame main, string command)
+		{
+			main.ExecuteCommand(command);
+			Application.DoEvents();
+			return Application.OpenForms.OfType<FrameWindowBase>().Last(f => f != main && f.Visible);
+		}
+
+		/// <summary>Picks the customer, then the contract among the customer's, and types the number.</summary>
+		static void Contract(Control document, string customer, string project, string number)
+		{
+			Find<DocumentReference>(document, "documentCustomer").Value = int.Parse(customer);
+			Find<DropDownList>(document, "dropContract").Value = int.Parse(project);
+			Find<Control>(document, "textNumber").Text = number;
+		}
+
+		static string[] NewDocumentWithLines(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, values[0]);
+				Control document = w.PresentationControl;
+				Contract(document, values[1], values[2], values[3]);
+				w.UpdateUI();
+				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
+				for (int i = 1; i <= int.Parse(values[4]); i++)
+				{
+					Answer<DocumentLineForm>(f =>
+					{
+						Get<ButtonMenu>(f, "buttonLineType").Value = 1; // a line of no document
+						Find<Control>(f, "autoTextName").Text = "Line " + i;
+						Find<NumericEditEx>(f, "numericAmount").Value = (decimal)(i + 1);
+						Find<NumericEditEx>(Find<Control>(f, "financeLineProject"), "numericPrice").Value = 100m * i;
+						Ok(f);
+					});
+					Get<System.Windows.Forms.ContextMenu>(document, "contextMenu1").MenuItems[0].PerformClick();
+				}
+				w.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void NewInvoiceSavesWithTwoLines()
+		{
+			int project = Project();
+			BankAccount(Companies(project)[0]);
+			string number = "NEW-" + project;
+			string[] seen = Run("NewDocumentWithLines", "Pjm5.CreateInvoice", Companies(project)[1].ToString(Inv), project.ToString(Inv), number, "2");
+			Has(seen, "saved True");
+			NoMessage(seen);
+			DataRow invoice = Row("SELECT ID, CurrencyCode, Value, VAT FROM Invoice WHERE Code = @p0", number);
+			Assert.Equal("RUB", invoice["CurrencyCode"]);
+			Assert.Equal(800m, Dec(Sql("SELECT SUM(Amount * Price) FROM FinanceLine WHERE OwnerClass = @p0 AND OwnerID = @p1", ClassOf("Pjm5.Invoice"), invoice["ID"])));
+			Assert.True(Dec(invoice["VAT"]) > 0 && Dec(invoice["Value"]) == 800m + Dec(invoice["VAT"]), string.Join("\n", seen));
+		}
+
+		[Fact]
+		public void StatementTakesContractCurrencyAndLinePrices()
+		{
+			int project = Project();
+			string number = "NEW-" + project;
+			string[] seen = Run("NewDocumentWithLines", "Pjm5.CreateStatement", Companies(project)[1].ToString(Inv), project.ToString(Inv), number, "1");
+			Has(seen, "saved True");
+			NoMessage(seen);
+			DataRow statement = Row("SELECT ID, CurrencyCode FROM Statement WHERE Number = @p0", number);
+			Assert.Equal("RUB", statement["CurrencyCode"]);
+			DataRow line = Row("SELECT Price, VAT, PricePC FROM FinanceLine WHERE OwnerClass = @p0 AND OwnerID = @p1", ClassOf("Pjm5.Statement"), statement["ID"]);
+			Assert.Equal(100m, Dec(line["Price"]));
+			Assert.Equal(100m, Dec(line["PricePC"]));
+			Assert.True(Dec(line["VAT"]) > 0, string.Join("\n", seen));
+		}
+
+		// ---- a new credit memo and a new service assignment save
+
+		static string[] NewCreditMemoAndAssignment(string[] values)
+		{
+			return Started(main =>
+			{
+				List<string> r = new List<string>();
+				FrameWindowBase w = Created(main, "Pjm5.CreateCreditMemo");
+				Contract(w.PresentationControl, values[0], values[1], values[2]);
+				Find<NumericEditEx>(w.PresentationControl, "numericValue").Value = 1200m;
+				w.UpdateUI();
+				r.Add("credit memo saved " + w.ExecuteCommand("Save"));
+				w.Close();
+				w = Created(main, "Pjm5.CreateServiceAssignment");
+				Find<Control>(w.PresentationControl, "textFileAs").Text = values[2];
+				w.UpdateUI();
+				r.Add("assignment saved " + w.ExecuteCommand("Save"));
+				w.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void NewCreditMemoAndServiceAssignmentSave()
+		{
+			int project = Project();
+			BankAccount(Companies(project)[0]);
+			string number = "NEW-" + project;
+			string[] seen = Run("NewCreditMemoAndAssignment", Companies(project)[1].ToString(Inv), project.ToString(Inv), number);
+			Has(seen, "credit memo saved True");
+			Has(seen, "assignment saved True");
+			NoMessage(seen);
+			DataRow memo = Row("SELECT Value, VAT, CurrencyCode FROM CreditMemo WHERE Number = @p0", number);
+			Assert.Equal(1200m, Dec(memo["Value"]));
+			Assert.Equal("RUB", memo["CurrencyCode"]);
+			Assert.Equal(0, Int(Sql("SELECT ManHour FROM ServiceAssignment WHERE FileAs = @p0", number)));
+		}
+
+		// ---- a new service request takes lines of the services assigned to its contract
+
+		static string[] NewServiceRequest(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, "Pjm5.CreateServiceRequest");
+				Control document = w.PresentationControl;
+				Contract(document, values[0], values[1], values[2]);
+				w.UpdateUI();
+				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
+				for (int i = 1; i <= 2; i++)
+				{
+					Answer<ServiceRequestLineForm>(f =>
+					{
+						Answer<SelectorDialog>(d =>
+						{
+							((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
+							Get<GridEX>(d, "gridEX1").Row = 0;
+							Ok(d);
+						});
+						((IButtonControl)Find<Control>(f, "buttonService")).PerformClick();
+						Find<Control>(f, "autoTextDescr").Text = "Line " + i;
+						Ok(f);
+					});
+					Get<System.Windows.Forms.ContextMenu>(document, "contextMenu1").MenuItems[0].PerformClick();
+				}
+				w.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void NewServiceRequestTakesTwoLines()
+		{
+			int project = Project();
+			// the request's contract list holds the projects in state 2
+			Sql("UPDATE Project SET State = 2 WHERE ID = @p0", project);
+			int assignment = Int(Sql("INSERT INTO ServiceAssignment (FileAs, ProjectID, Price, State) VALUES ('Consulting', @p0, 500, 1); SELECT LAST_INSERT_ID()", project));
+			string number = "NEW-" + project;
+			string[] seen = Run("NewServiceRequest", Companies(project)[1].ToString(Inv), project.ToString(Inv), number);
+			Has(seen, "saved True");
+			NoMessage(seen);
+			Assert.Equal(2, Int(Sql("SELECT COUNT(*) FROM ServiceRequestLine l JOIN ServiceRequest r ON r.ID = l.ServiceRequestID " +
+				"WHERE r.Number = @p0 AND l.ServiceAssignmentID = @p1", number, assignment)));
+		}
+
+		// ---- Lines -> Add... on a calculation saved without a contract opens the entry selector
+
+		static string[] CalculationWithoutContract(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, "Pjm5.CreateCalculation");
+				Find<Control>(w.PresentationControl, "textNumber").Text = values[0];
+				w.UpdateUI();
+				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
+				CalculationGridLines lines = (CalculationGridLines)Tab(w, "Lines");
+				Answer<CalculationSelectorDialog>(d =>
+				{
+					r.Add("selector opened");
+					d.Close();
+				});
+				lines.ContextMenu.MenuItems[0].PerformClick();
+				w.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void CalculationWithoutContractOpensEntrySelector()
+		{
+			string[] seen = Run("CalculationWithoutContract", "NC-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			Has(seen, "saved True");
+			Has(seen, "selector opened");
+			NoMessage(seen);
+		}
+
+		// ---- the billing assistant lists a project's schedule, and its row's actions run
+
+		static string[] BillingAssistant(string[] values)
+		{
+			return Started(main =>
+			{
+				Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+				for (int i = 0; !bar.SelectedButton.Links.Any(l => l.Text == "Billing assistant"); i++)
+					bar.SelectedIndex = i;
+				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Billing assistant")));
+				List<string> r = new List<string>();
+				foreach (string command in new[] { "Pjm6.NextPaymentPeriod", "Pjm5.OpenCalculation" })
+				{
+					Grid grid = (Grid)main.PresentationControl;
+					grid.Row = grid.GetRows().ToList().FindIndex(row => Convert.ToString(((DataRowView)row.DataRow)["ProjectID"]) == values[0]);
+					main.UpdateUI(); // what the next idle does: the list's commands follow the row
+					r.Add(command + " " + main.ExecuteCommand(command));
+				}
+				FrameWindowBase opened = Application.OpenForms.OfType<FrameWindowBase>().FirstOrDefault(f => f != main && f.PresentationControl is Garrotro.ProjectMate.UI.Calculation);
+				r.Add("calculation window " + (opened != null));
+				if (opened != null)
+					opened.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void BillingAssistantRowRunsItsActions()
+		{
+			int project = Project();
+			Calculation(project);
+			int schedule = Int(Sql("INSERT INTO AssistantRecurrence (ProjectID, DocumentType, StartDate, RecurrenceType, `Interval`, DayOfMonth) " +
+				"VALUES (@p0, 1, '2024-01-01', 2, 1, 1); SELECT LAST_INSERT_ID()", project));
+			Sql("UPDATE Project SET CalculationRecurrencePatternID = @p0, CalculationNextPaymentDate = '2030-01-01' WHERE ID = @p1", schedule, project);
+			string[] seen = Run("BillingAssistant", project.ToString(Inv));
+			Has(seen, "Pjm6.NextPaymentPeriod True");
+			Has(seen, "Pjm5.OpenCalculation True");
+			Has(seen, "calculation window True");
+			NoMessage(seen);
+			Assert.Equal(new DateTime(2030, 2, 1), Convert.ToDateTime(Sql("SELECT CalculationNextPaymentDate FROM Project WHERE ID = @p0", project)));
+		}
+
+		// ---- a statement is made from an invoice made from a calculation
+
+		static string[] StatementOfInvoice(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Invoice", int.Parse(values[0]), w =>
+			{
+				Answer<StatementFromInvoice>(d =>
+				{
+					Find<Control>(d, "textNumber").Text = values[1];
+					Ok(d);
+				});
+				return new[] { "statement " + w.ExecuteCommand("Pjm5.GenerateStatementFromInvoice") };
+			}));
+		}
+
+		[Fact]
+		public void StatementFromInvoiceOfCalculation()
+		{
+			int project = Project();
+			int calculation = ApprovedCalculation(project);
+			int account = BankAccount(Companies(project)[0]);
+			int invoice = Int(Row("CALL pjm5GenerateInvoiceFromRecord(@p0, @p1, @p2, '2024-04-01', 'Invoice', @p3, 'RUB', 1, 0, NULL, NULL)",
+				"<CalculationData><Calculation><ID>" + calculation + "</ID></Calculation></CalculationData>", ClassOf("Pjm5.Calculation"), "I-" + project, account)["ID"]);
+			string number = "S-" + project;
+			string[] seen = Run("StatementOfInvoice", invoice.ToString(Inv), number);
+			NoMessage(seen);
+			DataRow statement = Row("SELECT ID, CurrencyCode, PeriodStart FROM Statement WHERE Number = @p0", number);
+			Assert.True(statement != null, string.Join("\n", seen));
+			Assert.Equal("RUB", statement["CurrencyCode"]);
+			Assert.Equal(new DateTime(2024, 3, 1), Convert.ToDateTime(statement["PeriodStart"]));
+		}
+
+		// ---- approving a calculation removes the billable mark of its entries
+
+		static string[] ApproveCalculation(string[] values)
+		{
+			return Started(main =>
+			{
+				// the approval's transition handlers as the command runs them (the command finds the post handler among all loaded
+				// assemblies, which in a test's domain include some whose types do not load)
+				int id = int.Parse(values[0]);
+				Garrotro.Adf.CommandBars.ProcessData pre = Garrotro.ProjectMate.UI.Calculation.PreTransitionToApproved(id);
+				return new[] { "approved " + Garrotro.ProjectMate.UI.Calculation.PostTransitionToApproved(id, pre).Result };
+			});
+		}
+
+		[Fact]
+		public void ApprovingCalculationRemovesBillableMark()
+		{
+			int project = Project();
+			int calculation = ApprovedCalculation(project);
+			Sql("UPDATE Calculation SET State = 1 WHERE ID = @p0", calculation);
+			string[] seen = Run("ApproveCalculation", calculation.ToString(Inv));
+			Has(seen, "approved True");
+			// the question about the billable mark is the only message
+			Assert.True(seen.Count(s => s.StartsWith("MessageBoxForm")) == 1, string.Join("\n", seen));
+			Assert.Equal(0, Int(Sql("SELECT COUNT(*) FROM CalculationLine l JOIN TimeEntry t ON t.ID = l.DocumentID WHERE l.CalculationID = @p0 AND t.Billable",
+				calculation)));
 		}
 	}
 }

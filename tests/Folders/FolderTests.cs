@@ -308,5 +308,44 @@ namespace Garrotro.Tests.Folders
 		{
 			Assert.Equal(new[] { "Mine", "Tree" }, Run("Favourite"));
 		}
+
+		static string[] FileDeleted()
+		{
+			return Started(() =>
+			{
+				Folder folder = NewFolder("Files");
+				object card = Sql("INSERT INTO DocumentCard (FolderID, FileAs) VALUES (@p0, 'Note'); SELECT LAST_INSERT_ID()", folder.ID);
+				Sql("INSERT INTO DocumentItem (DocumentCardID, State, FileAs, FileName) VALUES (@p0, 1, 'note.txt', 'note.txt')", card);
+				folder.OpenWindow();
+				TabbedChildFrame frame = Application.OpenForms.OfType<TabbedChildFrame>().Last();
+				for (DateTime until = DateTime.Now.AddSeconds(30); frame.PresentationControl == null && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+					Application.DoEvents();
+				((Grid)frame.PresentationControl).Row = 0;
+				frame.UpdateUI();
+				// Its confirmation answered Yes.
+				Type box = typeof(App).Assembly.GetType("Garrotro.Adf.UI.MessageBox+MessageBoxForm");
+				Func<Control, IEnumerable<Control>> all = null;
+				all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+				Timer timer = new Timer { Interval = 100 };
+				timer.Tick += delegate
+				{
+					Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => box.IsInstanceOfType(f) && f.Visible);
+					if (question != null)
+					{
+						timer.Dispose();
+						((IButtonControl)all(question).First(c => c is IButtonControl && c.Text.Replace("&", "") == "Yes")).PerformClick();
+					}
+				};
+				timer.Start();
+				((Garrotro.Adf.UI.ToolBar.ToolBar)frame.ToolBar).Buttons["Delete"].PerformClick();
+				return new[] { Sql("SELECT FolderID FROM DocumentCard WHERE ID = @p0", card).ToString() };
+			});
+		}
+
+		[Fact]
+		public void AFileIsDeletedIntoTheRecycleBinFromTheFolderWindow()
+		{
+			Assert.Equal(new[] { "-1" }, Run("FileDeleted"));
+		}
 	}
 }

@@ -4,10 +4,12 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Garrotro.Adf;
 using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.Data;
+using Garrotro.Adf.Dialogs;
 using Garrotro.Adf.ProductKeyGenerator;
 using Garrotro.Adf.UI;
 using Garrotro.Adf.UI.Dialogs;
@@ -201,7 +203,11 @@ namespace Garrotro.Tests.Framework
 				bar.SelectedButton = bar.Controls.OfType<WonderBarButton>().First(b => b.Link.Text == "ProjectMate");
 				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == values[0])));
 				main.UpdateUI();
-				((ToolBarButton)((ToolBar)main.ToolBar).FindButton(Commands.NewID)).PerformClick();
+				// With a second value, the keys go to the window's key handling instead.
+				if (values.Length > 1)
+					typeof(FrameWindowBase).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { new Message(), Keys.Control | Keys.N });
+				else
+					((ToolBarButton)((ToolBar)main.ToolBar).FindButton(Commands.NewID)).PerformClick();
 				FrameWindowBase window = Application.OpenForms.OfType<FrameWindowBase>().First(f => !(f is MainFrame));
 				string opened = window.GetType().Name + " " + window.DataItem.Guid + " " + window.DataItem.State;
 				window.Close();
@@ -214,6 +220,25 @@ namespace Garrotro.Tests.Framework
 		{
 			Sql("INSERT INTO Company (FileAs, Own) VALUES ('Own company', 1)");
 			Assert.Equal(new[] { "TabbedChildFrame d94b2e6c-1a7f-4c3d-8e5b-2f6a0c9d4b17 0" }, Run("NewFromToolbar", "Issues"));
+		}
+
+		[Fact]
+		public void CtrlNOpensANewDocumentOfTheListsClass()
+		{
+			Assert.Equal(new[] { "TabbedChildFrame 1b62b9f6-1e1c-4f4d-95bc-41484b45741c 0" }, Run("NewFromToolbar", "Tasks", "Ctrl+N"));
+		}
+
+		static string[] NewMenu(string[] values)
+		{
+			return Started(main => main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == "File").DropDownItems
+				.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == "New").DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Text).ToList());
+		}
+
+		[Fact]
+		public void FileNewNamesTheClassesOfTheDocumentsItCreates()
+		{
+			string[] items = Run("NewMenu");
+			Assert.True(items.Contains("Calculation") && items.Contains("Invoice"), string.Join("|", items));
 		}
 
 		/// <summary>The enabled state of the command in the windows of the service requests.</summary>
@@ -264,6 +289,99 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { open + " True", closed + " False" }, Run("CloseRequest", Env("PJM_SQL_USER", "pjm"), Env("PJM_SQL_PASSWORD", "pjm"),
 				"Pjm5.CloseServiceRequest", open, closed));
 			Assert.Equal(new[] { "refresh False", "about True" }, Run("Unlicensed", "ABCDE-FGHIJ-KLMNO-PQRST-UVWXY"));
+		}
+
+		[Fact]
+		public void TheToolsMenuOpensTheKeyboardSettings()
+		{
+			string[] seen = Run("PickMenuItem", "Tools", "Keyboard shortcuts...");
+			Assert.True(seen.Length == 1 && seen[0].StartsWith("KeyboardSettingsDialog:"), string.Join("\n", seen));
+		}
+
+		/// <summary>Runs the action in the window of the task (then closed) and returns its result.</summary>
+		static string[] InTask(string id, Func<FrameWindowBase, IEnumerable<string>> action)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase window = App.WindowManager.Open(App.DocumentManager.Documents["Pjm5.Task"].GetByID(int.Parse(id)), null);
+				try
+				{
+					Application.DoEvents();
+					return action(window).ToList();
+				}
+				finally
+				{
+					window.Close();
+				}
+			});
+		}
+
+		/// <summary>Clicks the button of the command in the window's toolbar.</summary>
+		static void Press(FrameWindowBase window, CommandID command)
+		{
+			window.UpdateUI();
+			((ToolBarButton)((ToolBar)window.ToolBar).FindButton(command)).PerformClick();
+		}
+
+		static string[] UndoTyping(string[] values)
+		{
+			return InTask(values[0], window =>
+			{
+				Control subject = All(window).First(c => c.Name == "textFileAs");
+				subject.Text += " typed";
+				Press(window, Commands.UndoID);
+				return new[] { subject.Text };
+			});
+		}
+
+		[Fact]
+		public void UndoInATasksWindowPutsBackWhatWasTyped()
+		{
+			string subject = "Undo " + Guid.NewGuid().ToString("N");
+			string id = Sql("INSERT INTO Task (EmployeeID, Subject) VALUES (adfGetCurrentEmployeeID(), @p0); SELECT LAST_INSERT_ID()", subject).ToString();
+			Assert.Equal(new[] { subject }, Run("UndoTyping", id));
+		}
+
+		static string[] AttachAndCategory(string[] values)
+		{
+			answers[typeof(AttachmentSelector)] = form =>
+			{
+				((RadioButton)All(form).First(c => c.Name == "radioFile")).Checked = true;
+				All(form).First(c => c.Name == "textFile").Text = values[1];
+				((IButtonControl)All(form).First(c => c.Name == "buttonOK")).PerformClick();
+			};
+			answers[Type.GetType("Garrotro.Adf.UI.Dialogs.CategoryDialog, Garrotro.Adf.Business.UI")] = form =>
+			{
+				CheckedListBox list = (CheckedListBox)All(form).First(c => c.Name == "listCategories");
+				list.SetItemChecked(list.Items.IndexOf(values[2]), true);
+				All(form).First(c => c.Name == "textNew").Text = values[3];
+				((IButtonControl)All(form).First(c => c.Name == "buttonOK")).PerformClick();
+			};
+			return InTask(values[0], window =>
+			{
+				Press(window, Commands.AttachID);
+				((IButtonControl)All(window).First(c => c.Name == "buttonCategories")).PerformClick();
+				Press(window, Commands.SaveID);
+				return new[] { All(window).First(c => c.Name == "textAttachments").Text, All(window).First(c => c.Name == "listCategories").Text };
+			});
+		}
+
+		[Fact]
+		public void AFileAttachedToATaskAndACategoryPickedForItAreKeptWithTheTask()
+		{
+			string key = Guid.NewGuid().ToString("N"), category = "Category " + key, typed = "Typed " + key;
+			string file = Path.Combine(Path.GetTempPath(), "offer-" + key + ".txt");
+			File.WriteAllText(file, "Offer " + key);
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", key.Substring(0, 10));
+			string id = Sql("INSERT INTO Task (EmployeeID, Subject, ProjectID) VALUES (adfGetCurrentEmployeeID(), @p0, @p1); SELECT LAST_INSERT_ID()",
+				"Attach " + key, project).ToString();
+			Sql("INSERT INTO Category (ClassGuid, Name) VALUES ('1b62b9f6-1e1c-4f4d-95bc-41484b45741c', @p0)", category);
+			string[] seen = Run("AttachAndCategory", id, file, category, typed);
+			Assert.Equal(new[] { Path.GetFileName(file), category + "; " + typed }, seen.Where(s => !s.StartsWith("MessageBoxForm")));
+			Assert.Equal("Offer " + key, Encoding.UTF8.GetString((byte[])Sql("SELECT Data FROM Attachment WHERE DocumentClass = 2 AND DocumentID = @p0", id)));
+			Assert.Equal(category + "; " + typed, Sql("SELECT GROUP_CONCAT(Name ORDER BY Name SEPARATOR '; ') FROM DocumentCategory WHERE DocumentClass = 2 AND DocumentID = @p0", id));
+			// The typed category joined the class's master list.
+			Assert.Equal(typed, Sql("SELECT Name FROM Category WHERE ClassGuid = '1b62b9f6-1e1c-4f4d-95bc-41484b45741c' AND Name = @p0", typed));
 		}
 	}
 }

@@ -174,6 +174,19 @@ namespace Garrotro.Tests.Framework
 			return grid.GetDataRows().Select(r => ((DataRowView)r.DataRow)[column].ToString()).Where(v => v.Contains(text));
 		}
 
+		/// <summary>Clicks the item of the window's main menu at the path of texts (without the mnemonic &amp;).</summary>
+		static void Pick(FrameWindowBase form, params string[] path)
+		{
+			ToolStripItemCollection items = form.MainMenuStrip.Items;
+			ToolStripMenuItem item = null;
+			foreach (string text in path)
+			{
+				item = items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == text);
+				items = item.DropDownItems;
+			}
+			item.PerformClick();
+		}
+
 		/// <summary>Lets the program run, its idle work too (as its message loop would), until the condition holds, ten
 		/// seconds at most.</summary>
 		static void Until(Func<bool> done)
@@ -330,6 +343,91 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { "Subject,Assigned to,Due date", "GroupHeader", subject + " c," + subject + " b," + subject + " a" }, Run("Customize", subject));
 		}
 
+		static string[] DoubleClick(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["ID"].ToString() == values[0]);
+				main.UpdateUI();
+				// The hosted view raises the double click of a cell as a mouse double click does.
+				DataGridView view = All(grid).OfType<DataGridView>().Single();
+				typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new DataGridViewCellEventArgs(0, grid.Row) });
+				Form window = Application.OpenForms.OfType<FrameWindowBase>().Single(f => f != main);
+				seen.Add(window.Text);
+				window.Close();
+			});
+		}
+
+		[Fact]
+		public void ADoubleClickOnAListsRowOpensItsDocument()
+		{
+			string subject = "Open " + Guid.NewGuid().ToString("N");
+			Assert.Equal(new[] { subject + " a - Task" }, Run("DoubleClick", Tasks(subject, 1)));
+		}
+
+		static string[] Group(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				Answer("GroupByDialog", dialog =>
+				{
+					Choose(Find<ComboBoxEx>(dialog, "comboColumn0"), "Assigned to");
+					Click(dialog, "buttonOK");
+				});
+				main.ExecuteCommand(Commands.GroupingID);
+				int first = Enumerable.Range(0, grid.RowCount).First(i => grid.GetRow(i).DataRow != null && ((DataRowView)grid.GetRow(i).DataRow)["Employee"].ToString() == values[0]);
+				GridEXRow header = grid.GetRow(first - 1);
+				seen.Add(header.RowType + ": " + string.Join(",", header.GetChildRows().Select(r => ((DataRowView)r.DataRow)["Subject"])));
+			});
+		}
+
+		[Fact]
+		public void GroupingAListShowsAHeaderRowAboveTheRowsOfEachGroup()
+		{
+			string name = "Group" + Guid.NewGuid().ToString("N"), subject = "Grouped " + name;
+			string employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT FileAs FROM Contact WHERE ID = LAST_INSERT_ID()", name).ToString();
+			Sql("INSERT INTO Task (EmployeeID, Subject) SELECT ID, CONCAT(@p1, ' ', n) FROM Contact, (SELECT 'a' n UNION SELECT 'b') t WHERE FirstName = @p0", name, subject);
+			Assert.Equal(new[] { "GroupHeader: " + subject + " a," + subject + " b" }, Run("Group", employee));
+		}
+
+		static string[] GroupByBox(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				DataGridView view = grid.Controls.OfType<DataGridView>().Single();
+				Control box = grid.Controls.Cast<Control>().Single(c => c != view);
+				// A list shows the box unless its presentation says group-box="false": the command hides it and shows it again.
+				Pick(main, "View", "Group By Box");
+				seen.Add("box shown " + box.Visible);
+				Pick(main, "View", "Group By Box");
+				Action<Control, string, int, int> mouse = (control, name, x, y) => typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+				// The header of "Assigned to" dragged into the box above the headers.
+				Rectangle header = view.GetCellDisplayRectangle(view.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "Assigned to").Index, -1, false);
+				mouse(view, "OnMouseDown", header.Left + 5, header.Top + 5);
+				mouse(view, "OnMouseUp", 20, box.Top - view.Top + 10);
+				int first = Enumerable.Range(0, grid.RowCount).First(i => grid.GetRow(i).DataRow != null && ((DataRowView)grid.GetRow(i).DataRow)["Employee"].ToString() == values[0]);
+				GridEXRow group = grid.GetRow(first - 1);
+				seen.Add(group.RowType + ": " + string.Join(",", group.GetChildRows().Select(r => ((DataRowView)r.DataRow)["Subject"])));
+				// Its box dragged back onto the headers.
+				mouse(box, "OnMouseDown", 10, 10);
+				mouse(box, "OnMouseUp", 10, box.Height + 10);
+				seen.Add("grouped " + grid.GetRows().Any(r => r.RowType == RowType.GroupHeader));
+			});
+		}
+
+		[Fact]
+		public void ColumnHeadersDraggedIntoTheGroupByBoxGroupTheListAndOutOfItUngroupIt()
+		{
+			string name = "Box" + Guid.NewGuid().ToString("N"), subject = "Boxed " + name;
+			string employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT FileAs FROM Contact WHERE ID = LAST_INSERT_ID()", name).ToString();
+			Sql("INSERT INTO Task (EmployeeID, Subject) SELECT ID, CONCAT(@p1, ' ', n) FROM Contact, (SELECT 'a' n UNION SELECT 'b') t WHERE FirstName = @p0", name, subject);
+			Assert.Equal(new[] { "box shown False", "GroupHeader: " + subject + " a," + subject + " b", "grouped False" }, Run("GroupByBox", employee));
+		}
+
 		static string[] Wizard(string[] values)
 		{
 			return Started(main =>
@@ -364,6 +462,182 @@ namespace Garrotro.Tests.Framework
 		{
 			Assert.Equal(new[] { "Data to import", "Source", "Ready to import", "Source", "CompletePage: The import was cancelled" },
 				Run("Wizard", Path.Combine(Path.GetTempPath(), "import.xml")));
+		}
+
+		static string[] Export(string[] values)
+		{
+			return Started(main =>
+			{
+				List(main, "ProjectMate", "Tasks");
+				foreach (string[] export in new[] { new[] { "Export to Excel", "xml" }, new[] { "Export to Word", "htm" } })
+				{
+					string file = Path.Combine(Path.GetTempPath(), "Tasks." + export[1]);
+					File.Delete(file);
+					Pick(main, "File", export[0]);
+					seen.Add(export[1] + " " + (File.ReadAllText(file).Split(new[] { values[0] }, StringSplitOptions.None).Length - 1));
+				}
+			});
+		}
+
+		[Fact]
+		public void ExportToExcelAndToWordWriteTheListsRowsIntoFiles()
+		{
+			string subject = "Export " + Guid.NewGuid().ToString("N");
+			Tasks(subject, 2);
+			Assert.Equal(new[] { "xml 2", "htm 2" }, Run("Export", subject));
+		}
+
+		static string[] FilterBySelection(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["Subject"].ToString() == values[0]);
+				grid.CurrentColumn = grid.RootTable.Columns["Subject"];
+				main.UpdateUI();
+				Pick(main, "Records", "Filter by Selection");
+				seen.Add(grid.RecordCount + " " + string.Join(",", Rows(grid, "Subject", values[0])));
+			});
+		}
+
+		[Fact]
+		public void FilterBySelectionKeepsTheRowsWithTheValueOfTheCurrentCell()
+		{
+			string subject = "Selection " + Guid.NewGuid().ToString("N");
+			Tasks(subject, 2);
+			Assert.Equal(new[] { "1 " + subject + " b" }, Run("FilterBySelection", subject + " b"));
+		}
+
+		static string[] ReadingPane(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				foreach (string place in values)
+				{
+					Pick(main, "View", "Reading Pane", place);
+					Control pane = All(main).OfType<ReadingPane>().Single().Parent;
+					Rectangle list = grid.RectangleToScreen(grid.ClientRectangle), at = pane.RectangleToScreen(pane.ClientRectangle);
+					seen.Add(place + ": " + (!pane.Visible ? "none" : at.Top >= list.Bottom ? "below" : at.Left >= list.Right ? "beside" : "over"));
+				}
+			});
+		}
+
+		[Fact]
+		public void TheViewMenuPutsTheReadingPaneBelowOrBesideTheListOrHidesIt()
+		{
+			Assert.Equal(new[] { "Bottom: below", "Right: beside", "Off: none" }, Run("ReadingPane", "Bottom", "Right", "Off"));
+		}
+
+		static string[] Reminders(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["ID"].ToString() == values[0]);
+				Pick(main, "Edit", "Reminder", "Tomorrow");
+				Answer("ReminderListWindow", window =>
+				{
+					seen.Add(string.Join(",", All(window).OfType<GridEX>().Single().GetRows().Select(r => r.Cells["ReminderTimeFormatted"].Text)));
+					window.Close();
+				});
+				Pick(main, "Edit", "Reminder", "Reminder List");
+			});
+		}
+
+		[Fact]
+		public void TheReminderMenuGivesTheSelectedTaskAReminderForTomorrowAndListsIt()
+		{
+			string id = Tasks("Remind " + Guid.NewGuid().ToString("N"), 1);
+			string[] seen = Run("Reminders", id);
+			Assert.Equal(DateTime.Today.AddDays(1), Convert.ToDateTime(Sql("SELECT EventTime FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)).Date);
+			Assert.True(seen.Length == 1 && seen[0].StartsWith("Tomorrow"), string.Join("\n", seen));
+		}
+
+		static string[] AddReminder(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["ID"].ToString() == values[0]);
+				Answer("ReminderWindow", window =>
+				{
+					Find<DropDownList>(window, "dropReminderType").Value = "TD";
+					Click(window, "buttonOK");
+				});
+				Pick(main, "Edit", "Reminder", "Add Reminder...");
+				Answer("ReminderListWindow", window =>
+				{
+					Answer("ReminderWindow", edit =>
+					{
+						Find<ComboBoxEx>(edit, "comboDescription").Text = values[1];
+						Click(edit, "buttonOK");
+					});
+					Click(window, "buttonEdit");
+					seen.Add(string.Join(",", All(window).OfType<GridEX>().Single().GetRows().Select(r => r.Cells["Type"].Text + " " + r.Cells["Description"].Text)));
+					window.Close();
+				});
+				Pick(main, "Edit", "Reminder", "Reminder List");
+			});
+		}
+
+		[Fact]
+		public void AddReminderGivesTheSelectedTaskAReminderOfThePickedTypeThatTheListWindowEdits()
+		{
+			string id = Sql("INSERT INTO Task (EmployeeID, Subject, DueDate) VALUES (adfGetCurrentEmployeeID(), @p0, '2031-05-06'); SELECT LAST_INSERT_ID()",
+				"Add reminder " + Guid.NewGuid().ToString("N")).ToString();
+			Assert.Equal(new[] { "TD Call the customer" }, Run("AddReminder", id, "Call the customer"));
+			// Reminded at 9:00 (the type's default) of the due date.
+			Assert.Equal(new DateTime(2031, 5, 6, 9, 0, 0), Convert.ToDateTime(Sql("SELECT EventTime - INTERVAL NextInterval MINUTE FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)));
+		}
+
+		static string[] Preview(string[] values)
+		{
+			return Started(main =>
+			{
+				// File, Print Preview waits for an installed printer; the list's own preview is what it runs.
+				List(main, "ProjectMate", "Tasks").PrintPreview();
+				Form preview = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "PrintPreview");
+				Garrotro.Adf.UI.ToolBar.ToolBar bar = All(preview).OfType<Garrotro.Adf.UI.ToolBar.ToolBar>().Single();
+				PrintPreviewControl page = All(preview).OfType<PrintPreviewControl>().Single();
+				((Garrotro.Adf.UI.ToolBar.ToolBarButton)bar.FindButton(Commands.ZoomInID)).PerformClick();
+				seen.Add("toolbar above the page " + (page.Top >= bar.Bottom) + ", zoom " + page.Zoom);
+				((Garrotro.Adf.UI.ToolBar.ToolBarButton)bar.FindButton(Commands.ClosePreviewID)).PerformClick();
+				seen.Add("main window shown " + main.Visible);
+			});
+		}
+
+		[Fact]
+		public void ThePrintPreviewsToolbarZoomsThePageAndClosesThePreview()
+		{
+			Tasks("Preview " + Guid.NewGuid().ToString("N"), 1);
+			Assert.Equal(new[] { "toolbar above the page True, zoom 1.25", "main window shown True" }, Run("Preview"));
+		}
+
+		static string[] ListCategories(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["ID"].ToString() == values[0]);
+				Answer("CategoryDialog", dialog =>
+				{
+					CheckedListBox list = Find<CheckedListBox>(dialog, "listCategories");
+					list.SetItemChecked(list.Items.IndexOf(values[1]), true);
+					Find<Button>(dialog, "buttonOK").PerformClick();
+				});
+				Pick(main, "Edit", "Categories...");
+			});
+		}
+
+		[Fact]
+		public void TheListsCategoriesCommandGivesTheSelectedTaskTheCategoryTickedInTheDialog()
+		{
+			string category = "Category " + Guid.NewGuid().ToString("N");
+			string id = Tasks(category, 1);
+			Sql("INSERT INTO Category (ClassGuid, Name) VALUES ('1b62b9f6-1e1c-4f4d-95bc-41484b45741c', @p0)", category);
+			Assert.Empty(Run("ListCategories", id, category));
+			Assert.Equal(category, Sql("SELECT Name FROM DocumentCategory WHERE DocumentClass = 2 AND DocumentID = @p0", id));
 		}
 	}
 }

@@ -320,5 +320,52 @@ namespace Garrotro.Tests.MsProject
 			Assert.StartsWith("System.InvalidOperationException: The file is saved in another MS Project format", seen[4]);
 			Assert.Contains("BreakExeption", seen[4]);
 		}
+
+		static IEnumerable<Control> All(Control control)
+		{
+			return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+		}
+
+		static string[] ImportLink()
+		{
+			return Started(() =>
+			{
+				MainFrame main = Application.OpenForms.OfType<MainFrame>().First();
+				Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+				for (int i = 0; !bar.SelectedButton.Links.Any(l => l.Text == "Projects"); i++)
+					bar.SelectedIndex = i;
+				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Projects")));
+				main.UpdateUI();
+				LinkLabel link = (LinkLabel)main.Controls.Find("linkImport", true)[0];
+				string file = NewFile();
+				using (Timer timer = new Timer { Interval = 100 })
+				{
+					// The file dialog takes the file; the progress window is closed once the import is done.
+					timer.Tick += delegate
+					{
+						foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "DialogForm").ToList())
+						{
+							All(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*.")).Text = file;
+							All(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+						}
+						foreach (MsSyncView view in Application.OpenForms.OfType<MsSyncView>().ToList())
+						{
+							Control close = view.Controls.Find("buttonClose", true)[0];
+							if (close.Enabled)
+								((IButtonControl)close).PerformClick();
+						}
+					};
+					timer.Start();
+					link.GetType().GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+				}
+				return new[] { "enabled " + link.Enabled, Sql("SELECT COUNT(*) FROM MsProject WHERE FullName = @p0", file) };
+			});
+		}
+
+		[Fact]
+		public void TheProjectsListsImportLinkImportsAFile()
+		{
+			Assert.Equal(new[] { "enabled True", "1" }, Run("ImportLink"));
+		}
 	}
 }

@@ -318,5 +318,43 @@ namespace Garrotro.Tests.Notification
 		{
 			Assert.Equal(new[] { "0", "45" }, Run("SavedReminderDefaults"));
 		}
+
+		/// <summary>A task of the Tasks list opened, its reminder ticked for a minute ago, Save and Close; then the agent's reminder.</summary>
+		static string[] TaskReminder(string[] values)
+		{
+			return Started(main =>
+			{
+				Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+				bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "ProjectMate");
+				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Tasks")));
+				Grid grid = (Grid)main.PresentationControl;
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((System.Data.DataRowView)r.DataRow)["Subject"].ToString() == values[1]);
+				main.UpdateUI();
+				main.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.OpenID);
+				TabbedChildFrame frame = Application.OpenForms.OfType<TabbedChildFrame>().Last();
+				Find<CheckBox>(frame, "checkReminder").Checked = true;
+				Find<Garrotro.Adf.UI.Calendar>(frame, "calendarDueTime").Value = DateTime.Now.AddMinutes(-1);
+				frame.UpdateUI();
+				frame.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.SaveAndCloseID);
+				Func<NotificationEvent> find = () => Agent.Events.FirstOrDefault(e => e.Type == NotificationEventType.ReminderEvent
+					&& e.Document.DocumentClass == 2 && e.Document.ID == int.Parse(values[0]));
+				WaitFor(() => find() != null && Application.OpenForms.OfType<NotificationEvents>().Any(f => f.Visible));
+				string[] seen = { "closed " + frame.IsDisposed, find() == null ? "no reminder" : find().Text };
+				NotificationEvents window = Application.OpenForms.OfType<NotificationEvents>().Single();
+				Select(Find<GridRules>(window, "gridRules1"), find());
+				Click(window, "buttonDismiss");
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void ATaskSavedWithAReminderClosesAndItsReminderShowsWhenDue()
+		{
+			string subject = "Task " + Guid.NewGuid().ToString("N");
+			object task = Sql("INSERT INTO Task (EmployeeID, Subject, StartDate, DueDate, ProjectID) VALUES (adfGetCurrentEmployeeID(), @p0, CURRENT_DATE, CURRENT_DATE, @p1); "
+				+ "SELECT LAST_INSERT_ID()", subject, ProjectWithIssue()[0]);
+			Assert.Equal(new[] { "closed True", subject }, Run("TaskReminder", task.ToString(), subject));
+			Assert.Equal(0, Sql("SELECT State FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", task));
+		}
 	}
 }

@@ -326,5 +326,149 @@ namespace Garrotro.Tests.ProjectMateUI
 			Assert.Equal(new[] { "Adf.ActivityType", "0", "True", "" }, seen.Take(4));
 			Assert.Equal(new object[] { "AT", 1 }, Sql("SELECT Code, State FROM ActivityType WHERE Name = @p0", name));
 		}
+
+		/// <summary>The navigator's link of the ProjectMate group; the row whose column has the value, if given, is selected.</summary>
+		static Control Show(MainFrame main, string link, string column = null, string value = null)
+		{
+			Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+			bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "ProjectMate");
+			bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == link)));
+			Grid grid = (Grid)main.PresentationControl;
+			if (column != null)
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)[column].ToString() == value);
+			main.UpdateUI();
+			return grid;
+		}
+
+		/// <summary>Runs the command of the main window and saves and closes the document window it opens once filled.</summary>
+		static void Create(MainFrame main, string command, Action<TabbedChildFrame> fill)
+		{
+			main.ExecuteCommand(command);
+			TabbedChildFrame window = Application.OpenForms.OfType<TabbedChildFrame>().Last();
+			fill(window);
+			window.UpdateUI();
+			window.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.SaveAndCloseID);
+		}
+
+		/// <summary>Opens the selected row of the main window's list; the window it opens.</summary>
+		static TabbedChildFrame Open(MainFrame main)
+		{
+			main.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.OpenID);
+			return Application.OpenForms.OfType<TabbedChildFrame>().Last();
+		}
+
+		/// <summary>File > New > Company saved as the own company, then its row of Contacts opened.</summary>
+		static string[] NewCompany(string[] values)
+		{
+			return Started(main =>
+			{
+				Show(main, "Contacts");
+				Create(main, "Adf.NewCompany", window =>
+				{
+					Find<Control>(window, "textFileAs").Text = values[0];
+					Find<Control>(window, "textCode").Text = "7701000001";
+					Find<CheckBox>(window, "checkOwn").Checked = true;
+				});
+				main.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.RefreshID);
+				Show(main, "Contacts", "FileAs", values[0]);
+				TabbedChildFrame opened = Open(main);
+				return new[] { opened.Text, Find<CheckBox>(opened, "checkOwn").Checked.ToString(), Find<Control>(opened, "textCode").Text };
+			});
+		}
+
+		[Fact]
+		public void AnOwnCompanyMadeInContactsIsSavedAndOpensInItsWindow()
+		{
+			string name = NewName("Company");
+			Assert.Equal(new[] { name + " - Company", "True", "7701000001" }, Run("NewCompany", name));
+			Assert.Equal(new object[] { "7701000001", true }, Sql("SELECT LegalCode, Own FROM Company WHERE FileAs = @p0", name));
+		}
+
+		/// <summary>File > New > Contact of a company, then its row of Contacts opened.</summary>
+		static string[] NewContact(string[] values)
+		{
+			return Started(main =>
+			{
+				Show(main, "Contacts");
+				Create(main, "Adf.NewContact", window =>
+				{
+					Find<Control>(window, "textFirstName").Text = "Ivan";
+					Find<Control>(window, "textLastName").Text = values[0];
+					Find<DropDownList>(window, "comboCompany").Value = int.Parse(values[1]);
+				});
+				main.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.RefreshID);
+				Show(main, "Contacts", "FileAs", "Ivan " + values[0]);
+				TabbedChildFrame opened = Open(main);
+				return new[] { opened.Text, Find<DropDownList>(opened, "comboCompany").Value.ToString() };
+			});
+		}
+
+		[Fact]
+		public void APersonOfACompanyMadeInContactsIsSavedWithItsCompanyAndOpensInItsWindow()
+		{
+			string company = NewName("Company"), name = NewName("Petrov");
+			object id = Sql("INSERT INTO Company (FileAs) VALUES (@p0); SELECT LAST_INSERT_ID()", company)[0];
+			Assert.Equal(new[] { "Ivan " + name + " - Contact", id.ToString() }, Run("NewContact", name, id.ToString()));
+			Assert.Equal(new object[] { company, false }, Sql("SELECT CompanyName, IsEmployee FROM Contact WHERE LastName = @p0", name));
+		}
+
+		/// <summary>The Appointments schedule, then a new appointment made in it with the selected one's row.</summary>
+		static string[] NewAppointment(string[] values)
+		{
+			return Started(main =>
+			{
+				Schedule schedule = (Schedule)Show(main, "Appointments", "Subject", values[1]);
+				List<string> seen = schedule.GetRows().Select(r => ((DataRowView)r.DataRow)["Subject"].ToString())
+					.Where(s => s.StartsWith(values[0])).ToList();
+				seen.Add(schedule.Presentation.Layout.GetType().Name);
+				Create(main, "Pjm5.NewAppointment", window =>
+				{
+					seen.Add(Find<Garrotro.Adf.UI.CalendarCombo>(window, "calendarStartTime").Value.ToString("o"));
+					Find<Control>(window, "textFileAs").Text = values[0] + " new";
+				});
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void TheScheduleShowsAppointmentsByTimeAndANewOneTakesTheSelectedOnesTime()
+		{
+			string name = NewName("Meeting");
+			DateTime day = new DateTime(2041, 1, 1).AddDays(new Random().Next(3000)).AddHours(10);
+			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", name)[0];
+			Sql("INSERT INTO Appointment (EmployeeID, Subject, StartTime, EndTime) VALUES (@p0, @p1, @p2, @p3), (@p0, @p4, @p5, @p6)",
+				employee, name + " b", day.AddDays(1), day.AddDays(1).AddHours(1), name + " a", day, day.AddHours(1));
+			Assert.Equal(new[] { name + " a", name + " b", "ScheduleLayout", day.AddDays(1).ToString("o") }, Run("NewAppointment", name, name + " b"));
+			Assert.Equal(new object[] { day.AddDays(1), day.AddDays(1).AddHours(1), Convert.ToInt32(employee) },
+				Sql("SELECT StartTime, EndTime, EmployeeID FROM Appointment WHERE Subject = @p0", name + " new"));
+		}
+
+		/// <summary>Administration > Currencies: the list's New (the main window's Create) makes a currency, saved and listed.</summary>
+		static string[] NewCurrency(string[] values)
+		{
+			return Started(main =>
+			{
+				Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+				bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "Administration");
+				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Currencies")));
+				main.UpdateUI();
+				Create(main, "Create", window =>
+				{
+					Find<Control>(window, "textCode").Text = values[0];
+					Find<Control>(window, "textFileAs").Text = values[1];
+				});
+				main.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.RefreshID);
+				return ((Grid)main.PresentationControl).GetRows().Select(r => ((DataRowView)r.DataRow)["FileAs"].ToString()).Where(n => n == values[1]);
+			});
+		}
+
+		[Fact]
+		public void ACurrencyIsAddedFromTheCurrenciesListsNew()
+		{
+			string code = "Z" + Guid.NewGuid().ToString("N").Substring(0, 2).ToUpperInvariant(), name = NewName("Currency");
+			Sql("DELETE FROM Currency WHERE Code = @p0", code);
+			Assert.Equal(new[] { name }, Run("NewCurrency", code, name));
+			Assert.Equal(new object[] { code, 1 }, Sql("SELECT Code, State FROM Currency WHERE Name = @p0", name));
+		}
 	}
 }

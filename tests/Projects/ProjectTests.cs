@@ -76,7 +76,6 @@ namespace Garrotro.Tests.Projects
 		static string[] Started(Func<MainFrame, IEnumerable<string>> action, params Type[] answered)
 		{
 			App.License = new AdfRuntimeLicense();
-			AppDomain.CurrentDomain.FirstChanceException += (o, a) => { if (a.Exception.Message.Contains("DBNull")) Console.Error.WriteLine("DEBUG first chance " + a.Exception + "\n" + Environment.StackTrace); };
 			List<string> seen = new List<string>();
 			HashSet<Form> handled = new HashSet<Form>();
 			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
@@ -98,7 +97,6 @@ namespace Garrotro.Tests.Projects
 									catch (Exception ex)
 									{
 										seen.Insert(0, ex.ToString());
-										Console.Error.WriteLine("DEBUG " + ex);
 									}
 									main.Close();
 								});
@@ -106,7 +104,6 @@ namespace Garrotro.Tests.Projects
 							else
 							{
 								seen.Add(form.GetType().Name + ": " + string.Join(" ", All(form).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
-								Console.Error.WriteLine("DEBUG " + seen[seen.Count - 1] + "\n" + Environment.StackTrace);
 								form.Close();
 							}
 						}
@@ -156,7 +153,6 @@ namespace Garrotro.Tests.Projects
 				{
 					foreach (Action<WizardDialogBase> step in steps)
 					{
-						Console.Error.WriteLine("DEBUG step on " + wizard.CurrentPage.GetType().FullName);
 						step(wizard);
 					}
 					// A progress page runs the wizard's job once it shows; the completion page follows.
@@ -167,7 +163,6 @@ namespace Garrotro.Tests.Projects
 				catch (Exception ex)
 				{
 					seen.Add(ex.ToString());
-					Console.Error.WriteLine("DEBUG " + ex);
 				}
 				wizard.Close();
 			});
@@ -466,6 +461,28 @@ namespace Garrotro.Tests.Projects
 				"WHERE a.TaskRequestID = @p0 AND a.Accepted AND t.EmployeeID = 1 AND t.Subject = @p1 AND t.ProjectID = @p2", request, subject, project)));
 		}
 
+		static string[] EditedRequest(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Task requests", "FileAs", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Task request");
+				Find<Control>(frame, "textFileAs").Text = values[0] + " edited";
+				frame.UpdateUI();
+				return new[] { frame.Text, "saved " + frame.ExecuteCommand("Save") };
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void ATaskRequestIsEditedAndSavedInItsWindow()
+		{
+			string subject = Unique("Request");
+			Sql("INSERT INTO TaskRequest (FileAs, EmployeeID) VALUES (@p0, 1)", subject);
+			Assert.Equal(new[] { subject + " - Task request", "saved True" }, Run("EditedRequest", subject));
+			Assert.Equal(1L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM TaskRequest WHERE FileAs = @p0", subject + " edited")));
+		}
+
 		static string[] IssueWithField(string[] values)
 		{
 			return Started(main =>
@@ -510,6 +527,97 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal(code + "-", ((string)Sql("SELECT Number FROM Issue WHERE Subject = @p0", subject)).Substring(0, code.Length + 1));
 		}
 
+		static string[] IssueResolution(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Issues", "Subject", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Resolution");
+				Find<DropDownList>(frame, "comboResolution").Value = 2;
+				Find<Control>(frame, "textResolution").Text = values[1];
+				frame.UpdateUI();
+				List<string> seen = new List<string> { frame.PresentationControl.GetType().Name, "saved " + frame.ExecuteCommand("Save") };
+				frame.Close();
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void AnIssuesResolutionIsSavedFromItsResolutionTab()
+		{
+			string subject = Unique("Crash"), resolution = Unique("Works as designed");
+			Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1)", Unique("Own"));
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", Unique("P"));
+			Sql("INSERT INTO Issue (ProjectID, Subject, Number) VALUES (@p0, @p1, 'N1')", project, subject);
+			Assert.Equal(new[] { "IssueResolution", "saved True" }, Run("IssueResolution", subject, resolution));
+			Assert.Equal("2 " + resolution, Sql("SELECT CONCAT(ResolutionID, ' ', Resolution) FROM Issue WHERE Subject = @p0", subject));
+		}
+
+		static string[] IssueProjects(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Issues", "Subject", values[0]);
+				Control extension = ((Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator).SelectionControl;
+				Grid grid = (Grid)main.PresentationControl;
+				Func<string> rows = () => string.Join(",", grid.GetRows().Select(r => Convert.ToString(((System.Data.DataRowView)r.DataRow)["Subject"])));
+				List<string> seen = new List<string> { extension.GetType().Name + ": " + rows() };
+				All(extension).OfType<RadioButton>().First(r => r.Text == values[1]).Checked = true;
+				seen.Add(rows());
+				return seen;
+			});
+		}
+
+		/// <summary>The Issues list shows its issue projects (IssueExtension) in the navigator: the first filters it at once, another when chosen.</summary>
+		[Fact]
+		public void TheIssuesListsProjectsInTheNavigatorFilterIt()
+		{
+			string first = Unique("P"), second = first + "B", a = Unique("Crash"), b = Unique("Crash");
+			object p1 = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", first);
+			object p2 = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", second);
+			Sql("INSERT INTO Issue (ProjectID, Subject, Number) VALUES (@p0, @p1, 'N1'), (@p2, @p3, 'N2')", p1, a, p2, b);
+			Sql("INSERT INTO IssueProject (UserID, ProjectID) VALUES (adfGetCurrentUserID(), @p0), (adfGetCurrentUserID(), @p1)", p1, p2);
+			try
+			{
+				Assert.Equal(new[] { "IssueExtension: " + a, b }, Run("IssueProjects", a, second));
+			}
+			finally
+			{
+				// Other tests find their issues in the unfiltered list.
+				Sql("DELETE FROM IssueProject WHERE ProjectID IN (@p0, @p1)", p1, p2);
+			}
+		}
+
+		/// <summary>The project's Contract tab makes a contract addendum (its toolbar's command), saved in its window.</summary>
+		static string[] ContractAddendum(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Projects", "Number", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame project = Frame("Contract");
+				project.ExecuteCommand("Pjm5.CreateContractAddendum");
+				TabbedChildFrame addendum = null;
+				WaitFor(() => (addendum = Application.OpenForms.OfType<TabbedChildFrame>().LastOrDefault(f => f != project)) != null && addendum.PresentationControl != null);
+				Find<Control>(addendum, "textFileAs").Text = values[1];
+				addendum.UpdateUI();
+				List<string> seen = new List<string> { Find<Control>(addendum, "listProject").Text, "saved " + addendum.ExecuteCommand("Save") };
+				addendum.Close();
+				project.Close();
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void AnAddendumMadeOnAProjectsContractTabIsSavedUnderTheProject()
+		{
+			string code = Unique("P"), subject = Unique("Extra works");
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", code);
+			Assert.Equal(new[] { code, "saved True" }, Run("ContractAddendum", code, subject));
+			Assert.Equal(Convert.ToInt64(project), Convert.ToInt64(Sql("SELECT ProjectID FROM ContractAddendum WHERE FileAs = @p0", subject)));
+		}
+
 		[Fact]
 		public void TheActivityTypesWizardAddsTheChosenTypesAndCodesToTheFilteredProjects()
 		{
@@ -523,6 +631,151 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal(1L, Sql("SELECT COUNT(*) FROM ProjectActivityType WHERE ProjectID = @p0 AND ActivityTypeID = @p1 AND State = 1", project, typeID));
 			Assert.Equal(1L, Sql("SELECT COUNT(*) FROM ProjectExpenseCode WHERE ProjectID = @p0 AND ExpenseCodeID = @p1 AND State = 1", project, expenseID));
 			Assert.Equal(0L, Sql("SELECT COUNT(*) FROM ProjectActivityType WHERE ProjectID = @p0", other));
+		}
+
+		/// <summary>Clicks the button of the window's toolbar that runs the command, as the user does.</summary>
+		static void Click(FrameWindowBase frame, string command)
+		{
+			frame.UpdateUI();
+			((Garrotro.Adf.UI.ToolBar.ToolBar)frame.ToolBar).Buttons[command].PerformClick();
+		}
+
+		/// <summary>The framework's message box, answered Yes by <see cref="Yes"/>.</summary>
+		static readonly Type Box = typeof(App).Assembly.GetType("Garrotro.Adf.UI.MessageBox+MessageBoxForm");
+
+		/// <summary>Answers the next message box (opened after this call) Yes.</summary>
+		static void Yes()
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => Box.IsInstanceOfType(f) && f.Visible);
+				if (box != null)
+				{
+					timer.Dispose();
+					All(box).OfType<IButtonControl>().First(b => ((Control)b).Text.Replace("&", "") == "Yes").PerformClick();
+				}
+			};
+			timer.Start();
+		}
+
+		static string[] ProjectWithNumber(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Projects", "Number", "");
+				main.ExecuteCommand("New");
+				TabbedChildFrame frame = Frame("Project");
+				Find<Control>(frame, "textNumber").Text = values[0];
+				Find<Control>(frame, "textFileAs").Text = values[0];
+				Find<DocumentReference>(frame, "listSupplierID").Value = int.Parse(values[1]);
+				Find<Janus.Windows.CalendarCombo.CalendarCombo>(frame, "calendarEndDate").Value = new DateTime(2031, 6, 30);
+				Find<Janus.Windows.CalendarCombo.CalendarCombo>(frame, "calendarDate").Value = new DateTime(2031, 3, 3);
+				frame.UpdateUI();
+				List<string> seen = new List<string> { "saved " + frame.ExecuteCommand("Save") };
+				frame.Close();
+				// Opened again from the list (with no invoice expiration period), every tab of its card.
+				Sql("UPDATE Project SET InvoiceExpirationPeriod = NULL WHERE Code = @p0", values[0]);
+				main.ExecuteCommand("Refresh");
+				Select(main, "Projects", "Number", values[0]);
+				main.ExecuteCommand("Open");
+				frame = Frame("Project");
+				seen.Add(Find<Control>(frame, "textNumber").Text);
+				foreach (Link link in frame.LinkManager.Links.Cast<Link>().Skip(1))
+				{
+					link.Navigate();
+					seen.Add(frame.PresentationName);
+				}
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void AProjectSavedWithATypedNumberOpensFromTheListWithEachTabOfItsCard()
+		{
+			string number = Unique("ALPHA");
+			object supplier = Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Own"));
+			string[] seen = Run("ProjectWithNumber", number, supplier.ToString());
+			Assert.Equal(new[] { "saved True", number, "Parameters", "Tasks", "Task budget", "MS Project", "Contract", "Billing", "Balance" }, seen.Take(9));
+			// Besides, only the question whether the manager joins the participants.
+			Assert.All(seen.Skip(9), s => Assert.Contains("participants", s));
+		}
+
+		static string[] CommandsOfWindows(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Projects", "Number", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Project");
+				Click(frame, "Pjm6.AddFrequentlyUsed");
+				List<string> seen = new List<string> { "frequent " + Sql("SELECT COUNT(*) FROM FrequentProject WHERE ProjectID = @p0", values[1]) };
+				frame.Close();
+				// The card of a task request opens from its Documents tab.
+				Select(main, "Task requests", "FileAs", values[2]);
+				main.ExecuteCommand("Open");
+				frame = Frame("Documents");
+				((Grid)frame.PresentationControl).Row = 0;
+				Click(frame, "Pjm5.OpenDocumentCard");
+				TabbedChildFrame card = null;
+				WaitFor(() => (card = Application.OpenForms.OfType<TabbedChildFrame>().FirstOrDefault(f => f != frame && f.Visible && f.PresentationControl != null)) != null);
+				seen.Add(card.Text + ": " + string.Join(",", ((Grid)card.PresentationControl).GetRows().Select(r => ((System.Data.DataRowView)r.DataRow)["FileAs"])));
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void TheCommandsTheWindowsHandleRunFromTheirToolbars()
+		{
+			string code = Unique("P"), request = Unique("Sign");
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", code);
+			object card = Sql("INSERT INTO DocumentCard (FolderID, FileAs) VALUES (1, 'Lease'); SELECT LAST_INSERT_ID()");
+			Sql("INSERT INTO DocumentItem (DocumentCardID, State, FileAs, FileName) VALUES (@p0, 1, 'lease.pdf', 'lease.pdf')", card);
+			object id = Sql("INSERT INTO TaskRequest (FileAs, ProjectID, EmployeeID, DocumentCardID) VALUES (@p0, @p1, 1, @p2); SELECT LAST_INSERT_ID()", request, project, card);
+			Sql("INSERT INTO TaskRequestAssignment (TaskRequestID, EmployeeID) VALUES (@p0, 1)", id);
+			Assert.Equal(new[] { "frequent 1", "Lease - Document card: lease.pdf" }, Run("CommandsOfWindows", code, project.ToString(), request));
+		}
+
+		static string[] CompletedTask(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Tasks", "Subject", "");
+				main.ExecuteCommand("New");
+				TabbedChildFrame frame = Frame("Task");
+				Find<TextBoxEx>(frame, "textFileAs").Text = values[0];
+				Find<DocumentReference>(frame, "listProject").Value = int.Parse(values[1]);
+				frame.UpdateUI();
+				frame.ExecuteCommand("Save");
+				Click(frame, "Pjm5.CompleteTask");
+				List<string> seen = new List<string> { Sql("SELECT CONCAT(State, ' ', Complete) FROM Task WHERE Subject = @p0", values[0]).ToString() };
+				frame.Close();
+				main.ExecuteCommand("Refresh");
+				Select(main, "Tasks", "Subject", values[0]);
+				Yes();
+				main.ExecuteCommand("Delete");
+				return seen;
+			}, typeof(TabbedChildFrame), Box);
+		}
+
+		[Fact]
+		public void ANewTaskRaisesItsNamedEventIsCompletedAndDeleted()
+		{
+			string subject = Unique("Call");
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", Unique("P"));
+			object rule = Sql("INSERT INTO SubscriptionRule (UserID, FileAs, State) VALUES (2, @p0, 1); SELECT LAST_INSERT_ID()", subject);
+			Sql("INSERT INTO SubscriptionRuleType VALUES (@p0, 1); INSERT INTO SubscriptionRuleWay (SubscriptionRuleID, NotificationWayID) VALUES (@p0, 1)", rule);
+			try
+			{
+				Assert.Equal("3 1", Run("CompletedTask", subject, project.ToString())[0]);
+				Assert.Equal(0L, Sql("SELECT COUNT(*) FROM Task WHERE Subject = @p0", subject));
+				Assert.Equal(1L, Sql("SELECT COUNT(*) FROM SubscriptionEvent WHERE SubscriptionTypeID = 1 AND DocumentFileAs = @p0", subject));
+			}
+			finally
+			{
+				Sql("DELETE FROM SubscriptionRuleType WHERE SubscriptionRuleID = @p0; DELETE FROM SubscriptionRuleWay WHERE SubscriptionRuleID = @p0; " +
+					"DELETE FROM SubscriptionRule WHERE ID = @p0; DELETE FROM SubscriptionEvent WHERE DocumentFileAs = @p1", rule, subject);
+			}
 		}
 	}
 }

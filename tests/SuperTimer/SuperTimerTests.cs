@@ -206,6 +206,33 @@ namespace Garrotro.Tests.SuperTimer
 			Assert.Equal(1L, Convert.ToInt64(entry[4]));
 		}
 
+		static string[] TimerAnsweredYes(string[] values)
+		{
+			return Started(main =>
+			{
+				App.Settings.SuperTimerThreshold = 0;
+				CommandEventArgs e = new CommandEventArgs(ApplicationCommandCollection.Instance[Commands.CreateTimerAndStartID]);
+				e.Parameters["DocumentRecord"] = DocumentRecord.Load(20, int.Parse(values[0]));
+				App.ExtensionManager.GetExtension("Garrotro.Adf.UI.SuperTimerManager, Garrotro.Adf.SuperTimer").OnCommandExecuted(e);
+				Garrotro.Adf.UI.SuperTimer timer = Manager.Active;
+				Wait(1200);
+				Answer(f => f.GetType().Name == "MessageBoxForm", box => All(box).OfType<Button>().Single(b => b.DialogResult == DialogResult.Yes).PerformClick());
+				timer.Stop();
+				EditorControl card = Application.OpenForms.OfType<TabbedChildFrame>().SelectMany(All).OfType<EditorControl>().Single();
+				return new[] { card.GetType().Name, card.DataSource.ID[0].ToString(), Find<Control>(card, "textFileAs").Text,
+					Find<DropDownList>(card, "comboProject").Value.ToString() };
+			});
+		}
+
+		[Fact]
+		public void AnsweringYesOpensTheNewTimeEntry()
+		{
+			int project = NewProject();
+			string[] seen = Run("TimerAnsweredYes", project.ToString());
+			object[] entry = Sql("SELECT ID, FileAs FROM TimeEntry WHERE DocumentClass = 20 AND DocumentID = @p0", project);
+			Assert.Equal(new[] { "TimeEntryControl", entry[0].ToString(), (string)entry[1], project.ToString() }, seen);
+		}
+
 		static string[] SaveATimer(string[] values)
 		{
 			return Started(main =>

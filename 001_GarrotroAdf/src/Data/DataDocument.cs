@@ -8,6 +8,8 @@ namespace Garrotro.Adf.Data
 	/// </summary>
 	public class DataDocument : DataItemBase, IDataItemWithCategories
 	{
+		private DocumentCategoryList categories;
+
 		public DataDocument(IContext context, object[] id, Guid guid) : base(context, id, guid)
 		{
 		}
@@ -21,11 +23,27 @@ namespace Garrotro.Adf.Data
 		}
 
 		/// <summary>
-		/// The categories stored for the document, read each time.
+		/// The categories of the document, read once; changes to them are stored when the document
+		/// is saved, and the next read gets the stored ones.
 		/// </summary>
 		public DocumentCategoryList Categories
 		{
-			get { return new DocumentCategoryList(this); }
+			get
+			{
+				if (categories == null)
+					categories = new DocumentCategoryList(this);
+				return categories;
+			}
+		}
+
+		protected override void OnSaved(EventArgs e)
+		{
+			if (categories != null)
+			{
+				categories.Save();
+				categories = null;
+			}
+			base.OnSaved(e);
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Garrotro.Adf.Data
 	{
 		public const int New = 0;
 		public const int Adding = 0;
-		public const int Created = 1;
+		public const int Created = 0;
 		public const int Editing = 2;
 	}
 }

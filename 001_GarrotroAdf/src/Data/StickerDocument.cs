@@ -316,6 +316,7 @@ namespace Garrotro.Adf.Data {
             }
         }
         private void Refresh(IDataRecord reader) {
+            this._id = (int)reader["ID"];
             this._state = (int)reader["State"];
             this._flag = (DocumentFlag)(byte)reader["Flag"];
             this._comments = reader["Comments"].ToString();

@@ -42,7 +42,7 @@ namespace Garrotro.Adf.Logging
 		public virtual void InfoExtended(string sourceType, string sourceMethod, string message)
 		{
 			if (extended)
-				Info(sourceType, sourceMethod, message);
+				Write(logPath, "INFO", Source(sourceType, sourceMethod, message));
 		}
 
 		public virtual void Warning(string sourceType, string sourceMethod, string message)
@@ -53,7 +53,7 @@ namespace Garrotro.Adf.Logging
 		public virtual void WarningExtended(string sourceType, string sourceMethod, string message)
 		{
 			if (extended)
-				Warning(sourceType, sourceMethod, message);
+				Write(logPath, "WARN", Source(sourceType, sourceMethod, message));
 		}
 
 		public virtual void Error(Exception ex, string sourceType, string sourceMethod)
@@ -93,30 +93,30 @@ namespace Garrotro.Adf.Logging
 
 		public virtual void LogMessage(LogLevel level, string format, params object[] args)
 		{
-			LogMessage(level, string.Format(format, args));
+			Write(logPath, level.ToString().ToUpperInvariant(), string.Format(format, args));
 		}
 
 		public virtual void LogMessageWithLinesAfter(string message, int linesAfter)
 		{
-			LogMessage(message + new string('\n', linesAfter));
+			Write(logPath, "INFO", message + new string('\n', linesAfter));
 		}
 
 		public virtual void ExtendedLogMessage(string message)
 		{
 			if (extended)
-				LogMessage(message);
+				Write(logPath, "INFO", message);
 		}
 
 		public virtual void ExtendedLogMessage(string message, params object[] args)
 		{
 			if (extended)
-				LogMessage(string.Format(message, args));
+				Write(logPath, "INFO", string.Format(message, args));
 		}
 
 		public virtual void ExtendedLogMessageWithLinesAfter(string message, int linesAfter)
 		{
 			if (extended)
-				LogMessageWithLinesAfter(message, linesAfter);
+				Write(logPath, "INFO", message + new string('\n', linesAfter));
 		}
 
 		public virtual void LogError(Exception ex)

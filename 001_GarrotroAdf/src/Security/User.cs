@@ -7,7 +7,7 @@ using Garrotro.Adf.Data;
 namespace Garrotro.Adf.Security
 {
 	/// <summary>
-	/// The logged-in database user: identity, employee, roles (Everyone first) and rights, read by
+	/// The logged-in database user: identity, employee, roles (Everyone first; id = name) and rights, read by
 	/// the stored procedure adfUserInfoGet, and the database version (database property Version).
 	/// </summary>
 	public class User : IUser
@@ -55,7 +55,7 @@ namespace Garrotro.Adf.Security
 					user.employee = Employee.Reconstitute(reader["EmployeeID"] as int?, reader["EmployeeName"] as string, reader["CompanyName"] as string);
 					reader.NextResult();
 					while (reader.Read())
-						user.roles.Add(new Role(Convert.ToString(reader["ID"]), (string)reader["Name"]));
+						user.roles.Add(new Role((string)reader["Name"], (string)reader["Name"]));
 					reader.NextResult();
 					while (reader.Read())
 						user.rights.Add((string)reader["Name"]);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
@@ -82,6 +83,56 @@ namespace Garrotro.Adf.UI
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// The attachments of the document (adfAttachmentBrowse; columns ID, Name, Type).
+		/// </summary>
+		public static List<Attachment> Browse(IDataItem item)
+		{
+			List<Attachment> attachments = new List<Attachment>();
+			using (AdfConnection connection = App.Session.CreateConnection())
+			{
+				connection.Open();
+				using (AdfCommand command = App.DataManager.GetCommand("adfAttachmentBrowse"))
+				{
+					command.Parameters["@DocumentClass"].Value = App.DocumentManager.Documents[item.Guid].Class;
+					command.Parameters["@DocumentID"].Value = ((object[])item.ID)[0];
+					command.Connection = connection;
+					using (AdfDataReader reader = command.ExecuteReader())
+					{
+						while (reader.Read())
+						{
+							attachments.Add(new Attachment(Convert.ToInt32(reader["ID"]), Convert.ToString(reader["Name"]), (AttachmentType)Convert.ToInt32(reader["Type"]), null));
+						}
+					}
+				}
+			}
+			return attachments;
+		}
+
+		/// <summary>
+		/// Keeps the file with the document as a new attachment named after it.
+		/// </summary>
+		public static Attachment Create(IDataItem item, string fileName)
+		{
+			int id;
+			using (AdfConnection connection = App.Session.CreateConnection())
+			{
+				connection.Open();
+				using (AdfCommand command = App.DataManager.GetCommand("adfAttachmentCreate"))
+				{
+					command.Parameters["@DocumentClass"].Value = App.DocumentManager.Documents[item.Guid].Class;
+					command.Parameters["@DocumentID"].Value = ((object[])item.ID)[0];
+					command.Parameters["@Name"].Value = Path.GetFileName(fileName);
+					command.Connection = connection;
+					command.ExecuteNonQuery();
+					id = Convert.ToInt32(command.Parameters["@ID"].Value);
+				}
+			}
+			Attachment attachment = new Attachment(id, Path.GetFileName(fileName), AttachmentType.File, null);
+			attachment.Update(fileName);
+			return attachment;
 		}
 
 		/// <summary>

@@ -14,6 +14,9 @@ namespace Garrotro.Adf.UI
 {
     public class CommandHandler : ICommandHandler
     {
+        private static readonly CommandID[] ReminderCommands = { Commands.ReminderAddID, Commands.ReminderListID, Commands.ReminderTodayID,
+            Commands.ReminderTommorowID, Commands.ReminderThisWeekID, Commands.ReminderNextWeekID, Commands.ReminderRemoveID };
+
         private FrameWindowBase owner;
 
         private IFrameWindow frame;
@@ -130,6 +133,12 @@ namespace Garrotro.Adf.UI
                     DoPrintImmediate(e);
                 else if (cid == Commands.PrintPreviewID)
                     DoPrintPreview(e);
+                else if (Array.IndexOf(ReminderCommands, cid) >= 0)
+                {
+                    // The reminder commands act on the selected document for the current user.
+                    new Garrotro.Adf.UI.Reminder.ReminderManager().ExecuteCommand(e, owner.PrimarySelection, App.Session.User.ID);
+                    e.Handled = true;
+                }
             }
 
             // Runs even when a job, the default job or an earlier handler already set Handled, so

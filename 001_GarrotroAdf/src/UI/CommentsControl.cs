@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -82,6 +83,17 @@ namespace Garrotro.Adf.UI
 				allowAttachments = value;
 				textAttachments.Visible = value != AllowAttachmentsState.No && textAttachments.Items.Count > 0;
 			}
+		}
+
+		/// <summary>
+		/// Shows the attachments in the strip under the comments; the strip shows while it holds any.
+		/// </summary>
+		public void SetAttachments(IEnumerable attachments)
+		{
+			textAttachments.Items.Clear();
+			foreach (object attachment in attachments)
+				textAttachments.Items.Add(attachment);
+			AllowAttachments = allowAttachments;
 		}
 	}
 }

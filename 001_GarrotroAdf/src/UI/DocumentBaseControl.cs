@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Garrotro.Adf.CommandBars;
 using Garrotro.Adf.Data;
+using Garrotro.Adf.Dialogs;
 using Garrotro.Adf.UI.BasicControl;
 using Garrotro.Adf.UI.Dialogs;
 
@@ -142,6 +143,7 @@ namespace Garrotro.Adf.UI
 				if (DataSource is DataDocument)
 					listCategories.Text = ((DataDocument)DataSource).Categories.ToString();
 			}
+			textComments.SetAttachments(DataSource.State != 0 ? Attachment.Browse(DataSource) : new List<Attachment>());
 		}
 
 		protected override void WireEvents()
@@ -182,16 +184,22 @@ namespace Garrotro.Adf.UI
 			}
 			contacts.Save();
 			if (DataSource is DataDocument)
+				TypedCategories().Save();
+		}
+
+		/// <summary>
+		/// Gives the document the categories named in the card's list and returns them.
+		/// </summary>
+		private DocumentCategoryList TypedCategories()
+		{
+			DocumentCategoryList categories = ((DataDocument)DataSource).Categories;
+			categories.Clear();
+			foreach (string name in listCategories.Text.Split(';'))
 			{
-				DocumentCategoryList categories = ((DataDocument)DataSource).Categories;
-				categories.Clear();
-				foreach (string name in listCategories.Text.Split(';'))
-				{
-					if (name.Trim().Length > 0)
-						categories.Add(new Category(name.Trim()));
-				}
-				categories.Save();
+				if (name.Trim().Length > 0)
+					categories.Add(new Category(name.Trim()));
 			}
+			return categories;
 		}
 
 		#endregion
@@ -229,6 +237,42 @@ namespace Garrotro.Adf.UI
 			get { return null; }
 		}
 
+		/// <summary>
+		/// Attach keeps a file with the saved document and shows it under the comments.
+		/// </summary>
+		protected override void OnCommandExecuted(CommandEventArgs e)
+		{
+			if (!e.Handled && e.Command.CommandID == Commands.AttachID)
+			{
+				try
+				{
+					using (AttachmentSelector dialog = new AttachmentSelector())
+					{
+						if (dialog.ShowDialog(this) == DialogResult.OK && dialog.FromFile)
+						{
+							Attachment.Create(DataSource, dialog.Path);
+							textComments.SetAttachments(Attachment.Browse(DataSource));
+						}
+					}
+				}
+				catch (Exception ex)
+				{
+					if (Common.IsCriticalException(ex))
+						throw;
+					App.ShowError(ex);
+				}
+				e.Handled = true;
+			}
+			base.OnCommandExecuted(e);
+		}
+
+		protected override void OnUpdateUI()
+		{
+			base.OnUpdateUI();
+			ParentFrame.CommandManager.EnableCommand(Commands.AttachID, DataSource != null && DataSource.State != 0
+				&& textComments.AllowAttachments == AllowAttachmentsState.Yes);
+		}
+
 		private void buttonContacts_Click(object sender, EventArgs e)
 		{
 			try
@@ -251,9 +295,27 @@ namespace Garrotro.Adf.UI
 			}
 		}
 
+		/// <summary>
+		/// Opens the category dialog on the document, as the lists' Categories command does; the
+		/// card's list then shows the categories picked.
+		/// </summary>
 		private void buttonCategories_Click(object sender, EventArgs e)
 		{
-			listCategories.Focus();
+			try
+			{
+				TypedCategories();
+				using (Form dialog = (Form)Activator.CreateInstance(Common.ResolveType("Garrotro.Adf.UI.Dialogs.CategoryDialog, Garrotro.Adf.Business.UI"), DataSource))
+				{
+					if (dialog.ShowDialog(this) == DialogResult.OK)
+						listCategories.Text = ((DataDocument)DataSource).Categories.ToString();
+				}
+			}
+			catch (Exception ex)
+			{
+				if (Common.IsCriticalException(ex))
+					throw;
+				App.ShowError(ex);
+			}
 		}
 
 		#endregion

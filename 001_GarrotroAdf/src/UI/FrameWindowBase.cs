@@ -801,6 +801,7 @@ namespace Garrotro.Adf.UI
 				if (extensionControl != null)
 				{
 					extensionControl.Dispose();
+					extensionControl = null;
 				}
 			}
 
@@ -2465,6 +2466,12 @@ namespace Garrotro.Adf.UI
 
 		internal void InvokeDataRequest(AdfCommand command)
 		{
+			// The presentation's extension (the Issues list's projects) puts its choice into the command first.
+			IExtensionControl extension = extensionControl as IExtensionControl;
+			if (extension != null)
+			{
+				extension.NotifyDataRequest();
+			}
 			OnDataRequest(command);
 		}
 

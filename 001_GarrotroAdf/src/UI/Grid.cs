@@ -952,6 +952,18 @@ namespace Garrotro.Adf.UI
 		#region Mouse
 
 		/// <summary>
+		/// A double click on a document's row runs the frame's Open command, as File, Open does.
+		/// </summary>
+		protected override void OnRowDoubleClick(RowActionEventArgs e)
+		{
+			base.OnRowDoubleClick(e);
+			if (e.Row.RowType == RowType.Record && ParentFrame != null)
+			{
+				ParentFrame.ExecuteCommand(Commands.OpenID);
+			}
+		}
+
+		/// <summary>
 		/// A right click makes the row under the mouse current and shows the context menu of the
 		/// selected document.
 		/// </summary>

@@ -640,7 +640,14 @@ namespace Garrotro.Adf.UI
 					{
 						grid_export.Export(fileStream);
 					}
-					Shell.OpenExcelDocument(exportToFileName);
+					try
+					{
+						Shell.OpenExcelDocument(exportToFileName);
+					}
+					catch (System.ComponentModel.Win32Exception)
+					{
+						// No program opens the file (the shell is Windows-only); the file stays written.
+					}
                     e.Handled = true;
 				}
 			}
@@ -656,7 +663,14 @@ namespace Garrotro.Adf.UI
 					// FormatWordOutput controls the formatting.
 					string exportToFileName = Shell.GetTempFileName(Owner.ActivePresentation.Link.Text, "htm");
 					grid.ExportToHtml(exportToFileName, App.Settings.FormatWordOutput);
-					Shell.OpenWordDocument(exportToFileName);
+					try
+					{
+						Shell.OpenWordDocument(exportToFileName);
+					}
+					catch (System.ComponentModel.Win32Exception)
+					{
+						// No program opens the file (the shell is Windows-only); the file stays written.
+					}
                     e.Handled = true;
 				}
 			}

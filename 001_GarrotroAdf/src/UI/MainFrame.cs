@@ -104,6 +104,8 @@ namespace Garrotro.Adf.UI
 		private void CreateWonderBar()
 		{
 			INavigator windowpanel = new WonderBar.WonderBar();
+			// Set before Initialize opens the first presentation, whose extension shows in the navigator.
+			panelPresentation.Navigator = (WonderBar.WonderBar) windowpanel;
 			try
 			{
 				XmlReader reader = Utils.OpenXmlReader(Path.Combine(App.LocalizedUserAppDataPath, "navigator-layout.xml"));
@@ -132,8 +134,6 @@ namespace Garrotro.Adf.UI
 			nav.TabIndex = 2;
 			nav.TabStop = false;
 			SystemParameters.Scale(nav);
-
-			panelPresentation.Navigator = (WonderBar.WonderBar) nav;
 		}
 
 		public override Control Navigator

@@ -92,12 +92,12 @@ namespace Garrotro.Adf.UI
                     _command.PropertyChanged +=
                         new PropertyChangedEventHandler(OnCommandPropertyChanged);
 
-                    // For "Create", later Text and ChainCommand updates use AlternateText. The
+                    // For "Create", later Text and ChainCommand updates use AlternateText (Text when it is empty). The
                     // text set just below still follows the alternate parameter.
                     if (_command.Name == "Create")
                         _alternate = true;
 
-                    if (alternate)
+                    if (alternate && Command.AlternateText.Length > 0)
                         this.Text = Command.AlternateText;
                     else
                         this.Text = Command.Text;
@@ -162,7 +162,7 @@ namespace Garrotro.Adf.UI
                 switch (e.PropertyName)
                 {
                     case "Text":
-                        if (_alternate)
+                        if (_alternate && _command.AlternateText.Length > 0)
                             this.Text = _command.AlternateText;
                         else
                             this.Text = _command.Text;
@@ -175,7 +175,7 @@ namespace Garrotro.Adf.UI
                         break;
                     // A chained command can change both text and image, so both are refreshed.
                     case "ChainCommand":
-                        if (_alternate)
+                        if (_alternate && _command.AlternateText.Length > 0)
                             this.Text = _command.AlternateText;
                         else
                             this.Text = _command.Text;

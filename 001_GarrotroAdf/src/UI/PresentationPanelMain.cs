@@ -431,8 +431,9 @@ namespace Garrotro.Adf.UI
                 extensionControl.Name = "gridExtension";
                 browsePanelContainer.Controls.Add(extensionControl);
             }
-            // attach main browse control
+            // attach main browse control, docked after (so below) the grid extension
             browsePanelContainer.Controls.Add(uiControl);
+            uiControl.BringToFront();
 
             // attach view filter control
             IBrowserControl browser = uiControl as IBrowserControl;

@@ -100,6 +100,7 @@ namespace Garrotro.Adf.UI {
 			string text = Text;
 			List<object> found = new List<object>();
 			List<string> unknown = new List<string>();
+			bool resolved = false;
 			System.Text.StringBuilder typed = new System.Text.StringBuilder();
 			for (int i = 0; i <= text.Length; i++) {
 				object item = i < text.Length ? GetObjectAtSafe(i) : null;
@@ -112,7 +113,10 @@ namespace Garrotro.Adf.UI {
 						continue;
 					DocumentRecord record = Lookup(name.Trim());
 					if (record != null && !found.Contains(record))
+					{
 						found.Add(record);
+						resolved = true;
+					}
 					else if (record == null)
 						unknown.Add(name.Trim());
 				}
@@ -124,7 +128,8 @@ namespace Garrotro.Adf.UI {
 						i++;
 				}
 			}
-			if (unknown.Count == 0 && found.Count == Objects.Count)
+			// With no typed name turned into a document the text stays as it is (unknown names too).
+			if (!resolved && found.Count == Objects.Count)
 				return;
 			SetItems(found);
 			if (unknown.Count > 0) {

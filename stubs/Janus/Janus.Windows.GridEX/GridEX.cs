@@ -1,7 +1,7 @@
 // Stand-in for the vendor's GridEX control, written from the project's callers: a Control that
 // binds a list (DataTable, DataView, DataSet table, IList) or holds unbound items, builds its
 // columns from the list when no layout gives them, filters, groups and sorts the rows, and shows
-// and edits them in a standard DataGridView (virtual mode) that it hosts.
+// and edits them in a standard DataGridView (virtual mode) that it hosts, below its group-by box.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,6 +19,7 @@ namespace Janus.Windows.GridEX
 	public class GridEX : ContainerControl, ISupportInitialize
 	{
 		readonly DataGridView view;
+		readonly GroupByBox groupByBox;
 		readonly List<GridEXRow> rows = new List<GridEXRow>();
 		readonly List<object[]> items = new List<object[]>();
 		readonly HashSet<object> checkedItems = new HashSet<object>();
@@ -31,6 +32,7 @@ namespace Janus.Windows.GridEX
 		string autoColumns;
 		int position = -1, viewRow = -1;
 		bool initializing, syncing, showChecks, refetching, buildingColumns, recordDirty;
+		Exception dataError;
 		BorderStyle borderStyle = BorderStyle.Flat;
 		InheritableBoolean allowEdit = InheritableBoolean.True;
 		BoundMode boundMode;
@@ -55,6 +57,7 @@ namespace Janus.Windows.GridEX
 			view.CellValuePushed += View_CellValuePushed;
 			view.CellFormatting += View_CellFormatting;
 			view.CellPainting += View_CellPainting;
+			view.RowPostPaint += View_RowPostPaint;
 			view.CellBeginEdit += View_CellBeginEdit;
 			view.CellEndEdit += (s, e) => OnCellEdited(new ColumnActionEventArgs(ColumnAt(e.ColumnIndex)));
 			view.CurrentCellDirtyStateChanged += View_CurrentCellDirtyStateChanged;
@@ -62,8 +65,10 @@ namespace Janus.Windows.GridEX
 			{
 				int previous = viewRow;
 				viewRow = view.CurrentCell?.RowIndex ?? -1;
+				// The hosted view steps through the row it adds below the new record while ending an edit in it: the
+				// record is added once the user has left its row.
 				if (previous >= rows.Count && viewRow != previous && newRecord.Count > 0)
-					BeginInvokeIfCreated(AddNewRecord);
+					BeginInvokeIfCreated(() => { if (viewRow != rows.Count) AddNewRecord(); });
 				SyncPosition();
 			};
 			view.SelectionChanged += (s, e) => { if (!syncing && view.MultiSelect) OnSelectionChanged(EventArgs.Empty); };
@@ -71,18 +76,22 @@ namespace Janus.Windows.GridEX
 			view.CellContentClick += View_CellContentClick;
 			view.ColumnHeaderMouseClick += View_ColumnHeaderMouseClick;
 			view.ColumnWidthChanged += (s, e) => { if (!syncing && e.Column.Tag is GridEXColumn c) c.StoredWidth = e.Column.Width; };
-			view.DataError += (s, e) => e.ThrowException = false;
+			// Mono's message loop lets no exception out of key handling: a value that can't be stored keeps its cell in edit
+			// mode, and UpdateData raises the error to its caller.
+			view.DataError += (s, e) => { e.ThrowException = false; dataError = e.Exception; };
 			view.KeyDown += View_KeyDown;
-			view.MouseDown += (s, e) => OnMouseDown(e);
-			view.MouseUp += (s, e) => OnMouseUp(e);
-			view.MouseMove += (s, e) => OnMouseMove(e);
-			view.MouseClick += (s, e) => OnMouseClick(e);
+			view.MouseDown += View_MouseDown;
+			view.MouseUp += View_MouseUp;
+			view.MouseMove += (s, e) => OnMouseMove(ToGrid(e));
+			view.MouseClick += (s, e) => OnMouseClick(ToGrid(e));
 			view.Click += (s, e) => OnClick(e);
 			view.DoubleClick += (s, e) => OnDoubleClick(e);
 			view.KeyUp += (s, e) => OnKeyUp(e);
 			view.KeyPress += (s, e) => OnKeyPress(e);
 			view.PreviewKeyDown += (s, e) => OnPreviewKeyDown(e);
 			Controls.Add(view);
+			groupByBox = new GroupByBox(this) { Dock = DockStyle.Top };
+			Controls.Add(groupByBox);
 			rootTable = new GridEXTable { GridEX = this };
 			Layouts.Changed += (s, e) => { if (!initializing) ApplyCurrentFromLayouts(); };
 		}
@@ -158,7 +167,13 @@ namespace Janus.Windows.GridEX
 		public ImageList ImageList { get; set; }
 		public VisualStyle VisualStyle { get; set; }
 		public Office2007ColorScheme Office2007ColorScheme { get; set; }
-		public bool GroupByBoxVisible { get; set; } = true;
+		public bool GroupByBoxVisible
+		{
+			get { return groupByBoxVisible; }
+			set { groupByBoxVisible = groupByBox.Visible = value; }
+		}
+
+		bool groupByBoxVisible = true;
 		public bool AutomaticSort { get; set; } = true;
 		public bool AcceptsEscape { get; set; } = true;
 		public InheritableBoolean AllowAddNew
@@ -435,6 +450,7 @@ namespace Janus.Windows.GridEX
 			if (initializing || refetching)
 				return;
 			refetching = true;
+			groupByBox.Invalidate();
 			try
 			{
 				object current = position >= 0 && position < rows.Count ? Identity(rows[position]) : null;
@@ -467,6 +483,13 @@ namespace Janus.Windows.GridEX
 					})).ToList();
 					rows.Clear();
 					rows.AddRange(sorted);
+				}
+				topGroups = null;
+				if (rootTable.Groups.Count > 0)
+				{
+					List<GridEXRow> records = rows.ToList();
+					rows.Clear();
+					topGroups = AddGroupRows(records, 0);
 				}
 				for (int i = 0; i < rows.Count; i++)
 					rows[i].Position = i;
@@ -641,7 +664,7 @@ namespace Janus.Windows.GridEX
 		public void CancelEdit() { view.CancelEdit(); view.EndEdit(); }
 
 		public int RowCount { get { return rows.Count; } }
-		public int RecordCount { get { return rows.Count; } }
+		public int RecordCount { get { return rows.Count(r => r.RowType == RowType.Record); } }
 
 		public GridEXRow GetRow() { return GetRow(position); }
 
@@ -649,15 +672,36 @@ namespace Janus.Windows.GridEX
 
 		/// <summary>The top rows: the records, or when the root table is grouped, the group rows of the first
 		/// level, whose child rows are the next level's group rows and at last the records.</summary>
-		public GridEXRow[] GetRows() { return GroupRows(rows, 0); }
+		public GridEXRow[] GetRows() { return topGroups ?? rows.ToArray(); }
 
-		GridEXRow[] GroupRows(IEnumerable<GridEXRow> records, int level)
+		GridEXRow[] topGroups;
+
+		/// <summary>Shows before the records (sorted by the groups) of each value of the level's group column a group header
+		/// row, and below it the next level's groups; returns the level's header rows, or below the last level the records.</summary>
+		GridEXRow[] AddGroupRows(IEnumerable<GridEXRow> records, int level)
 		{
 			if (level >= rootTable.Groups.Count)
+			{
+				rows.AddRange(records);
 				return records.ToArray();
-			GridEXColumn column = rootTable.Groups[level].Column;
-			return records.GroupBy(r => r.Cells[column].Value).Select(g =>
-				new GridEXRow(this, rootTable, RowType.GroupHeader, null, null) { ChildRows = GroupRows(g, level + 1) }).ToArray();
+			}
+			GridEXGroup group = rootTable.Groups[level];
+			return records.GroupBy(r => r.Cells[group.Column]?.Value).Select(g =>
+			{
+				GridEXRow header = new GridEXRow(this, rootTable, RowType.GroupHeader, null, null) { Group = group, GroupRecords = g.ToArray() };
+				rows.Add(header);
+				header.ChildRows = AddGroupRows(g, level + 1);
+				return header;
+			}).ToArray();
+		}
+
+		/// <summary>The text of a group header row: the group's prefix (else its column's caption) and value, and with group totals
+		/// the number of its records.</summary>
+		string GroupCaption(GridEXRow header)
+		{
+			GridEXGroup group = header.Group;
+			string caption = (group.GroupPrefix ?? group.Column?.Caption + ": ") + header.GroupRecords[0].Cells[group.Column]?.Text;
+			return GroupTotals == GroupTotals.Never ? caption : caption + " (" + header.GroupRecords.Length + ")";
 		}
 
 		public GridEXRow[] GetDataRows() { return rows.Where(r => r.RowType == RowType.Record).ToArray(); }
@@ -717,16 +761,19 @@ namespace Janus.Windows.GridEX
 			if (row == null)
 				return null;
 			if (view.IsCurrentCellInEditMode && CurrentColumn == column && view.EditingControl != null)
-				return Parse(view.EditingControl.Text, column, row);
+				return Parse(view.EditingControl.Text, column, row, true);
 			return row.Cells[column].Value;
 		}
 
 		public object GetValue(int columnIndex) { return GetValue(rootTable.Columns[columnIndex]); }
 
-		/// <summary>Commits the edit in progress to the current row.</summary>
+		/// <summary>Commits the edit in progress to the current row; a typed value the column can't hold raises its error.</summary>
 		public bool UpdateData()
 		{
+			dataError = null;
 			view.EndEdit();
+			if (dataError != null)
+				throw dataError;
 			AddNewRecord();
 			GridEXRow row = GetRow();
 			if (row == null || !recordDirty)
@@ -745,7 +792,7 @@ namespace Janus.Windows.GridEX
 		{
 			if (AllowDelete != InheritableBoolean.True)
 				return;
-			List<GridEXRow> selected = SelectedItems.Cast<GridEXSelectedItem>().Select(i => i.GetRow()).ToList();
+			List<GridEXRow> selected = SelectedItems.Cast<GridEXSelectedItem>().Select(i => i.GetRow()).Where(r => r.RowType == RowType.Record).ToList();
 			if (selected.Count == 0 && GetRow() != null)
 				selected.Add(GetRow());
 			foreach (GridEXRow row in selected)
@@ -862,13 +909,104 @@ namespace Janus.Windows.GridEX
 
 		#endregion
 
+		#region Group-by box
+
+		/// <summary>The hosted view's mouse event in the grid's coordinates (the group-by box shows above the view).</summary>
+		MouseEventArgs ToGrid(MouseEventArgs e) { return new MouseEventArgs(e.Button, e.Clicks, e.X + view.Left, e.Y + view.Top, e.Delta); }
+
+		GridEXColumn draggedColumn;
+
+		void View_MouseDown(object sender, MouseEventArgs e)
+		{
+			DataGridView.HitTestInfo info = view.HitTest(e.X, e.Y);
+			draggedColumn = e.Button == MouseButtons.Left && info.Type == DataGridViewHitTestType.ColumnHeader ? ColumnAt(info.ColumnIndex) : null;
+			OnMouseDown(ToGrid(e));
+		}
+
+		/// <summary>A column header dropped on the group-by box groups the rows by its column.</summary>
+		void View_MouseUp(object sender, MouseEventArgs e)
+		{
+			GridEXColumn column = draggedColumn;
+			draggedColumn = null;
+			MouseEventArgs args = ToGrid(e);
+			if (column != null && groupByBoxVisible && groupByBox.Bounds.Contains(args.Location) && !rootTable.Groups.Any(g => g.Column == column))
+				rootTable.Groups.Add(column);
+			OnMouseUp(args);
+		}
+
+		/// <summary>The strip above the column headers: a prompt while the rows are not grouped, else a box per group; a box
+		/// dragged off the strip ungroups its column.</summary>
+		sealed class GroupByBox : Control
+		{
+			const string Prompt = "Drag a column header here to group by that column.";
+			readonly GridEX owner;
+			GridEXGroup dragged;
+
+			internal GroupByBox(GridEX owner)
+			{
+				this.owner = owner;
+				SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+				BackColor = SystemColors.ControlDark;
+				Height = Font.Height + 20;
+			}
+
+			GridEXGroupCollection Groups { get { return owner.rootTable.Groups; } }
+
+			/// <summary>The bounds of the groups' boxes, left to right in the groups' order.</summary>
+			Rectangle[] Boxes()
+			{
+				int left = 6;
+				return Groups.Select(g =>
+				{
+					Rectangle box = new Rectangle(left, 5, TextRenderer.MeasureText(g.Column?.Caption ?? string.Empty, Font).Width + 12, Font.Height + 10);
+					left = box.Right + 10;
+					return box;
+				}).ToArray();
+			}
+
+			protected override void OnPaint(PaintEventArgs e)
+			{
+				base.OnPaint(e);
+				Rectangle[] boxes = Boxes();
+				if (boxes.Length == 0)
+					TextRenderer.DrawText(e.Graphics, Prompt, Font, Rectangle.FromLTRB(6, 0, Width, Height), SystemColors.ControlLightLight,
+						TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+				for (int i = 0; i < boxes.Length; i++)
+				{
+					if (i > 0)
+						e.Graphics.DrawLine(SystemPens.ControlText, boxes[i - 1].Right, boxes[i].Top + boxes[i].Height / 2, boxes[i].Left, boxes[i].Top + boxes[i].Height / 2);
+					e.Graphics.FillRectangle(SystemBrushes.Control, boxes[i]);
+					ControlPaint.DrawBorder3D(e.Graphics, boxes[i], Border3DStyle.Raised);
+					TextRenderer.DrawText(e.Graphics, Groups[i].Column?.Caption, Font, boxes[i], SystemColors.ControlText,
+						TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter | TextFormatFlags.SingleLine);
+				}
+			}
+
+			protected override void OnMouseDown(MouseEventArgs e)
+			{
+				base.OnMouseDown(e);
+				int index = Array.FindIndex(Boxes(), b => b.Contains(e.Location));
+				dragged = e.Button == MouseButtons.Left && index >= 0 ? Groups[index] : null;
+			}
+
+			protected override void OnMouseUp(MouseEventArgs e)
+			{
+				base.OnMouseUp(e);
+				if (dragged != null && !ClientRectangle.Contains(e.Location))
+					Groups.Remove(dragged);
+				dragged = null;
+			}
+		}
+
+		#endregion
+
 		#region Hit testing
 
 		public GridArea HitTest() { Point p = PointToClient(MousePosition); return HitTest(p.X, p.Y); }
 
 		public GridArea HitTest(int x, int y)
 		{
-			DataGridView.HitTestInfo info = view.HitTest(x, y);
+			DataGridView.HitTestInfo info = view.HitTest(x - view.Left, y - view.Top);
 			switch (info.Type)
 			{
 				case DataGridViewHitTestType.ColumnHeader: return GridArea.ColumnHeader;
@@ -880,13 +1018,13 @@ namespace Janus.Windows.GridEX
 
 		public GridEXColumn ColumnFromPoint() { Point p = PointToClient(MousePosition); return ColumnFromPoint(p.X, p.Y); }
 
-		public GridEXColumn ColumnFromPoint(int x, int y) { return ColumnAt(view.HitTest(x, y).ColumnIndex); }
+		public GridEXColumn ColumnFromPoint(int x, int y) { return ColumnAt(view.HitTest(x - view.Left, y - view.Top).ColumnIndex); }
 
 		public int RowPositionFromPoint() { Point p = PointToClient(MousePosition); return RowPositionFromPoint(p.X, p.Y); }
 
 		public int RowPositionFromPoint(int x, int y)
 		{
-			int index = view.HitTest(x, y).RowIndex;
+			int index = view.HitTest(x - view.Left, y - view.Top).RowIndex;
 			return index < rows.Count ? index : -1;
 		}
 
@@ -1065,6 +1203,7 @@ namespace Janus.Windows.GridEX
 		{
 			if (newRecord.Count == 0 || !CanAddNew)
 				return;
+			bool onNewRow = viewRow >= rows.Count;
 			refetching = true;
 			try
 			{
@@ -1079,6 +1218,8 @@ namespace Janus.Windows.GridEX
 				newRecord.Clear();
 			}
 			Refetch();
+			if (onNewRow && view.CurrentCell != null && rows.Count < view.RowCount)
+				view.CurrentCell = view[view.CurrentCell.ColumnIndex, rows.Count];
 			DataChanged = true;
 			OnRecordAdded(EventArgs.Empty);
 		}
@@ -1136,8 +1277,9 @@ namespace Janus.Windows.GridEX
 			OnCellUpdated(new ColumnActionEventArgs(column));
 		}
 
-		/// <summary>Turns the text typed into a cell into a value of the column's type (a value-list value when the text is one of its items).</summary>
-		object Parse(string text, GridEXColumn column, GridEXRow row)
+		/// <summary>Turns the text typed into a cell into a value of the column's type (a value-list value when the text is one of its items);
+		/// a text the type can't hold raises its error, or with keepOnError gives the row's value.</summary>
+		object Parse(string text, GridEXColumn column, GridEXRow row, bool keepOnError = false)
 		{
 			if (column.HasValueList)
 			{
@@ -1157,7 +1299,7 @@ namespace Janus.Windows.GridEX
 					return Convert.ChangeType(decimal.Parse(text.Replace("%", string.Empty), NumberStyles.Any, CultureInfo.CurrentCulture), type, CultureInfo.CurrentCulture);
 				return TypeDescriptor.GetConverter(type).ConvertFromString(null, CultureInfo.CurrentCulture, text);
 			}
-			catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is NotSupportedException || ex is ArgumentException)
+			catch (Exception ex) when (keepOnError && (ex is FormatException || ex is OverflowException || ex is NotSupportedException || ex is ArgumentException))
 			{
 				return row?.Cells[column].Value;
 			}
@@ -1167,7 +1309,7 @@ namespace Janus.Windows.GridEX
 		{
 			GridEXRow row = RowAt(e.RowIndex);
 			GridEXColumn column = ColumnAt(e.ColumnIndex);
-			if (row == null || column == null)
+			if (row == null || column == null || row.RowType != RowType.Record)
 				return;
 			var styles = new List<GridEXFormatStyle> { rootTable.RowFormatStyle, column.CellStyle, row.RowStyle };
 			styles.AddRange(rootTable.FormatConditions.Where(c => c.Enabled && (c.TargetColumn == null || c.TargetColumn == column) && c.Evaluate(row)).Select(c => c.FormatStyle));
@@ -1187,23 +1329,49 @@ namespace Janus.Windows.GridEX
 
 		void View_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
 		{
+			GridEXRow row = RowAt(e.RowIndex);
+			if (row != null && row.RowType == RowType.GroupHeader)
+			{
+				Color color = (e.State & DataGridViewElementStates.Selected) != 0 ? e.CellStyle.SelectionBackColor
+					: GroupRowFormatStyle.BackColor.IsEmpty ? SystemColors.ControlLight : GroupRowFormatStyle.BackColor;
+				using (Brush back = new SolidBrush(color))
+					e.Graphics.FillRectangle(back, e.CellBounds);
+				e.Handled = true;
+				return;
+			}
 			GridEXColumn column = ColumnAt(e.ColumnIndex);
-			if (column == null || (e.RowIndex >= 0 && RowAt(e.RowIndex) == null))
+			if (column == null || (e.RowIndex >= 0 && row == null))
 				return;
 			using (Brush back = new SolidBrush(e.CellStyle.BackColor))
 			{
 				DrawGridAreaEventArgs args = new DrawGridAreaEventArgs(e.Graphics, e.CellBounds, e.RowIndex < 0 ? OwnerDrawnArea.Header : OwnerDrawnArea.Cell,
-					e.RowIndex < 0 ? null : rows[e.RowIndex], column, back, () => e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0));
+					e.RowIndex < 0 ? null : row, column, back, () => e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0));
 				OnDrawGridArea(args);
 				e.Handled = args.Handled;
 			}
+		}
+
+		/// <summary>Writes a group header row's text across its row, over its cells.</summary>
+		void View_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
+		{
+			GridEXRow row = RowAt(e.RowIndex);
+			if (row == null || row.RowType != RowType.GroupHeader)
+				return;
+			Rectangle bounds = e.RowBounds;
+			if (view.RowHeadersVisible)
+				bounds = Rectangle.FromLTRB(bounds.Left + view.RowHeadersWidth, bounds.Top, bounds.Right, bounds.Bottom);
+			Color color = (e.State & DataGridViewElementStates.Selected) != 0 ? SystemColors.HighlightText : SystemColors.ControlText;
+			using (Font bold = new Font(view.Font, FontStyle.Bold))
+				TextRenderer.DrawText(e.Graphics, GroupCaption(row), bold, bounds, color, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
 		}
 
 		void View_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
 		{
 			GridEXRow row = RowAt(e.RowIndex);
 			GridEXColumn column = ColumnAt(e.ColumnIndex);
-			if (row == null || column == null)
+			if (row != null && row.RowType != RowType.Record)
+				e.Cancel = true;
+			if (row == null || column == null || e.Cancel)
 				return;
 			EditingCellEventArgs args = new EditingCellEventArgs(column, row.Cells[column].Value);
 			OnEditingCell(args);

@@ -54,6 +54,9 @@ namespace Janus.Windows.GridEX
 		}
 
 		internal GridEXRow[] ChildRows;
+		/// <summary>Of a group header row: its group and the records under it.</summary>
+		internal GridEXGroup Group;
+		internal GridEXRow[] GroupRecords;
 
 		public GridEXRow[] GetChildRows() { return ChildRows ?? new GridEXRow[0]; }
 

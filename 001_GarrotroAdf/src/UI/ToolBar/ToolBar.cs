@@ -29,6 +29,8 @@ namespace Garrotro.Adf.UI.ToolBar
 			buttons = new ToolBarButtonCollection(this);
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
 			Height = 26;
+			// Docked at the top of its form unless told otherwise (the print preview adds it so).
+			Dock = DockStyle.Top;
 		}
 
 		public ToolBarButtonCollection Buttons
@@ -109,10 +111,10 @@ namespace Garrotro.Adf.UI.ToolBar
 				if (button.BeginGroup && x > 2)
 					x += SeparatorWidth;
 				int width = 2 * Gap;
-				if (button.Image != null || !button.ShowText)
+				if (HasPicture(button) || !ShowsText(button))
 					width += ImageSize;
-				if (button.ShowText)
-					width += TextRenderer.MeasureText(button.Text, Font).Width + (button.Image != null ? Gap : 0);
+				if (ShowsText(button))
+					width += TextRenderer.MeasureText(button.Text, Font).Width + (HasPicture(button) ? Gap : 0);
 				if (button.Menu != null)
 					width += ArrowWidth;
 				button.Rectangle = new Rectangle(x, 1, width, Height - 2);
@@ -150,7 +152,7 @@ namespace Garrotro.Adf.UI.ToolBar
 			}
 
 			int x = r.X + Gap;
-			if (button.Image != null)
+			if (HasPicture(button))
 			{
 				int y = r.Y + (r.Height - ImageSize) / 2;
 				if (enabled)
@@ -159,7 +161,7 @@ namespace Garrotro.Adf.UI.ToolBar
 					System.Windows.Forms.ControlPaint.DrawImageDisabled(g, button.Image, x, y, SystemColors.Control);
 				x += ImageSize + Gap;
 			}
-			if (button.ShowText)
+			if (ShowsText(button))
 			{
 				Rectangle textBounds = Rectangle.FromLTRB(x, r.Y, r.Right - (button.Menu != null ? ArrowWidth : 0), r.Bottom);
 				TextRenderer.DrawText(g, button.Text, Font, textBounds, enabled ? SystemColors.ControlText : SystemColors.GrayText,
@@ -171,6 +173,25 @@ namespace Garrotro.Adf.UI.ToolBar
 				g.FillPolygon(enabled ? SystemBrushes.ControlText : SystemBrushes.GrayText,
 					new Point[] { new Point(ax, ay), new Point(ax + 6, ay), new Point(ax + 3, ay + 3) });
 			}
+		}
+
+		/// <summary>A button shows its command's text when asked to, or when the command has no picture of its own.</summary>
+		private static bool ShowsText(ToolBarButton button)
+		{
+			return button.ShowText || !HasPicture(button);
+		}
+
+		/// <summary>True when the command's image has a visible pixel (a blank placeholder is no picture).</summary>
+		private static bool HasPicture(ToolBarButton button)
+		{
+			Bitmap bitmap = button.Image as Bitmap;
+			if (bitmap == null)
+				return button.Image != null;
+			for (int y = 0; y < bitmap.Height; y++)
+				for (int x = 0; x < bitmap.Width; x++)
+					if (bitmap.GetPixel(x, y).A != 0)
+						return true;
+			return false;
 		}
 
 		private ToolBarButton ButtonAt(Point point)

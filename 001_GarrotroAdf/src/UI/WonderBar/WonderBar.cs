@@ -12,14 +12,16 @@ namespace Garrotro.Adf.UI.WonderBar
 	/// The navigator: a button for each top-level link of the link manager and, above them, the
 	/// links of the selected button. Selecting a link opens it through the link manager. The
 	/// selection is kept in the navigator layout (&lt;navigator selected-button selected-link/&gt;).
+	/// The active presentation's extension control shows between the links and the buttons.
 	/// </summary>
-	public class WonderBar : UserControl, INavigator
+	public class WonderBar : UserControl, INavigator, IPresentationOptionsContainer
 	{
 		private readonly TreeView tree = new TreeView();
 		private readonly List<WonderBarButton> buttons = new List<WonderBarButton>();
 		private WonderBarButton selectedButton;
 		private Predicate predicate;
 		private bool showingSelection;
+		private Control selectionControl;
 
 		public WonderBar()
 		{
@@ -94,6 +96,25 @@ namespace Garrotro.Adf.UI.WonderBar
 		public MenuItem[] MenuItems
 		{
 			get { return buttons.ConvertAll(b => new MenuItem(b.Link.Command)).ToArray(); }
+		}
+
+		public Control SelectionControl
+		{
+			get { return selectionControl; }
+			set
+			{
+				if (selectionControl != null)
+					Controls.Remove(selectionControl);
+				selectionControl = value;
+				if (value != null)
+				{
+					value.Dock = DockStyle.Bottom;
+					Controls.Add(value);
+					// Docked after the buttons (above them) and before the links, which fill the rest.
+					value.BringToFront();
+					tree.BringToFront();
+				}
+			}
 		}
 
 		public WonderBarButton SelectedButton

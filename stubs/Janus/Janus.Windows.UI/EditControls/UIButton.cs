@@ -2,6 +2,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Janus.Windows.UI;
 
@@ -64,11 +66,29 @@ namespace Janus.Windows.EditControls
 			if (CanSelect) OnClick(EventArgs.Empty);
 		}
 
+		// The form's result field, set without closing the form.
+		private static readonly FieldInfo formResult = typeof(Form).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).First(f => f.FieldType == typeof(DialogResult));
+
+		/// <summary>
+		/// As on Windows, the Click handlers run with the form's result already set and the dialog still open, so a handler
+		/// that saves runs before the form closes and can keep it open by setting the result back to None. (Mono closes a
+		/// modal form as soon as its result is set, so the result is set by field first and the closing result afterwards.)
+		/// </summary>
 		protected override void OnClick(EventArgs e)
 		{
 			Form form = FindForm();
-			if (form != null && DialogResult != DialogResult.None) form.DialogResult = DialogResult;
+			if (form == null || DialogResult == DialogResult.None)
+			{
+				base.OnClick(e);
+				return;
+			}
+			formResult.SetValue(form, DialogResult);
 			base.OnClick(e);
+			DialogResult result = form.DialogResult;
+			if (result == DialogResult.None)
+				return;
+			formResult.SetValue(form, DialogResult.None);
+			form.DialogResult = result;
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)

@@ -226,7 +226,7 @@ namespace Garrotro.Adf.UI.Reminder.Controls
                         Reminder.NextInterval = Reminder.OriginalInterval;
                         break;
                     default:
-                        GetEventTimeFromDataSource(Reminder.Type);
+                        Reminder.EventTime = GetEventTimeFromDataSource(Reminder.Type);
                         Reminder.NextInterval = GetEventInterval(Reminder.Type, (DateTime)calendarReminderTime.Value);
                         break;
                }
