@@ -53,7 +53,7 @@ CREATE TABLE Email (
 );
 
 -- A project made from a contract: Code is the contract number, Name its subject.
-ALTER TABLE Project ADD State INT NOT NULL DEFAULT 1, ADD Flag TINYINT UNSIGNED NOT NULL DEFAULT 0,
+ALTER TABLE Project ADD State INT NOT NULL DEFAULT 2, ADD Flag TINYINT UNSIGNED NOT NULL DEFAULT 0,
 	ADD FileAs VARCHAR(255) AS (COALESCE(Name, Code)) VIRTUAL, ADD ProjectTypeID INT NULL, ADD PriorityID INT NOT NULL DEFAULT 500,
 	ADD StartDate DATETIME NULL, ADD EndDate DATETIME NULL, ADD ContractSubject VARCHAR(255) NULL, ADD ContractNumber VARCHAR(50) NULL,
 	ADD ContractDate DATETIME NULL, ADD ContractEndDate DATETIME NULL, ADD CurrencyCode CHAR(3) NULL, ADD SupplierCompanyID INT NULL,

@@ -100,7 +100,7 @@ CREATE PROCEDURE pjm7ProjectGetInfoForServiceSelectorDialog(IN ID INT)
 CREATE PROCEDURE pjm7ProjectBrowseSelectorDialogForCalculation(IN EmployeeID INT)
 	SELECT p.ID, pjm5ClassOf('Pjm5.Project') AS Class, p.State, p.FileAs, p.Code AS Number, c.FileAs AS Customer, p.CurrencyCode
 	FROM Project p LEFT JOIN Company c ON c.ID = p.CustomerCompanyID
-	WHERE p.State = 1 AND p.CurrencyCode IS NOT NULL ORDER BY p.FileAs;;
+	WHERE p.State = 2 AND p.CurrencyCode IS NOT NULL ORDER BY p.FileAs;;
 
 
 
@@ -223,8 +223,9 @@ CREATE PROCEDURE pjm5CalculationLinesGet(IN ID INT)
 		CAST(IF(l.VATIsIncluded OR c.RatesWithVAT, l.Amount * l.Price / (1 + v.Rate), l.Amount * l.Price) AS DECIMAL(19,4)) AS SumWithoutVAT,
 		CAST(IF(l.VATIsIncluded OR c.RatesWithVAT, l.Amount * l.Price, l.Amount * l.Price * (1 + v.Rate)) AS DECIMAL(19,4)) AS SumWithVAT,
 		p.Code AS ProjectCode, l.DocumentClass AS Class, p.Code AS ProjectNumber, l.CalculationID, l.PricePC, CAST(l.Amount * l.PricePC AS DECIMAL(19,4)) AS SumPC,
-		CAST(CEILING(l.Amount * 4) / 4 AS DECIMAL(19,4)) AS RoundedDurationHour, c.Number, p.ProjectLanguageCode
+		CAST(CEILING(l.Amount * 4) / 4 AS DECIMAL(19,4)) AS RoundedDurationHour, c.Number, p.ProjectLanguageCode, k.Guid
 	FROM CalculationLine l JOIN Calculation c ON c.ID = l.CalculationID LEFT JOIN Project p ON p.ID = c.ProjectID
+		JOIN Class k ON k.Class = l.DocumentClass
 		LEFT JOIN Contact e ON e.ID = l.EmployeeID
 		LEFT JOIN (SELECT t.ID, t.State FROM TimeEntry t) cd ON l.DocumentClass = pjm5ClassOf('Pjm5.TimeEntry') AND cd.ID = l.DocumentID
 		JOIN (SELECT x.ID, IFNULL(x.VATRate, pjm5ProjectVATRate(x.ProjectID)) AS Rate FROM Calculation x) v ON v.ID = c.ID

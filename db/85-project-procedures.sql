@@ -215,7 +215,7 @@ CREATE PROCEDURE pjm7ProjectCreateByTemplateGetParticipantsList(IN StateSelector
 CREATE PROCEDURE Pjm7TaskRequestBrowseByProjectTemplate(IN ProjectID INT)
 	SELECT r.ID, r.FileAs, r.AssignmentID FROM TaskRequest r WHERE r.ProjectID = ProjectID ORDER BY r.ID;;
 
--- Creates a project from a template: a copy of it (active, or draft unless SetStateOpen) with the sides and people the
+-- Creates a project from a template: a copy of it (active with SetStateOpen, else new) with the sides and people the
 -- wizard chose, its participants (the template's assignments, each given the employee mapped to it, deleted ones
 -- left out, new ones added), its tasks moved to the start date with their assignments and planned work (BookingXml),
 -- and with AssignTaskRequests its task requests asked of the participants. Returns the new project.
@@ -235,7 +235,7 @@ BEGIN
 		CustomerCompanyID, ApplyVAT, Comments, ManagerID, ManagerAssistantEmployeeID, FinanceManagerEmployeeID,
 		ResponsiblePersonEmployeeID, CustomerFinanceManagerID, CostCenterID, ProjectCategoryID, ParentProjectID, TemplateID,
 		CreatedBy, ModifiedBy)
-	SELECT CONCAT(p.Code, '-', (SELECT COUNT(*) + 1 FROM Project c WHERE c.TemplateID = p.ID)), p.Name, IF(SetStateOpen, 1, 3),
+	SELECT CONCAT(p.Code, '-', (SELECT COUNT(*) + 1 FROM Project c WHERE c.TemplateID = p.ID)), p.Name, IF(SetStateOpen, 2, 1),
 		p.ProjectTypeID, p.PriorityID, DATE(StartDate), DATE(StartDate) + INTERVAL DATEDIFF(p.EndDate, p.StartDate) DAY,
 		p.CurrencyCode, SupplierID, CustomerID, p.ApplyVAT, p.Comments, ManagerID, ManagerAssistantID, FinanceManagerID,
 		CustomerResponsiblePersonID, CustomerFinanceManagerID, p.CostCenterID, p.ProjectCategoryID, ParentProjectID, p.ID,

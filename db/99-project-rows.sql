@@ -1,5 +1,6 @@
 -- Document classes of the project screens (027): assignments and templates (Project rows in states 3 and 4), the
--- states of projects, templates, assignments and task requests; a project is created and edited as the others.
+-- states of projects (1 new, 2 active, as the windows' project lists filter them, 5 closed), templates, assignments and
+-- task requests; a project is created active and edited as the others.
 
 INSERT INTO Class (Class, Code, Name, TableName, Guid) VALUES
 	(60, 'Pjm5.Assignment', 'Assignment', 'Assignment', 'd635a585-bebb-49b2-9244-f2c57c0e94fd'),
@@ -7,13 +8,13 @@ INSERT INTO Class (Class, Code, Name, TableName, Guid) VALUES
 UPDATE Class SET TableName = 'TaskRequest' WHERE Code = 'Pjm5.TaskRequest';
 
 INSERT INTO State (Class, State, Name, UIText) VALUES
-	(20, 1, 'Active', 'Active'), (20, 2, 'Closed', 'Closed'), (60, 1, 'Active', 'Active'), (60, 2, 'Deactivated', 'Deactivated'),
+	(20, 1, 'New', 'New'), (20, 2, 'Active', 'Active'), (20, 5, 'Closed', 'Closed'), (60, 1, 'Active', 'Active'), (60, 2, 'Deactivated', 'Deactivated'),
 	(61, 3, 'Draft', 'Draft'), (61, 4, 'Template', 'Template');
 INSERT IGNORE INTO State (Class, State, Name, UIText) VALUES (22, 1, 'Active', 'Active'), (22, 2, 'Completed', 'Completed');
 -- A task request is created and edited (its window is read only without a transition from its state to itself).
 INSERT INTO Transition (Class, FromState, ToState, ActionID, `Right`) VALUES (22, 0, 1, 1, ''), (22, 1, 1, 2, '');
 INSERT INTO Transition (Class, FromState, ToState, ActionID, `Right`) VALUES
-	(20, 0, 1, 1, ''), (20, 1, 1, 2, ''), (20, 1, 2, 0, ''), (60, 0, 1, 1, ''), (60, 1, 1, 2, ''), (60, 1, 2, 0, ''), (60, 1, 0, 5, ''),
+	(20, 0, 2, 1, ''), (20, 1, 1, 2, ''), (20, 2, 2, 2, ''), (20, 1, 2, 0, ''), (20, 2, 5, 0, ''), (60, 0, 1, 1, ''), (60, 1, 1, 2, ''), (60, 1, 2, 0, ''), (60, 1, 0, 5, ''),
 	(61, 0, 4, 1, ''), (61, 3, 3, 2, ''), (61, 4, 4, 2, ''), (61, 3, 4, 0, ''), (61, 3, 0, 5, ''), (61, 4, 0, 5, '');
 
 -- Tasks are completed (3) and issues closed (5) by their state commands, and both are deleted, by the holders of the

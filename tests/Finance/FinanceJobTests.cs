@@ -185,7 +185,11 @@ namespace Garrotro.Tests.Finance
 					Ok(d);
 				});
 				lines.ContextMenu.MenuItems[0].PerformClick();
-				int count = ((CalculationGridLines)Tab(w, "Lines")).RowCount;
+				lines = (CalculationGridLines)Tab(w, "Lines");
+				lines.Row = 0;
+				// The idle update reads the selected line's class (its Guid), as after every click.
+				w.UpdateUI();
+				int count = lines.RowCount;
 				Control editor = Tab(w, "Calculation");
 				return new[] { "lines " + count, "cost " + Dec(Find<NumericEditEx>(editor, "numericCost").Value).ToString("0.00", Inv),
 					"vat " + Dec(Find<NumericEditEx>(editor, "numericVAT").Value).ToString("0.00", Inv) };
@@ -662,7 +666,8 @@ namespace Garrotro.Tests.Finance
 						Answer<SelectorDialog>(d =>
 						{
 							((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
-							Get<GridEX>(d, "gridEX1").Row = 0;
+							GridEX found = Get<GridEX>(d, "gridEX1");
+							found.Row = ((DataTable)found.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(row => Int(row["ID"]) == int.Parse(values[3]));
 							Ok(d);
 						});
 						((IButtonControl)Find<Control>(f, "buttonService")).PerformClick();
@@ -680,11 +685,9 @@ namespace Garrotro.Tests.Finance
 		public void NewServiceRequestTakesTwoLines()
 		{
 			int project = Project();
-			// the request's contract list holds the projects in state 2
-			Sql("UPDATE Project SET State = 2 WHERE ID = @p0", project);
 			int assignment = Int(Sql("INSERT INTO ServiceAssignment (FileAs, ProjectID, Price, State) VALUES ('Consulting', @p0, 500, 1); SELECT LAST_INSERT_ID()", project));
 			string number = "NEW-" + project;
-			string[] seen = Run("NewServiceRequest", Companies(project)[1].ToString(Inv), project.ToString(Inv), number);
+			string[] seen = Run("NewServiceRequest", Companies(project)[1].ToString(Inv), project.ToString(Inv), number, assignment.ToString(Inv));
 			Has(seen, "saved True");
 			NoMessage(seen);
 			Assert.Equal(2, Int(Sql("SELECT COUNT(*) FROM ServiceRequestLine l JOIN ServiceRequest r ON r.ID = l.ServiceRequestID " +

@@ -166,7 +166,7 @@ namespace Garrotro.Tests.Notification
 		{
 			if (type == NotificationEventType.SubscriptionEvent)
 				Sql("UPDATE Issue SET Subject = @p0 WHERE ID = @p1", "Changed " + Guid.NewGuid().ToString("N"), issue);
-			Func<NotificationEvent> find = () => Agent.Events.FirstOrDefault(e => e.Type == type && e.Document.ID == issue);
+			Func<NotificationEvent> find = () => Agent.Events.FirstOrDefault(e => e.Type == type && e.Document.DocumentClass == 5 && e.Document.ID == issue);
 			WaitFor(() => find() != null);
 			return find();
 		}
@@ -240,7 +240,7 @@ namespace Garrotro.Tests.Notification
 				WaitFor(() => DateTime.Now > polled);
 				return new[] { Sql("SELECT Dismissed FROM SubscriptionEvent WHERE ID = @p0", changed.ID).ToString(),
 					Sql("SELECT NextInterval FROM Reminder WHERE ID = @p0", reminder.ID).ToString(),
-					Agent.Events.Any(e => e.Document.ID == issue).ToString() };
+					Agent.Events.Any(e => e.Document.DocumentClass == 5 && e.Document.ID == issue).ToString() };
 			});
 		}
 
@@ -286,7 +286,7 @@ namespace Garrotro.Tests.Notification
 				"<SubscriptionRule State=\"1\" Name=\"On\"><Subscription Type=\"4\" /><Document Class=\"20\" ID=\"" + enabled[0] + "\" /><NotificationWay ID=\"1\" /></SubscriptionRule>",
 				"<SubscriptionRule State=\"0\" Name=\"Off\"><Subscription Type=\"4\" /><Document Class=\"20\" ID=\"" + disabled[0] + "\" /><NotificationWay ID=\"1\" /></SubscriptionRule>"));
 			Sql("UPDATE Issue SET Subject = 'Changed' WHERE ID IN (@p0, @p1, @p2)", enabled[1], disabled[1], other[1]);
-			Assert.Equal(enabled[1], Sql("SELECT GROUP_CONCAT(DocumentID) FROM SubscriptionEvent WHERE DocumentID IN (@p0, @p1, @p2)",
+			Assert.Equal(enabled[1], Sql("SELECT GROUP_CONCAT(DocumentID) FROM SubscriptionEvent WHERE DocumentClass = 5 AND DocumentID IN (@p0, @p1, @p2)",
 				enabled[1], disabled[1], other[1]).ToString());
 		}
 

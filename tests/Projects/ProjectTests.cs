@@ -245,7 +245,7 @@ namespace Garrotro.Tests.Projects
 				+ "(1, 'Survey', '2030-01-07', '2030-01-09', @p0, 1), (1, 'Report', '2030-01-14', '2030-01-15', @p0, 2)", templateID);
 			string[] seen = Run("ProjectFromTemplate", template);
 			Assert.Equal(new[] { "The project is created", "Project" }, seen);
-			object project = Sql("SELECT ID FROM Project WHERE TemplateID = @p0 AND State = 1", templateID);
+			object project = Sql("SELECT ID FROM Project WHERE TemplateID = @p0 AND State = 2", templateID);
 			Assert.Equal("Survey 2031-09-01|Report 2031-09-08", Sql("SELECT GROUP_CONCAT(CONCAT(Subject, ' ', DATE(StartDate)) ORDER BY TaskIndex SEPARATOR '|') FROM Task WHERE ProjectID = @p0", project));
 		}
 
@@ -743,8 +743,17 @@ namespace Garrotro.Tests.Projects
 				Select(main, "Tasks", "Subject", "");
 				main.ExecuteCommand("New");
 				TabbedChildFrame frame = Frame("Task");
+				// The project typed by name is looked up among the active projects as the box is left.
+				DocumentReference project = Find<DocumentReference>(frame, "listProject");
+				project.Text = values[2];
+				typeof(TextListBox).GetMethod("ResolveText", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(project, null);
+				if (project.Value == DBNull.Value)
+				{
+					project.Text = "";
+					frame.Close();
+					return new[] { "no active project " + values[2] };
+				}
 				Find<TextBoxEx>(frame, "textFileAs").Text = values[0];
-				Find<DocumentReference>(frame, "listProject").Value = int.Parse(values[1]);
 				frame.UpdateUI();
 				frame.ExecuteCommand("Save");
 				Click(frame, "Pjm5.CompleteTask");
@@ -762,12 +771,13 @@ namespace Garrotro.Tests.Projects
 		public void ANewTaskRaisesItsNamedEventIsCompletedAndDeleted()
 		{
 			string subject = Unique("Call");
-			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", Unique("P"));
+			string code = Unique("P");
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", code);
 			object rule = Sql("INSERT INTO SubscriptionRule (UserID, FileAs, State) VALUES (2, @p0, 1); SELECT LAST_INSERT_ID()", subject);
 			Sql("INSERT INTO SubscriptionRuleType VALUES (@p0, 1); INSERT INTO SubscriptionRuleWay (SubscriptionRuleID, NotificationWayID) VALUES (@p0, 1)", rule);
 			try
 			{
-				Assert.Equal("3 1", Run("CompletedTask", subject, project.ToString())[0]);
+				Assert.Equal("3 1", Run("CompletedTask", subject, project.ToString(), code)[0]);
 				Assert.Equal(0L, Sql("SELECT COUNT(*) FROM Task WHERE Subject = @p0", subject));
 				Assert.Equal(1L, Sql("SELECT COUNT(*) FROM SubscriptionEvent WHERE SubscriptionTypeID = 1 AND DocumentFileAs = @p0", subject));
 			}
