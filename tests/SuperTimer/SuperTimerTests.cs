@@ -161,16 +161,21 @@ namespace Garrotro.Tests.SuperTimer
 			return (T)parent.Controls.Find(name, true).Single();
 		}
 
+		/// <summary>What the project window does with its CreateTimerAndStart command: the project's timer, started at once.</summary>
+		static Garrotro.Adf.UI.SuperTimer TimerOfProject(int project)
+		{
+			App.Settings.SuperTimerThreshold = 0;
+			CommandEventArgs e = new CommandEventArgs(ApplicationCommandCollection.Instance[Commands.CreateTimerAndStartID]);
+			e.Parameters["DocumentRecord"] = DocumentRecord.Load(20, project);
+			App.ExtensionManager.GetExtension("Garrotro.Adf.UI.SuperTimerManager, Garrotro.Adf.SuperTimer").OnCommandExecuted(e);
+			return Manager.Active;
+		}
+
 		static string[] TimerOfAProject(string[] values)
 		{
 			return Started(main =>
 			{
-				App.Settings.SuperTimerThreshold = 0;
-				// What the project window does with its CreateTimerAndStart command.
-				CommandEventArgs e = new CommandEventArgs(ApplicationCommandCollection.Instance[Commands.CreateTimerAndStartID]);
-				e.Parameters["DocumentRecord"] = DocumentRecord.Load(20, int.Parse(values[0]));
-				App.ExtensionManager.GetExtension("Garrotro.Adf.UI.SuperTimerManager, Garrotro.Adf.SuperTimer").OnCommandExecuted(e);
-				Garrotro.Adf.UI.SuperTimer timer = Manager.Active;
+				Garrotro.Adf.UI.SuperTimer timer = TimerOfProject(int.Parse(values[0]));
 				Wait(2200);
 				timer.Pause();
 				TimeEntry entry = timer.Entries[0];
@@ -210,11 +215,7 @@ namespace Garrotro.Tests.SuperTimer
 		{
 			return Started(main =>
 			{
-				App.Settings.SuperTimerThreshold = 0;
-				CommandEventArgs e = new CommandEventArgs(ApplicationCommandCollection.Instance[Commands.CreateTimerAndStartID]);
-				e.Parameters["DocumentRecord"] = DocumentRecord.Load(20, int.Parse(values[0]));
-				App.ExtensionManager.GetExtension("Garrotro.Adf.UI.SuperTimerManager, Garrotro.Adf.SuperTimer").OnCommandExecuted(e);
-				Garrotro.Adf.UI.SuperTimer timer = Manager.Active;
+				Garrotro.Adf.UI.SuperTimer timer = TimerOfProject(int.Parse(values[0]));
 				Wait(1200);
 				Answer(f => f.GetType().Name == "MessageBoxForm", box => All(box).OfType<Button>().Single(b => b.DialogResult == DialogResult.Yes).PerformClick());
 				timer.Stop();
