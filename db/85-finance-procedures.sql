@@ -556,6 +556,7 @@ BEGIN
 	CALL pjm6CheckFinancePeriod(supplier, d);
 	DELETE FROM FinanceLine WHERE FinanceLine.OwnerClass = pjm5ClassOf('Pjm5.Invoice') AND FinanceLine.OwnerID = ID;
 	DELETE FROM InvoiceAdvance WHERE InvoiceAdvance.InvoiceID = ID;
+	DELETE FROM Reminder WHERE Reminder.DocumentClass = pjm5ClassOf('Pjm5.Invoice') AND Reminder.DocumentID = ID;
 	DELETE FROM Invoice WHERE Invoice.ID = ID;
 END;;
 
@@ -772,6 +773,7 @@ BEGIN
 	CALL pjm6CheckFinancePeriod(supplier, d);
 	DELETE FROM FinanceLine WHERE FinanceLine.OwnerClass = pjm5ClassOf('Pjm5.Statement') AND FinanceLine.OwnerID = ID;
 	DELETE FROM StatementAdvanceInvoice WHERE StatementAdvanceInvoice.StatementID = ID;
+	DELETE FROM Reminder WHERE Reminder.DocumentClass = pjm5ClassOf('Pjm5.Statement') AND Reminder.DocumentID = ID;
 	DELETE FROM Statement WHERE Statement.ID = ID;
 END;;
 

@@ -533,12 +533,13 @@ BEGIN
 	SELECT b.AssignmentID AS ID, b.Date, b.Planned AS WorkMinutes, b.Committed FROM BusyEntry b WHERE b.TaskID = ID ORDER BY b.AssignmentID, b.Date;
 END;;
 
--- A task's state (Pjm5.CompleteTask: 3, completed) and its deletion with its assignments and planned work.
+-- A task's state (Pjm5.CompleteTask: 3, completed) and its deletion with its assignments, planned work and reminders.
 CREATE PROCEDURE pjm5TaskSetState(IN ID INT, IN ToState INT)
 	UPDATE Task t SET t.State = ToState, t.Complete = (ToState = 3) WHERE t.ID = ID;;
 
 CREATE PROCEDURE pjm5TaskDelete(IN ID INT)
 BEGIN
+	DELETE FROM Reminder WHERE Reminder.DocumentClass = pjm5ClassOf('Pjm5.Task') AND Reminder.DocumentID = ID;
 	DELETE FROM BusyEntry WHERE BusyEntry.TaskID = ID;
 	DELETE FROM TaskAssignment WHERE TaskAssignment.TaskID = ID;
 	DELETE FROM Task WHERE Task.ID = ID;
@@ -737,12 +738,15 @@ BEGIN
 	CALL pjm5IssueGet(ID);
 END;;
 
--- An issue's state (Pjm5.CloseIssue: 5, closed) and its deletion.
+-- An issue's state (Pjm5.CloseIssue: 5, closed) and its deletion with its reminders.
 CREATE PROCEDURE pjm5IssueSetState(IN ID INT, IN ToState INT)
 	UPDATE Issue i SET i.State = ToState WHERE i.ID = ID;;
 
 CREATE PROCEDURE pjm5IssueDelete(IN ID INT)
-	DELETE FROM Issue WHERE Issue.ID = ID;;
+BEGIN
+	DELETE FROM Reminder WHERE Reminder.DocumentClass = pjm5ClassOf('Pjm5.Issue') AND Reminder.DocumentID = ID;
+	DELETE FROM Issue WHERE Issue.ID = ID;
+END;;
 
 -- The issues of a project (the Issues list's project strip; none chosen: all).
 CREATE PROCEDURE pjm5IssueBrowseByProject(IN ProjectID INT)

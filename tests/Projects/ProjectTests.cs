@@ -754,10 +754,13 @@ namespace Garrotro.Tests.Projects
 					return new[] { "no active project " + values[2] };
 				}
 				Find<TextBoxEx>(frame, "textFileAs").Text = values[0];
+				Find<CheckBox>(frame, "checkReminder").Checked = true;
+				Find<Calendar>(frame, "calendarDueTime").Value = DateTime.Now.AddDays(1);
 				frame.UpdateUI();
 				frame.ExecuteCommand("Save");
 				Click(frame, "Pjm5.CompleteTask");
-				List<string> seen = new List<string> { Sql("SELECT CONCAT(State, ' ', Complete) FROM Task WHERE Subject = @p0", values[0]).ToString() };
+				List<string> seen = new List<string> { Sql("SELECT CONCAT(State, ' ', Complete) FROM Task WHERE Subject = @p0", values[0]).ToString(),
+					Sql("SELECT ID FROM Task WHERE Subject = @p0", values[0]).ToString() };
 				frame.Close();
 				main.ExecuteCommand("Refresh");
 				Select(main, "Tasks", "Subject", values[0]);
@@ -768,7 +771,7 @@ namespace Garrotro.Tests.Projects
 		}
 
 		[Fact]
-		public void ANewTaskRaisesItsNamedEventIsCompletedAndDeleted()
+		public void ANewTaskRaisesItsNamedEventIsCompletedAndDeletedWithItsReminder()
 		{
 			string subject = Unique("Call");
 			string code = Unique("P");
@@ -777,8 +780,10 @@ namespace Garrotro.Tests.Projects
 			Sql("INSERT INTO SubscriptionRuleType VALUES (@p0, 1); INSERT INTO SubscriptionRuleWay (SubscriptionRuleID, NotificationWayID) VALUES (@p0, 1)", rule);
 			try
 			{
-				Assert.Equal("3 1", Run("CompletedTask", subject, project.ToString(), code)[0]);
+				string[] seen = Run("CompletedTask", subject, project.ToString(), code);
+				Assert.Equal("3 1", seen[0]);
 				Assert.Equal(0L, Sql("SELECT COUNT(*) FROM Task WHERE Subject = @p0", subject));
+				Assert.Equal(0L, Sql("SELECT COUNT(*) FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", seen[1]));
 				Assert.Equal(1L, Sql("SELECT COUNT(*) FROM SubscriptionEvent WHERE SubscriptionTypeID = 1 AND DocumentFileAs = @p0", subject));
 			}
 			finally
