@@ -292,6 +292,35 @@ namespace Garrotro.Tests.Dashboard
 				+ "AND r.DocumentClass = (SELECT Class FROM Class WHERE Code = 'Adf.Sticker') WHERE t.Name = @p0 AND s.Comments = @p1", colleague, text)));
 		}
 
+		/// <summary>The notes received, as the colleagues gadget's poll shows them (its timer set to tick soon).</summary>
+		static string[] Received(string[] values)
+		{
+			return Started(main =>
+			{
+				Today(main);
+				PresenceControl presence = All(main).OfType<PresenceControl>().Single();
+				((Timer)typeof(PresenceControl).GetField("timer1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presence)).Interval = 300;
+				Func<List<string>> notes = () => Application.OpenForms.OfType<StickerWindow>().Select(w => All(w).OfType<TextBox>().Single().Text)
+					.Where(t => t.StartsWith(values[0])).OrderBy(t => t).ToList();
+				for (DateTime until = DateTime.Now.AddSeconds(30); notes().Count < 2 && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+					Application.DoEvents();
+				return notes();
+			});
+		}
+
+		[Fact]
+		public void TheRunningProgramShowsTheNotesItsUserReceivedAndMarksThemRead()
+		{
+			string colleague = "Colleague " + Guid.NewGuid().ToString("N"), text = "Note " + Guid.NewGuid().ToString("N");
+			Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0)", colleague);
+			foreach (string note in new[] { text + " 1", text + " 2" })
+				Sql("INSERT INTO Sticker (RecipientUserID, FileAs, Comments, Settings, CreatedBy, ModifiedBy) SELECT adfGetCurrentUserID(), @p1, @p1, "
+					+ "'<Settings><Color>Yellow</Color></Settings>', ID, ID FROM Trustee WHERE Name = @p0", colleague, note);
+			Assert.Equal(new[] { text + " 1", text + " 2" }, Run("Received", text));
+			Assert.Equal(2L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM Sticker s JOIN DocumentRead r ON r.DocumentID = s.ID AND r.UserID = s.RecipientUserID "
+				+ "AND r.DocumentClass = (SELECT Class FROM Class WHERE Code = 'Adf.Sticker') WHERE s.Comments LIKE @p0", text + "%")));
+		}
+
 		/// <summary>The user's presence once the program runs and after he picks Busy in the colleagues gadget; a colleague's in Contacts.</summary>
 		static string[] Presence(string[] values)
 		{

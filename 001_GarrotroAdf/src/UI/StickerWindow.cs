@@ -38,20 +38,22 @@ namespace Garrotro.Adf.UI
 		public static StickerWindow OpenUnread()
 		{
 			// Guards against re-entry while a window is being shown; a nested call returns null.
+			// Every unread note is shown, as GetUnread marks them all read; the last window is returned.
 			if (!OpenRecursive)
 			{
 				OpenRecursive = true;
 				try
 				{
+					StickerWindow sticker = null;
 					StickerDocument[] documents = StickerDocument.GetUnread();
 					foreach (StickerDocument document in documents)
 					{
-						StickerWindow sticker = new StickerWindow();
+						sticker = new StickerWindow();
 						sticker.showWithoutActivation = true;
 						sticker.DataSource = document;
 						sticker.Show();
-						return sticker;
 					}
+					return sticker;
 				}
 				finally
 				{
