@@ -529,6 +529,30 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { "Bottom: below", "Right: beside", "Off: none" }, Run("ReadingPane", "Bottom", "Right", "Off"));
 		}
 
+		static string[] PaneShows(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				Pick(main, "View", "Reading Pane", "Right");
+				ReadingPane pane = All(main).OfType<ReadingPane>().Single();
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["ID"].ToString() == values[0]);
+				Until(() => pane.DataSource != null && pane.DataSource.ID[0].ToString() == values[0]);
+				// Mono has no browser engine to keep the page: the pane's item goes through the pane's own preview again.
+				DocumentPreview preview = App.DocumentManager.Documents[pane.DataSource.Guid].DocumentPreview;
+				seen.Add(preview == null ? "no preview" : preview.Transform(pane.DataSource));
+				Pick(main, "View", "Reading Pane", "Off");
+			});
+		}
+
+		[Fact]
+		public void TheReadingPaneShowsTheSelectedTask()
+		{
+			string subject = "Preview " + Guid.NewGuid().ToString("N");
+			string[] seen = Run("PaneShows", Tasks(subject, 1));
+			Assert.True(seen.Length == 1 && seen[0].Contains("<h3>" + subject + " a</h3>"), string.Join("\n", seen));
+		}
+
 		static string[] Reminders(string[] values)
 		{
 			return Started(main =>
