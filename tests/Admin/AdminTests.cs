@@ -308,6 +308,47 @@ namespace Garrotro.Tests.Admin
 			Assert.Equal(500, Sql("SELECT PriorityID FROM Project WHERE Code = @p0", code));
 		}
 
+		/// <summary>Direct edit, table Project, the new row: the code, then State typed wrong and saved (the message answered),
+		/// the focus moved off the grid and back, State corrected and saved again.</summary>
+		static string[] DirectEditCorrected(string[] values)
+		{
+			return Started(main =>
+			{
+				Answer<DirectEditWindow>(window =>
+				{
+					Garrotro.Adf.UI.BasicControl.ComboBoxEx combo = Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(window, "comboTable");
+					combo.SelectedItem = "Project";
+					DataGridView view = All(window).OfType<DataGridView>().Single();
+					Func<string, int> column = caption => view.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == caption).Index;
+					view.CurrentCell = view[column("Code"), view.RowCount - 1];
+					view.BeginEdit(true);
+					view.EditingControl.Text = values[0];
+					typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { Keys.Tab });
+					view.CurrentCell = view[column("State"), view.CurrentCell.RowIndex];
+					foreach (string text in values.Skip(1))
+					{
+						view.BeginEdit(true);
+						view.EditingControl.Text = text;
+						Save(window);
+						combo.Focus();
+						view.Focus();
+						Application.DoEvents();
+					}
+					window.Close();
+				});
+				main.ExecuteCommand("Adf.DirectEdit");
+				return new string[0];
+			});
+		}
+
+		[Fact]
+		public void ANewRowOfDirectEditSavesOnceItsWrongValueIsCorrected()
+		{
+			string code = "F-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+			Assert.Equal(new[] { "message: Input string was not in a correct format. OK" }, Run("DirectEditCorrected", code, "abc", "2"));
+			Assert.Equal(2, Sql("SELECT State FROM Project WHERE Code = @p0", code));
+		}
+
 		static string[] Generate(string[] values)
 		{
 			return Started(main =>

@@ -392,6 +392,35 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { "GroupHeader: " + subject + " a," + subject + " b" }, Run("Group", employee));
 		}
 
+		static string[] CollapseGroups(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				Answer("GroupByDialog", dialog =>
+				{
+					Choose(Find<ComboBoxEx>(dialog, "comboColumn0"), "Assigned to");
+					Click(dialog, "buttonOK");
+				});
+				main.ExecuteCommand(Commands.GroupingID);
+				main.UpdateUI();
+				foreach (string command in new[] { "Collapse All Groups", "Expand All Groups" })
+				{
+					Pick(main, "View", "Expand/Collapse Groups", command);
+					seen.Add(string.Join(",", Enumerable.Range(0, grid.RowCount).Select(i => grid.GetRow(i).DataRow as DataRowView)
+						.Where(r => r != null && r["Subject"].ToString().StartsWith(values[0])).Select(r => r["Subject"])));
+				}
+			});
+		}
+
+		[Fact]
+		public void CollapseAllGroupsHidesTheRowsUnderTheGroupHeadersAndExpandAllShowsThem()
+		{
+			string subject = "Collapse " + Guid.NewGuid().ToString("N");
+			Tasks(subject, 2);
+			Assert.Equal(new[] { "", subject + " a," + subject + " b" }, Run("CollapseGroups", subject));
+		}
+
 		static string[] GroupByBox(string[] values)
 		{
 			return Started(main =>

@@ -664,7 +664,7 @@ namespace Janus.Windows.GridEX
 		public void CancelEdit() { view.CancelEdit(); view.EndEdit(); }
 
 		public int RowCount { get { return rows.Count; } }
-		public int RecordCount { get { return rows.Count(r => r.RowType == RowType.Record); } }
+		public int RecordCount { get { return GetDataRows().Length; } }
 
 		public GridEXRow GetRow() { return GetRow(position); }
 
@@ -677,23 +677,28 @@ namespace Janus.Windows.GridEX
 		GridEXRow[] topGroups;
 
 		/// <summary>Shows before the records (sorted by the groups) of each value of the level's group column a group header
-		/// row, and below it the next level's groups; returns the level's header rows, or below the last level the records.</summary>
-		GridEXRow[] AddGroupRows(IEnumerable<GridEXRow> records, int level)
+		/// row, and below it, unless the groups are collapsed, the next level's groups; returns the level's header rows, or below
+		/// the last level the records.</summary>
+		GridEXRow[] AddGroupRows(IEnumerable<GridEXRow> records, int level, bool shown = true)
 		{
 			if (level >= rootTable.Groups.Count)
 			{
-				rows.AddRange(records);
+				if (shown)
+					rows.AddRange(records);
 				return records.ToArray();
 			}
 			GridEXGroup group = rootTable.Groups[level];
 			return records.GroupBy(r => r.Cells[group.Column]?.Value).Select(g =>
 			{
-				GridEXRow header = new GridEXRow(this, rootTable, RowType.GroupHeader, null, null) { Group = group, GroupRecords = g.ToArray() };
-				rows.Add(header);
-				header.ChildRows = AddGroupRows(g, level + 1);
+				GridEXRow header = new GridEXRow(this, rootTable, RowType.GroupHeader, null, null) { Group = group, GroupRecords = g.ToArray(), Expanded = !groupsCollapsed };
+				if (shown)
+					rows.Add(header);
+				header.ChildRows = AddGroupRows(g, level + 1, shown && header.Expanded);
 				return header;
 			}).ToArray();
 		}
+
+		bool groupsCollapsed;
 
 		/// <summary>The text of a group header row: the group's prefix (else its column's caption) and value, and with group totals
 		/// the number of its records.</summary>
@@ -704,7 +709,8 @@ namespace Janus.Windows.GridEX
 			return GroupTotals == GroupTotals.Never ? caption : caption + " (" + header.GroupRecords.Length + ")";
 		}
 
-		public GridEXRow[] GetDataRows() { return rows.Where(r => r.RowType == RowType.Record).ToArray(); }
+		/// <summary>The records, those in collapsed groups too.</summary>
+		public GridEXRow[] GetDataRows() { return (topGroups?.SelectMany(g => g.GroupRecords) ?? rows).Where(r => r.RowType == RowType.Record).ToArray(); }
 
 		public GridEXRow[] GetCheckedRows() { return rows.Where(IsChecked).ToArray(); }
 
@@ -902,8 +908,8 @@ namespace Janus.Windows.GridEX
 
 		Form fieldChooser;
 
-		public void ExpandGroups() { }
-		public void CollapseGroups() { }
+		public void ExpandGroups() { groupsCollapsed = false; Refetch(); }
+		public void CollapseGroups() { groupsCollapsed = true; Refetch(); }
 		public void ExpandRecords() { }
 		public void CollapseRecords() { }
 
@@ -1180,7 +1186,8 @@ namespace Janus.Windows.GridEX
 			get { return AllowAddNew == InheritableBoolean.True && boundMode == BoundMode.Bound && list is IBindingList bindingList && bindingList.AllowNew; }
 		}
 
-		/// <summary>Gives the hosted view one row per grid row, and the new-record row when records can be added.</summary>
+		/// <summary>Gives the hosted view one row per grid row, and the new-record row when records can be added; while a new
+		/// record is being typed, its row too, above the row the view has added below it.</summary>
 		void UpdateRowCount()
 		{
 			bool outer = syncing;
@@ -1188,7 +1195,7 @@ namespace Janus.Windows.GridEX
 			try
 			{
 				view.AllowUserToAddRows = CanAddNew && view.ColumnCount > 0;
-				int count = view.ColumnCount == 0 ? 0 : rows.Count + (view.AllowUserToAddRows ? 1 : 0);
+				int count = view.ColumnCount == 0 ? 0 : rows.Count + (view.AllowUserToAddRows ? (newRecord.Count > 0 ? 2 : 1) : 0);
 				if (view.RowCount != count)
 					view.RowCount = count;
 			}
