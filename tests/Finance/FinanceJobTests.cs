@@ -648,6 +648,46 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(0, Int(Sql("SELECT ManHour FROM ServiceAssignment WHERE FileAs = @p0", number)));
 		}
 
+		// ---- a new service assignment keeps the project picked through Project... and the price typed
+
+		static string[] AssignmentOfPickedProject(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, "Pjm5.CreateServiceAssignment");
+				Control document = w.PresentationControl;
+				Answer<SelectorDialog>(d =>
+				{
+					((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
+					GridEX found = Get<GridEX>(d, "gridEX1");
+					found.Row = ((DataTable)found.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(row => Int(row["ID"]) == int.Parse(values[0]));
+					Ok(d);
+				});
+				((IButtonControl)Find<Control>(document, "buttonProject")).PerformClick();
+				Find<Control>(document, "textFileAs").Text = values[1];
+				Find<NumericEditEx>(document, "numericPrice").Value = 1500m;
+				w.UpdateUI();
+				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
+				w.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void NewServiceAssignmentKeepsPickedProjectAndPrice()
+		{
+			int project = Project();
+			string name = "SA-" + project;
+			string[] seen = Run("AssignmentOfPickedProject", project.ToString(Inv), name);
+			Has(seen, "saved True");
+			NoMessage(seen);
+			DataRow row = Row("SELECT ProjectID, Price, RateMultiplier FROM ServiceAssignment WHERE FileAs = @p0", name);
+			Assert.Equal(project, Int(row["ProjectID"]));
+			Assert.Equal(1500m, Dec(row["Price"]));
+			// a service request line takes the price times the multiplier
+			Assert.Equal(1m, Dec(row["RateMultiplier"]));
+		}
+
 		// ---- a new service request takes lines of the services assigned to its contract
 
 		static string[] NewServiceRequest(string[] values)

@@ -21,6 +21,7 @@ namespace Garrotro.Adf.UI {
 		private string documentClass = string.Empty;
 		private string rowFilter = string.Empty;
 		private ItemCollection items;
+		private bool appending;
 
 		public TextListBox() {
 			GarrotroStyle = GarrotroStyler.Style.Text;
@@ -68,16 +69,29 @@ namespace Garrotro.Adf.UI {
 		}
 
 		/// <summary>
-		/// Appends a document (or any object, shown by its text) at the end of the list.
+		/// Appends a document (or any object, shown by its text) at the end of the list. TextChanged
+		/// is raised once, when the object is in <see cref="Items"/>.
 		/// </summary>
 		internal void AppendItem(object item) {
 			if (!IsHandleCreated)
 				CreateHandle();
-			if (TextLength > 0 && !Text.TrimEnd().EndsWith(ItemSeparator.Trim())) {
-				Select(TextLength, 0);
-				SelectedText = ItemSeparator;
+			appending = true;
+			try {
+				if (TextLength > 0 && !Text.TrimEnd().EndsWith(ItemSeparator.Trim())) {
+					Select(TextLength, 0);
+					SelectedText = ItemSeparator;
+				}
+				Objects.Insert(TextLength, item);
 			}
-			Objects.Insert(TextLength, item);
+			finally {
+				appending = false;
+			}
+			OnTextChanged(EventArgs.Empty);
+		}
+
+		protected override void OnTextChanged(EventArgs e) {
+			if (!appending)
+				base.OnTextChanged(e);
 		}
 
 		/// <summary>
