@@ -172,7 +172,7 @@ namespace Garrotro.Tests.Projects
 
 		static void Next(WizardDialogBase wizard)
 		{
-			wizard.NavigateNext();
+			All(wizard).OfType<WizardButton>().First(b => b.Action == WizardAction.Next && b.Visible && b.Enabled).PerformClick();
 		}
 
 		static void Finish(WizardDialogBase wizard)
@@ -275,7 +275,7 @@ namespace Garrotro.Tests.Projects
 						GridEXRow row = Find<GridEX>(w, "gridEmployees").GetRows().First(r => Convert.ToString(r.Cells["Name"].Value) == values[1]);
 						row.Cells["Rate"].Value = 45m;
 						row.Cells["OvertimeRate"].Value = 60m;
-						Next(w);
+						Finish(w);
 					});
 			}, typeof(WizardDialogBase));
 		}

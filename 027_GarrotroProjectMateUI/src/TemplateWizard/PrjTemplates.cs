@@ -281,7 +281,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
 
 		private void listView1_DoubleClick(object sender, EventArgs e)
 		{
-			if (listView1.SelectedItems.Count == 1 && (AllowedActions & WizardAction.Next) == AllowedActions)
+			if (listView1.SelectedItems.Count == 1 && (AllowedActions & WizardAction.Next) == WizardAction.Next)
 			{
 				Wizard.Dialog.NavigateNext();
 			}			

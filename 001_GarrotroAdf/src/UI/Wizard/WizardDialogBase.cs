@@ -332,7 +332,8 @@ namespace Garrotro.Adf.UI.Wizard {
 
 		/// <summary>
 		/// Enables the buttons the current page allows; with three buttons, Next turns into Finish
-		/// on the last step.
+		/// on the last step, the step that no later page but a progress or completion page follows
+		/// (whatever their conditions say now: the current page's input may turn them true as it is left).
 		/// </summary>
 		private void UpdateButtons() {
 			WizardPage page = CurrentPage;
@@ -346,8 +347,6 @@ namespace Garrotro.Adf.UI.Wizard {
 			bool lastStep = true;
 			for (int i = current + 1; i < wizard.Pages.Count; i++) {
 				Type type = wizard.Pages[i].PageType;
-				if (!wizard.Pages[i].IsShown)
-					continue;
 				if (!typeof(CompleteWizardPage).IsAssignableFrom(type) && !typeof(ProgressWizardPage).IsAssignableFrom(type)) {
 					lastStep = false;
 					break;
