@@ -546,8 +546,11 @@ namespace Garrotro.Tests.Finance
 		}
 
 		/// <summary>Picks the customer, then the contract among the customer's, and types the number.</summary>
+		/// <summary>The project's supplier first: a new document takes the only open contract of its kind, and that
+		/// contract's supplier, which other tests may have left.</summary>
 		static void Contract(Control document, string customer, string project, string number)
 		{
+			Find<DocumentReference>(document, "documentSupplier").Value = Companies(int.Parse(project))[0];
 			Find<DocumentReference>(document, "documentCustomer").Value = int.Parse(customer);
 			Find<DropDownList>(document, "dropContract").Value = int.Parse(project);
 			Find<Control>(document, "textNumber").Text = number;
