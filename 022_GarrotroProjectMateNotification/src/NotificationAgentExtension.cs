@@ -259,6 +259,9 @@ namespace Garrotro.ProjectMate.Notification
                 // Show alert window
                 ShowAlertWindow();
 
+                // Shows the notes (stickers) the user has received and not read yet
+                Garrotro.Adf.UI.StickerWindow.OpenUnread();
+
                 // Restores the view state of the application window.
                 if (visible)
                 {

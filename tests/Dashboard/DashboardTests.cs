@@ -292,14 +292,13 @@ namespace Garrotro.Tests.Dashboard
 				+ "AND r.DocumentClass = (SELECT Class FROM Class WHERE Code = 'Adf.Sticker') WHERE t.Name = @p0 AND s.Comments = @p1", colleague, text)));
 		}
 
-		/// <summary>The notes received, as the colleagues gadget's poll shows them (its timer set to tick soon).</summary>
+		/// <summary>The notes received, as the notification agent's poll shows them (its timer set to tick soon).</summary>
 		static string[] Received(string[] values)
 		{
 			return Started(main =>
 			{
-				Today(main);
-				PresenceControl presence = All(main).OfType<PresenceControl>().Single();
-				((Timer)typeof(PresenceControl).GetField("timer1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presence)).Interval = 300;
+				object agent = App.ExtensionManager.GetExtension(typeof(Garrotro.ProjectMate.Notification.NotificationAgentExtension));
+				((Timer)agent.GetType().GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(agent)).Interval = 300;
 				Func<List<string>> notes = () => Application.OpenForms.OfType<StickerWindow>().Select(w => All(w).OfType<TextBox>().Single().Text)
 					.Where(t => t.StartsWith(values[0])).OrderBy(t => t).ToList();
 				for (DateTime until = DateTime.Now.AddSeconds(30); notes().Count < 2 && DateTime.Now < until; System.Threading.Thread.Sleep(20))

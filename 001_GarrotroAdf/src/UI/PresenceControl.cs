@@ -13,8 +13,7 @@ namespace Garrotro.Adf.UI
 {
     /// <summary>
     /// Colleague presence panel. It lists the other users grouped as online or offline and
-    /// refreshes their statuses every 30 seconds, when it also shows the notes (stickers) the
-    /// user has received and not read yet. It also supplies toolbar items, through
+    /// refreshes their statuses every 30 seconds. It also supplies toolbar items, through
     /// ToolStripItems, that show and set the current user's own status.
     /// </summary>
     public class PresenceControl : UserControl
@@ -280,7 +279,6 @@ namespace Garrotro.Adf.UI
                 if (!App.Offline && !App.OperatingSystemManager.isSuspended)
                 {
                     UpdateList();
-                    StickerWindow.OpenUnread();
                 }
             }
             catch (Exception ex)
