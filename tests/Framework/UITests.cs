@@ -366,17 +366,24 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { subject + " a - Task" }, Run("DoubleClick", Tasks(subject, 1)));
 		}
 
+		/// <summary>The Tasks list grouped by "Assigned to" through the Group By dialog.</summary>
+		static Grid TasksByAssignee(MainFrame main)
+		{
+			Grid grid = List(main, "ProjectMate", "Tasks");
+			Answer("GroupByDialog", dialog =>
+			{
+				Choose(Find<ComboBoxEx>(dialog, "comboColumn0"), "Assigned to");
+				Click(dialog, "buttonOK");
+			});
+			main.ExecuteCommand(Commands.GroupingID);
+			return grid;
+		}
+
 		static string[] Group(string[] values)
 		{
 			return Started(main =>
 			{
-				Grid grid = List(main, "ProjectMate", "Tasks");
-				Answer("GroupByDialog", dialog =>
-				{
-					Choose(Find<ComboBoxEx>(dialog, "comboColumn0"), "Assigned to");
-					Click(dialog, "buttonOK");
-				});
-				main.ExecuteCommand(Commands.GroupingID);
+				Grid grid = TasksByAssignee(main);
 				int first = Enumerable.Range(0, grid.RowCount).First(i => grid.GetRow(i).DataRow != null && ((DataRowView)grid.GetRow(i).DataRow)["Employee"].ToString() == values[0]);
 				GridEXRow header = grid.GetRow(first - 1);
 				seen.Add(header.RowType + ": " + string.Join(",", header.GetChildRows().Select(r => ((DataRowView)r.DataRow)["Subject"])));
@@ -396,13 +403,7 @@ namespace Garrotro.Tests.Framework
 		{
 			return Started(main =>
 			{
-				Grid grid = List(main, "ProjectMate", "Tasks");
-				Answer("GroupByDialog", dialog =>
-				{
-					Choose(Find<ComboBoxEx>(dialog, "comboColumn0"), "Assigned to");
-					Click(dialog, "buttonOK");
-				});
-				main.ExecuteCommand(Commands.GroupingID);
+				Grid grid = TasksByAssignee(main);
 				main.UpdateUI();
 				foreach (string command in new[] { "Collapse All Groups", "Expand All Groups" })
 				{
