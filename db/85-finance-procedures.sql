@@ -128,8 +128,8 @@ CREATE FUNCTION pjm5TimeEntryPrice(TimeEntryID INT) RETURNS DECIMAL(19,4) READS 
 	FROM TimeEntry t WHERE t.ID = TimeEntryID);;
 
 -- The entries of a kind (time entries, expenses, phone calls, service requests; approved calculations for an invoice
--- or a statement) of the project in the period, not yet in a calculation (or in this one, DocumentID), priced in
--- the project's currency.
+-- or a statement) of the project in the period, not yet in a calculation (a calculation: not yet in another invoice or
+-- statement than this one, DocumentID), priced in the project's currency.
 CREATE PROCEDURE pjm5DocumentLinesSelect(IN ProjectID INT, IN DocumentClass SMALLINT, IN PeriodStart DATETIME, IN PeriodEnd DATETIME,
 	IN Employee INT, IN Category VARCHAR(255), IN CurrencyCode CHAR(3), IN Class SMALLINT, IN SentToApprove TINYINT(1), IN Task INT,
 	IN Service INT, IN Contact INT, IN ContactClass SMALLINT, IN Flag INT, IN UseVariousCurrency TINYINT(1),
@@ -165,8 +165,7 @@ BEGIN
 			AND (Service IS NULL OR t.ServiceID = Service) AND (Contact IS NULL OR t.ContactID = Contact)
 			AND (JobID IS NULL OR (t.DocumentClass = JobClass AND t.DocumentID = JobID))
 			AND (Category IS NULL OR t.Categories LIKE Category) AND (Flag IS NULL OR t.Flag = Flag)
-			AND NOT EXISTS (SELECT 1 FROM CalculationLine l WHERE l.DocumentClass = DocumentClass AND l.DocumentID = t.ID
-				AND l.CalculationID <> IFNULL(DocumentID, 0))
+			AND NOT EXISTS (SELECT 1 FROM CalculationLine l WHERE l.DocumentClass = DocumentClass AND l.DocumentID = t.ID)
 		ORDER BY t.StartTime;
 	ELSEIF DocumentClass IN (pjm5ClassOf('Pjm5.Expense'), pjm5ClassOf('Pjm5.PhoneCall')) THEN
 		SELECT pjm5Bit(0) AS Selected, x.State, DocumentClass AS Class, x.ID, x.Date, x.EmployeeID, e.FileAs AS Employee,
@@ -181,8 +180,7 @@ BEGIN
 			AND x.PhoneCall = (DocumentClass = pjm5ClassOf('Pjm5.PhoneCall')) AND x.Billable
 			AND x.Date >= DATE(PeriodStart) AND x.Date < endDay AND (Employee IS NULL OR x.EmployeeID = Employee)
 			AND (UseVariousCurrency OR CurrencyCode IS NULL OR IFNULL(x.CurrencyCode, p.CurrencyCode) = CurrencyCode)
-			AND NOT EXISTS (SELECT 1 FROM CalculationLine l WHERE l.DocumentClass = DocumentClass AND l.DocumentID = x.ID
-				AND l.CalculationID <> IFNULL(DocumentID, 0))
+			AND NOT EXISTS (SELECT 1 FROM CalculationLine l WHERE l.DocumentClass = DocumentClass AND l.DocumentID = x.ID)
 		ORDER BY x.Date;
 	ELSE
 		SELECT pjm5Bit(0) AS Selected, r.State, DocumentClass AS Class, r.ID, r.Date, r.EmployeeID, e.FileAs AS Employee,
@@ -194,8 +192,7 @@ BEGIN
 			JOIN (SELECT s.ServiceRequestID, CAST(SUM(s.FactAmount * s.Price) AS DECIMAL(19,4)) AS Total FROM ServiceRequestLine s
 				GROUP BY s.ServiceRequestID) v ON v.ServiceRequestID = r.ID
 		WHERE r.ProjectID = ProjectID AND r.FinanceEnable AND r.Date >= DATE(PeriodStart) AND r.Date < endDay
-			AND NOT EXISTS (SELECT 1 FROM CalculationLine l WHERE l.DocumentClass = DocumentClass AND l.DocumentID = r.ID
-				AND l.CalculationID <> IFNULL(DocumentID, 0))
+			AND NOT EXISTS (SELECT 1 FROM CalculationLine l WHERE l.DocumentClass = DocumentClass AND l.DocumentID = r.ID)
 		ORDER BY r.Date;
 	END IF;
 END;;

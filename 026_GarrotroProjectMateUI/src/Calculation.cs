@@ -137,6 +137,7 @@ namespace Garrotro.ProjectMate.UI {
                 needProjectRefresh = true;
                 SetCalculationDates();
                 GetDiscountDefaultValue();
+                Dirty = false;
             }
         }
 

@@ -251,6 +251,37 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(100m, Dec(Sql("SELECT SUM(Amount * Price) FROM CalculationLine WHERE CalculationID = @p0", calculation)));
 		}
 
+		// ---- Lines -> Add... on a calculation of expenses leaves out the expenses already on it
+
+		static string[] ExpenseCalculationOffers(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Calculation", int.Parse(values[0]), w =>
+			{
+				List<string> seen = new List<string>();
+				Answer<CalculationSelectorDialog>(d =>
+				{
+					seen.AddRange(((DataView)Get<GridEX>(d, "gridEX1").DataSource).Cast<DataRowView>().Select(r => "offered " + r["Description"]));
+					d.Close();
+				});
+				((CalculationGridLines)Tab(w, "Lines")).ContextMenu.MenuItems[0].PerformClick();
+				return seen;
+			}));
+		}
+
+		[Fact]
+		public void AnExpenseCalculationLeavesOutTheExpensesAlreadyOnIt()
+		{
+			int project = Project();
+			int employee = Employee();
+			int taxi = Int(Sql("INSERT INTO Expense (EmployeeID, ProjectID, Date, FileAs, Amount, Price) VALUES (@p0, @p1, '2024-03-10', 'Taxi', 1, 300); " +
+				"SELECT LAST_INSERT_ID()", employee, project));
+			Sql("INSERT INTO Expense (EmployeeID, ProjectID, Date, FileAs, Amount, Price) VALUES (@p0, @p1, '2024-03-11', 'Hotel', 1, 900)", employee, project);
+			int calculation = Calculation(project, "Pjm5.Expense");
+			Sql("INSERT INTO CalculationLine (CalculationID, DocumentClass, DocumentID, Date, EmployeeID, Description, Amount, Price, PricePC) " +
+				"VALUES (@p0, @p1, @p2, '2024-03-10', @p3, 'Taxi', 1, 300, 300)", calculation, ClassOf("Pjm5.Expense"), taxi, employee);
+			Assert.Equal(new[] { "offered Hotel" }, Run("ExpenseCalculationOffers", calculation.ToString(Inv)));
+		}
+
 		// ---- an invoice generated from a calculation carries its lines and approving it runs the handler
 
 		static string[] InvoiceFromCalculation(string[] values)
@@ -333,14 +364,11 @@ namespace Garrotro.Tests.Finance
 			}));
 		}
 
-		[Fact]
-		public void StatementAllocatesAdvanceInvoice()
+		/// <summary>A draft statement of 2000 + 400 VAT, with an approved advance invoice of its project, dated as given and paid 1200.</summary>
+		static int StatementWithPaidAdvance(int project, int advance, DateTime date)
 		{
-			int project = Project();
 			int[] c = Companies(project);
-			int advance = Invoice(project, "ADV-" + project, true);
-			// approved, dated within the selector's default period (the last three months) and paid: a statement takes only what was paid
-			Sql("UPDATE Invoice SET State = 2, Date = CURRENT_DATE WHERE ID = @p0", advance);
+			Sql("UPDATE Invoice SET State = 2, Date = @p1 WHERE ID = @p0", advance, date);
 			int payment = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, Value, VAT, ProjectID) " +
 				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, 1200, 200, @p3); SELECT LAST_INSERT_ID()", "P-" + project, c[0], c[1], project));
 			Sql("INSERT INTO PaymentLine (PaymentID, InvoiceID, Sum, VAT) VALUES (@p0, @p1, 1200, 200)", payment, advance);
@@ -348,6 +376,16 @@ namespace Garrotro.Tests.Finance
 				"S-" + project, project, c[0], c[1]));
 			Sql("INSERT INTO FinanceLine (OwnerClass, OwnerID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC, SortKey) " +
 				"VALUES (@p0, @p1, 'Services', 1, 0, 0.2, 2000, 400, 2000, 400, '1')", ClassOf("Pjm5.Statement"), statement);
+			return statement;
+		}
+
+		[Fact]
+		public void StatementAllocatesAdvanceInvoice()
+		{
+			int project = Project();
+			int advance = Invoice(project, "ADV-" + project, true);
+			// dated within the selector's default period (the last three months): a statement takes only what was paid
+			int statement = StatementWithPaidAdvance(project, advance, DateTime.Today);
 			string[] seen = Run("StatementAdvance", statement.ToString(Inv));
 			Has(seen, "allocated");
 			DataRow allocation = Row("SELECT StatementPaymentValue, StatementPaymentVAT FROM StatementAdvanceInvoice WHERE StatementID = @p0 AND InvoiceID = @p1",
@@ -356,6 +394,48 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(1200m, Dec(allocation["StatementPaymentValue"]));
 			DataRow saved = Row("CALL pjm5StatementGet(@p0)", statement);
 			Assert.Equal(1200m, Dec(saved["AdvanceValue"]));
+		}
+
+		// ---- approving a statement offers the paid advance invoices of its contract, of any date, and allocates the one picked
+
+		static string[] ApproveStatement(string[] values)
+		{
+			Type box = typeof(App).Assembly.GetType("Garrotro.Adf.UI.MessageBox+MessageBoxForm");
+			return Started(main =>
+			{
+				// "Advance invoices were found for the contract. Add them?": Yes
+				Timer yes = new Timer { Interval = 100 };
+				yes.Tick += delegate
+				{
+					Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && box.IsInstanceOfType(f));
+					if (question != null)
+					{
+						yes.Dispose();
+						All(question).OfType<IButtonControl>().First(b => b.DialogResult == DialogResult.Yes).PerformClick();
+					}
+				};
+				yes.Start();
+				Answer<MultiSelectorDialog>(d =>
+				{
+					GridEX grid = Get<GridEX>(d, "gridEX1");
+					grid.Row = 0;
+					grid.SelectedItems.Add(0);
+					Ok(d);
+				});
+				return new[] { "approved " + Garrotro.ProjectMate.UI.Statement.PreTransitionToApproved(int.Parse(values[0])).Result };
+			}, box);
+		}
+
+		[Fact]
+		public void ApprovingStatementAllocatesAdvanceInvoice()
+		{
+			int project = Project();
+			int advance = Invoice(project, "ADV-" + project, true);
+			int statement = StatementWithPaidAdvance(project, advance, new DateTime(2024, 4, 1));
+			string[] seen = Run("ApproveStatement", statement.ToString(Inv));
+			Has(seen, "approved True");
+			Assert.True(Dec(Sql("SELECT StatementPaymentValue FROM StatementAdvanceInvoice WHERE StatementID = @p0 AND InvoiceID = @p1", statement, advance)) == 1200m,
+				string.Join("\n", seen));
 		}
 
 		// ---- a payment against an invoice settles it
@@ -765,6 +845,41 @@ namespace Garrotro.Tests.Finance
 			string[] seen = Run("CalculationWithoutContract", "NC-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 			Has(seen, "saved True");
 			Has(seen, "selector opened");
+			NoMessage(seen);
+		}
+
+		// ---- a new calculation closed untouched asks nothing, though it took its contract's dates and discount
+
+		static string[] NewCalculationClosed(string[] values)
+		{
+			return Started(main =>
+			{
+				// the supplier's only contract is taken by the new calculation, so its load fills the project's defaults
+				object company = App.Settings.DefaultCompany;
+				App.Settings.DefaultCompany = int.Parse(values[0]);
+				try
+				{
+					FrameWindowBase w = Created(main, "Pjm5.CreateCalculation");
+					List<string> r = new List<string> { "contract " + Find<DropDownList>(w.PresentationControl, "dropContract").Value,
+						"dirty " + ((EditorControl)w.PresentationControl).Dirty };
+					w.Close();
+					return r;
+				}
+				finally
+				{
+					App.Settings.DefaultCompany = company;
+				}
+			});
+		}
+
+		[Fact]
+		public void NewCalculationClosedUntouchedAsksNothing()
+		{
+			int project = Project();
+			Sql("UPDATE Project SET ProjectTypeID = 1, StartDate = '2024-03-01' WHERE ID = @p0", project);
+			string[] seen = Run("NewCalculationClosed", Companies(project)[0].ToString(Inv));
+			Has(seen, "contract " + project);
+			Has(seen, "dirty False");
 			NoMessage(seen);
 		}
 
