@@ -40,6 +40,7 @@ namespace Garrotro.ProjectMate.UI
 		private Garrotro.Adf.UI.RowDefinition rowDefinition6;
 		private Garrotro.Adf.UI.RowDefinition rowDefinition7;
 		private Garrotro.Adf.UI.RowDefinition rowDefinition8;
+		private Garrotro.Adf.UI.RowDefinition rowDefinition9;
 		private Garrotro.Adf.UI.BasicControl.TextBoxEx textReason;
 		private System.Windows.Forms.Label label6;
 		private Garrotro.Adf.UI.BasicControl.TextBoxEx textPayer;
@@ -138,6 +139,7 @@ namespace Garrotro.ProjectMate.UI
 			this.rowDefinition6 = new Garrotro.Adf.UI.RowDefinition();
 			this.rowDefinition7 = new Garrotro.Adf.UI.RowDefinition();
 			this.rowDefinition8 = new Garrotro.Adf.UI.RowDefinition();
+			this.rowDefinition9 = new Garrotro.Adf.UI.RowDefinition();
 			this.textReason = new Garrotro.Adf.UI.BasicControl.TextBoxEx();
 			this.label6 = new System.Windows.Forms.Label();
 			this.textPayer = new Garrotro.Adf.UI.BasicControl.TextBoxEx();
@@ -241,7 +243,10 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			// labelName
 			// 
+			this.gridLayoutManager1.SetAlignment(this.labelName, System.Drawing.ContentAlignment.MiddleLeft);
+			this.gridLayoutManager1.SetColumnKey(this.labelName, "columnDefinition1");
 			resources.ApplyResources(this.labelName, "labelName");
+			this.gridLayoutManager1.SetRowKey(this.labelName, "rowDefinition9");
 			// 
 			// textComments
 			// 
@@ -255,7 +260,12 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			// textFileAs
 			// 
+			this.gridLayoutManager1.SetAlignment(this.textFileAs, System.Drawing.ContentAlignment.MiddleLeft);
+			this.gridLayoutManager1.SetColumnKey(this.textFileAs, "columnDefinition2");
+			this.gridLayoutManager1.SetColumnSpan(this.textFileAs, 6);
 			resources.ApplyResources(this.textFileAs, "textFileAs");
+			this.gridLayoutManager1.SetRowKey(this.textFileAs, "rowDefinition9");
+			this.gridLayoutManager1.SetStretch(this.textFileAs, Garrotro.Adf.UI.Stretch.Horizontal);
 			// 
 			// listContacts
 			// 
@@ -405,6 +415,7 @@ namespace Garrotro.ProjectMate.UI
             this.rowDefinition4,
             this.rowDefinition5,
             this.rowDefinition6,
+            this.rowDefinition9,
             this.rowDefinition7,
             this.rowDefinition8});
 			// 
@@ -475,6 +486,10 @@ namespace Garrotro.ProjectMate.UI
 			// rowDefinition8
 			// 
 			this.rowDefinition8.Key = "rowDefinition8";
+			// 
+			// rowDefinition9
+			// 
+			this.rowDefinition9.Key = "rowDefinition9";
 			// 
 			// textReason
 			// 

@@ -359,7 +359,10 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			// labelName
 			// 
+			this.gridLayoutManager1.SetAlignment( this.labelName, System.Drawing.ContentAlignment.MiddleLeft );
+			this.gridLayoutManager1.SetColumnKey( this.labelName, "columnDefinition5" );
 			resources.ApplyResources( this.labelName, "labelName" );
+			this.gridLayoutManager1.SetRowKey( this.labelName, "rowDefinition7" );
 			// 
 			// textComments
 			// 
@@ -372,7 +375,12 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			// textFileAs
 			// 
+			this.gridLayoutManager1.SetAlignment( this.textFileAs, System.Drawing.ContentAlignment.MiddleLeft );
+			this.gridLayoutManager1.SetColumnKey( this.textFileAs, "columnDefinition6" );
+			this.gridLayoutManager1.SetColumnSpan( this.textFileAs, 2 );
 			resources.ApplyResources( this.textFileAs, "textFileAs" );
+			this.gridLayoutManager1.SetRowKey( this.textFileAs, "rowDefinition7" );
+			this.gridLayoutManager1.SetStretch( this.textFileAs, Garrotro.Adf.UI.Stretch.Horizontal );
 			// 
 			// listContacts
 			// 

@@ -249,7 +249,10 @@ namespace Garrotro.ProjectMate.UI
             // 
             // labelName
             // 
+            this.gridLayoutManager1.SetAlignment(this.labelName, System.Drawing.ContentAlignment.MiddleLeft);
+            this.gridLayoutManager1.SetColumnKey(this.labelName, "columnDefinition5");
             resources.ApplyResources(this.labelName, "labelName");
+            this.gridLayoutManager1.SetRowKey(this.labelName, "rowDefinition8");
             // 
             // textComments
             // 
@@ -263,7 +266,12 @@ namespace Garrotro.ProjectMate.UI
             // 
             // textFileAs
             // 
+            this.gridLayoutManager1.SetAlignment(this.textFileAs, System.Drawing.ContentAlignment.MiddleLeft);
+            this.gridLayoutManager1.SetColumnKey(this.textFileAs, "columnDefinition6");
+            this.gridLayoutManager1.SetColumnSpan(this.textFileAs, 3);
             resources.ApplyResources(this.textFileAs, "textFileAs");
+            this.gridLayoutManager1.SetRowKey(this.textFileAs, "rowDefinition8");
+            this.gridLayoutManager1.SetStretch(this.textFileAs, Garrotro.Adf.UI.Stretch.Horizontal);
             // 
             // listContacts
             // 
