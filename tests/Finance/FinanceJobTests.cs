@@ -400,21 +400,11 @@ namespace Garrotro.Tests.Finance
 
 		static string[] ApproveStatement(string[] values)
 		{
-			Type box = typeof(App).Assembly.GetType("Garrotro.Adf.UI.MessageBox+MessageBoxForm");
 			return Started(main =>
 			{
 				// "Advance invoices were found for the contract. Add them?": Yes
-				Timer yes = new Timer { Interval = 100 };
-				yes.Tick += delegate
-				{
-					Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && box.IsInstanceOfType(f));
-					if (question != null)
-					{
-						yes.Dispose();
-						All(question).OfType<IButtonControl>().First(b => b.DialogResult == DialogResult.Yes).PerformClick();
-					}
-				};
-				yes.Start();
+				Answer(typeof(App).Assembly.GetType("Garrotro.Adf.UI.MessageBox+MessageBoxForm"),
+					question => All(question).OfType<IButtonControl>().First(b => b.DialogResult == DialogResult.Yes).PerformClick());
 				Answer<MultiSelectorDialog>(d =>
 				{
 					GridEX grid = Get<GridEX>(d, "gridEX1");
@@ -423,7 +413,7 @@ namespace Garrotro.Tests.Finance
 					Ok(d);
 				});
 				return new[] { "approved " + Garrotro.ProjectMate.UI.Statement.PreTransitionToApproved(int.Parse(values[0])).Result };
-			}, box);
+			});
 		}
 
 		[Fact]

@@ -150,11 +150,17 @@ namespace Garrotro.Tests.Finance
 		/// <summary>Handles the next window of the type when it shows (a modal one, opened after this call).</summary>
 		static void Answer<T>(Action<T> handle) where T : Form
 		{
-			Answering.Add(typeof(T));
+			Answer(typeof(T), form => handle((T)form));
+		}
+
+		/// <summary>Handles the next window of the type when it shows (for a type the test cannot name).</summary>
+		static void Answer(Type type, Action<Form> handle)
+		{
+			Answering.Add(type);
 			Timer timer = new Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
-				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && type.IsInstanceOfType(f));
 				if (form != null)
 				{
 					timer.Dispose();
@@ -164,7 +170,7 @@ namespace Garrotro.Tests.Finance
 					}
 					catch (Exception ex)
 					{
-						Problems.Add(typeof(T).Name + " failed: " + ex);
+						Problems.Add(type.Name + " failed: " + ex);
 						form.Close();
 					}
 				}
