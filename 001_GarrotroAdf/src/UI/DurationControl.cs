@@ -103,6 +103,13 @@ namespace Garrotro.Adf.UI {
 			Show(value);
 		}
 
+		/// <summary>
+		/// The duration as the box shows it, e.g. "1.5 hours"; empty when there is none.
+		/// </summary>
+		public override string ToString() {
+			return value is DBNull ? string.Empty : Format((int)value);
+		}
+
 		private void Show(object minutes) {
 			showing = true;
 			string text = minutes is DBNull ? string.Empty : Format((int)minutes);
