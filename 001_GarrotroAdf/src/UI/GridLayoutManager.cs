@@ -11,7 +11,8 @@ namespace Garrotro.Adf.UI {
 	/// <summary>
 	/// Lays out the children of <see cref="ContainerControl"/> in rows and columns of pixel, auto
 	/// or star length. Each control is placed by row and column key (or index), may span several
-	/// cells, keeps a margin, is aligned inside its cell and may be stretched to fill it.
+	/// cells, keeps a margin, is aligned inside its cell and may be stretched to fill it; a control
+	/// larger than its cells is cut to them.
 	/// </summary>
 	[ProvideProperty("ColumnKey", typeof(Control))]
 	[ProvideProperty("RowKey", typeof(Control))]
@@ -320,7 +321,7 @@ namespace Garrotro.Adf.UI {
 				int end = Math.Min(widths.Length, column + cache.ColumnSpan);
 				int x = left[column] + cache.Margin.Left;
 				int cell = Sum(widths, column, end) - cache.Margin.Width;
-				int width = (cache.Stretch & Stretch.Horizontal) != 0 ? Math.Max(0, cell) : cache.NaturalSize.Width;
+				int width = (cache.Stretch & Stretch.Horizontal) != 0 ? Math.Max(0, cell) : Math.Min(cache.NaturalSize.Width, Math.Max(0, cell));
 				switch (cache.Alignment) {
 					case ContentAlignment.TopCenter:
 					case ContentAlignment.MiddleCenter:
@@ -340,7 +341,7 @@ namespace Garrotro.Adf.UI {
 				int end = Math.Min(heights.Length, row + cache.RowSpan);
 				int y = top[row] + cache.Margin.Top;
 				int cell = Sum(heights, row, end) - cache.Margin.Height;
-				int height = (cache.Stretch & Stretch.Vertical) != 0 ? Math.Max(0, cell) : cache.NaturalSize.Height;
+				int height = (cache.Stretch & Stretch.Vertical) != 0 ? Math.Max(0, cell) : Math.Min(cache.NaturalSize.Height, Math.Max(0, cell));
 				switch (cache.Alignment) {
 					case ContentAlignment.MiddleLeft:
 					case ContentAlignment.MiddleCenter:
