@@ -264,15 +264,26 @@ namespace Garrotro.Tests.Dashboard
 			Assert.Equal(once, Parameter("Pjm6", "ExportOnce").ToString());
 		}
 
-		/// <summary>The colleagues gadget's note to a colleague, written and saved (Save and Close), then read.</summary>
+		/// <summary>The colleagues gadget's note to a colleague, picked from the menu that a left click on the colleague's row (on
+		/// its status icon, off the name) opens, written and saved (Save and Close), then read.</summary>
 		static string[] Sticker(string[] values)
 		{
 			return Started(main =>
 			{
 				Today(main);
 				PresenceControl presence = All(main).OfType<PresenceControl>().Single();
-				All(presence).OfType<ListView>().Single().Items.Cast<ListViewItem>().Single(i => i.Text == values[0]).Selected = true;
-				((ToolStripItem)typeof(PresenceControl).GetField("toolStripMenuItem2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presence)).PerformClick();
+				ListView list = All(presence).OfType<ListView>().Single();
+				System.Drawing.Rectangle row = list.Items.Cast<ListViewItem>().Single(i => i.Text == values[0]).Bounds;
+				// The click as Mono's ListView gets it: on the area that holds its items.
+				Control items = (Control)typeof(ListView).GetField("item_control", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+				System.Drawing.Point screen = list.PointToScreen(new System.Drawing.Point(row.Left + 5, row.Top + row.Height / 2)), point = items.PointToClient(screen);
+				Cursor.Position = screen;
+				foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+					typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(items, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0) });
+				ContextMenuStrip menu = (ContextMenuStrip)typeof(PresenceControl).GetField("contextMenuStrip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presence);
+				if (!menu.Visible)
+					return new[] { "no menu" };
+				menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Send Note").PerformClick();
 				StickerWindow window = Application.OpenForms.OfType<StickerWindow>().Single();
 				TextBox notes = All(window).OfType<TextBox>().Single();
 				notes.Text = values[1];
@@ -283,7 +294,7 @@ namespace Garrotro.Tests.Dashboard
 		}
 
 		[Fact]
-		public void ANoteToAColleagueIsSavedAndReadAsRead()
+		public void ALeftClickOnAColleagueOffersSendNoteWhoseNoteIsSavedAndReadAsRead()
 		{
 			string colleague = "Colleague " + Guid.NewGuid().ToString("N"), text = "Please look at the task " + Guid.NewGuid().ToString("N");
 			Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0)", colleague);

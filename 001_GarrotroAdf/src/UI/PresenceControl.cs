@@ -576,6 +576,8 @@ namespace Garrotro.Adf.UI
             this.listView.Layout += new LayoutEventHandler(this.listView_Layout);
             this.listView.MouseDown += new MouseEventHandler(this.listView_MouseDown);
             this.listView.Click += new EventHandler(this.listView_Click);
+            // Mono's ListView raises Click only for a click on an item's text; MouseUp comes for any click on a row.
+            this.listView.MouseUp += new MouseEventHandler(this.listView_Click);
 
             resources.ApplyResources(this.columnHeader1, "columnHeader1");
 
