@@ -1,5 +1,5 @@
 // Stand-in for the vendor's Janus.Windows.GridEX.Export.GridEXExporter, written from the project's
-// callers: writes the grid's rows, as shown, to a spreadsheet XML file that Excel opens.
+// callers: writes the grid's records (those under its groups too), as shown, to a spreadsheet XML file that Excel opens.
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -29,7 +29,7 @@ namespace Janus.Windows.GridEX.Export
 				writer.WriteStartElement("Table", ss);
 				if (IncludeHeaders)
 					WriteRow(writer, ss, columns.Select(c => (object)c.Caption));
-				foreach (GridEXRow row in GridEX.GetRows())
+				foreach (GridEXRow row in GridEX.GetDataRows())
 					WriteRow(writer, ss, columns.Select(c => row.Cells[c].Value is decimal || row.Cells[c].Value is int || row.Cells[c].Value is double
 						? row.Cells[c].Value : row.Cells[c].Text));
 				writer.WriteEndElement();
