@@ -74,7 +74,7 @@ CREATE PROCEDURE adfUserParameterSet(IN Name VARCHAR(128), IN Value INT)
 
 -- Users and roles.
 CREATE PROCEDURE adfUserBrowse(IN OnlyActive BOOLEAN)
-	SELECT t.ID, c.Class, c.Guid, t.State, t.Name, t.DisplayName, t.Created, t.CreatedBy, t.Modified, t.ModifiedBy, t.Comments,
+	SELECT t.ID, c.Class, c.Guid, t.State, t.FileAs, t.Name, t.DisplayName, t.Created, t.CreatedBy, t.Modified, t.ModifiedBy, t.Comments,
 		t.SQLLogin, t.NTLogin, t.Locked
 	FROM Trustee t JOIN Class c ON c.Code = 'Adf.User'
 	WHERE t.Type = 2 AND NOT (IFNULL(OnlyActive, FALSE) AND t.Locked)

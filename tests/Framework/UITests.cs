@@ -517,6 +517,26 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { "xml 2", "htm 2" }, Run("Export", subject));
 		}
 
+		static string[] ExportGrouped(string[] values)
+		{
+			return Started(main =>
+			{
+				TasksByAssignee(main);
+				string file = Path.Combine(Path.GetTempPath(), "Tasks.xml");
+				File.Delete(file);
+				Pick(main, "File", "Export to Excel");
+				seen.Add((File.ReadAllText(file).Split(new[] { values[0] }, StringSplitOptions.None).Length - 1).ToString());
+			});
+		}
+
+		[Fact]
+		public void ExportToExcelWritesTheRecordsOfAGroupedList()
+		{
+			string subject = "Grouped export " + Guid.NewGuid().ToString("N");
+			Tasks(subject, 2);
+			Assert.Equal(new[] { "2" }, Run("ExportGrouped", subject));
+		}
+
 		static string[] FilterBySelection(string[] values)
 		{
 			return Started(main =>
@@ -606,6 +626,33 @@ namespace Garrotro.Tests.Framework
 			string[] seen = Run("Reminders", id);
 			Assert.Equal(DateTime.Today.AddDays(1), Convert.ToDateTime(Sql("SELECT EventTime FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)).Date);
 			Assert.True(seen.Length == 1 && seen[0].StartsWith("Tomorrow"), string.Join("\n", seen));
+		}
+
+		/// <summary>Edit -> Reminder's items on Today (no selection) as enabled or not; then Today on the Users list's user.</summary>
+		static string[] UserReminder(string[] values)
+		{
+			return Started(main =>
+			{
+				WonderBar bar = (WonderBar)main.Navigator;
+				bar.SelectedButton = All(bar).OfType<WonderBarButton>().First(b => b.Text == "ProjectMate");
+				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Today")));
+				main.UpdateUI();
+				seen.Add(string.Join(",", main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == "Edit").DropDownItems.OfType<ToolStripMenuItem>()
+					.First(i => i.Text.Replace("&", "") == "Reminder").DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Enabled)));
+				Grid grid = List(main, "Administration", "Users");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["Name"].ToString() == values[0]);
+				main.UpdateUI();
+				Pick(main, "Edit", "Reminder", "Today");
+			});
+		}
+
+		[Fact]
+		public void TheReminderMenuIsOffOnTodayAndGivesTheUserPickedInTheUsersListAReminderForToday()
+		{
+			string login = "remind" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			object id = Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0); SELECT LAST_INSERT_ID()", login);
+			Assert.Equal(new[] { "False,False,False,False,False,False,False" }, Run("UserReminder", login));
+			Assert.Equal(DateTime.Today, Convert.ToDateTime(Sql("SELECT EventTime FROM Reminder WHERE DocumentClass = (SELECT Class FROM Class WHERE Code = 'Adf.User') AND DocumentID = @p0", id)).Date);
 		}
 
 		static string[] AddReminder(string[] values)

@@ -180,6 +180,8 @@ namespace Garrotro.Adf.UI
                     if (delCmd != null && data.State == DataItemState.New)
                         delCmd.Enabled = false;
                     commandManager.EnableCommand(Commands.PropertiesID, data.State != DataItemState.New);
+                    foreach (CommandID id in ReminderCommands)
+                        commandManager.EnableCommand(id, data.State != DataItemState.New);
                     // Categories is enabled only when a document is registered for the item and
                     // its data source type implements IDataItemWithCategories.
                     commandManager.EnableCommand(Commands.CategoriesID, doc != null && typeof(IDataItemWithCategories).IsAssignableFrom(doc.DataSourceType));
@@ -222,6 +224,8 @@ namespace Garrotro.Adf.UI
                     commandManager.EnableCommand(Commands.OpenID, false);
                     commandManager.EnableCommand(Commands.PropertiesID, false);
                     commandManager.EnableCommand(Commands.CategoriesID, false);
+                    foreach (CommandID id in ReminderCommands)
+                        commandManager.EnableCommand(id, false);
                 }
 
                 // Presentation is not null-checked here, so a window without an active
