@@ -55,6 +55,7 @@ namespace Garrotro.ProjectMate.UI
         private Garrotro.Adf.UI.RowDefinition rowDefinition8;
         private Garrotro.Adf.UI.RowDefinition rowDefinition9;
         private Garrotro.Adf.UI.RowDefinition rowDefinition10;
+        private Garrotro.Adf.UI.RowDefinition rowDefinitionContacts;
         protected Garrotro.Adf.UI.BasicControl.CheckBoxEx checkVatIsIncluded;
         protected Garrotro.Adf.UI.NumericEditEx numericVatRate;
         protected Garrotro.Adf.UI.BasicControl.GridEx gridPrice;
@@ -194,6 +195,7 @@ namespace Garrotro.ProjectMate.UI
             this.rowDefinition11 = new Garrotro.Adf.UI.RowDefinition();
             this.rowDefinition12 = new Garrotro.Adf.UI.RowDefinition();
             this.rowDefinition10 = new Garrotro.Adf.UI.RowDefinition();
+            this.rowDefinitionContacts = new Garrotro.Adf.UI.RowDefinition();
             this.checkPhoneCallAccessible = new Garrotro.Adf.UI.BasicControl.CheckBoxEx();
             this.separator2 = new Garrotro.Adf.UI.Separator();
             this.gridEX1 = new Garrotro.Adf.UI.BasicControl.GridEx();
@@ -256,6 +258,32 @@ namespace Garrotro.ProjectMate.UI
             resources.ApplyResources(this.textFileAs, "textFileAs");
             this.gridLayoutManager1.SetRowKey(this.textFileAs, "rowDefinition1");
             this.gridLayoutManager1.SetStretch(this.textFileAs, Garrotro.Adf.UI.Stretch.Horizontal);
+            // 
+            // buttonContacts
+            // 
+            this.gridLayoutManager1.SetAlignment(this.buttonContacts, System.Drawing.ContentAlignment.MiddleLeft);
+            this.gridLayoutManager1.SetColumnKey(this.buttonContacts, "columnDefinition1");
+            this.gridLayoutManager1.SetRowKey(this.buttonContacts, "rowDefinitionContacts");
+            // 
+            // listContacts
+            // 
+            this.gridLayoutManager1.SetColumnKey(this.listContacts, "columnDefinition2");
+            this.gridLayoutManager1.SetColumnSpan(this.listContacts, 2);
+            this.gridLayoutManager1.SetRowKey(this.listContacts, "rowDefinitionContacts");
+            this.gridLayoutManager1.SetStretch(this.listContacts, Garrotro.Adf.UI.Stretch.Horizontal);
+            // 
+            // buttonCategories
+            // 
+            this.gridLayoutManager1.SetAlignment(this.buttonCategories, System.Drawing.ContentAlignment.MiddleLeft);
+            this.gridLayoutManager1.SetColumnKey(this.buttonCategories, "columnDefinition5");
+            this.gridLayoutManager1.SetRowKey(this.buttonCategories, "rowDefinitionContacts");
+            // 
+            // listCategories
+            // 
+            this.gridLayoutManager1.SetColumnKey(this.listCategories, "columnDefinition6");
+            this.gridLayoutManager1.SetColumnSpan(this.listCategories, 2);
+            this.gridLayoutManager1.SetRowKey(this.listCategories, "rowDefinitionContacts");
+            this.gridLayoutManager1.SetStretch(this.listCategories, Garrotro.Adf.UI.Stretch.Horizontal);
             // 
             // checkBillable
             // 
@@ -327,7 +355,8 @@ namespace Garrotro.ProjectMate.UI
             this.rowDefinitionLang,
             this.rowDefinition11,
             this.rowDefinition12,
-            this.rowDefinition10});
+            this.rowDefinition10,
+            this.rowDefinitionContacts});
             // 
             // columnDefinition1
             // 
@@ -416,6 +445,10 @@ namespace Garrotro.ProjectMate.UI
             // 
             this.rowDefinition10.Height = new Garrotro.Adf.UI.GridLength(0, Garrotro.Adf.UI.GridUnitType.Star);
             this.rowDefinition10.Key = "rowDefinition10";
+            // 
+            // rowDefinitionContacts
+            // 
+            this.rowDefinitionContacts.Key = "rowDefinitionContacts";
             // 
             // checkPhoneCallAccessible
             // 
