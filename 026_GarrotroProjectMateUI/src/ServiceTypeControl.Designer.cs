@@ -38,6 +38,7 @@ namespace Garrotro.ProjectMate.UI
          this.rowDefinition1 = new Garrotro.Adf.UI.RowDefinition();
          this.rowDefinition2 = new Garrotro.Adf.UI.RowDefinition();
          this.rowDefinition3 = new Garrotro.Adf.UI.RowDefinition();
+         this.rowDefinition4 = new Garrotro.Adf.UI.RowDefinition();
          this.checkBoxRates = new Garrotro.Adf.UI.BasicControl.CheckBoxEx();
          this.checkBoxEqualFileAs = new Garrotro.Adf.UI.BasicControl.CheckBoxEx();
          ((System.ComponentModel.ISupportInitialize)(this.gridLayoutManager1)).BeginInit();
@@ -87,11 +88,29 @@ namespace Garrotro.ProjectMate.UI
          // 
          // listContacts
          // 
+         this.gridLayoutManager1.SetColumnKey(this.listContacts, "columnDefinition2");
          resources.ApplyResources(this.listContacts, "listContacts");
+         this.gridLayoutManager1.SetRowKey(this.listContacts, "rowDefinition4");
+         this.gridLayoutManager1.SetStretch(this.listContacts, Garrotro.Adf.UI.Stretch.Horizontal);
          // 
          // listCategories
          // 
+         this.gridLayoutManager1.SetColumnKey(this.listCategories, "columnDefinition4");
          resources.ApplyResources(this.listCategories, "listCategories");
+         this.gridLayoutManager1.SetRowKey(this.listCategories, "rowDefinition4");
+         this.gridLayoutManager1.SetStretch(this.listCategories, Garrotro.Adf.UI.Stretch.Horizontal);
+         // 
+         // buttonContacts
+         // 
+         this.gridLayoutManager1.SetAlignment(this.buttonContacts, System.Drawing.ContentAlignment.MiddleLeft);
+         this.gridLayoutManager1.SetColumnKey(this.buttonContacts, "columnDefinition1");
+         this.gridLayoutManager1.SetRowKey(this.buttonContacts, "rowDefinition4");
+         // 
+         // buttonCategories
+         // 
+         this.gridLayoutManager1.SetAlignment(this.buttonCategories, System.Drawing.ContentAlignment.MiddleRight);
+         this.gridLayoutManager1.SetColumnKey(this.buttonCategories, "columnDefinition3");
+         this.gridLayoutManager1.SetRowKey(this.buttonCategories, "rowDefinition4");
          // 
          // gridLayoutManager1
          // 
@@ -104,7 +123,8 @@ namespace Garrotro.ProjectMate.UI
          this.gridLayoutManager1.RowDefinitions.AddRange(new Garrotro.Adf.UI.RowDefinition[] {
             this.rowDefinition1,
             this.rowDefinition2,
-            this.rowDefinition3});
+            this.rowDefinition3,
+            this.rowDefinition4});
          // 
          // columnDefinition1
          // 
@@ -138,6 +158,10 @@ namespace Garrotro.ProjectMate.UI
          // 
          this.rowDefinition3.Height = new Garrotro.Adf.UI.GridLength(0, Garrotro.Adf.UI.GridUnitType.Star);
          this.rowDefinition3.Key = "rowDefinition3";
+         // 
+         // rowDefinition4
+         // 
+         this.rowDefinition4.Key = "rowDefinition4";
          // 
          // checkBoxRates
          // 
@@ -192,6 +216,7 @@ namespace Garrotro.ProjectMate.UI
       private Garrotro.Adf.UI.RowDefinition rowDefinition1;
       private Garrotro.Adf.UI.RowDefinition rowDefinition2;
       private Garrotro.Adf.UI.RowDefinition rowDefinition3;
+      private Garrotro.Adf.UI.RowDefinition rowDefinition4;
       private Garrotro.Adf.UI.ColumnDefinition columnDefinition3;
       private Garrotro.Adf.UI.BasicControl.CheckBoxEx checkBoxRates;
       private Garrotro.Adf.UI.BasicControl.CheckBoxEx checkBoxEqualFileAs;
