@@ -311,6 +311,7 @@ namespace Garrotro.ProjectMate.UI
             this.gridLayoutManager1.SetAlignment(this.checkVATIsIncluded, System.Drawing.ContentAlignment.MiddleLeft);
             resources.ApplyResources(this.checkVATIsIncluded, "checkVATIsIncluded");
             this.gridLayoutManager1.SetColumnKey(this.checkVATIsIncluded, "columnDefinition4");
+            this.gridLayoutManager1.SetColumnSpan(this.checkVATIsIncluded, 2);
             this.checkVATIsIncluded.Name = "checkVATIsIncluded";
             this.gridLayoutManager1.SetRowKey(this.checkVATIsIncluded, "rowDefinition6");
             // 
