@@ -362,6 +362,7 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			this.gridLayoutManager1.SetAlignment(this.textNumber, System.Drawing.ContentAlignment.MiddleLeft);
 			this.gridLayoutManager1.SetColumnKey(this.textNumber, "columnDefinition2");
+			this.gridLayoutManager1.SetColumnSpan(this.textNumber, 2);
 			resources.ApplyResources(this.textNumber, "textNumber");
 			this.gridLayoutManager1.SetRowKey(this.textNumber, "rowDefinition2");
 			this.textNumber.Load += new System.EventHandler(this.textNumber_Load);
@@ -680,7 +681,7 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			this.gridLayoutManager1.SetAlignment(this.calendarDueDate, System.Drawing.ContentAlignment.MiddleLeft);
 			this.gridLayoutManager1.SetColumnKey(this.calendarDueDate, "columnDefinition2");
-			this.gridLayoutManager1.SetColumnSpan(this.calendarDueDate, 2);
+			this.gridLayoutManager1.SetColumnSpan(this.calendarDueDate, 3);
 			this.calendarDueDate.DefaultTime = System.TimeSpan.Parse("12:00:00");
 			resources.ApplyResources(this.calendarDueDate, "calendarDueDate");
 			this.calendarDueDate.Interval = 15;
@@ -715,6 +716,7 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			this.gridLayoutManager1.SetAlignment(this.durationReminder, System.Drawing.ContentAlignment.MiddleLeft);
 			this.gridLayoutManager1.SetColumnKey(this.durationReminder, "columnDefinition2");
+			this.gridLayoutManager1.SetColumnSpan(this.durationReminder, 2);
 			resources.ApplyResources(this.durationReminder, "durationReminder");
 			this.durationReminder.Name = "durationReminder";
 			this.gridLayoutManager1.SetRowKey(this.durationReminder, "rowDefinition5");
