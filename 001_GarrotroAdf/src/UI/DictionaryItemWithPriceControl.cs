@@ -28,7 +28,7 @@ namespace Garrotro.Adf.UI
 			((ISupportInitialize)gridRates).BeginInit();
 			SuspendLayout();
 
-			string[] columns = { "columnDefinition1", "columnFixed1", "columnDefinition2", "columnDefinition3", "columnDefinition4", "columnEmpty", "columnDefinition5", "columnDefinition6", "columnDefinition7" };
+			string[] columns = { "columnDefinition1", "columnFixed1", "columnDefinition2", "columnEmpty", "columnDefinition3", "columnDefinition4", "columnDefinition5", "columnDefinition6", "columnDefinition7" };
 			foreach (string key in columns)
 			{
 				ColumnDefinition column = new ColumnDefinition();
@@ -37,8 +37,8 @@ namespace Garrotro.Adf.UI
 			}
 			gridLayoutManager1.ColumnDefinitions[0].Width = new GridLength(96, GridUnitType.Pixel);
 			gridLayoutManager1.ColumnDefinitions[1].Width = new GridLength(120, GridUnitType.Pixel);
-			gridLayoutManager1.ColumnDefinitions[3].Width = new GridLength(0, GridUnitType.Star);
-			gridLayoutManager1.ColumnDefinitions[5].Width = new GridLength(20, GridUnitType.Pixel);
+			gridLayoutManager1.ColumnDefinitions[2].Width = new GridLength(0, GridUnitType.Star);
+			gridLayoutManager1.ColumnDefinitions[4].Width = new GridLength(0, GridUnitType.Star);
 			string[] rows = { "rowDefinition1", "rowDefinition2", "rowDefinition3", "rowDefinition4", "rowDefinition8", "rowDefinition5", "rowDefinition6", "rowDefinition7" };
 			foreach (string key in rows)
 			{
@@ -59,9 +59,9 @@ namespace Garrotro.Adf.UI
 			Place(gridRates, "columnDefinition1", "rowDefinition5", 9, Stretch.Horizontal | Stretch.Vertical);
 			Place(textComments, "columnDefinition1", "rowDefinition6", 9, Stretch.Fill);
 			Place(buttonContacts, "columnDefinition1", "rowDefinition7", 1, Stretch.None);
-			Place(listContacts, "columnFixed1", "rowDefinition7", 3, Stretch.Horizontal);
-			Place(buttonCategories, "columnDefinition4", "rowDefinition7", 2, Stretch.None);
-			Place(listCategories, "columnDefinition5", "rowDefinition7", 3, Stretch.Horizontal);
+			Place(listContacts, "columnFixed1", "rowDefinition7", 2, Stretch.Horizontal);
+			Place(buttonCategories, "columnEmpty", "rowDefinition7", 1, Stretch.None);
+			Place(listCategories, "columnDefinition3", "rowDefinition7", 5, Stretch.Horizontal);
 
 			separator1.Name = "separator1";
 			separator1.Text = "Prices";
