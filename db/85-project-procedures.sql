@@ -35,8 +35,10 @@ CREATE PROCEDURE adfActivityTypeList()
 CREATE PROCEDURE pjm5ExpenseCodeList()
 	SELECT e.ID, e.Name, e.State FROM ExpenseCode e ORDER BY e.Name;;
 
+-- SubProjectID: the subproject a task of its parent stands for, which Close project asks about; none, as a subproject
+-- hangs on its parent by ParentProjectID.
 CREATE PROCEDURE pjm5TaskList()
-	SELECT t.ID, t.FileAs, t.FileAs AS Name, t.ProjectID, t.State FROM Task t ORDER BY t.FileAs;;
+	SELECT t.ID, t.FileAs, t.FileAs AS Name, t.ProjectID, t.State, NULL AS SubProjectID FROM Task t ORDER BY t.FileAs;;
 
 CREATE PROCEDURE pjm5QualificationList()
 	SELECT q.ID, q.FileAs AS Name FROM Qualification q ORDER BY q.FileAs;;
@@ -345,6 +347,10 @@ BEGIN
 	CREATE OR REPLACE TEMPORARY TABLE FrequentlyUsedCheck (n INT);
 	INSERT INTO FrequentlyUsedCheck SELECT s.seq FROM seq_1_to_3 s WHERE pjm5IsFrequentProject(ProjectID);
 END;;
+
+-- A project's state (Pjm5.ProjectClose: 5, closed).
+CREATE PROCEDURE pjm5ProjectSetState(IN ID INT, IN ToState INT)
+	UPDATE Project p SET p.State = ToState WHERE p.ID = ID;;
 
 CREATE PROCEDURE pjm6SubProjectRemove(IN ID INT)
 	UPDATE Project p SET p.ParentProjectID = NULL WHERE p.ID = ID;;

@@ -18,8 +18,9 @@ INSERT INTO Transition (Class, FromState, ToState, ActionID, `Right`) VALUES
 	(61, 0, 4, 1, ''), (61, 3, 3, 2, ''), (61, 4, 4, 2, ''), (61, 3, 4, 0, ''), (61, 3, 0, 5, ''), (61, 4, 0, 5, '');
 
 -- Tasks are completed (3) and issues closed (5) by their state commands, and both are deleted, by the holders of the
--- rights ManageTask and ManageIssue.
+-- rights ManageTask and ManageIssue; an active project is closed (5) by Close project, by the holders of ManageProject.
 INSERT INTO State (Class, State, Name, UIText) VALUES (2, 3, 'Completed', 'Completed'), (5, 5, 'Closed', 'Closed');
+UPDATE Transition SET Command = 'Pjm5.ProjectClose', `Right` = 'ManageProject' WHERE Class = 20 AND FromState = 2 AND ToState = 5;
 UPDATE Transition SET `Right` = 'ManageTask' WHERE Class = 2 AND ToState = 0;
 UPDATE Transition SET `Right` = 'ManageIssue' WHERE Class = 5 AND ToState = 0;
 INSERT INTO Transition (Class, FromState, ToState, Command, ActionID, `Right`) VALUES

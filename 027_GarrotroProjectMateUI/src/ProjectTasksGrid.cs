@@ -91,6 +91,11 @@ namespace Garrotro.ProjectMate.UI
                     }
                 }
             }
+            else if (e.Command.Name == "Pjm5.ProjectClose")
+            {
+                // Closes the window's project, not the task selected.
+                DefaultCommandJob.Execute(new Context((ICommand)e.Command, ParentFrame.DataItem, ParentFrame), e);
+            }
             if (!e.Handled)
             {
                 base.OnCommandExecuted(e);

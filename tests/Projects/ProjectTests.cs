@@ -792,5 +792,31 @@ namespace Garrotro.Tests.Projects
 					"DELETE FROM SubscriptionRule WHERE ID = @p0; DELETE FROM SubscriptionEvent WHERE DocumentFileAs = @p1", rule, subject);
 			}
 		}
+		/// <summary>Each project is opened from the list and closed by its window's Close project: the first on its card, the next on its Tasks tab with a task selected.</summary>
+		static string[] ClosedProjects(string[] values)
+		{
+			return Started(main => values.Select(code =>
+			{
+				Select(main, "Projects", "Number", code);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame(code == values[0] ? "Project" : "Tasks");
+				if (frame.PresentationControl is Grid)
+					((Grid)frame.PresentationControl).Row = 0;
+				Click(frame, "Pjm5.ProjectClose");
+				frame.Close();
+				return code + " " + Sql("SELECT State FROM Project WHERE Code = @p0", code);
+			}).ToList(), typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void AProjectIsClosedFromItsCardAndFromItsTasksTab()
+		{
+			string first = Unique("P"), second = Unique("P");
+			Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0)", first);
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", second);
+			Sql("INSERT INTO Task (EmployeeID, Subject, ProjectID, Complete) VALUES (1, 'Survey', @p0, 1)", project);
+			Assert.Equal(new[] { first + " 5", second + " 5" }, Run("ClosedProjects", first, second));
+		}
+
 	}
 }
