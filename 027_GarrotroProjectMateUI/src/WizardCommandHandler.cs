@@ -34,11 +34,12 @@ namespace Garrotro.ProjectMate.UI
 		}
 
 		/// <summary>
-		/// The rate wizard of the project selected (or whose window runs the command).
+		/// The rate wizard of the project whose window runs the command (whichever row its tab selects), or of the project
+		/// selected.
 		/// </summary>
 		public static void ChangeEmployeeRates(IContext context, CommandEventArgs e, string argument)
 		{
-			IDataItem project = context.SelectedItem ?? context.Owner.DataItem;
+			IDataItem project = context.Owner.DataItem ?? context.SelectedItem;
 			if (project == null)
 				return;
 			IValueMap values = App.DocumentManager.Documents["Pjm5.Project"].GetInfoByID(((object[])project.ID)[0]);

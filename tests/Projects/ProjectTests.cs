@@ -144,7 +144,7 @@ namespace Garrotro.Tests.Projects
 		}
 
 		/// <summary>Runs the wizard of the main window's command, its pages answered by the steps in turn (each given the dialog).</summary>
-		static string[] Wizard(MainFrame main, string command, params Action<WizardDialogBase>[] steps)
+		static string[] Wizard(FrameWindowBase main, string command, params Action<WizardDialogBase>[] steps)
 		{
 			List<string> seen = new List<string>();
 			Answer<WizardDialogBase>(wizard =>
@@ -267,7 +267,15 @@ namespace Garrotro.Tests.Projects
 			return Started(main =>
 			{
 				Select(main, "Projects", "Number", values[0]);
-				return Wizard(main, "Pjm5.ChangeEmployeeRates",
+				FrameWindowBase window = main;
+				if (values.Length > 2)
+				{
+					// From the project's window, a task of its Tasks tab selected.
+					main.ExecuteCommand("Open");
+					window = Frame("Tasks");
+					((Grid)window.PresentationControl).Row = 0;
+				}
+				return Wizard(window, "Pjm5.ChangeEmployeeRates",
 					w => { Find<Janus.Windows.CalendarCombo.CalendarCombo>(w, "calendarStartDate").Value = new DateTime(2031, 1, 1);
 						Find<Janus.Windows.CalendarCombo.CalendarCombo>(w, "calendarEndDate").Value = new DateTime(2031, 12, 31); Next(w); },
 					w =>
@@ -277,9 +285,10 @@ namespace Garrotro.Tests.Projects
 						row.Cells["OvertimeRate"].Value = 60m;
 						Finish(w);
 					});
-			}, typeof(WizardDialogBase));
+			}, typeof(WizardDialogBase), typeof(TabbedChildFrame));
 		}
 
+		/// <summary>From the Projects list, and from the project's window with a task selected (the task's ID is no project's here).</summary>
 		[Fact]
 		public void TheRatesWizardSavesTheRatesTypedForTheProjectsEmployees()
 		{
@@ -288,6 +297,10 @@ namespace Garrotro.Tests.Projects
 			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", code);
 			object assignment = Sql("INSERT INTO Assignment (ProjectID, EmployeeID, StandardRate, OvertimeRate) VALUES (@p0, @p1, 30, 30); SELECT LAST_INSERT_ID()", project, employee);
 			Assert.Equal(new[] { "The rates are changed" }, Run("EmployeeRates", code, name));
+			Assert.Equal("45.0000 60.0000", Sql("SELECT CONCAT(StandardRate, ' ', OvertimeRate) FROM Assignment WHERE ID = @p0", assignment));
+			Sql("UPDATE Assignment SET StandardRate = 30, OvertimeRate = 30 WHERE ID = @p0; INSERT INTO Task (ID, EmployeeID, Subject, ProjectID) "
+				+ "SELECT GREATEST(COALESCE(MAX(ID), 0), @p1) + 1, 1, 'Survey', @p1 FROM Task", assignment, project);
+			Assert.Equal(new[] { "The rates are changed" }, Run("EmployeeRates", code, name, "Tasks"));
 			Assert.Equal("45.0000 60.0000", Sql("SELECT CONCAT(StandardRate, ' ', OvertimeRate) FROM Assignment WHERE ID = @p0", assignment));
 		}
 
@@ -792,6 +805,7 @@ namespace Garrotro.Tests.Projects
 					"DELETE FROM SubscriptionRule WHERE ID = @p0; DELETE FROM SubscriptionEvent WHERE DocumentFileAs = @p1", rule, subject);
 			}
 		}
+
 		/// <summary>Each project is opened from the list and closed by its window's Close project: the first on its card, the next on its Tasks tab with a task selected.</summary>
 		static string[] ClosedProjects(string[] values)
 		{
