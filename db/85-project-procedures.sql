@@ -30,10 +30,10 @@ CREATE PROCEDURE pjm5AssignmentList()
 	ORDER BY FileAs;;
 
 CREATE PROCEDURE adfActivityTypeList()
-	SELECT t.ID, t.Name, t.State FROM ActivityType t ORDER BY t.Name;;
+	SELECT t.ID, t.Name, t.State, t.Billable FROM ActivityType t ORDER BY t.Name;;
 
 CREATE PROCEDURE pjm5ExpenseCodeList()
-	SELECT e.ID, e.Name, e.State FROM ExpenseCode e ORDER BY e.Name;;
+	SELECT e.ID, e.Name, e.State, e.Billable FROM ExpenseCode e ORDER BY e.Name;;
 
 -- SubProjectID: the subproject a task of its parent stands for, which Close project asks about; none, as a subproject
 -- hangs on its parent by ParentProjectID.

@@ -496,7 +496,10 @@ namespace Garrotro.ProjectMate.UI
         /// </summary>
         private static void InitDataGridView(DataGridView dataGridView, BindingSource bindingSource, IEnumerable<ActivityExpense> list)
         {
-            bindingSource.DataSource = list.OrderBy(p => p.Name);
+            // Under Mono, BindingSource resets an enumerable's enumerator (a sorted sequence refuses), so a list is given, and
+            // a grid shows no values from a binding source whose list changed under it, so the grid is bound anew.
+            bindingSource.DataSource = list.OrderBy(p => p.Name).ToList();
+            dataGridView.DataSource = null;
             dataGridView.DataSource = list.Count() > 0 ? bindingSource : null;
         }
         #endregion

@@ -832,5 +832,35 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal(new[] { first + " 5", second + " 5" }, Run("ClosedProjects", first, second));
 		}
 
+		static string[] ProjectActivityTypes(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Projects", "Number", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Parameters");
+				Answer<ContractActivityExpense>(dialog =>
+				{
+					Find<ButtonEx>(dialog, "buttonAllDestination").PerformClick();
+					Find<ButtonEx>(dialog, "buttonOK").PerformClick();
+				});
+				Find<ButtonEx>(frame, "btnAddActivityTypes").PerformClick();
+				frame.UpdateUI();
+				List<string> seen = new List<string> { "saved " + frame.ExecuteCommand("Save") };
+				frame.Close();
+				return seen;
+			}, typeof(ContractActivityExpense), typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void TheActivityTypesChosenOnAProjectsParametersTabAreSaved()
+		{
+			string code = Unique("P");
+			object project = Sql("INSERT INTO Project (Code, Name, ProjectTypeID) VALUES (@p0, @p0, 1); SELECT LAST_INSERT_ID()", code);
+			object type = Sql("INSERT INTO ActivityType (Name) VALUES (@p0); SELECT LAST_INSERT_ID()", Unique("Design"));
+			Assert.Equal(new[] { "saved True" }, Run("ProjectActivityTypes", code));
+			Assert.Equal(1L, Sql("SELECT COUNT(*) FROM ProjectActivityType WHERE ProjectID = @p0 AND ActivityTypeID = @p1 AND State = 1", project, type));
+		}
+
 	}
 }
