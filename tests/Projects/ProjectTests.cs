@@ -862,5 +862,28 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal(1L, Sql("SELECT COUNT(*) FROM ProjectActivityType WHERE ProjectID = @p0 AND ActivityTypeID = @p1 AND State = 1", project, type));
 		}
 
+		static string[] DeletedIssue(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Issues", "Subject", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Issue");
+				Yes();
+				Click(frame, "Delete");
+				return new[] { "closed " + WaitFor(() => !frame.Visible) };
+			}, typeof(TabbedChildFrame), Box);
+		}
+
+		[Fact]
+		public void AnIssueIsDeletedFromItsCard()
+		{
+			string subject = Unique("Crash");
+			Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1)", Unique("Own"));
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", Unique("P"));
+			Sql("INSERT INTO Issue (ProjectID, Subject, Number) VALUES (@p0, @p1, 'N1')", project, subject);
+			Assert.Equal(new[] { "closed True" }, Run("DeletedIssue", subject));
+			Assert.Equal(0L, Sql("SELECT COUNT(*) FROM Issue WHERE Subject = @p0", subject));
+		}
 	}
 }

@@ -1,12 +1,15 @@
 using System;
+using System.Windows.Forms;
 using Garrotro.Adf.CommandBars;
+using Garrotro.Adf.Data;
 
 namespace Garrotro.Adf.UI
 {
 	/// <summary>
 	/// Default command handler of a frame whose presentation control is an editor: Save, Save and
-	/// Close and Undo are enabled while the editor is dirty and work on the editor's data item.
-	/// Other commands go to the common handler.
+	/// Close and Undo are enabled while the editor is dirty and work on the editor's data item;
+	/// Delete deletes the window's document and closes the window. Other commands go to the common
+	/// handler.
 	/// </summary>
 	public class EditorCommandHandler : CommandHandler
 	{
@@ -52,6 +55,16 @@ namespace Garrotro.Adf.UI
 						return;
 					}
 				}
+				else if (id == Commands.DeleteID)
+				{
+					e.Handled = true;
+					if (DoDelete())
+					{
+						// The deleted document's window closes without asking to save it.
+						Owner.Close(true);
+						return;
+					}
+				}
 				else if (id == Commands.UndoID)
 				{
 					EditorControl editor = Editor as EditorControl;
@@ -63,6 +76,28 @@ namespace Garrotro.Adf.UI
 				}
 			}
 			base.OnCommandExecuted(e);
+		}
+
+		/// <summary>
+		/// Deletes the window's document (its document's Delete command) once the user confirms.
+		/// </summary>
+		private bool DoDelete()
+		{
+			IDataItem item = Owner.DataItem;
+			try
+			{
+				return App.DocumentManager.Documents[item.Guid].QueryDelete() == DialogResult.Yes
+					&& App.DocumentManager.Delete(item, true);
+			}
+			catch (Exception ex)
+			{
+				if (Common.IsCriticalException(ex))
+				{
+					throw;
+				}
+				App.ShowError(ex);
+				return false;
+			}
 		}
 
 		private bool DoSave()
