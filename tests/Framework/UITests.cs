@@ -693,5 +693,56 @@ namespace Garrotro.Tests.Framework
 			Assert.Empty(Run("ListCategories", id, category));
 			Assert.Equal(category, Sql("SELECT Name FROM DocumentCategory WHERE DocumentClass = 2 AND DocumentID = @p0", id));
 		}
+
+		/// <summary>The window's caption and Previous/Next Item states, then again after Next Item; the window then closes.</summary>
+		static void NextItem(FrameWindowBase window)
+		{
+			Func<CommandID, Garrotro.Adf.UI.ToolBar.ToolBarButton> button = id => (Garrotro.Adf.UI.ToolBar.ToolBarButton)((Garrotro.Adf.UI.ToolBar.ToolBar)window.ToolBar).FindButton(id);
+			for (int i = 0; i < 2; i++)
+			{
+				window.UpdateUI();
+				seen.Add(window.Text + ": previous " + button(Commands.PreviousItemID).Enabled + ", next " + button(Commands.NextItemID).Enabled);
+				if (i == 0)
+					button(Commands.NextItemID).PerformClick();
+			}
+			window.Close();
+		}
+
+		/// <summary>Next Item in the window of a contact opened from the Contacts list narrowed by quick find to values[0],
+		/// then in the window (modal) of the user values[1] a, opened from the Users list.</summary>
+		static string[] StepItems(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Contacts");
+				main.ExecuteCommand(Commands.QuickFindID);
+				QuickFindPanel panel = All(main).OfType<QuickFindPanel>().Single();
+				Choose(Find<ComboBoxEx>(panel, "comboField"), "Name");
+				Find<Control>(panel, "textFind").Text = values[0];
+				Until(() => Find<ButtonEx>(panel, "buttonFind").Enabled);
+				Click(panel, "buttonFind");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["FileAs"].ToString() == values[0] + " b");
+				Pick(main, "File", "Open");
+				NextItem(Application.OpenForms.OfType<FrameWindowBase>().Single(f => f != main));
+				grid = List(main, "Administration", "Users");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["DisplayName"].ToString() == values[1] + " a");
+				Answer("ModalFrame", window => NextItem((FrameWindowBase)window));
+				Pick(main, "File", "Open");
+			});
+		}
+
+		[Fact]
+		public void NextItemStepsToTheListsNextItemOfTheSameKindWithTheContextOfTheList()
+		{
+			string name = "Step " + Guid.NewGuid().ToString("N");
+			// Contacts narrowed to a company, a contact, a company and a contact.
+			Sql("INSERT INTO Company (FileAs) VALUES (@p0), (@p1)", name + " a", name + " c");
+			Sql("INSERT INTO Contact (FirstName, LastName, IsEmployee) VALUES (@p0, 'b', 0), (@p0, 'd', 0)", name);
+			// The user card looks through its owner's list for the logins taken.
+			Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0), (2, @p1, @p1)", name + " a", name + " b");
+			string[] seen = Run("StepItems", name, name);
+			Assert.True(seen.Length == 4 && seen[0] == name + " b - Contact: previous False, next True" && seen[1] == name + " d - Contact: previous True, next False"
+				&& seen[3].StartsWith(name + " b - User:"), string.Join("\n", seen));
+		}
 	}
 }

@@ -2253,7 +2253,8 @@ namespace Garrotro.Adf.UI
 		/// <summary>
 		/// Moves until the owner's current item matches DataItem. Each step first calls
 		/// CanExecuteAction, which may ask to save. It stops if the user declines. On a match, the
-		/// opened item is loaded and a Grid row is marked read.
+		/// item is opened in a context of the owner, as the list opens it, loaded, and a Grid row is
+		/// marked read.
 		/// </summary>
 		private void MoveToPreviousItem()
 		{
@@ -2275,7 +2276,7 @@ namespace Garrotro.Adf.UI
 				}
 				if (current.Guid == DataItem.Guid)
 				{
-					SetDataItem(App.DocumentManager.Documents[current.Guid].OpenDataItem(current));
+					SetDataItem(App.DocumentManager.Documents[current.Guid].OpenDataItem(new Context(context.Command, current, context.Owner)));
 					if (navigableControl is Grid)
 					{
 						((Grid)navigableControl).SetRead(true);
@@ -2304,7 +2305,7 @@ namespace Garrotro.Adf.UI
 				}
 				if (current.Guid == DataItem.Guid)
 				{
-					SetDataItem(App.DocumentManager.Documents[current.Guid].OpenDataItem(current));
+					SetDataItem(App.DocumentManager.Documents[current.Guid].OpenDataItem(new Context(context.Command, current, context.Owner)));
 					if (navigableControl is Grid)
 					{
 						((Grid)navigableControl).SetRead(true);

@@ -510,14 +510,31 @@ namespace Garrotro.Adf.UI
 			return PrimarySelection;
 		}
 
+		/// <summary>
+		/// Whether a record of the document kind (its Guid) lies after the current row: Next Item moves on until it
+		/// meets one.
+		/// </summary>
 		public bool CanMoveToNextItem(Guid guid)
 		{
-			return Row >= 0 && Row < RowCount - 1;
+			return Row >= 0 && HasItemOfKind(guid, Row + 1, 1);
 		}
 
 		public bool CanMoveToPreviousItem(Guid guid)
 		{
-			return Row > 0;
+			return HasItemOfKind(guid, Row - 1, -1);
+		}
+
+		private bool HasItemOfKind(Guid guid, int from, int step)
+		{
+			for (int i = from; i >= 0 && i < RowCount; i += step)
+			{
+				DataRowView view = GetRow(i).DataRow as DataRowView;
+				if (view != null && guid.Equals(view.Row["Guid"]))
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>
