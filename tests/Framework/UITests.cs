@@ -165,7 +165,7 @@ namespace Garrotro.Tests.Framework
 			bar.SelectedButton = All(bar).OfType<WonderBarButton>().First(b => b.Text == button);
 			bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == link)));
 			main.UpdateUI();
-			return (Grid)main.PresentationControl;
+			return main.PresentationControl as Grid;
 		}
 
 		/// <summary>The values of the column in the list's rows (in their order) that hold the text.</summary>
@@ -743,6 +743,48 @@ namespace Garrotro.Tests.Framework
 			string[] seen = Run("StepItems", name, name);
 			Assert.True(seen.Length == 4 && seen[0] == name + " b - Contact: previous False, next True" && seen[1] == name + " d - Contact: previous True, next False"
 				&& seen[3].StartsWith(name + " b - User:"), string.Join("\n", seen));
+		}
+
+		static string[] ViewMenu(string[] values)
+		{
+			return Started(main =>
+			{
+				// Activated as by a window manager, the window updates its commands and status bar whenever the program is idle.
+				typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { EventArgs.Empty });
+				// Today has no list to filter.
+				List(main, "ProjectMate", "Today");
+				Pick(main, "View", "Apply Filter");
+				List(main, "ProjectMate", "Tasks");
+				Pick(main, "View", "Status Bar");
+				StatusBar bar = All(main).OfType<StatusBar>().Single();
+				// The program's loop closes this window after a second and a half. Should only its idle passes run for ten
+				// seconds, the status bar is shown again from one of them, so that the loop goes on.
+				answered.Add("Form");
+				using (Form wait = new Form())
+				using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 1500 })
+				{
+					DateTime frozen = DateTime.Now.AddSeconds(10);
+					EventHandler idle = delegate
+					{
+						if (!bar.Visible && DateTime.Now > frozen)
+						{
+							seen.Add("only idle passes ran");
+							Pick(main, "View", "Status Bar");
+						}
+					};
+					Application.Idle += idle;
+					timer.Tick += delegate { timer.Stop(); seen.Add("the loop ran, status bar shown " + bar.Visible); wait.Close(); };
+					timer.Start();
+					wait.ShowDialog(main);
+					Application.Idle -= idle;
+				}
+			});
+		}
+
+		[Fact]
+		public void ApplyFilterIsOffOnTodayAndAHiddenStatusBarLeavesTheProgramRunning()
+		{
+			Assert.Equal(new[] { "the loop ran, status bar shown False" }, Run("ViewMenu"));
 		}
 	}
 }

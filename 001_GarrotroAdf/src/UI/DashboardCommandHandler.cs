@@ -36,6 +36,7 @@ namespace Garrotro.Adf.UI
 				commandManager.EnableCommand(Commands.FieldsID, false);
 				commandManager.EnableCommand(Commands.CustomizeCurrentViewID, false);
 				commandManager.EnableCommand(Commands.FilterPaneID, false);
+				commandManager.EnableCommand(Commands.ApplyFilterID, false);
 				commandManager.EnableCommand(Commands.AutoFilterID, false);
 				commandManager.EnableCommand(Commands.AutoPreviewID, false);
 				commandManager.EnableCommand(Commands.FindID, false);

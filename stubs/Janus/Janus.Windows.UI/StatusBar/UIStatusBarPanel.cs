@@ -16,6 +16,14 @@ namespace Janus.Windows.UI.StatusBar
 		public int ProgressBarValue { get; set; }
 		public UIFormatStyle FormatStyle { get; } = new UIFormatStyle();
 
+		/// <summary>The panel's text; the text it already has is not set again, which on Mono would lay the bar out and
+		/// raise another idle pass (MainFrame sets the server's name on each one).</summary>
+		public new string Text
+		{
+			get { return base.Text; }
+			set { if (base.Text != value) base.Text = value; }
+		}
+
 		public bool DrawBorder
 		{
 			get { return BorderStyle != StatusBarPanelBorderStyle.None; }
