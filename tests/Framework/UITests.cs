@@ -165,7 +165,7 @@ namespace Garrotro.Tests.Framework
 			bar.SelectedButton = All(bar).OfType<WonderBarButton>().First(b => b.Text == button);
 			bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == link)));
 			main.UpdateUI();
-			return (Grid)main.PresentationControl;
+			return main.PresentationControl as Grid;
 		}
 
 		/// <summary>The values of the column in the list's rows (in their order) that hold the text.</summary>
@@ -739,6 +739,99 @@ namespace Garrotro.Tests.Framework
 			Sql("INSERT INTO Category (ClassGuid, Name) VALUES ('1b62b9f6-1e1c-4f4d-95bc-41484b45741c', @p0)", category);
 			Assert.Empty(Run("ListCategories", id, category));
 			Assert.Equal(category, Sql("SELECT Name FROM DocumentCategory WHERE DocumentClass = 2 AND DocumentID = @p0", id));
+		}
+
+		/// <summary>The window's caption and Previous/Next Item states, then again after Next Item; the window then closes.</summary>
+		static void NextItem(FrameWindowBase window)
+		{
+			Func<CommandID, Garrotro.Adf.UI.ToolBar.ToolBarButton> button = id => (Garrotro.Adf.UI.ToolBar.ToolBarButton)((Garrotro.Adf.UI.ToolBar.ToolBar)window.ToolBar).FindButton(id);
+			for (int i = 0; i < 2; i++)
+			{
+				window.UpdateUI();
+				seen.Add(window.Text + ": previous " + button(Commands.PreviousItemID).Enabled + ", next " + button(Commands.NextItemID).Enabled);
+				if (i == 0)
+					button(Commands.NextItemID).PerformClick();
+			}
+			window.Close();
+		}
+
+		/// <summary>Next Item in the window of a contact opened from the Contacts list narrowed by quick find to values[0],
+		/// then in the window (modal) of the user values[1] a, opened from the Users list.</summary>
+		static string[] StepItems(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Contacts");
+				main.ExecuteCommand(Commands.QuickFindID);
+				QuickFindPanel panel = All(main).OfType<QuickFindPanel>().Single();
+				Choose(Find<ComboBoxEx>(panel, "comboField"), "Name");
+				Find<Control>(panel, "textFind").Text = values[0];
+				Until(() => Find<ButtonEx>(panel, "buttonFind").Enabled);
+				Click(panel, "buttonFind");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["FileAs"].ToString() == values[0] + " b");
+				Pick(main, "File", "Open");
+				NextItem(Application.OpenForms.OfType<FrameWindowBase>().Single(f => f != main));
+				grid = List(main, "Administration", "Users");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["DisplayName"].ToString() == values[1] + " a");
+				Answer("ModalFrame", window => NextItem((FrameWindowBase)window));
+				Pick(main, "File", "Open");
+			});
+		}
+
+		[Fact]
+		public void NextItemStepsToTheListsNextItemOfTheSameKindWithTheContextOfTheList()
+		{
+			string name = "Step " + Guid.NewGuid().ToString("N");
+			// Contacts narrowed to a company, a contact, a company and a contact.
+			Sql("INSERT INTO Company (FileAs) VALUES (@p0), (@p1)", name + " a", name + " c");
+			Sql("INSERT INTO Contact (FirstName, LastName, IsEmployee) VALUES (@p0, 'b', 0), (@p0, 'd', 0)", name);
+			// The user card looks through its owner's list for the logins taken.
+			Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0), (2, @p1, @p1)", name + " a", name + " b");
+			string[] seen = Run("StepItems", name, name);
+			Assert.True(seen.Length == 4 && seen[0] == name + " b - Contact: previous False, next True" && seen[1] == name + " d - Contact: previous True, next False"
+				&& seen[3].StartsWith(name + " b - User:"), string.Join("\n", seen));
+		}
+
+		static string[] ViewMenu(string[] values)
+		{
+			return Started(main =>
+			{
+				// Activated as by a window manager, the window updates its commands and status bar whenever the program is idle.
+				typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { EventArgs.Empty });
+				// Today has no list to filter.
+				List(main, "ProjectMate", "Today");
+				Pick(main, "View", "Apply Filter");
+				List(main, "ProjectMate", "Tasks");
+				Pick(main, "View", "Status Bar");
+				StatusBar bar = All(main).OfType<StatusBar>().Single();
+				// The program's loop closes this window after a second and a half. Should only its idle passes run for ten
+				// seconds, the status bar is shown again from one of them, so that the loop goes on.
+				answered.Add("Form");
+				using (Form wait = new Form())
+				using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 1500 })
+				{
+					DateTime frozen = DateTime.Now.AddSeconds(10);
+					EventHandler idle = delegate
+					{
+						if (!bar.Visible && DateTime.Now > frozen)
+						{
+							seen.Add("only idle passes ran");
+							Pick(main, "View", "Status Bar");
+						}
+					};
+					Application.Idle += idle;
+					timer.Tick += delegate { timer.Stop(); seen.Add("the loop ran, status bar shown " + bar.Visible); wait.Close(); };
+					timer.Start();
+					wait.ShowDialog(main);
+					Application.Idle -= idle;
+				}
+			});
+		}
+
+		[Fact]
+		public void ApplyFilterIsOffOnTodayAndAHiddenStatusBarLeavesTheProgramRunning()
+		{
+			Assert.Equal(new[] { "the loop ran, status bar shown False" }, Run("ViewMenu"));
 		}
 	}
 }
