@@ -498,7 +498,7 @@ namespace Garrotro.Tests.Framework
 		{
 			return Started(main =>
 			{
-				List(main, "ProjectMate", "Tasks");
+				TasksByAssignee(main);
 				foreach (string[] export in new[] { new[] { "Export to Excel", "xml" }, new[] { "Export to Word", "htm" } })
 				{
 					string file = Path.Combine(Path.GetTempPath(), "Tasks." + export[1]);
@@ -510,31 +510,11 @@ namespace Garrotro.Tests.Framework
 		}
 
 		[Fact]
-		public void ExportToExcelAndToWordWriteTheListsRowsIntoFiles()
+		public void ExportToExcelAndToWordWriteTheRecordsOfAGroupedListIntoFiles()
 		{
 			string subject = "Export " + Guid.NewGuid().ToString("N");
 			Tasks(subject, 2);
 			Assert.Equal(new[] { "xml 2", "htm 2" }, Run("Export", subject));
-		}
-
-		static string[] ExportGrouped(string[] values)
-		{
-			return Started(main =>
-			{
-				TasksByAssignee(main);
-				string file = Path.Combine(Path.GetTempPath(), "Tasks.xml");
-				File.Delete(file);
-				Pick(main, "File", "Export to Excel");
-				seen.Add((File.ReadAllText(file).Split(new[] { values[0] }, StringSplitOptions.None).Length - 1).ToString());
-			});
-		}
-
-		[Fact]
-		public void ExportToExcelWritesTheRecordsOfAGroupedList()
-		{
-			string subject = "Grouped export " + Guid.NewGuid().ToString("N");
-			Tasks(subject, 2);
-			Assert.Equal(new[] { "2" }, Run("ExportGrouped", subject));
 		}
 
 		static string[] FilterBySelection(string[] values)

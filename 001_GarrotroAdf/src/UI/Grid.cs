@@ -824,7 +824,7 @@ namespace Garrotro.Adf.UI
 				html.Append(format ? "<th style=\"background-color:#DDDDDD\">" : "<th>").Append(WebUtility.HtmlEncode(column.Caption)).Append("</th>");
 			}
 			html.Append("</tr>");
-			foreach (GridEXRow row in GetRows())
+			foreach (GridEXRow row in GetDataRows())
 			{
 				if (row.RowType != RowType.Record)
 				{
