@@ -543,6 +543,8 @@ namespace Garrotro.ProjectMate.UI
             // currencyInformerLabel
             // 
             resources.ApplyResources(this._currencyInformerLabel, "currencyInformerLabel");
+            this._gridLayoutManager1.SetColumnKey(this._currencyInformerLabel, "columnDefinition2");
+            this._gridLayoutManager1.SetRowKey(this._currencyInformerLabel, "rowDefinitionLabel");
             this._currencyInformerLabel.BackColor = System.Drawing.Color.Transparent;
             this._currencyInformerLabel.Name = "currencyInformerLabel";
             this._currencyInformerLabel.TipBackgroundColor = System.Drawing.SystemColors.Info;
@@ -575,7 +577,7 @@ namespace Garrotro.ProjectMate.UI
             // numericPercentComplete
             // 
             this._gridLayoutManager1.SetAlignment(this._numericPercentComplete, System.Drawing.ContentAlignment.MiddleLeft);
-            this._gridLayoutManager1.SetColumnKey(this._numericPercentComplete, "columnDefinition7");
+            this._gridLayoutManager1.SetColumnKey(this._numericPercentComplete, "columnDefinition8");
             resources.ApplyResources(this._numericPercentComplete, "numericPercentComplete");
             this._numericPercentComplete.FormatMask = Janus.Windows.GridEX.NumericEditFormatMask.Standard;
             this._numericPercentComplete.FormatString = "0";
