@@ -106,6 +106,7 @@ namespace Garrotro.ProjectMate.UI
             // 
             this.gridLayoutManager1.SetAlignment(this.comboPriority, System.Drawing.ContentAlignment.MiddleLeft);
             this.gridLayoutManager1.SetColumnKey(this.comboPriority, "columnDefinition2");
+            this.gridLayoutManager1.SetColumnSpan(this.comboPriority, 2);
             resources.ApplyResources(this.comboPriority, "comboPriority");
             this.gridLayoutManager1.SetRowKey(this.comboPriority, "rowDefinition6");
             // 
@@ -133,6 +134,7 @@ namespace Garrotro.ProjectMate.UI
             // 
             this.gridLayoutManager1.SetAlignment(this.calendarDate, System.Drawing.ContentAlignment.MiddleLeft);
             this.gridLayoutManager1.SetColumnKey(this.calendarDate, "columnDefinition2");
+            this.gridLayoutManager1.SetColumnSpan(this.calendarDate, 2);
             this.calendarDate.DropDownCalendar.FirstMonth = new System.DateTime(2006, 7, 1, 0, 0, 0, 0);
             this.calendarDate.DropDownCalendar.Font = ((System.Drawing.Font)(resources.GetObject("calendarDate.DropDownCalendar.Font")));
             this.calendarDate.DropDownCalendar.HeaderFont = ((System.Drawing.Font)(resources.GetObject("calendarDate.DropDownCalendar.HeaderFont")));
@@ -152,6 +154,7 @@ namespace Garrotro.ProjectMate.UI
             // 
             this.gridLayoutManager1.SetAlignment(this.textNumber, System.Drawing.ContentAlignment.MiddleLeft);
             this.gridLayoutManager1.SetColumnKey(this.textNumber, "columnDefinition2");
+            this.gridLayoutManager1.SetColumnSpan(this.textNumber, 2);
             resources.ApplyResources(this.textNumber, "textNumber");
             this.gridLayoutManager1.SetRowKey(this.textNumber, "rowDefinition2");
             // 
@@ -257,6 +260,7 @@ namespace Garrotro.ProjectMate.UI
             // 
             this.gridLayoutManager1.SetAlignment(this.comboCurrencyCode, System.Drawing.ContentAlignment.MiddleLeft);
             this.gridLayoutManager1.SetColumnKey(this.comboCurrencyCode, "columnDefinition2");
+            this.gridLayoutManager1.SetColumnSpan(this.comboCurrencyCode, 2);
             this.comboCurrencyCode.DisplayMember = "Code";
             resources.ApplyResources(this.comboCurrencyCode, "comboCurrencyCode");
             this.comboCurrencyCode.ItemSource = "Currency";
