@@ -643,8 +643,8 @@ CREATE PROCEDURE pjm5InvoiceAdvanceRemove(IN ID INT, IN AdvanceInvoiceID INT)
 	DELETE FROM InvoiceAdvance WHERE InvoiceAdvance.InvoiceID = ID AND InvoiceAdvance.AdvanceInvoiceID = AdvanceInvoiceID;;
 
 -- Makes an invoice from a record (Xml: the record's data set, its first table's ID; DocumentClass its class): a line for
--- each line of a calculation or statement (and its period; else the month of the date), one line for any other record. Returns the new
--- invoice (ID, Class, State, FileAs).
+-- each line of a calculation or statement (and its period; else the month of the date), one line for any other record (a service
+-- assignment's at its Sum and VAT). Returns the new invoice (ID, Class, State, FileAs).
 CREATE PROCEDURE pjm5GenerateInvoiceFromRecord(IN `Xml` LONGTEXT, IN DocumentClass SMALLINT, IN Number VARCHAR(50), IN `Date` DATETIME,
 	IN FileAs VARCHAR(255), IN BankAccountID INT, IN CurrencyCode CHAR(3), IN CurrencyRate DECIMAL(19,4), IN Advance TINYINT(1),
 	IN ServiceTypeID INT, IN Description TEXT)
@@ -695,6 +695,11 @@ BEGIN
 		SELECT invoiceClass, invoiceID, DocumentClass, sourceID, l.Description, l.Amount, l.UOMID, l.VATIsIncluded, l.VATRate,
 			ROUND(l.PricePC / r, 2), ROUND(l.VATPC / r, 2), l.PricePC, l.VATPC, l.ServiceTypeID, l.SortKey
 		FROM FinanceLine l WHERE l.OwnerClass = DocumentClass AND l.OwnerID = sourceID;
+	ELSEIF DocumentClass = pjm5ClassOf('Pjm5.ServiceAssignment') THEN
+		INSERT INTO FinanceLine (OwnerClass, OwnerID, DocumentClass, DocumentID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC,
+			ServiceTypeID)
+		SELECT invoiceClass, invoiceID, DocumentClass, sourceID, IFNULL(Description, FileAs), 1, 0, rate, ROUND(x.s / r, 2), ROUND(x.v / r, 2), x.s, x.v, ServiceTypeID
+		FROM (SELECT CAST(ExtractValue(`Xml`, '/*/*[1]/Sum') AS DECIMAL(19,4)) AS s, CAST(ExtractValue(`Xml`, '/*/*[1]/VAT') AS DECIMAL(19,4)) AS v) x;
 	ELSE
 		INSERT INTO FinanceLine (OwnerClass, OwnerID, DocumentClass, DocumentID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC,
 			ServiceTypeID)
@@ -885,8 +890,8 @@ BEGIN
 	INSERT INTO FinanceLine (OwnerClass, OwnerID, DocumentClass, DocumentID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC,
 		ServiceTypeID)
 	SELECT cls, statementID, pjm5ClassOf('Pjm5.ServiceAssignment'), a.ID, a.FileAs, 1, a.VATIsIncluded, pjm5ProjectVATRate(a.ProjectID),
-		ROUND(a.Price * a.RateMultiplier / r, 2), ROUND(a.Price * a.RateMultiplier * pjm5ProjectVATRate(a.ProjectID) / r, 2),
-		a.Price * a.RateMultiplier, ROUND(a.Price * a.RateMultiplier * pjm5ProjectVATRate(a.ProjectID), 2), a.ServiceTypeID
+		ROUND(a.Price * a.RateMultiplier / r, 2), ROUND(a.Price * a.RateMultiplier * pjm5ProjectVATRate(a.ProjectID) / IF(a.VATIsIncluded, 1 + pjm5ProjectVATRate(a.ProjectID), 1) / r, 2),
+		a.Price * a.RateMultiplier, ROUND(a.Price * a.RateMultiplier * pjm5ProjectVATRate(a.ProjectID) / IF(a.VATIsIncluded, 1 + pjm5ProjectVATRate(a.ProjectID), 1), 2), a.ServiceTypeID
 	FROM ServiceAssignment a WHERE a.ID = ID;
 	SELECT s.ID, cls AS Class, s.State, s.FileAs FROM Statement s WHERE s.ID = statementID;
 END;;
@@ -1192,7 +1197,10 @@ BEGIN
 			WHERE l.ServiceAssignmentID = a.ID) AS ActualManHour,
 		(SELECT CAST(IFNULL(SUM(l.FactAmount * l.Price), 0) AS DECIMAL(19,4)) FROM ServiceRequestLine l WHERE l.ServiceAssignmentID = a.ID) AS ActualBudget,
 		p.ApplyVAT, p.ContractSubject, CAST(IF(a.VATIsIncluded, a.Price / (1 + pjm5ProjectVATRate(a.ProjectID)), a.Price) AS DECIMAL(19,4)) AS PriceWOVAT,
-		CAST(IF(a.VATIsIncluded, a.Price, a.Price * (1 + pjm5ProjectVATRate(a.ProjectID))) AS DECIMAL(19,4)) AS PriceWithVAT
+		CAST(IF(a.VATIsIncluded, a.Price, a.Price * (1 + pjm5ProjectVATRate(a.ProjectID))) AS DECIMAL(19,4)) AS PriceWithVAT,
+		CAST(IF(a.VATIsIncluded, a.Price / (1 + pjm5ProjectVATRate(a.ProjectID)), a.Price) AS DECIMAL(19,4)) AS `Sum`,
+		CAST(IF(a.VATIsIncluded, a.Price - a.Price / (1 + pjm5ProjectVATRate(a.ProjectID)), a.Price * pjm5ProjectVATRate(a.ProjectID)) AS DECIMAL(19,4)) AS VAT,
+		CAST(IF(a.VATIsIncluded, a.Price, a.Price * (1 + pjm5ProjectVATRate(a.ProjectID))) AS DECIMAL(19,4)) AS SumWithVAT, p.SupplierCompanyID
 	FROM ServiceAssignment a LEFT JOIN Project p ON p.ID = a.ProjectID WHERE a.ID = ID;
 	SELECT sp.ID, sp.ServiceID, sp.CurrencyCode, sp.Price FROM ServiceAssignment a JOIN ServicePrice sp ON sp.ServiceID = a.ServiceID
 	WHERE a.ID = ID ORDER BY sp.CurrencyCode;

@@ -938,9 +938,9 @@ namespace Garrotro.ProjectMate.UI
                     
                     Garrotro.Adf.Data.IDataItem dtiService = Garrotro.Adf.App.DocumentManager.Documents[serviceClassGuid].GetByID((int)DataSource["ServiceID"]);
                     // For services with PaymentTermID 2, and when no service is set, the time
-                    // entry command follows the advanced form setting. Every other term always
-                    // shows it.
-                    if ((int)dtiService["PaymentTermID"] == 2)
+                    // entry command follows the advanced form setting. Every other term, or none,
+                    // always shows it.
+                    if (dtiService["PaymentTermID"].Equals(2))
                     {
                         cmdCreateTimeEntry.Visible = _advancedForm;
                         

@@ -761,6 +761,50 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(1m, Dec(row["RateMultiplier"]));
 		}
 
+		// ---- an assignment of a service with no payment term opens; Create invoice... and Create statement... show and take its price
+
+		static string[] AssignmentInvoiceAndStatement(string[] values)
+		{
+			return Started(main => Opened("Pjm5.ServiceAssignment", int.Parse(values[0]), w =>
+			{
+				List<string> r = new List<string>();
+				foreach (string command in new[] { "Pjm5.GenerateInvoiceFromServiceAssignment", "Pjm6.GenerateStatementFromServiceAssignment" })
+				{
+					Answer(command.Contains("Invoice") ? typeof(InvoiceFromServiceAssignment) : typeof(StatementFromServiceAssignment), d =>
+					{
+						r.Add(d.GetType().Name + " " + Dec(Find<NumericEditEx>(d, "numericInvoice").Value).ToString("0.00", Inv) + " VAT "
+							+ Dec(Find<NumericEditEx>(d, "numericInvoiceVAT").Value).ToString("0.00", Inv));
+						Find<Control>(d, "textNumber").Text = values[1];
+						Ok(d);
+					});
+					r.Add(command + " " + w.ExecuteCommand(command));
+				}
+				return r;
+			}));
+		}
+
+		[Fact]
+		public void AssignmentOfServiceWithoutTermMakesInvoiceAndStatementOfItsPrice()
+		{
+			int project = Project();
+			BankAccount(Companies(project)[0]);
+			int service = Int(Sql("INSERT INTO Service (FileAs) VALUES ('Service without term'); SELECT LAST_INSERT_ID()"));
+			// 1200 with VAT included: 1000 + 200 VAT at the project's 20 %
+			int assignment = Int(Sql("INSERT INTO ServiceAssignment (FileAs, ProjectID, ServiceID, Price, VATIsIncluded) VALUES ('Support', @p0, @p1, 1200, 1); " +
+				"SELECT LAST_INSERT_ID()", project, service));
+			string number = "SA-" + project;
+			string[] seen = Run("AssignmentInvoiceAndStatement", assignment.ToString(Inv), number);
+			NoMessage(seen);
+			Has(seen, "InvoiceFromServiceAssignment 1200.00 VAT 200.00");
+			Has(seen, "StatementFromServiceAssignment 1200.00 VAT 200.00");
+			DataRow invoice = Row("CALL pjm5InvoiceGet(@p0)", Int(Sql("SELECT ID FROM Invoice WHERE Code = @p0", number)));
+			Assert.Equal(1200m, Dec(invoice["TotalWithVAT"]));
+			Assert.Equal(200m, Dec(invoice["VAT"]));
+			DataRow statement = Row("CALL pjm5StatementGet(@p0)", Int(Sql("SELECT ID FROM Statement WHERE Number = @p0", number)));
+			Assert.Equal(1200m, Dec(statement["TotalWithVAT"]));
+			Assert.Equal(200m, Dec(statement["VAT"]));
+		}
+
 		// ---- a new service request takes lines of the services assigned to its contract
 
 		static string[] NewServiceRequest(string[] values)
