@@ -815,16 +815,9 @@ CREATE PROCEDURE pjm5StatementAdvanceBrowse(IN ID INT)
 
 CREATE PROCEDURE pjm5StatementAdvanceAppend(IN ID INT, IN AdvanceInvoiceID INT, IN StatementPaymentValue DECIMAL(19,4),
 	IN StatementPaymentVAT DECIMAL(19,4), IN StatementPaymentValuePC DECIMAL(19,4), IN StatementPaymentVATPC DECIMAL(19,4))
-BEGIN
-	DECLARE free DECIMAL(19,4);
-	SELECT t.PaymentValue - t.StatementPaymentValue INTO free FROM pjm5InvoiceTotals t WHERE t.ID = AdvanceInvoiceID;
-	IF IFNULL(StatementPaymentValue, 0) > IFNULL(free, 0) THEN
-		SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'The statement takes more than is paid and free of the advance invoice.';
-	END IF;
 	INSERT INTO StatementAdvanceInvoice (StatementID, InvoiceID, StatementPaymentValue, StatementPaymentVAT, StatementPaymentValuePC, StatementPaymentVATPC)
 	VALUES (ID, AdvanceInvoiceID, IFNULL(StatementPaymentValue, 0), IFNULL(StatementPaymentVAT, 0), IFNULL(StatementPaymentValuePC, 0),
-		IFNULL(StatementPaymentVATPC, 0));
-END;;
+		IFNULL(StatementPaymentVATPC, 0));;
 
 CREATE PROCEDURE pjm5StatementAdvanceEdit(IN ID INT, IN AdvanceInvoiceID INT, IN StatementPaymentValue DECIMAL(19,4),
 	IN StatementPaymentVAT DECIMAL(19,4), IN StatementPaymentValuePC DECIMAL(19,4), IN StatementPaymentVATPC DECIMAL(19,4))

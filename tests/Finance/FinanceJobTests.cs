@@ -364,14 +364,15 @@ namespace Garrotro.Tests.Finance
 			}));
 		}
 
-		/// <summary>A draft statement of 2000 + 400 VAT, with an approved advance invoice of its project, dated as given and paid 1200.</summary>
-		static int StatementWithPaidAdvance(int project, int advance, DateTime date)
+		/// <summary>A draft statement of 2000 + 400 VAT, with an approved advance invoice of its project, dated as given and paid 1200
+		/// (or as given, VAT a sixth).</summary>
+		static int StatementWithPaidAdvance(int project, int advance, DateTime date, decimal paid = 1200m)
 		{
 			int[] c = Companies(project);
 			Sql("UPDATE Invoice SET State = 2, Date = @p1 WHERE ID = @p0", advance, date);
 			int payment = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, Value, VAT, ProjectID) " +
-				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, 1200, 200, @p3); SELECT LAST_INSERT_ID()", "P-" + project, c[0], c[1], project));
-			Sql("INSERT INTO PaymentLine (PaymentID, InvoiceID, Sum, VAT) VALUES (@p0, @p1, 1200, 200)", payment, advance);
+				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, @p4, @p4 / 6, @p3); SELECT LAST_INSERT_ID()", "P-" + project, c[0], c[1], project, paid));
+			Sql("INSERT INTO PaymentLine (PaymentID, InvoiceID, Sum, VAT) VALUES (@p0, @p1, @p2, @p2 / 6)", payment, advance, paid);
 			int statement = Int(Sql("CALL pjm5StatementCreate(@p0, CURRENT_DATE, 'Statement', NULL, NULL, @p1, @p2, @p3, 'RUB', 1, 1, NULL, NULL, NULL, 0, 0, NULL)",
 				"S-" + project, project, c[0], c[1]));
 			Sql("INSERT INTO FinanceLine (OwnerClass, OwnerID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC, SortKey) " +
@@ -396,7 +397,8 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(1200m, Dec(saved["AdvanceValue"]));
 		}
 
-		// ---- approving a statement offers the paid advance invoices of its contract, of any date, and allocates the one picked
+		// ---- approving a statement offers the paid advance invoices of its contract, of any date, and allocates the one picked: a partly
+		// paid one at its total less what statements took (as Statement.StatementAppendInvoiceAdvance offsets it)
 
 		static string[] ApproveStatement(string[] values)
 		{
@@ -421,7 +423,7 @@ namespace Garrotro.Tests.Finance
 		{
 			int project = Project();
 			int advance = Invoice(project, "ADV-" + project, true);
-			int statement = StatementWithPaidAdvance(project, advance, new DateTime(2024, 4, 1));
+			int statement = StatementWithPaidAdvance(project, advance, new DateTime(2024, 4, 1), 600m);
 			string[] seen = Run("ApproveStatement", statement.ToString(Inv));
 			Has(seen, "approved True");
 			Assert.True(Dec(Sql("SELECT StatementPaymentValue FROM StatementAdvanceInvoice WHERE StatementID = @p0 AND InvoiceID = @p1", statement, advance)) == 1200m,
