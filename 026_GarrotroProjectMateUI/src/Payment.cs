@@ -1005,6 +1005,7 @@ namespace Garrotro.ProjectMate.UI
 			try
 			{
                 InitializeCurrencyCode();
+                dropDownCurrency.Value = CurrencyCode;
                 CalculateNotAssignedTotal();
 			}
 			catch (Exception exception)
@@ -1324,6 +1325,7 @@ namespace Garrotro.ProjectMate.UI
                     if (defaultCurrencyCode != DBNull.Value)
                     {
                         CurrencyCode = defaultCurrencyCode;
+                        dropDownCurrency.Value = CurrencyCode;
                     }
                 }
             }

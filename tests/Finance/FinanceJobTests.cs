@@ -464,6 +464,64 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(3, Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", invoice)));
 		}
 
+		// ---- a new payment saved without a type or VAT stores 0 VAT; a payment's Currency box shows its currency and keeps the one picked
+
+		static string[] PaymentVATAndCurrency(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, "Adf.CreatePayment");
+				Control payment = w.PresentationControl;
+				Answer<CompanySelectorDialog>(d =>
+				{
+					All(d).OfType<TextBox>().First().Text = values[0];
+					d.AcceptButton.PerformClick();
+					ListView list = All(d).OfType<ListView>().First();
+					list.Items[0].Selected = true;
+					Ok(d);
+				});
+				((IButtonControl)Find<Control>(payment, "buttonSupplier")).PerformClick();
+				Find<DocumentReference>(payment, "documentCustomer").Value = int.Parse(values[1]);
+				Find<Control>(payment, "textNumber").Text = values[2];
+				Find<NumericEditEx>(payment, "numericValue").Value = 600m;
+				w.UpdateUI();
+				List<string> r = new List<string> { "new saved " + w.ExecuteCommand("Save") };
+				w.Close();
+				r.AddRange(Opened("Adf.Payment", int.Parse(values[3]), p =>
+				{
+					DropDownList currency = Find<DropDownList>(p.PresentationControl, "dropDownCurrency");
+					string shown = "currency shown " + currency.Value;
+					currency.Value = "EUR";
+					p.UpdateUI();
+					return new[] { shown, "picked saved " + p.ExecuteCommand("Save") };
+				}));
+				return r;
+			});
+		}
+
+		[Fact]
+		public void PaymentSavesWithoutVATAndKeepsItsCurrency()
+		{
+			int project = Project();
+			int[] c = Companies(project);
+			int account = BankAccount(c[0]);
+			// a supplier that applies no VAT: the payment's VAT stays as the document gives it
+			Sql("UPDATE Company SET ApplyVAT = 0 WHERE ID = @p0", c[0]);
+			int rub = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, PayeeBankAccountID, Value) " +
+				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, @p3, 500); SELECT LAST_INSERT_ID()", "R-" + project, c[0], c[1], account));
+			string number = "PN-" + project;
+			string[] seen = Run("PaymentVATAndCurrency", Sql("SELECT FileAs FROM Company WHERE ID = @p0", c[0]).ToString(), c[1].ToString(Inv), number, rub.ToString(Inv));
+			NoMessage(seen);
+			Has(seen, "new saved True");
+			Has(seen, "currency shown RUB");
+			DataRow saved = Row("SELECT Value, VAT, CurrencyCode FROM Payment WHERE Number = @p0", number);
+			Assert.True(saved != null, string.Join("\n", seen));
+			Assert.Equal(600m, Dec(saved["Value"]));
+			Assert.Equal(0m, Dec(saved["VAT"]));
+			Assert.Equal("RUB", saved["CurrencyCode"]);
+			Assert.Equal("EUR", Sql("SELECT CurrencyCode FROM Payment WHERE ID = @p0", rub));
+		}
+
 		// ---- a facture takes lines from a calculation, shows them and keeps the payment it stands for
 
 		static string[] FactureFromCalculation(string[] values)
