@@ -364,14 +364,15 @@ namespace Garrotro.Tests.Finance
 			}));
 		}
 
-		/// <summary>A draft statement of 2000 + 400 VAT, with an approved advance invoice of its project, dated as given and paid 1200.</summary>
-		static int StatementWithPaidAdvance(int project, int advance, DateTime date)
+		/// <summary>A draft statement of 2000 + 400 VAT, with an approved advance invoice of its project, dated as given and paid 1200
+		/// (or as given, VAT a sixth).</summary>
+		static int StatementWithPaidAdvance(int project, int advance, DateTime date, decimal paid = 1200m)
 		{
 			int[] c = Companies(project);
 			Sql("UPDATE Invoice SET State = 2, Date = @p1 WHERE ID = @p0", advance, date);
 			int payment = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, Value, VAT, ProjectID) " +
-				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, 1200, 200, @p3); SELECT LAST_INSERT_ID()", "P-" + project, c[0], c[1], project));
-			Sql("INSERT INTO PaymentLine (PaymentID, InvoiceID, Sum, VAT) VALUES (@p0, @p1, 1200, 200)", payment, advance);
+				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, @p4, @p4 / 6, @p3); SELECT LAST_INSERT_ID()", "P-" + project, c[0], c[1], project, paid));
+			Sql("INSERT INTO PaymentLine (PaymentID, InvoiceID, Sum, VAT) VALUES (@p0, @p1, @p2, @p2 / 6)", payment, advance, paid);
 			int statement = Int(Sql("CALL pjm5StatementCreate(@p0, CURRENT_DATE, 'Statement', NULL, NULL, @p1, @p2, @p3, 'RUB', 1, 1, NULL, NULL, NULL, 0, 0, NULL)",
 				"S-" + project, project, c[0], c[1]));
 			Sql("INSERT INTO FinanceLine (OwnerClass, OwnerID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC, SortKey) " +
@@ -396,7 +397,8 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(1200m, Dec(saved["AdvanceValue"]));
 		}
 
-		// ---- approving a statement offers the paid advance invoices of its contract, of any date, and allocates the one picked
+		// ---- approving a statement offers the paid advance invoices of its contract, of any date, and allocates the one picked: a partly
+		// paid one at its total less what statements took (as Statement.StatementAppendInvoiceAdvance offsets it)
 
 		static string[] ApproveStatement(string[] values)
 		{
@@ -421,7 +423,7 @@ namespace Garrotro.Tests.Finance
 		{
 			int project = Project();
 			int advance = Invoice(project, "ADV-" + project, true);
-			int statement = StatementWithPaidAdvance(project, advance, new DateTime(2024, 4, 1));
+			int statement = StatementWithPaidAdvance(project, advance, new DateTime(2024, 4, 1), 600m);
 			string[] seen = Run("ApproveStatement", statement.ToString(Inv));
 			Has(seen, "approved True");
 			Assert.True(Dec(Sql("SELECT StatementPaymentValue FROM StatementAdvanceInvoice WHERE StatementID = @p0 AND InvoiceID = @p1", statement, advance)) == 1200m,
@@ -460,6 +462,64 @@ namespace Garrotro.Tests.Finance
 			Assert.NotNull(payment);
 			Assert.Equal(1200m, Dec(payment["Sum"]));
 			Assert.Equal(3, Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", invoice)));
+		}
+
+		// ---- a new payment saved without a type or VAT stores 0 VAT; a payment's Currency box shows its currency and keeps the one picked
+
+		static string[] PaymentVATAndCurrency(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, "Adf.CreatePayment");
+				Control payment = w.PresentationControl;
+				Answer<CompanySelectorDialog>(d =>
+				{
+					All(d).OfType<TextBox>().First().Text = values[0];
+					d.AcceptButton.PerformClick();
+					ListView list = All(d).OfType<ListView>().First();
+					list.Items[0].Selected = true;
+					Ok(d);
+				});
+				((IButtonControl)Find<Control>(payment, "buttonSupplier")).PerformClick();
+				Find<DocumentReference>(payment, "documentCustomer").Value = int.Parse(values[1]);
+				Find<Control>(payment, "textNumber").Text = values[2];
+				Find<NumericEditEx>(payment, "numericValue").Value = 600m;
+				w.UpdateUI();
+				List<string> r = new List<string> { "new saved " + w.ExecuteCommand("Save") };
+				w.Close();
+				r.AddRange(Opened("Adf.Payment", int.Parse(values[3]), p =>
+				{
+					DropDownList currency = Find<DropDownList>(p.PresentationControl, "dropDownCurrency");
+					string shown = "currency shown " + currency.Value;
+					currency.Value = "EUR";
+					p.UpdateUI();
+					return new[] { shown, "picked saved " + p.ExecuteCommand("Save") };
+				}));
+				return r;
+			});
+		}
+
+		[Fact]
+		public void PaymentSavesWithoutVATAndKeepsItsCurrency()
+		{
+			int project = Project();
+			int[] c = Companies(project);
+			int account = BankAccount(c[0]);
+			// a supplier that applies no VAT: the payment's VAT stays as the document gives it
+			Sql("UPDATE Company SET ApplyVAT = 0 WHERE ID = @p0", c[0]);
+			int rub = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, PayeeBankAccountID, Value) " +
+				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, @p3, 500); SELECT LAST_INSERT_ID()", "R-" + project, c[0], c[1], account));
+			string number = "PN-" + project;
+			string[] seen = Run("PaymentVATAndCurrency", Sql("SELECT FileAs FROM Company WHERE ID = @p0", c[0]).ToString(), c[1].ToString(Inv), number, rub.ToString(Inv));
+			NoMessage(seen);
+			Has(seen, "new saved True");
+			Has(seen, "currency shown RUB");
+			DataRow saved = Row("SELECT Value, VAT, CurrencyCode FROM Payment WHERE Number = @p0", number);
+			Assert.True(saved != null, string.Join("\n", seen));
+			Assert.Equal(600m, Dec(saved["Value"]));
+			Assert.Equal(0m, Dec(saved["VAT"]));
+			Assert.Equal("RUB", saved["CurrencyCode"]);
+			Assert.Equal("EUR", Sql("SELECT CurrencyCode FROM Payment WHERE ID = @p0", rub));
 		}
 
 		// ---- a facture takes lines from a calculation, shows them and keeps the payment it stands for
@@ -759,6 +819,50 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(1500m, Dec(row["Price"]));
 			// a service request line takes the price times the multiplier
 			Assert.Equal(1m, Dec(row["RateMultiplier"]));
+		}
+
+		// ---- an assignment of a service with no payment term opens; Create invoice... and Create statement... show and take its price
+
+		static string[] AssignmentInvoiceAndStatement(string[] values)
+		{
+			return Started(main => Opened("Pjm5.ServiceAssignment", int.Parse(values[0]), w =>
+			{
+				List<string> r = new List<string>();
+				foreach (string command in new[] { "Pjm5.GenerateInvoiceFromServiceAssignment", "Pjm6.GenerateStatementFromServiceAssignment" })
+				{
+					Answer(command.Contains("Invoice") ? typeof(InvoiceFromServiceAssignment) : typeof(StatementFromServiceAssignment), d =>
+					{
+						r.Add(d.GetType().Name + " " + Dec(Find<NumericEditEx>(d, "numericInvoice").Value).ToString("0.00", Inv) + " VAT "
+							+ Dec(Find<NumericEditEx>(d, "numericInvoiceVAT").Value).ToString("0.00", Inv));
+						Find<Control>(d, "textNumber").Text = values[1];
+						Ok(d);
+					});
+					r.Add(command + " " + w.ExecuteCommand(command));
+				}
+				return r;
+			}));
+		}
+
+		[Fact]
+		public void AssignmentOfServiceWithoutTermMakesInvoiceAndStatementOfItsPrice()
+		{
+			int project = Project();
+			BankAccount(Companies(project)[0]);
+			int service = Int(Sql("INSERT INTO Service (FileAs) VALUES ('Service without term'); SELECT LAST_INSERT_ID()"));
+			// 1200 with VAT included: 1000 + 200 VAT at the project's 20 %
+			int assignment = Int(Sql("INSERT INTO ServiceAssignment (FileAs, ProjectID, ServiceID, Price, VATIsIncluded) VALUES ('Support', @p0, @p1, 1200, 1); " +
+				"SELECT LAST_INSERT_ID()", project, service));
+			string number = "SA-" + project;
+			string[] seen = Run("AssignmentInvoiceAndStatement", assignment.ToString(Inv), number);
+			NoMessage(seen);
+			Has(seen, "InvoiceFromServiceAssignment 1200.00 VAT 200.00");
+			Has(seen, "StatementFromServiceAssignment 1200.00 VAT 200.00");
+			DataRow invoice = Row("CALL pjm5InvoiceGet(@p0)", Int(Sql("SELECT ID FROM Invoice WHERE Code = @p0", number)));
+			Assert.Equal(1200m, Dec(invoice["TotalWithVAT"]));
+			Assert.Equal(200m, Dec(invoice["VAT"]));
+			DataRow statement = Row("CALL pjm5StatementGet(@p0)", Int(Sql("SELECT ID FROM Statement WHERE Number = @p0", number)));
+			Assert.Equal(1200m, Dec(statement["TotalWithVAT"]));
+			Assert.Equal(200m, Dec(statement["VAT"]));
 		}
 
 		// ---- a new service request takes lines of the services assigned to its contract
