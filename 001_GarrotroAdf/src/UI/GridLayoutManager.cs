@@ -293,8 +293,15 @@ namespace Garrotro.Adf.UI {
 					Control control = cache.Control;
 					if (control.Parent != containerControl || control.Dock != DockStyle.None || !IsShown(control))
 						continue;
-					if (!cache.Applied || control.Size != cache.AppliedSize)
+					// A width or height changed since the last layout is the control's own again, unless
+					// the grid had cut it: a control cut to nothing that widens itself to one pixel keeps
+					// its own width.
+					if (!cache.Applied)
 						cache.NaturalSize = control.Size;
+					else if (control.Size != cache.AppliedSize)
+						cache.NaturalSize = new Size(
+							control.Width != cache.AppliedSize.Width && cache.AppliedSize.Width >= cache.NaturalSize.Width ? control.Width : cache.NaturalSize.Width,
+							control.Height != cache.AppliedSize.Height && cache.AppliedSize.Height >= cache.NaturalSize.Height ? control.Height : cache.NaturalSize.Height);
 					items.Add(cache);
 				}
 
@@ -422,23 +429,61 @@ namespace Garrotro.Adf.UI {
 				used += sizes[i];
 			}
 			if (weights > 0) {
+				// A star whose share would break its minimum or maximum keeps that bound and the
+				// other stars share what is left, so a star held at its minimum no longer pushes
+				// the grid past the container.
 				int rest = Math.Max(0, available - used);
+				bool[] held = new bool[count];
+				bool again = true;
+				while (again) {
+					again = false;
+					for (int i = 0; i < count && !again; i++) {
+						if (!definitions.GetItemAt(i).Size.IsStar || held[i])
+							continue;
+						int share = Share(definitions, sizes, held, rest, i);
+						if (Clamp(definitions.GetItemAt(i), share) != share) {
+							sizes[i] = Clamp(definitions.GetItemAt(i), share);
+							held[i] = true;
+							again = true;
+						}
+					}
+				}
 				int given = 0;
 				int lastStar = -1;
 				for (int i = 0; i < count; i++) {
-					GridLength length = definitions.GetItemAt(i).Size;
-					if (!length.IsStar)
+					if (!definitions.GetItemAt(i).Size.IsStar)
 						continue;
-					sizes[i] = Clamp(definitions.GetItemAt(i), rest * Weight(length) / weights);
+					if (!held[i]) {
+						sizes[i] = Share(definitions, sizes, held, rest, i);
+						lastStar = i;
+					}
 					given += sizes[i];
-					lastStar = i;
 				}
-				if (given < rest)
+				if (lastStar >= 0 && given < rest)
 					sizes[lastStar] = Clamp(definitions.GetItemAt(lastStar), sizes[lastStar] + rest - given);
 			}
 			for (int i = 0; i < count; i++)
 				definitions.GetItemAt(i).FinalSize = sizes[i];
 			return sizes;
+		}
+
+		/// <summary>
+		/// The part of <paramref name="rest"/> that star <paramref name="index"/> gets in proportion to
+		/// its value among the stars not held at a bound, after the held ones took their sizes.
+		/// </summary>
+		private static int Share(DefinitionBaseCollection definitions, int[] sizes, bool[] held, int rest, int index) {
+			int free = rest;
+			int weights = 0;
+			for (int i = 0; i < sizes.Length; i++) {
+				GridLength length = definitions.GetItemAt(i).Size;
+				if (!length.IsStar)
+					continue;
+				if (held[i])
+					free -= sizes[i];
+				else
+					weights += Weight(length);
+			}
+			return Math.Max(0, free) * Weight(definitions.GetItemAt(index).Size) / weights;
 		}
 
 		private static int[] Arrange(DefinitionBaseCollection definitions, int[] sizes, int start) {
