@@ -1061,15 +1061,15 @@ END;;
 CREATE PROCEDURE adfPaymentUpdate(IN ID INT, IN Number VARCHAR(50), IN `Date` DATETIME, IN FileAs VARCHAR(255), IN IncomingDate DATETIME,
 	IN IncomingNumber VARCHAR(50), IN PaymentTypeID INT, IN CurrencyCode CHAR(3), IN SupplierCompanyID INT, IN CustomerCompanyID INT,
 	IN PayeeBankAccountID INT, IN Value DECIMAL(19,4), IN VAT DECIMAL(19,4), IN Reason TEXT, IN ProjectID INT, IN BaseCurrencyRate DECIMAL(19,4),
-	IN Comments TEXT, IN Flag INT)
+	IN Comments TEXT, IN Flag INT, IN Payer VARCHAR(255))
 BEGIN
 	IF ID IS NULL OR ID < 0 THEN
 		CALL pjm6CheckFinancePeriod(SupplierCompanyID, `Date`);
 		INSERT INTO Payment (Number, Date, FileAs, IncomingDate, IncomingNumber, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID,
-			PayeeBankAccountID, Value, VAT, Reason, ProjectID, BaseCurrencyRate, Comments, Flag)
+			PayeeBankAccountID, Value, VAT, Reason, Payer, ProjectID, BaseCurrencyRate, Comments, Flag)
 		VALUES (IFNULL(Number, ''), IFNULL(`Date`, CURRENT_DATE), IFNULL(FileAs, IFNULL(Number, '')), IncomingDate, IncomingNumber,
 			IFNULL(PaymentTypeID, 1), CurrencyCode, SupplierCompanyID, CustomerCompanyID, PayeeBankAccountID, IFNULL(Value, 0), IFNULL(VAT, 0),
-			Reason, ProjectID, BaseCurrencyRate, Comments, IFNULL(Flag, 0));
+			Reason, Payer, ProjectID, BaseCurrencyRate, Comments, IFNULL(Flag, 0));
 		SET ID = LAST_INSERT_ID();
 	ELSE
 		CALL pjm6CheckFinancePeriod((SELECT y.SupplierCompanyID FROM Payment y WHERE y.ID = ID), (SELECT y.Date FROM Payment y WHERE y.ID = ID));
@@ -1077,8 +1077,8 @@ BEGIN
 		UPDATE Payment y SET y.Number = IFNULL(Number, ''), y.Date = `Date`, y.FileAs = IFNULL(FileAs, IFNULL(Number, '')), y.IncomingDate = IncomingDate,
 			y.IncomingNumber = IncomingNumber, y.PaymentTypeID = IFNULL(PaymentTypeID, 1), y.CurrencyCode = CurrencyCode,
 			y.SupplierCompanyID = SupplierCompanyID, y.CustomerCompanyID = CustomerCompanyID, y.PayeeBankAccountID = PayeeBankAccountID,
-			y.Value = IFNULL(Value, 0), y.VAT = IFNULL(VAT, 0), y.Reason = Reason, y.ProjectID = ProjectID, y.BaseCurrencyRate = BaseCurrencyRate,
-			y.Comments = Comments, y.Flag = IFNULL(Flag, 0)
+			y.Value = IFNULL(Value, 0), y.VAT = IFNULL(VAT, 0), y.Reason = Reason, y.Payer = Payer, y.ProjectID = ProjectID,
+			y.BaseCurrencyRate = BaseCurrencyRate, y.Comments = Comments, y.Flag = IFNULL(Flag, 0)
 		WHERE y.ID = ID;
 	END IF;
 	CALL adfPaymentGet(ID);
