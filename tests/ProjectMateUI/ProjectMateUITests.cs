@@ -296,7 +296,8 @@ namespace Garrotro.Tests.ProjectMateUI
 			Assert.Equal(new object[] { id.ToString() }, Sql("SELECT GROUP_CONCAT(EmployeeID) FROM CalendarEmployee WHERE UserID = adfGetCurrentUserID()"));
 		}
 
-		/// <summary>File > New > Activity type (a create command of the database with its CreateDocument job), then saved.</summary>
+		/// <summary>File > New > Activity type (a create command of the database with its CreateDocument job), then saved and
+		/// opened from its list (Administration > Activity types).</summary>
 		static string[] NewActivityType(string[] values)
 		{
 			return Started(main =>
@@ -314,6 +315,18 @@ namespace Garrotro.Tests.ProjectMateUI
 					frame.Close();
 				});
 				main.ExecuteCommand("Adf.NewActivityType");
+				Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+				bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "Administration");
+				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Activity types")));
+				Grid grid = (Grid)main.PresentationControl;
+				grid.CurrentRow = grid.GetDataRows().First(r => ((DataRowView)r.DataRow)["FileAs"].ToString() == values[0]);
+				main.UpdateUI();
+				Answer(f => f is ModalFrame, frame =>
+				{
+					seen.Add(frame.Text);
+					frame.Close();
+				});
+				main.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.OpenID);
 				return seen;
 			});
 		}
@@ -323,7 +336,7 @@ namespace Garrotro.Tests.ProjectMateUI
 		{
 			string name = NewName("Activity");
 			string[] seen = Run("NewActivityType", name);
-			Assert.Equal(new[] { "Adf.ActivityType", "0", "True", "" }, seen.Take(4));
+			Assert.Equal(new[] { "Adf.ActivityType", "0", "True", "", name + " - Activity type" }, seen);
 			Assert.Equal(new object[] { "AT", 1 }, Sql("SELECT Code, State FROM ActivityType WHERE Name = @p0", name));
 		}
 
