@@ -159,5 +159,5 @@ CREATE TRIGGER AssignmentRename BEFORE UPDATE ON Assignment FOR EACH ROW
 		(SELECT q.FileAs FROM Qualification q WHERE q.ID = NEW.QualificationID), '');;
 
 CREATE PROCEDURE adfEmployeeGet(IN ID INT)
-	SELECT p.ID, c.Guid, p.State, p.FileAs FROM Contact p JOIN Class c ON c.Code = 'Adf.Employee'
+	SELECT p.ID, c.Class, c.Guid, p.State, p.FileAs FROM Contact p JOIN Class c ON c.Code = 'Adf.Employee'
 	WHERE p.ID = ID AND p.IsEmployee;;

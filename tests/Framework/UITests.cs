@@ -681,17 +681,30 @@ namespace Garrotro.Tests.Framework
 					Find<Button>(dialog, "buttonOK").PerformClick();
 				});
 				Pick(main, "Edit", "Categories...");
+				// an employee's row of Contacts (an Adf.Employee document)
+				grid = List(main, "ProjectMate", "Contacts");
+				grid.CurrentRow = grid.GetDataRows().First(r => ((DataRowView)r.DataRow)["Class"].ToString() == "27" && ((DataRowView)r.DataRow)["ID"].ToString() == values[2]);
+				main.UpdateUI();
+				Answer("CategoryDialog", dialog =>
+				{
+					CheckedListBox list = Find<CheckedListBox>(dialog, "listCategories");
+					list.SetItemChecked(list.Items.IndexOf(values[1]), true);
+					Find<Button>(dialog, "buttonOK").PerformClick();
+				});
+				Pick(main, "Edit", "Categories...");
 			});
 		}
 
 		[Fact]
-		public void TheListsCategoriesCommandGivesTheSelectedTaskTheCategoryTickedInTheDialog()
+		public void TheListsCategoriesCommandGivesTheSelectedTaskOrEmployeeTheCategoryTickedInTheDialog()
 		{
 			string category = "Category " + Guid.NewGuid().ToString("N");
 			string id = Tasks(category, 1);
-			Sql("INSERT INTO Category (ClassGuid, Name) VALUES ('1b62b9f6-1e1c-4f4d-95bc-41484b45741c', @p0)", category);
-			Assert.Empty(Run("ListCategories", id, category));
+			string employee = Sql("INSERT INTO Contact (FirstName, LastName, IsEmployee, State) VALUES ('Test', @p0, 1, 1); SELECT LAST_INSERT_ID()", category).ToString();
+			Sql("INSERT INTO Category (ClassGuid, Name) VALUES ('1b62b9f6-1e1c-4f4d-95bc-41484b45741c', @p0), ('c9d4e6a1-8b3f-4f27-a6e0-1b5d7c9f4e83', @p0)", category);
+			Assert.Empty(Run("ListCategories", id, category, employee));
 			Assert.Equal(category, Sql("SELECT Name FROM DocumentCategory WHERE DocumentClass = 2 AND DocumentID = @p0", id));
+			Assert.Equal(category, Sql("SELECT Name FROM DocumentCategory WHERE DocumentClass = 27 AND DocumentID = @p0", employee));
 		}
 	}
 }
