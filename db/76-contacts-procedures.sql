@@ -84,3 +84,11 @@ BEGIN
 	WHERE t.ID = ID AND t.Type = 1;
 	CALL adfRoleGet(ID);
 END;;
+
+CREATE PROCEDURE adfRoleCreate(IN Name VARCHAR(128), IN DisplayName VARCHAR(255), IN Comments TEXT, IN Active BOOLEAN, IN Standard BOOLEAN)
+BEGIN
+	INSERT INTO Trustee (Type, Name, DisplayName, Comments, Locked, Standard, CreatedBy, ModifiedBy)
+		VALUES (1, Name, COALESCE(NULLIF(DisplayName, ''), Name), Comments, NOT IFNULL(Active, 1), IFNULL(Standard, 0),
+			IFNULL(adfGetCurrentUserID(), 0), IFNULL(adfGetCurrentUserID(), 0));
+	CALL adfRoleGet(LAST_INSERT_ID());
+END;;

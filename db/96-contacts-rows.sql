@@ -1,5 +1,5 @@
--- Roles are documents (Adf.Role: Trustee rows of Type 1), edited, not created or deleted; the shipped Administrators is
--- a standard role. File -> New makes a person of a company, a company and an appointment.
+-- Roles are documents (Adf.Role: Trustee rows of Type 1), made from the Roles list and edited, not deleted; the shipped
+-- Administrators is a standard role. File -> New makes a person of a company, a company and an appointment.
 INSERT INTO Class (Class, Code, Name, TableName, Guid) VALUES (9, 'Adf.Role', 'Role', 'Trustee', 'acf5e1e1-e4ee-4349-997a-ffb9d5a2c2e2');
 INSERT INTO State (Class, State, Name, UIText) VALUES (9, 1, 'Active', 'Active');
 INSERT INTO Transition (Class, FromState, ToState, ActionID, `Right`) VALUES (9, 1, 1, 2, '');

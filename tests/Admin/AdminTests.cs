@@ -457,6 +457,37 @@ namespace Garrotro.Tests.Admin
 			}
 		}
 
+		/// <summary>Roles, the list's New (Create): the role's name and display name typed in the window it opens, Save and
+		/// Close.</summary>
+		static string[] NewRole(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Roles");
+				main.ExecuteCommand("Create");
+				TabbedChildFrame window = Application.OpenForms.OfType<TabbedChildFrame>().Last();
+				string opened = window.Text;
+				if (window.PresentationControl is Role)
+				{
+					Find<Control>(window, "textName").Text = values[0];
+					Find<Control>(window, "textDisplayName").Text = values[0];
+					window.UpdateUI();
+					window.ExecuteCommand(Commands.SaveAndCloseID);
+				}
+				else
+					window.Close();
+				return new[] { opened, window.IsDisposed.ToString() };
+			});
+		}
+
+		[Fact]
+		public void ARoleMadeInRolesIsSavedUnderTheNameTyped()
+		{
+			string role = "Role " + Guid.NewGuid().ToString("N");
+			Assert.Equal(new[] { "New - Role", "True" }, Run("NewRole", role));
+			Assert.Equal("1 " + role + " 0", Sql("SELECT CONCAT_WS(' ', Type, DisplayName, Locked) FROM Trustee WHERE Name = @p0", role));
+		}
+
 		/// <summary>Roles, the role opened, a user added on its Users page through the trustee picker, saved.</summary>
 		static string[] AddRoleUser(string[] values)
 		{
