@@ -974,5 +974,37 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(0, Int(Sql("SELECT COUNT(*) FROM CalculationLine l JOIN TimeEntry t ON t.ID = l.DocumentID WHERE l.CalculationID = @p0 AND t.Billable",
 				calculation)));
 		}
+
+		// ---- a new calculation's discount (Discount, Percent, 10 typed) is stored with it
+
+		static string[] CalculationDiscount(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, "Pjm5.CreateCalculation");
+				Control document = w.PresentationControl;
+				Contract(document, values[0], values[1], values[2]);
+				Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(document, "comboBoxDiscountType").SelectedIndex = 1; // Discount
+				Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(document, "comboBoxDiscountView").SelectedIndex = 0; // Percent
+				All(Find<NumericEditEx>(document, "numericDiscountPercent")).OfType<TextBox>().Single().Text = "10";
+				w.UpdateUI();
+				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
+				w.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void NewCalculationKeepsItsDiscount()
+		{
+			int project = Project();
+			Sql("UPDATE Project SET ProjectTypeID = 1, StartDate = '2024-03-01' WHERE ID = @p0", project);
+			string number = "D-" + project;
+			string[] seen = Run("CalculationDiscount", Companies(project)[1].ToString(Inv), project.ToString(Inv), number);
+			Has(seen, "saved True");
+			NoMessage(seen);
+			DataRow c = Row("SELECT DiscountType, DiscountView, DiscountPercent FROM Calculation WHERE Number = @p0", number);
+			Assert.Equal(new object[] { 1, 0, 0.1m }, new object[] { Int(c[0]), Int(c[1]), Dec(c[2]) });
+		}
 	}
 }

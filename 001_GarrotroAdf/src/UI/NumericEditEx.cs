@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace Garrotro.Adf.UI {
 	/// <summary>
 	/// Numeric edit box in the framework's look, with <see cref="IsNull"/> to empty it and
-	/// <see cref="SimulationPercent"/> to show a plain number with a percent sign.
+	/// <see cref="SimulationPercent"/> to show a ratio as a percentage.
 	/// </summary>
 	public class NumericEditEx : Janus.Windows.GridEX.EditControls.NumericEditBox {
 		private bool simulationPercent;
@@ -29,14 +29,15 @@ namespace Garrotro.Adf.UI {
 		}
 
 		/// <summary>
-		/// Shows the value followed by "%" without scaling it (15 reads "15%").
+		/// Shows the value, a ratio, as a percentage (0.15 reads "15%"; 15 typed is 0.15).
 		/// </summary>
 		[DefaultValue(false)]
 		public bool SimulationPercent {
 			get { return simulationPercent; }
 			set {
 				simulationPercent = value;
-				FormatString = value ? "#,##0.##\\%" : string.Empty;
+				FormatMask = value ? Janus.Windows.GridEX.NumericEditFormatMask.Percent : Janus.Windows.GridEX.NumericEditFormatMask.Standard;
+				FormatString = value ? "#,##0.##%" : string.Empty;
 				Value = Value;
 			}
 		}
