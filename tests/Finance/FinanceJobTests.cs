@@ -1006,5 +1006,30 @@ namespace Garrotro.Tests.Finance
 			DataRow c = Row("SELECT DiscountType, DiscountView, DiscountPercent FROM Calculation WHERE Number = @p0", number);
 			Assert.Equal(new object[] { 1, 0, 0.1m }, new object[] { Int(c[0]), Int(c[1]), Dec(c[2]) });
 		}
+
+		// ---- a service's unit picked on its card is stored
+
+		static string[] ServiceUnit(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Service", int.Parse(values[0]), w =>
+			{
+				DropDownList unit = Find<DropDownList>(w.PresentationControl, "comboUOM");
+				unit.SelectedIndex = unit.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "day");
+				w.UpdateUI();
+				return new[] { "saved " + w.ExecuteCommand("Save") };
+			}));
+		}
+
+		[Fact]
+		public void AServicesUnitPickedOnItsCardIsStored()
+		{
+			int type = Int(Sql("INSERT INTO ServiceType (Code, FileAs, State) VALUES ('ST', 'Support', 1); SELECT LAST_INSERT_ID()"));
+			int service = Int(Sql("INSERT INTO Service (Code, FileAs, ServiceTypeID) VALUES ('U', @p0, @p1); SELECT LAST_INSERT_ID()",
+				"Service " + Guid.NewGuid().ToString("N"), type));
+			string[] seen = Run("ServiceUnit", service.ToString(Inv));
+			Has(seen, "saved True");
+			NoMessage(seen);
+			Assert.Equal(3, Int(Sql("SELECT UOMID FROM Service WHERE ID = @p0", service)));
+		}
 	}
 }
