@@ -772,6 +772,29 @@ namespace Garrotro.Tests.Framework
 				&& seen[3].StartsWith(name + " b - User:"), string.Join("\n", seen));
 		}
 
+		/// <summary>Next Item in the window of the task values[0] a, opened from the Tasks list grouped by "Assigned to", where
+		/// the next row is the header of the next assignee's group.</summary>
+		static string[] StepGroupedItems(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = TasksByAssignee(main);
+				grid.Row = Enumerable.Range(0, grid.RowCount).First(i => grid.GetRow(i).DataRow != null && ((DataRowView)grid.GetRow(i).DataRow)["Subject"].ToString() == values[0] + " a");
+				Pick(main, "File", "Open");
+				NextItem(Application.OpenForms.OfType<FrameWindowBase>().Single(f => f != main));
+			});
+		}
+
+		[Fact]
+		public void NextItemInAGroupedListStepsOverTheNextGroupsHeader()
+		{
+			string name = "Step" + Guid.NewGuid().ToString("N");
+			Sql("INSERT INTO Contact (FirstName, LastName, IsEmployee) VALUES (@p0, 'a', 1), (@p0, 'b', 1)", name);
+			Sql("INSERT INTO Task (EmployeeID, Subject) SELECT ID, CONCAT(FirstName, ' ', LastName) FROM Contact WHERE FirstName = @p0", name);
+			string[] seen = Run("StepGroupedItems", name);
+			Assert.True(seen.Length == 2 && seen[0].EndsWith("next True") && seen[1].StartsWith(name + " b - Task:"), string.Join("\n", seen));
+		}
+
 		static string[] ViewMenu(string[] values)
 		{
 			return Started(main =>

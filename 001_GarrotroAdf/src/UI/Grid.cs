@@ -511,6 +511,27 @@ namespace Garrotro.Adf.UI
 		}
 
 		/// <summary>
+		/// Previous and Next Item step over the group header rows of a grouped list to the records.
+		/// </summary>
+		void INavigableControl.MoveNext()
+		{
+			do
+			{
+				MoveNext();
+			}
+			while (CurrentDataRow == null && Row < RowCount - 1);
+		}
+
+		void INavigableControl.MovePrevious()
+		{
+			do
+			{
+				MovePrevious();
+			}
+			while (CurrentDataRow == null && Row > 0);
+		}
+
+		/// <summary>
 		/// Whether a record of the document kind (its Guid) lies after the current row: Next Item moves on until it
 		/// meets one.
 		/// </summary>
