@@ -9,7 +9,8 @@ namespace Garrotro.Adf.UI.ToolBar
 {
 	/// <summary>
 	/// A flat toolbar of command buttons, drawn in one row from left to right; a button that
-	/// begins a group is preceded by a separator.
+	/// begins a group is preceded by a separator. The buttons that don't fit are offered by a
+	/// chevron at the right end.
 	/// </summary>
 	public class ToolBar : Control, IToolBar
 	{
@@ -17,12 +18,15 @@ namespace Garrotro.Adf.UI.ToolBar
 		private const int Gap = 4;
 		private const int SeparatorWidth = 8;
 		private const int ArrowWidth = 12;
+		private const int ChevronWidth = 14;
 
 		private readonly ToolBarButtonCollection buttons;
 		private readonly ToolTip toolTip = new ToolTip();
 		private bool showToolTips;
 		private ToolBarButton hotButton;
 		private ToolBarButton pressedButton;
+		private Rectangle chevron;
+		private Garrotro.Adf.CommandBars.ContextMenu overflowMenu;
 
 		public ToolBar()
 		{
@@ -120,6 +124,13 @@ namespace Garrotro.Adf.UI.ToolBar
 				button.Rectangle = new Rectangle(x, 1, width, Height - 2);
 				x += width;
 			}
+			// The buttons past the right edge leave their place to a chevron that drops them down.
+			chevron = x > ClientSize.Width ? new Rectangle(ClientSize.Width - ChevronWidth, 1, ChevronWidth, Height - 2) : Rectangle.Empty;
+			foreach (ToolBarButton button in buttons)
+			{
+				if (!chevron.IsEmpty && button.Rectangle.Right > chevron.Left)
+					button.Rectangle = Rectangle.Empty;
+			}
 			base.OnLayout(levent);
 		}
 
@@ -130,7 +141,7 @@ namespace Garrotro.Adf.UI.ToolBar
 			bool first = true;
 			foreach (ToolBarButton button in buttons)
 			{
-				if (!button.Shown)
+				if (!button.Shown || button.Rectangle.IsEmpty)
 					continue;
 				Rectangle r = button.Rectangle;
 				if (button.BeginGroup && !first)
@@ -139,6 +150,8 @@ namespace Garrotro.Adf.UI.ToolBar
 				if (!button.Empty)
 					PaintButton(g, button, r);
 			}
+			if (!chevron.IsEmpty)
+				TextRenderer.DrawText(g, "\u00bb", Font, chevron, SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
 		}
 
 		private void PaintButton(Graphics g, ToolBarButton button, Rectangle r)
@@ -238,6 +251,11 @@ namespace Garrotro.Adf.UI.ToolBar
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
+			if (e.Button == MouseButtons.Left && chevron.Contains(e.Location))
+			{
+				ShowOverflow();
+				return;
+			}
 			ToolBarButton button = pressedButton;
 			pressedButton = null;
 			Invalidate();
@@ -257,10 +275,35 @@ namespace Garrotro.Adf.UI.ToolBar
 			}
 		}
 
+		/// <summary>Drops down below the chevron the buttons that don't fit, a split button's menu as a submenu.</summary>
+		private void ShowOverflow()
+		{
+			if (overflowMenu != null)
+				overflowMenu.Dispose();
+			overflowMenu = new Garrotro.Adf.CommandBars.ContextMenu();
+			foreach (ToolBarButton button in buttons)
+			{
+				if (!button.Shown || button.Empty || !button.Rectangle.IsEmpty)
+					continue;
+				if (button.BeginGroup && overflowMenu.MenuItems.Count > 0)
+					overflowMenu.MenuItems.Add(Garrotro.Adf.CommandBars.MenuItem.Separator);
+				Garrotro.Adf.CommandBars.MenuItem item = new Garrotro.Adf.CommandBars.MenuItem(button.Command);
+				if (button.Menu != null)
+					foreach (Garrotro.Adf.CommandBars.MenuItem menuItem in button.Menu.MenuItems)
+						item.MenuItems.Add(new Garrotro.Adf.CommandBars.MenuItem(menuItem.Command));
+				overflowMenu.MenuItems.Add(item);
+			}
+			overflowMenu.Show(this, new Point(chevron.Left, chevron.Bottom));
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
+			{
 				toolTip.Dispose();
+				if (overflowMenu != null)
+					overflowMenu.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 
