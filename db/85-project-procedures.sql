@@ -358,11 +358,12 @@ CREATE PROCEDURE pjm6SubProjectRemove(IN ID INT)
 CREATE PROCEDURE pjm6TaskIndexAndWbsUpdate(IN TaskID INT, IN TaskIndex INT, IN Wbs VARCHAR(50))
 	UPDATE Task t SET t.TaskIndex = TaskIndex, t.Wbs = Wbs WHERE t.ID = TaskID;;
 
--- A project's facts an assignment shows: its currency, manager and whether the user may see its finances.
+-- A project's facts an assignment shows: its currency, manager and whether the user may see its finances; its Date is the
+-- contract's, else its start, else the day it was made (a finance document's first period starts then).
 CREATE PROCEDURE pjm5ProjectGetInfo(IN ID INT)
 	SELECT p.ID, p.Code, p.Code AS Number, p.FileAs, p.State, p.CurrencyCode, COALESCE(p.ProjectTypeID, 0) AS ProjectTypeID, p.ManagerID, p.ManagerID AS ProjectManagerEmployeeID,
 		p.ManagerAssistantEmployeeID, p.CustomerCompanyID, p.SupplierCompanyID, p.StartDate, p.EndDate,
-		p.ContractNumber, p.ContractDate, COALESCE(p.ContractDate, p.StartDate) AS `Date`, p.ApplyVAT, p.RatesWithVAT,
+		p.ContractNumber, p.ContractDate, COALESCE(p.ContractDate, p.StartDate, p.Created) AS `Date`, p.ApplyVAT, p.RatesWithVAT,
 		pjm5ProjectVATRate(p.ID) AS VATRate, p.InvoiceExpirationPeriod, p.InvoiceExpirationPeriodType, p.PaymentCurrencyPoint,
 		p.StatementCurrencyPoint
 	FROM Project p WHERE p.ID = ID;;
