@@ -401,6 +401,7 @@ namespace Garrotro.ProjectMate.UI
             this.dropSupplierAcc.Name = "dropSupplierAcc";
             this.gridLayoutManager1.SetRowKey(this.dropSupplierAcc, "rowDefinition3");
             this.dropSupplierAcc.SelectedIndex = -1;
+            this.dropSupplierAcc.ShowOpenButton = false;
             this.gridLayoutManager1.SetStretch(this.dropSupplierAcc, Garrotro.Adf.UI.Stretch.Horizontal);
             this.dropSupplierAcc.ValueMember = "ID";
             // 
