@@ -197,14 +197,16 @@ CREATE PROCEDURE pjm7ReminderForUserDismissFirstActive(IN DocumentID INT, IN Doc
 	WHERE r.DocumentClass = DocumentClass AND r.DocumentID = DocumentID AND r.UserID = UserID AND r.State = 1
 	ORDER BY r.EventTime - INTERVAL r.NextInterval MINUTE LIMIT 1;;
 
--- A reminder (subtype UR) at the start of the working day: QuickReminderType 0 today, 1 tomorrow, 2 Friday, 3 next Monday.
+-- A reminder (subtype UR) at the start of the working day: QuickReminderType 0 today, 1 tomorrow, 2 Friday, 3 next Monday;
+-- its description the first one the reminder window offers a UR reminder of the class.
 CREATE PROCEDURE pjm7QuickReminderForUserCreate(IN DocumentID INT, IN DocumentClass SMALLINT, IN UserID INT, IN QuickReminderType INT)
-	INSERT INTO Reminder (UserID, DocumentClass, DocumentID, Subtype, EventTime, State, NextInterval, OriginalInterval, IsTimeFormat, Created)
+	INSERT INTO Reminder (UserID, DocumentClass, DocumentID, Subtype, EventTime, State, NextInterval, OriginalInterval, IsTimeFormat, Description, Created)
 	VALUES (UserID, DocumentClass, DocumentID, 'UR', CASE QuickReminderType
 		WHEN 0 THEN CURRENT_DATE + INTERVAL 9 HOUR
 		WHEN 1 THEN CURRENT_DATE + INTERVAL 1 DAY + INTERVAL 9 HOUR
 		WHEN 2 THEN CURRENT_DATE + INTERVAL 4 - WEEKDAY(CURRENT_DATE) DAY + INTERVAL 9 HOUR
-		ELSE CURRENT_DATE + INTERVAL 7 - WEEKDAY(CURRENT_DATE) DAY + INTERVAL 9 HOUR END, 1, 0, 0, 1, NOW());;
+		ELSE CURRENT_DATE + INTERVAL 7 - WEEKDAY(CURRENT_DATE) DAY + INTERVAL 9 HOUR END, 1, 0, 0, 1,
+		(SELECT d.Description FROM ReminderDescription d WHERE d.Subtype = 'UR' AND (d.Class IS NULL OR d.Class = DocumentClass) ORDER BY d.ID LIMIT 1), NOW());;
 
 -- The reminder defaults of the current user (its own rows first); InitialState as int, as the readers cast it.
 CREATE PROCEDURE pjm7ReminderUserSettingsGet()

@@ -592,7 +592,7 @@ namespace Garrotro.Tests.Framework
 				Pick(main, "Edit", "Reminder", "Tomorrow");
 				Answer("ReminderListWindow", window =>
 				{
-					seen.Add(string.Join(",", All(window).OfType<GridEX>().Single().GetRows().Select(r => r.Cells["ReminderTimeFormatted"].Text)));
+					seen.Add(string.Join(",", All(window).OfType<GridEX>().Single().GetRows().Select(r => r.Cells["Description"].Text + ": " + r.Cells["ReminderTimeFormatted"].Text)));
 					window.Close();
 				});
 				Pick(main, "Edit", "Reminder", "Reminder List");
@@ -605,7 +605,8 @@ namespace Garrotro.Tests.Framework
 			string id = Tasks("Remind " + Guid.NewGuid().ToString("N"), 1);
 			string[] seen = Run("Reminders", id);
 			Assert.Equal(DateTime.Today.AddDays(1), Convert.ToDateTime(Sql("SELECT EventTime FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)).Date);
-			Assert.True(seen.Length == 1 && seen[0].StartsWith("Tomorrow"), string.Join("\n", seen));
+			// Listed under the description the reminder window would give a custom reminder.
+			Assert.True(seen.Length == 1 && seen[0].StartsWith("Follow up: Tomorrow"), string.Join("\n", seen));
 		}
 
 		/// <summary>Edit -> Reminder's items on Today (no selection) as enabled or not; then Today on the Users list's user.</summary>
