@@ -644,7 +644,7 @@ CREATE PROCEDURE pjm5InvoiceAdvanceRemove(IN ID INT, IN AdvanceInvoiceID INT)
 
 -- Makes an invoice from a record (Xml: the record's data set, its first table's ID; DocumentClass its class): a line for
 -- each line of a calculation or statement (and its period; else the month of the date), one line for any other record (a service
--- assignment's at its Sum and VAT). Returns the new invoice (ID, Class, State, FileAs).
+-- assignment's at its Sum and VAT, in the contract's currency at its CurrencyRate). Returns the new invoice (ID, Class, State, FileAs).
 CREATE PROCEDURE pjm5GenerateInvoiceFromRecord(IN `Xml` LONGTEXT, IN DocumentClass SMALLINT, IN Number VARCHAR(50), IN `Date` DATETIME,
 	IN FileAs VARCHAR(255), IN BankAccountID INT, IN CurrencyCode CHAR(3), IN CurrencyRate DECIMAL(19,4), IN Advance TINYINT(1),
 	IN ServiceTypeID INT, IN Description TEXT)
@@ -699,7 +699,8 @@ BEGIN
 		INSERT INTO FinanceLine (OwnerClass, OwnerID, DocumentClass, DocumentID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC,
 			ServiceTypeID)
 		SELECT invoiceClass, invoiceID, DocumentClass, sourceID, IFNULL(Description, FileAs), 1, 0, rate, ROUND(x.s / r, 2), ROUND(x.v / r, 2), x.s, x.v, ServiceTypeID
-		FROM (SELECT CAST(ExtractValue(`Xml`, '/*/*[1]/Sum') AS DECIMAL(19,4)) AS s, CAST(ExtractValue(`Xml`, '/*/*[1]/VAT') AS DECIMAL(19,4)) AS v) x;
+		FROM (SELECT CAST(ExtractValue(`Xml`, '/*/*[1]/Sum') * y.a AS DECIMAL(19,4)) AS s, CAST(ExtractValue(`Xml`, '/*/*[1]/VAT') * y.a AS DECIMAL(19,4)) AS v
+			FROM (SELECT IFNULL(NULLIF(ExtractValue(`Xml`, '/*/*[1]/CurrencyRate'), ''), 1) AS a) y) x;
 	ELSE
 		INSERT INTO FinanceLine (OwnerClass, OwnerID, DocumentClass, DocumentID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC,
 			ServiceTypeID)
@@ -1180,6 +1181,8 @@ CREATE PROCEDURE pjm5ServiceBrowse()
 	SELECT s.ID, pjm5ClassGuid('Pjm5.Service') AS Guid, pjm5ClassOf('Pjm5.Service') AS Class, s.State, s.Flag, s.Code, s.FileAs, t.FileAs AS ServiceType
 	FROM Service s LEFT JOIN ServiceType t ON t.ID = s.ServiceTypeID ORDER BY s.FileAs;;
 
+-- A service assignment (its Sum, VAT and SumWithVAT in its own currency) and its service's prices; its CurrencyRate is today's
+-- units of the contract's currency for one of its own (as an invoice's).
 CREATE PROCEDURE pjm5ServiceAssignmentGet(IN ID INT)
 BEGIN
 	SELECT a.ID, pjm5ClassGuid('Pjm5.ServiceAssignment') AS Guid, pjm5ClassOf('Pjm5.ServiceAssignment') AS Class, a.State, a.Flag, a.FileAs,
@@ -1193,7 +1196,8 @@ BEGIN
 		CAST(IF(a.VATIsIncluded, a.Price, a.Price * (1 + pjm5ProjectVATRate(a.ProjectID))) AS DECIMAL(19,4)) AS PriceWithVAT,
 		CAST(IF(a.VATIsIncluded, a.Price / (1 + pjm5ProjectVATRate(a.ProjectID)), a.Price) AS DECIMAL(19,4)) AS `Sum`,
 		CAST(IF(a.VATIsIncluded, a.Price - a.Price / (1 + pjm5ProjectVATRate(a.ProjectID)), a.Price * pjm5ProjectVATRate(a.ProjectID)) AS DECIMAL(19,4)) AS VAT,
-		CAST(IF(a.VATIsIncluded, a.Price, a.Price * (1 + pjm5ProjectVATRate(a.ProjectID))) AS DECIMAL(19,4)) AS SumWithVAT, p.SupplierCompanyID
+		CAST(IF(a.VATIsIncluded, a.Price, a.Price * (1 + pjm5ProjectVATRate(a.ProjectID))) AS DECIMAL(19,4)) AS SumWithVAT, p.SupplierCompanyID,
+		CAST(pjm5CurrencyRate(IFNULL(a.CurrencyCode, p.CurrencyCode), p.CurrencyCode, CURRENT_DATE) AS DECIMAL(19,6)) AS CurrencyRate
 	FROM ServiceAssignment a LEFT JOIN Project p ON p.ID = a.ProjectID WHERE a.ID = ID;
 	SELECT sp.ID, sp.ServiceID, sp.CurrencyCode, sp.Price FROM ServiceAssignment a JOIN ServicePrice sp ON sp.ServiceID = a.ServiceID
 	WHERE a.ID = ID ORDER BY sp.CurrencyCode;

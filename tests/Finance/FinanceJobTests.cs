@@ -865,6 +865,44 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(200m, Dec(statement["VAT"]));
 		}
 
+		// ---- Create invoice... on an assignment in a currency other than its contract's makes an invoice in it at its rate
+
+		static string[] AssignmentInvoiceInItsCurrency(string[] values)
+		{
+			return Started(main => Opened("Pjm5.ServiceAssignment", int.Parse(values[0]), w =>
+			{
+				List<string> r = new List<string>();
+				Answer<InvoiceFromServiceAssignment>(d =>
+				{
+					r.Add("rate " + Dec(Find<NumericEditEx>(d, "numericRate").Value).ToString("0.00", Inv));
+					Find<Control>(d, "textNumber").Text = values[1];
+					Ok(d);
+				});
+				r.Add("invoice " + w.ExecuteCommand("Pjm5.GenerateInvoiceFromServiceAssignment"));
+				return r;
+			}));
+		}
+
+		[Fact]
+		public void AssignmentInAnotherCurrencyMakesAnInvoiceInItAtItsRate()
+		{
+			int project = Project();
+			int supplier = Companies(project)[0];
+			// the supplier's account in tenge, the assignment's currency; 0.2 roubles (the contract's currency) a tenge today
+			Sql("INSERT INTO BankAccount (CompanyID, Account, CurrencyCode, Bank) VALUES (@p0, @p1, 'KZT', 'Bank')", supplier, "40702398" + supplier.ToString("D12", Inv));
+			Sql("INSERT INTO CurrencyRate (CurrencyCode, BaseCurrencyCode, Date, Rate) VALUES ('KZT', 'RUB', CURRENT_DATE, 0.2) ON DUPLICATE KEY UPDATE Rate = 0.2");
+			int assignment = Int(Sql("INSERT INTO ServiceAssignment (FileAs, ProjectID, Price, CurrencyCode) VALUES ('Tenge support', @p0, 1000, 'KZT'); " +
+				"SELECT LAST_INSERT_ID()", project));
+			string number = "SAK-" + project;
+			string[] seen = Run("AssignmentInvoiceInItsCurrency", assignment.ToString(Inv), number);
+			NoMessage(seen);
+			Has(seen, "rate 0.20");
+			DataRow invoice = Row("CALL pjm5InvoiceGet(@p0)", Int(Sql("SELECT ID FROM Invoice WHERE Code = @p0", number)));
+			Assert.Equal("KZT", invoice["CurrencyCode"]);
+			// 1000 tenge and the contract's 20 % VAT
+			Assert.Equal(1200m, Dec(invoice["TotalWithVAT"]));
+		}
+
 		// ---- a new service request takes lines of the services assigned to its contract
 
 		static string[] NewServiceRequest(string[] values)
