@@ -93,8 +93,15 @@ namespace Garrotro.ProjectMate.UI
             }
             else if (e.Command.Name == "Pjm5.ProjectClose")
             {
-                // Closes the window's project, not the task selected.
-                DefaultCommandJob.Execute(new Context((ICommand)e.Command, ParentFrame.DataItem, ParentFrame), e);
+                // Closes the window's project, not the task selected: from the window's first tab, its card, which asks
+                // about the linked task and the active tasks first and shows the closed project read-only.
+                FrameWindowBase frame = ParentFrame;
+                e.Handled = true;
+                frame.BeginInvoke((MethodInvoker)delegate
+                {
+                    frame.LinkManager.Links[0].Navigate();
+                    frame.ExecuteCommand(e.Command.Name);
+                });
             }
             if (!e.Handled)
             {

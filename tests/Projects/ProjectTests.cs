@@ -806,7 +806,8 @@ namespace Garrotro.Tests.Projects
 			}
 		}
 
-		/// <summary>Each project is opened from the list and closed by its window's Close project: the first on its card, the next on its Tasks tab with a task selected.</summary>
+		/// <summary>Each project is opened from the list and closed by its window's Close project: the first on its card, the next on its Tasks tab with a task selected,
+		/// whose card asks about its active task (answered Yes); then whether the window shows it read-only.</summary>
 		static string[] ClosedProjects(string[] values)
 		{
 			return Started(main => values.Select(code =>
@@ -815,11 +816,16 @@ namespace Garrotro.Tests.Projects
 				main.ExecuteCommand("Open");
 				TabbedChildFrame frame = Frame(code == values[0] ? "Project" : "Tasks");
 				if (frame.PresentationControl is Grid)
+				{
 					((Grid)frame.PresentationControl).Row = 0;
+					Yes();
+				}
 				Click(frame, "Pjm5.ProjectClose");
+				WaitFor(() => frame.ReadOnly);
+				string closed = code + " " + Sql("SELECT State FROM Project WHERE Code = @p0", code) + " read-only " + frame.ReadOnly;
 				frame.Close();
-				return code + " " + Sql("SELECT State FROM Project WHERE Code = @p0", code);
-			}).ToList(), typeof(TabbedChildFrame));
+				return closed;
+			}).ToList(), typeof(TabbedChildFrame), Box);
 		}
 
 		[Fact]
@@ -828,8 +834,8 @@ namespace Garrotro.Tests.Projects
 			string first = Unique("P"), second = Unique("P");
 			Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0)", first);
 			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", second);
-			Sql("INSERT INTO Task (EmployeeID, Subject, ProjectID, Complete) VALUES (1, 'Survey', @p0, 1)", project);
-			Assert.Equal(new[] { first + " 5", second + " 5" }, Run("ClosedProjects", first, second));
+			Sql("INSERT INTO Task (EmployeeID, Subject, ProjectID, Complete) VALUES (1, 'Survey', @p0, 0)", project);
+			Assert.Equal(new[] { first + " 5 read-only True", second + " 5 read-only True" }, Run("ClosedProjects", first, second));
 		}
 
 		static string[] ProjectActivityTypes(string[] values)
