@@ -592,7 +592,7 @@ namespace Garrotro.Tests.Framework
 				Pick(main, "Edit", "Reminder", "Tomorrow");
 				Answer("ReminderListWindow", window =>
 				{
-					seen.Add(string.Join(",", All(window).OfType<GridEX>().Single().GetRows().Select(r => r.Cells["ReminderTimeFormatted"].Text)));
+					seen.Add(string.Join(",", All(window).OfType<GridEX>().Single().GetRows().Select(r => r.Cells["Description"].Text + ": " + r.Cells["ReminderTimeFormatted"].Text)));
 					window.Close();
 				});
 				Pick(main, "Edit", "Reminder", "Reminder List");
@@ -605,7 +605,8 @@ namespace Garrotro.Tests.Framework
 			string id = Tasks("Remind " + Guid.NewGuid().ToString("N"), 1);
 			string[] seen = Run("Reminders", id);
 			Assert.Equal(DateTime.Today.AddDays(1), Convert.ToDateTime(Sql("SELECT EventTime FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)).Date);
-			Assert.True(seen.Length == 1 && seen[0].StartsWith("Tomorrow"), string.Join("\n", seen));
+			// Listed under the description the reminder window would give a custom reminder.
+			Assert.True(seen.Length == 1 && seen[0].StartsWith("Follow up: Tomorrow"), string.Join("\n", seen));
 		}
 
 		/// <summary>Edit -> Reminder's items on Today (no selection) as enabled or not; then Today on the Users list's user.</summary>
@@ -783,6 +784,29 @@ namespace Garrotro.Tests.Framework
 			string[] seen = Run("StepItems", name, name);
 			Assert.True(seen.Length == 4 && seen[0] == name + " b - Contact: previous False, next True" && seen[1] == name + " d - Contact: previous True, next False"
 				&& seen[3].StartsWith(name + " b - User:"), string.Join("\n", seen));
+		}
+
+		/// <summary>Next Item in the window of the task values[0] a, opened from the Tasks list grouped by "Assigned to", where
+		/// the next row is the header of the next assignee's group.</summary>
+		static string[] StepGroupedItems(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = TasksByAssignee(main);
+				grid.Row = Enumerable.Range(0, grid.RowCount).First(i => grid.GetRow(i).DataRow != null && ((DataRowView)grid.GetRow(i).DataRow)["Subject"].ToString() == values[0] + " a");
+				Pick(main, "File", "Open");
+				NextItem(Application.OpenForms.OfType<FrameWindowBase>().Single(f => f != main));
+			});
+		}
+
+		[Fact]
+		public void NextItemInAGroupedListStepsOverTheNextGroupsHeader()
+		{
+			string name = "Step" + Guid.NewGuid().ToString("N");
+			Sql("INSERT INTO Contact (FirstName, LastName, IsEmployee) VALUES (@p0, 'a', 1), (@p0, 'b', 1)", name);
+			Sql("INSERT INTO Task (EmployeeID, Subject) SELECT ID, CONCAT(FirstName, ' ', LastName) FROM Contact WHERE FirstName = @p0", name);
+			string[] seen = Run("StepGroupedItems", name);
+			Assert.True(seen.Length == 2 && seen[0].EndsWith("next True") && seen[1].StartsWith(name + " b - Task:"), string.Join("\n", seen));
 		}
 
 		static string[] ViewMenu(string[] values)
