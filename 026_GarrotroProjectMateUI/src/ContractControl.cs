@@ -729,6 +729,7 @@ namespace Garrotro.ProjectMate.UI
 			this.comboBankAccount.DisplayMember = "Name";
 			resources.ApplyResources(this.comboBankAccount, "comboBankAccount");
 			this.comboBankAccount.ItemSource = "BankAccount";
+			this.comboBankAccount.ShowOpenButton = false;
 			this.comboBankAccount.Name = "comboBankAccount";
 			this.gridLayoutManager1.SetRowKey(this.comboBankAccount, "rowDefinition10");
 			this.comboBankAccount.SelectedIndex = -1;

@@ -360,6 +360,7 @@ namespace Garrotro.ProjectMate.UI
 			this.dropSupplierAcc.DisplayMember = "Name";
 			resources.ApplyResources(this.dropSupplierAcc, "dropSupplierAcc");
 			this.dropSupplierAcc.ItemSource = "BankAccount";
+			this.dropSupplierAcc.ShowOpenButton = false;
 			this.dropSupplierAcc.Name = "dropSupplierAcc";
 			this.gridLayoutManager1.SetRowKey(this.dropSupplierAcc, "rowDefinition3");
 			this.gridLayoutManager1.SetStretch(this.dropSupplierAcc, Garrotro.Adf.UI.Stretch.Both);

@@ -439,6 +439,7 @@ namespace Garrotro.ProjectMate.UI
 			this.dropSupplierAcc.DisplayMember = "Name";
 			resources.ApplyResources(this.dropSupplierAcc, "dropSupplierAcc");
 			this.dropSupplierAcc.ItemSource = "BankAccount";
+			this.dropSupplierAcc.ShowOpenButton = false;
 			this.dropSupplierAcc.Name = "dropSupplierAcc";
 			this.dropSupplierAcc.ValueMember = "ID";
 			// 
