@@ -540,6 +540,39 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal(code + "-", ((string)Sql("SELECT Number FROM Issue WHERE Subject = @p0", subject)).Substring(0, code.Length + 1));
 		}
 
+		static string[] IssueDue(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Issues", "Subject", "");
+				Garrotro.ProjectMate.Data.Settings.SetDefaultProject(typeof(Issue), int.Parse(values[0]));
+				main.ExecuteCommand("New");
+				TabbedChildFrame frame = Frame("Issue");
+				Find<Garrotro.Adf.UI.BasicControl.TextBoxEx>(frame, "textFileAs").Text = values[1];
+				// The Due box's date picked as its drop-down's Right key picks the next day, then its hour stepped by Up.
+				Control[] parts = Find<Garrotro.Adf.UI.Calendar>(frame, "calendarDueTime").Controls.Cast<Control>().OrderBy(c => c.Left).ToArray();
+				Janus.Windows.CalendarCombo.CalendarCombo date = (Janus.Windows.CalendarCombo.CalendarCombo)parts[0], time = (Janus.Windows.CalendarCombo.CalendarCombo)parts[1];
+				date.Value = date.Value.AddDays(1);
+				time.Value = time.Value.AddHours(3);
+				List<string> seen = new List<string> { time.Text };
+				frame.UpdateUI();
+				seen.Add("saved " + frame.ExecuteCommand("Save"));
+				frame.Close();
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		/// <summary>An issue's due date is stored with the time its Due box shows (the date picked carries none of its own).</summary>
+		[Fact]
+		public void AnIssuesDueDateIsStoredWithTheTimeItsDueBoxShows()
+		{
+			string subject = Unique("Crash");
+			Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1)", Unique("Own"));
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p0); SELECT LAST_INSERT_ID()", Unique("P"));
+			Assert.Equal(new[] { "15:00", "saved True" }, Run("IssueDue", Convert.ToString(project), subject));
+			Assert.Equal(DateTime.Today.AddDays(1).AddHours(15), Sql("SELECT DueDate FROM Issue WHERE Subject = @p0", subject));
+		}
+
 		static string[] IssueResolution(string[] values)
 		{
 			return Started(main =>

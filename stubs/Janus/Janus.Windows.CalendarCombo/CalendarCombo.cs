@@ -21,6 +21,11 @@ namespace Janus.Windows.CalendarCombo
 
 		public CalendarCombo()
 		{
+			// Starts at today's date with no time of day (the designer code keeps such values), not at the picker's
+			// clock time, so a date picked while the combo is null carries no time of its own.
+			restoring = true;
+			base.Value = DateTime.Today;
+			restoring = false;
 			shown = base.Value;
 			ApplyFormat();
 		}
