@@ -1128,16 +1128,18 @@ END;;
 
 -- Services, their types and prices, and their assignments to projects.
 CREATE PROCEDURE pjm5ServiceTypeGet(IN ID INT)
-	SELECT t.ID, pjm5ClassGuid('Pjm5.ServiceType') AS Guid, pjm5ClassOf('Pjm5.ServiceType') AS Class, t.State, t.Flag, t.Code, t.FileAs, t.Comments
+	SELECT t.ID, pjm5ClassGuid('Pjm5.ServiceType') AS Guid, pjm5ClassOf('Pjm5.ServiceType') AS Class, t.State, t.Flag, t.Code, t.FileAs, t.Comments,
+		t.Rates
 	FROM ServiceType t WHERE t.ID = ID;;
 
-CREATE PROCEDURE pjm5ServiceTypeUpdate(IN ID INT, IN Code VARCHAR(50), IN FileAs VARCHAR(255), IN Comments TEXT, IN Flag INT)
+CREATE PROCEDURE pjm5ServiceTypeUpdate(IN ID INT, IN Code VARCHAR(50), IN FileAs VARCHAR(255), IN Comments TEXT, IN Flag INT, IN Rates TINYINT(1))
 BEGIN
 	IF ID IS NULL OR ID < 0 THEN
-		INSERT INTO ServiceType (Code, FileAs, Comments, Flag) VALUES (Code, FileAs, Comments, IFNULL(Flag, 0));
+		INSERT INTO ServiceType (Code, FileAs, Comments, Flag, Rates) VALUES (Code, FileAs, Comments, IFNULL(Flag, 0), IFNULL(Rates, 0));
 		SET ID = LAST_INSERT_ID();
 	ELSE
-		UPDATE ServiceType t SET t.Code = Code, t.FileAs = FileAs, t.Comments = Comments, t.Flag = IFNULL(Flag, 0) WHERE t.ID = ID;
+		UPDATE ServiceType t SET t.Code = Code, t.FileAs = FileAs, t.Comments = Comments, t.Flag = IFNULL(Flag, 0), t.Rates = IFNULL(Rates, 0)
+		WHERE t.ID = ID;
 	END IF;
 	CALL pjm5ServiceTypeGet(ID);
 END;;
@@ -1251,6 +1253,7 @@ BEGIN
 	SELECT r.ID, pjm5ClassGuid('Pjm5.ServiceRequest') AS Guid, cls AS Class, r.State, r.Flag, r.Number, r.Date, r.FileAs, r.Description,
 		r.Comments, r.ProjectID, r.SupplierCompanyID, r.CustomerCompanyID, r.EmployeeID, r.ServiceTypeID, r.CurrencyCode, r.StartDate, r.EndDate,
 		r.FinanceEnable, r.Reminder, r.ReminderTime, p.CurrencyCode AS ProjectCurrencyCode, p.ApplyVAT AS ProjectApplyVAT, IFNULL(r.ManHour, 0) AS ManHour,
+		r.Billable, r.VATIsIncluded,
 		(SELECT CAST(IFNULL(SUM(TIMESTAMPDIFF(MINUTE, t.StartTime, t.EndTime)), 0) AS SIGNED) FROM TimeEntry t
 			WHERE t.DocumentClass = cls AND t.DocumentID = r.ID) AS ActualManHour,
 		(SELECT CAST(IFNULL(SUM(TIMESTAMPDIFF(MINUTE, t.StartTime, t.EndTime) * IFNULL(t.Price, 0) / 60), 0) AS DECIMAL(19,4)) FROM TimeEntry t
@@ -1265,20 +1268,21 @@ END;;
 CREATE PROCEDURE pjm5ServiceRequestUpdate(IN ID INT, IN Number VARCHAR(50), IN `Date` DATETIME, IN FileAs VARCHAR(255), IN Description TEXT,
 	IN Comments TEXT, IN ProjectID INT, IN SupplierCompanyID INT, IN CustomerCompanyID INT, IN EmployeeID INT, IN ServiceTypeID INT,
 	IN CurrencyCode CHAR(3), IN StartDate DATETIME, IN EndDate DATETIME, IN FinanceEnable TINYINT(1), IN Reminder TINYINT(1),
-	IN ReminderTime DATETIME, IN Flag INT, IN ManHour INT)
+	IN ReminderTime DATETIME, IN Flag INT, IN ManHour INT, IN Billable TINYINT(1), IN VATIsIncluded TINYINT(1))
 BEGIN
 	IF ID IS NULL OR ID < 0 THEN
 		INSERT INTO ServiceRequest (Number, Date, FileAs, Description, Comments, ProjectID, SupplierCompanyID, CustomerCompanyID, EmployeeID,
-			ServiceTypeID, CurrencyCode, StartDate, EndDate, FinanceEnable, Reminder, ReminderTime, Flag, ManHour)
+			ServiceTypeID, CurrencyCode, StartDate, EndDate, FinanceEnable, Reminder, ReminderTime, Flag, ManHour, Billable, VATIsIncluded)
 		VALUES (Number, IFNULL(`Date`, CURRENT_DATE), FileAs, Description, Comments, ProjectID, SupplierCompanyID, CustomerCompanyID, EmployeeID,
-			ServiceTypeID, CurrencyCode, StartDate, EndDate, IFNULL(FinanceEnable, 1), IFNULL(Reminder, 0), ReminderTime, IFNULL(Flag, 0), ManHour);
+			ServiceTypeID, CurrencyCode, StartDate, EndDate, IFNULL(FinanceEnable, 1), IFNULL(Reminder, 0), ReminderTime, IFNULL(Flag, 0), ManHour,
+			IFNULL(Billable, 1), IFNULL(VATIsIncluded, 0));
 		SET ID = LAST_INSERT_ID();
 	ELSE
 		UPDATE ServiceRequest r SET r.Number = Number, r.Date = `Date`, r.FileAs = FileAs, r.Description = Description, r.Comments = Comments,
 			r.ProjectID = ProjectID, r.SupplierCompanyID = SupplierCompanyID, r.CustomerCompanyID = CustomerCompanyID, r.EmployeeID = EmployeeID,
 			r.ServiceTypeID = ServiceTypeID, r.CurrencyCode = CurrencyCode, r.StartDate = StartDate, r.EndDate = EndDate,
 			r.FinanceEnable = IFNULL(FinanceEnable, 1), r.Reminder = IFNULL(Reminder, 0), r.ReminderTime = ReminderTime, r.Flag = IFNULL(Flag, 0),
-			r.ManHour = ManHour
+			r.ManHour = ManHour, r.Billable = IFNULL(Billable, 1), r.VATIsIncluded = IFNULL(VATIsIncluded, 0)
 		WHERE r.ID = ID;
 	END IF;
 	CALL pjm5ServiceRequestGet(ID);
