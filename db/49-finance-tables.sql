@@ -18,11 +18,14 @@ CREATE TABLE DocumentContact (
 ALTER TABLE Company ADD ApplyVAT TINYINT(1) NOT NULL DEFAULT 1;
 
 -- Billing of a project: VAT, rates with VAT, discounts per entry kind (type 0 none, 1 discount, 2 mark-up, 3 cap,
--- 4 fixed; view 0 percent, 1 amount), the assistant's schedules (AssistantRecurrence) and next payment dates.
+-- 4 fixed; view 0 percent, 1 amount), the assistant's schedules (AssistantRecurrence) and next payment dates; the
+-- contract's print currencies of statements, invoices and factures (as the Pjm5 *PrintCurrency settings: 0 the
+-- contract's, 1 national).
 ALTER TABLE Project ADD VATRate DECIMAL(9,4) NOT NULL DEFAULT 0.2, ADD RatesWithVAT TINYINT(1) NOT NULL DEFAULT 0,
 	ADD Description TEXT NULL, ADD GroupAdvanceCalculation INT NOT NULL DEFAULT 0, ADD NumericCode VARCHAR(50) NULL,
 	ADD StatementCurrencyPoint INT NOT NULL DEFAULT 0, ADD PaymentCurrencyPoint INT NOT NULL DEFAULT 0,
-	ADD InvoiceExpirationPeriodType INT NOT NULL DEFAULT 0,
+	ADD InvoiceExpirationPeriodType INT NOT NULL DEFAULT 0, ADD StatementPrintCurrency INT NOT NULL DEFAULT 0,
+	ADD InvoicePrintCurrency INT NOT NULL DEFAULT 0, ADD FacturePrintCurrency INT NOT NULL DEFAULT 0,
 	ADD DiscountTypeByTime INT NOT NULL DEFAULT 0, ADD DiscountViewByTime TINYINT(1) NOT NULL DEFAULT 0,
 	ADD DiscountByTime DECIMAL(19,4) NOT NULL DEFAULT 0, ADD DiscountPercentByTime DECIMAL(9,4) NOT NULL DEFAULT 0,
 	ADD DiscountTypeByExpense INT NOT NULL DEFAULT 0, ADD DiscountViewByExpense TINYINT(1) NOT NULL DEFAULT 0,

@@ -2,6 +2,8 @@
 -- A project template is a Project row in state 3 (draft) or 4 (template); its tasks, assignments and task requests
 -- are those of any project. Project states: 1 active, 2 closed, 3 draft, 4 template. Employees' rates are those of
 -- their assignment; money in the project's currency. The project manager is Project.ManagerID (49-projectmate-ui-tables.sql).
+-- The Parameters tab's flags: the project takes support requests (SupportsRequestManagement: the issue card's project
+-- selector lists only such projects), the issue events it marks (OpenIssue...CloseIssue) and whether it has subprojects.
 
 ALTER TABLE Project ADD Comments TEXT NULL,
 	ADD ManagerAssistantEmployeeID INT NULL, ADD FinanceManagerEmployeeID INT NULL, ADD ResponsiblePersonEmployeeID INT NULL,
@@ -10,6 +12,9 @@ ALTER TABLE Project ADD Comments TEXT NULL,
 	ADD ProjectLanguageCode VARCHAR(10) NULL, ADD PercentComplete INT NOT NULL DEFAULT 0, ADD ActualEndDate DATETIME NULL,
 	ADD EstimatedBudget DECIMAL(19,4) NULL, ADD EstimatedManHour INT NULL, ADD TemplateID INT NULL,
 	ADD IssueSubjectTemplate VARCHAR(255) NULL, ADD IssueSelected TINYINT(1) NOT NULL DEFAULT 1,
+	ADD SupportsRequestManagement TINYINT(1) NOT NULL DEFAULT 1, ADD OpenIssue TINYINT(1) NOT NULL DEFAULT 0,
+	ADD ResolveIssue TINYINT(1) NOT NULL DEFAULT 0, ADD PostponeIssue TINYINT(1) NOT NULL DEFAULT 0,
+	ADD CloseIssue TINYINT(1) NOT NULL DEFAULT 0, ADD UseSubProjects TINYINT(1) NOT NULL DEFAULT 0,
 	ADD Created DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, ADD CreatedBy INT NOT NULL DEFAULT 0,
 	ADD Modified DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, ADD ModifiedBy INT NOT NULL DEFAULT 0;
 

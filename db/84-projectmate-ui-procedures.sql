@@ -6,7 +6,8 @@ DELIMITER ;;
 -- Projects to pick. Status: 1 those the employee (EmployeeID, else the current one) takes part in, 2 all (with
 -- ProjectSelector only the user's frequently used ones), 3 those the employee manages, 10 the user's last opened
 -- projects, 11 the projects of the user's last opened issues. Optional filters: only active (OnlyUndeleted), only
--- with a contract (OnlyInContract), only where the employee takes part (ProjectMemberID), the currency, VAT and type.
+-- with a contract (OnlyInContract), only where the employee takes part (ProjectMemberID), only those that take support
+-- requests (SupportsRequestManagement, as the issue card asks), the currency, VAT and type.
 CREATE PROCEDURE pjm5ProjectBrowseSelectorDialog(IN EmployeeID INT, IN OnlyUndeleted BOOLEAN, IN OnlyInContract INT,
 	IN ProjectMemberID BOOLEAN, IN Status INT, IN ProjectSelector BOOLEAN, IN SupportsRequestManagement BOOLEAN,
 	IN CurrencyCode CHAR(3), IN ApplyVAT BOOLEAN, IN RatesWithVAT BOOLEAN, IN ParentProjectID INT, IN ProjectTypeID INT)
@@ -21,6 +22,7 @@ BEGIN
 	WHERE (NOT COALESCE(OnlyUndeleted, 0) OR p.State >= 0)
 		AND (COALESCE(OnlyInContract, 0) = 0 OR p.ContractNumber IS NOT NULL)
 		AND (NOT COALESCE(ProjectMemberID, 0) OR EXISTS (SELECT 1 FROM Assignment a WHERE a.ProjectID = p.ID AND a.EmployeeID = Employee))
+		AND (NOT COALESCE(SupportsRequestManagement, 0) OR p.SupportsRequestManagement)
 		AND (CurrencyCode IS NULL OR p.CurrencyCode = CurrencyCode)
 		AND (ApplyVAT IS NULL OR p.ApplyVAT = ApplyVAT)
 		AND (ProjectTypeID IS NULL OR p.ProjectTypeID = ProjectTypeID)

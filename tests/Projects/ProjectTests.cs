@@ -747,6 +747,61 @@ namespace Garrotro.Tests.Projects
 			Assert.All(seen.Skip(9), s => Assert.Contains("participants", s));
 		}
 
+		static string[] ProjectChoices(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Projects", "Number", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Parameters");
+				Find<CheckBox>(frame, "checkCloseIssue").Checked = true;
+				Find<CheckBox>(frame, "checkUseSubProjects").Checked = true;
+				frame.UpdateUI();
+				List<string> seen = new List<string> { "saved " + frame.ExecuteCommand("Save") };
+				frame = Frame("Contract");
+				Find<ComboBoxEx>(frame, "comboStatementCurrency").SelectedIndex = 1;
+				Find<ComboBoxEx>(frame, "comboInvoiceCurrency").SelectedIndex = 1;
+				Find<ComboBoxEx>(frame, "comboBoxStatementCurrencyPoint").SelectedIndex = 1;
+				Find<RadioButton>(frame, "radioInvoiceCurrencyPoint").PerformClick();
+				Find<DropDownList>(frame, "comboBankAccount").Value = int.Parse(values[1]);
+				frame.UpdateUI();
+				seen.Add("saved " + frame.ExecuteCommand("Save"));
+				frame = Frame("Billing");
+				Find<Control>(frame, "textFileAs").Text = values[0];
+				frame.UpdateUI();
+				seen.Add("saved " + frame.ExecuteCommand("Save"));
+				frame.Close();
+				// Opened again from the list: what its tabs show.
+				main.ExecuteCommand("Refresh");
+				Select(main, "Projects", "Number", values[0]);
+				main.ExecuteCommand("Open");
+				frame = Frame("Parameters");
+				seen.Add(string.Join(" ", new[] { "checkRequestSupport", "checkOpenIssue", "checkCloseIssue", "checkUseSubProjects" }.Select(n => Find<CheckBox>(frame, n).Checked)));
+				frame = Frame("Contract");
+				seen.Add(string.Join(" | ", new[] { "comboStatementCurrency", "comboInvoiceCurrency", "comboBoxStatementCurrencyPoint", "comboBankAccount" }.Select(n => Find<Control>(frame, n).Text)));
+				seen.Add("invoice rate " + Find<RadioButton>(frame, "radioInvoiceCurrencyPoint").Checked);
+				frame = Frame("Billing");
+				seen.Add(Find<Control>(frame, "textFileAs").Text);
+				frame.Close();
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		/// <summary>A project's issue flags (Parameters), print currencies, statement and invoice rates and bank account
+		/// (Contract) and billing name are stored from its tabs and shown again when it reopens.</summary>
+		[Fact]
+		public void AProjectsParametersContractAndBillingChoicesAreKeptWhenItReopens()
+		{
+			string code = Unique("P");
+			object supplier = Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Own"));
+			object account = Sql("INSERT INTO BankAccount (CompanyID, Account, CurrencyCode, Bank) VALUES (@p0, 'A-1', 'RUB', 'Bank'); SELECT LAST_INSERT_ID()", supplier);
+			Sql("INSERT INTO Project (Code, Name, State, SupplierCompanyID, CurrencyCode) VALUES (@p0, @p0, 2, @p1, 'RUB')", code, supplier);
+			Assert.Equal(new[] { "saved True", "saved True", "saved True", "True False True True",
+				"National currency | National currency | Payment date | A-1, Bank", "invoice rate True", code }, Run("ProjectChoices", code, account.ToString()));
+			Assert.Equal("1 0 1 1 1 1 1 1 " + account, Sql("SELECT CONCAT_WS(' ', SupportsRequestManagement, OpenIssue, CloseIssue, UseSubProjects, StatementPrintCurrency, "
+				+ "InvoicePrintCurrency, StatementCurrencyPoint, PaymentCurrencyPoint, BankAccountID) FROM Project WHERE Code = @p0", code));
+		}
+
 		static string[] CommandsOfWindows(string[] values)
 		{
 			return Started(main =>
