@@ -342,6 +342,7 @@ namespace Garrotro.ProjectMate.UI
 			this.gridLayoutManager1.SetAlignment(this.buttonResponsiblePerson, System.Drawing.ContentAlignment.MiddleLeft);
 			resources.ApplyResources(this.buttonResponsiblePerson, "buttonResponsiblePerson");
 			this.gridLayoutManager1.SetColumnKey(this.buttonResponsiblePerson, "columnDefinition5");
+			this.gridLayoutManager1.SetColumnSpan(this.buttonResponsiblePerson, 2);
 			this.gridLayoutManager1.SetRowKey(this.buttonResponsiblePerson, "rowDefinition6");
 			// 
 			// listResponsiblePerson
@@ -358,6 +359,7 @@ namespace Garrotro.ProjectMate.UI
 			this.gridLayoutManager1.SetAlignment(this.buttonSupplier, System.Drawing.ContentAlignment.MiddleLeft);
 			resources.ApplyResources(this.buttonSupplier, "buttonSupplier");
 			this.gridLayoutManager1.SetColumnKey(this.buttonSupplier, "columnDefinition1");
+			this.gridLayoutManager1.SetColumnSpan(this.buttonSupplier, 2);
 			this.gridLayoutManager1.SetRowKey(this.buttonSupplier, "rowDefinition4");
 			// 
 			// buttonCustomer
@@ -365,6 +367,7 @@ namespace Garrotro.ProjectMate.UI
 			this.gridLayoutManager1.SetAlignment(this.buttonCustomer, System.Drawing.ContentAlignment.MiddleLeft);
 			resources.ApplyResources(this.buttonCustomer, "buttonCustomer");
 			this.gridLayoutManager1.SetColumnKey(this.buttonCustomer, "columnDefinition5");
+			this.gridLayoutManager1.SetColumnSpan(this.buttonCustomer, 2);
 			this.gridLayoutManager1.SetRowKey(this.buttonCustomer, "rowDefinition4");
 			// 
 			// listSupplierID
@@ -911,6 +914,7 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			this.gridLayoutManager1.SetAlignment(this.buttonManagerAssistant, System.Drawing.ContentAlignment.MiddleLeft);
 			this.gridLayoutManager1.SetColumnKey(this.buttonManagerAssistant, "columnDefinition1");
+			this.gridLayoutManager1.SetColumnSpan(this.buttonManagerAssistant, 2);
 			resources.ApplyResources(this.buttonManagerAssistant, "buttonManagerAssistant");
 			this.buttonManagerAssistant.Name = "buttonManagerAssistant";
 			this.gridLayoutManager1.SetRowKey(this.buttonManagerAssistant, "rowDefinition6");
@@ -935,6 +939,7 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			this.gridLayoutManager1.SetAlignment(this.buttonCustomerFinanceManager, System.Drawing.ContentAlignment.MiddleLeft);
 			this.gridLayoutManager1.SetColumnKey(this.buttonCustomerFinanceManager, "columnDefinition5");
+			this.gridLayoutManager1.SetColumnSpan(this.buttonCustomerFinanceManager, 2);
 			resources.ApplyResources(this.buttonCustomerFinanceManager, "buttonCustomerFinanceManager");
 			this.buttonCustomerFinanceManager.Name = "buttonCustomerFinanceManager";
 			this.gridLayoutManager1.SetRowKey(this.buttonCustomerFinanceManager, "rowDefinition5");
@@ -959,6 +964,7 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			this.gridLayoutManager1.SetAlignment(this.buttonFinanceManager, System.Drawing.ContentAlignment.MiddleLeft);
 			this.gridLayoutManager1.SetColumnKey(this.buttonFinanceManager, "columnDefinition1");
+			this.gridLayoutManager1.SetColumnSpan(this.buttonFinanceManager, 2);
 			resources.ApplyResources(this.buttonFinanceManager, "buttonFinanceManager");
 			this.buttonFinanceManager.Name = "buttonFinanceManager";
 			this.gridLayoutManager1.SetRowKey(this.buttonFinanceManager, "rowDefinition5");
