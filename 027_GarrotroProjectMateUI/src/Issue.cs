@@ -315,6 +315,7 @@ namespace Garrotro.ProjectMate.UI
             // 
             this.gridLayoutManager1.SetAlignment(this.buttonCategories, System.Drawing.ContentAlignment.MiddleLeft);
             this.gridLayoutManager1.SetColumnKey(this.buttonCategories, "columnDefinition5");
+            this.gridLayoutManager1.SetColumnSpan(this.buttonCategories, 2);
             resources.ApplyResources(this.buttonCategories, "buttonCategories");
             this.gridLayoutManager1.SetMargin(this.buttonCategories, new Garrotro.Adf.UI.Thickness(2, 2, 2, 4));
             this.gridLayoutManager1.SetRowKey(this.buttonCategories, "rowDefinition10");
@@ -617,6 +618,7 @@ namespace Garrotro.ProjectMate.UI
             resources.ApplyResources(this.checkReminder, "checkReminder");
             this.checkReminder.BackColor = System.Drawing.Color.Transparent;
             this.gridLayoutManager1.SetColumnKey(this.checkReminder, "columnDefinition4");
+            this.gridLayoutManager1.SetColumnSpan(this.checkReminder, 3);
             this.checkReminder.Name = "checkReminder";
             this.gridLayoutManager1.SetRowKey(this.checkReminder, "rowDefinition7");
             // 
