@@ -1516,6 +1516,7 @@ namespace Garrotro.ProjectMate.UI
 			this.gridLayoutManager1.SetAlignment(this.labelByServiceRequest, System.Drawing.ContentAlignment.MiddleLeft);
 			resources.ApplyResources(this.labelByServiceRequest, "labelByServiceRequest");
 			this.gridLayoutManager1.SetColumnKey(this.labelByServiceRequest, "columnDefinition1");
+			this.gridLayoutManager1.SetColumnSpan(this.labelByServiceRequest, 2);
 			this.labelByServiceRequest.Name = "labelByServiceRequest";
 			this.gridLayoutManager1.SetRowKey(this.labelByServiceRequest, "rowDefinitionDiscountByServiceRequest");
 			this.gridLayoutManager1.SetStretch(this.labelByServiceRequest, Garrotro.Adf.UI.Stretch.Fill);
