@@ -468,6 +468,7 @@ namespace Garrotro.ProjectMate.UI
 		    // 
 		    this.gridLayoutManager1.SetAlignment(this.calendarDueDate, System.Drawing.ContentAlignment.MiddleLeft);
 		    this.gridLayoutManager1.SetColumnKey(this.calendarDueDate, "columnDefinition2");
+		    this.gridLayoutManager1.SetColumnSpan(this.calendarDueDate, 2);
 		    this.calendarDueDate.DropDownCalendar.FirstMonth = new System.DateTime(2006, 7, 1, 0, 0, 0, 0);
 		    this.calendarDueDate.DropDownCalendar.Font = ((System.Drawing.Font)(resources.GetObject("calendarDueDate.DropDownCalendar.Font")));
 		    this.calendarDueDate.DropDownCalendar.HeaderFont = ((System.Drawing.Font)(resources.GetObject("calendarDueDate.DropDownCalendar.HeaderFont")));
@@ -492,6 +493,7 @@ namespace Garrotro.ProjectMate.UI
 		    // 
 		    this.gridLayoutManager1.SetAlignment(this.calendarStartDate, System.Drawing.ContentAlignment.MiddleLeft);
 		    this.gridLayoutManager1.SetColumnKey(this.calendarStartDate, "columnDefinition2");
+		    this.gridLayoutManager1.SetColumnSpan(this.calendarStartDate, 2);
 		    this.calendarStartDate.DropDownCalendar.FirstMonth = new System.DateTime(2006, 7, 1, 0, 0, 0, 0);
 		    this.calendarStartDate.DropDownCalendar.Font = ((System.Drawing.Font)(resources.GetObject("calendarStartDate.DropDownCalendar.Font")));
 		    this.calendarStartDate.DropDownCalendar.HeaderFont = ((System.Drawing.Font)(resources.GetObject("calendarStartDate.DropDownCalendar.HeaderFont")));
@@ -770,6 +772,7 @@ namespace Garrotro.ProjectMate.UI
 		    // 
 		    this.gridLayoutManager1.SetAlignment(this.calendarDueTime, System.Drawing.ContentAlignment.MiddleLeft);
 		    this.gridLayoutManager1.SetColumnKey(this.calendarDueTime, "columnDefinition2");
+		    this.gridLayoutManager1.SetColumnSpan(this.calendarDueTime, 2);
 		    this.calendarDueTime.DefaultTime = System.TimeSpan.Parse("12:00:00");
 		    resources.ApplyResources(this.calendarDueTime, "calendarDueTime");
 		    this.calendarDueTime.Interval = 15;
