@@ -124,6 +124,7 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			this.gridLayoutManager1.SetAlignment(this.numericBudget, System.Drawing.ContentAlignment.MiddleLeft);
 			this.gridLayoutManager1.SetColumnKey(this.numericBudget, "columnDefinition2");
+			this.gridLayoutManager1.SetColumnSpan(this.numericBudget, 2);
 			this.numericBudget.DecimalDigits = 2;
 			this.numericBudget.FormatString = "#,##0.00";
 			resources.ApplyResources(this.numericBudget, "numericBudget");
@@ -138,6 +139,7 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			this.gridLayoutManager1.SetAlignment(this.numericManHour, System.Drawing.ContentAlignment.MiddleLeft);
 			this.gridLayoutManager1.SetColumnKey(this.numericManHour, "columnDefinition2");
+			this.gridLayoutManager1.SetColumnSpan(this.numericManHour, 2);
 			this.numericManHour.DecimalDigits = 2;
 			this.numericManHour.FormatString = "#,##0.00";
 			resources.ApplyResources(this.numericManHour, "numericManHour");
@@ -177,6 +179,7 @@ namespace Garrotro.ProjectMate.UI
 			// 
 			this.gridLayoutManager1.SetAlignment(this.numericBudgetApproved, System.Drawing.ContentAlignment.MiddleLeft);
 			this.gridLayoutManager1.SetColumnKey(this.numericBudgetApproved, "columnDefinition2");
+			this.gridLayoutManager1.SetColumnSpan(this.numericBudgetApproved, 2);
 			this.numericBudgetApproved.DecimalDigits = 2;
 			this.numericBudgetApproved.FormatString = "#,##0.00";
 			resources.ApplyResources(this.numericBudgetApproved, "numericBudgetApproved");
