@@ -303,6 +303,7 @@ namespace Garrotro.ProjectMate.UI
             this.gridLayoutManager1.SetAlignment(this.labelCurrency1, System.Drawing.ContentAlignment.MiddleLeft);
             resources.ApplyResources(this.labelCurrency1, "labelCurrency1");
             this.gridLayoutManager1.SetColumnKey(this.labelCurrency1, "columnDefinition3");
+            this.gridLayoutManager1.SetColumnSpan(this.labelCurrency1, 3);
             this.labelCurrency1.Name = "labelCurrency1";
             this.gridLayoutManager1.SetRowKey(this.labelCurrency1, "rowDefinition7");
             // 
