@@ -1322,6 +1322,7 @@ namespace Garrotro.ProjectMate.UI
             resources.ApplyResources(this.label2, "label2");
             this.label2.BackColor = System.Drawing.Color.Transparent;
             this.gridLayoutManager1.SetColumnKey(this.label2, "columnDefinition8");
+            this.gridLayoutManager1.SetColumnSpan(this.label2, 2);
             this.label2.Name = "label2";
             this.gridLayoutManager1.SetRowKey(this.label2, "rowDefinition3");
             // 
@@ -1341,6 +1342,7 @@ namespace Garrotro.ProjectMate.UI
             resources.ApplyResources(this.checkVATIsIncluded, "checkVATIsIncluded");
             this.checkVATIsIncluded.BackColor = System.Drawing.Color.Transparent;
             this.gridLayoutManager1.SetColumnKey(this.checkVATIsIncluded, "columnDefinition8");
+            this.gridLayoutManager1.SetColumnSpan(this.checkVATIsIncluded, 5);
             this.checkVATIsIncluded.Name = "checkVATIsIncluded";
             this.gridLayoutManager1.SetRowKey(this.checkVATIsIncluded, "rowDefinition5");
             // 
@@ -1486,6 +1488,7 @@ namespace Garrotro.ProjectMate.UI
             resources.ApplyResources(this.labelAmount, "labelAmount");
             this.labelAmount.BackColor = System.Drawing.Color.Transparent;
             this.gridLayoutManager1.SetColumnKey(this.labelAmount, "columnDefinition8");
+            this.gridLayoutManager1.SetColumnSpan(this.labelAmount, 2);
             this.labelAmount.Name = "labelAmount";
             this.gridLayoutManager1.SetRowKey(this.labelAmount, "rowDefinition4");
             // 
@@ -1516,6 +1519,7 @@ namespace Garrotro.ProjectMate.UI
             this.radioButton1.BackColor = System.Drawing.Color.Transparent;
             this.radioButton1.Checked = true;
             this.gridLayoutManager1.SetColumnKey(this.radioButton1, "columnDefinition8");
+            this.gridLayoutManager1.SetColumnSpan(this.radioButton1, 3);
             this.radioButton1.Name = "radioButton1";
             this.gridLayoutManager1.SetRowKey(this.radioButton1, "rowDefinition6");
             this.radioButton1.TabStop = true;
@@ -1528,6 +1532,7 @@ namespace Garrotro.ProjectMate.UI
             resources.ApplyResources(this.radioButton2, "radioButton2");
             this.radioButton2.BackColor = System.Drawing.Color.Transparent;
             this.gridLayoutManager1.SetColumnKey(this.radioButton2, "columnDefinition8");
+            this.gridLayoutManager1.SetColumnSpan(this.radioButton2, 3);
             this.radioButton2.Name = "radioButton2";
             this.gridLayoutManager1.SetRowKey(this.radioButton2, "rowDefinition8");
             this.radioButton2.UseVisualStyleBackColor = false;
