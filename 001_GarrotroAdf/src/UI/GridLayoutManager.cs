@@ -294,14 +294,14 @@ namespace Garrotro.Adf.UI {
 					if (control.Parent != containerControl || control.Dock != DockStyle.None || !IsShown(control))
 						continue;
 					// A width or height changed since the last layout is the control's own again, unless
-					// the grid had cut it: a control cut to nothing that widens itself to one pixel keeps
-					// its own width.
+					// the grid had cut it and it grew: a control cut to nothing that widens itself to one
+					// pixel keeps its own width, while one the code makes narrower than its cell takes it.
 					if (!cache.Applied)
 						cache.NaturalSize = control.Size;
 					else if (control.Size != cache.AppliedSize)
 						cache.NaturalSize = new Size(
-							control.Width != cache.AppliedSize.Width && cache.AppliedSize.Width >= cache.NaturalSize.Width ? control.Width : cache.NaturalSize.Width,
-							control.Height != cache.AppliedSize.Height && cache.AppliedSize.Height >= cache.NaturalSize.Height ? control.Height : cache.NaturalSize.Height);
+							control.Width != cache.AppliedSize.Width && (cache.AppliedSize.Width >= cache.NaturalSize.Width || control.Width < cache.AppliedSize.Width) ? control.Width : cache.NaturalSize.Width,
+							control.Height != cache.AppliedSize.Height && (cache.AppliedSize.Height >= cache.NaturalSize.Height || control.Height < cache.AppliedSize.Height) ? control.Height : cache.NaturalSize.Height);
 					items.Add(cache);
 				}
 
