@@ -57,9 +57,10 @@ namespace Garrotro.ProjectMate.UI
 		/// </summary>
 		protected override void PreInitialize()
 		{
-			// The link reads and writes the same data item as the document.
-			this.linkCurrencyRate.DataSource = (IDataItem)DataSource;
+			// The link reads and writes the same data item as the document, after the base has
+			// given a new one its date.
 			base.PreInitialize();
+			this.linkCurrencyRate.DataSource = (IDataItem)DataSource;
 		}
 
 		/// <summary>

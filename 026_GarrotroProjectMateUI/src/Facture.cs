@@ -328,7 +328,6 @@ namespace Garrotro.ProjectMate.UI
 
 			// The rate is recalculated only when the document currency differs from the contract
 			// currency. Its direction depends on which side is the national currency.
-			// linkCurrencyRate.Date must hold a DateTime, otherwise the cast throws.
 			if(linkCurrencyRate.CurrencyCode.ToString() != linkCurrencyRate.ContractCurrency.ToString())
 			{
 				object rate;

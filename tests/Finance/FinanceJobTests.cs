@@ -743,6 +743,19 @@ namespace Garrotro.Tests.Finance
 			Assert.True(Dec(line["VAT"]) > 0, string.Join("\n", seen));
 		}
 
+		/// <summary>A new facture opens in the national currency though it has no contract yet (its rate is looked up for
+		/// the date the card gives it) and saves with the contract picked.</summary>
+		[Fact]
+		public void NewFactureOpensWithoutContractAndSaves()
+		{
+			int project = Project();
+			string number = "NEW-" + project;
+			string[] seen = Run("NewDocumentWithLines", "Pjm5.CreateFacture", Companies(project)[1].ToString(Inv), project.ToString(Inv), number, "0");
+			Has(seen, "saved True");
+			NoMessage(seen);
+			Assert.Equal("RUB", Sql("SELECT CurrencyCode FROM Facture WHERE Number = @p0", number));
+		}
+
 		// ---- a new credit memo and a new service assignment save
 
 		static string[] NewCreditMemoAndAssignment(string[] values)
