@@ -995,25 +995,12 @@ namespace Garrotro.Tests.Finance
 
 		// ---- a new calculation takes a contract without a start date
 
-		static string[] NewCalculationUndated(string[] values)
-		{
-			return Started(main =>
-			{
-				FrameWindowBase w = Created(main, "Pjm5.CreateCalculation");
-				Contract(w.PresentationControl, values[0], values[1], values[2]);
-				w.UpdateUI();
-				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
-				w.Close();
-				return r;
-			});
-		}
-
 		[Fact]
 		public void ANewCalculationTakesAContractWithoutAStartDate()
 		{
 			int project = Project();
 			string number = "UC-" + project;
-			string[] seen = Run("NewCalculationUndated", Companies(project)[1].ToString(Inv), project.ToString(Inv), number);
+			string[] seen = Run("NewDocumentWithLines", "Pjm5.CreateCalculation", Companies(project)[1].ToString(Inv), project.ToString(Inv), number, "0");
 			Has(seen, "saved True");
 			NoMessage(seen);
 			Assert.Equal(project, Int(Sql("SELECT ProjectID FROM Calculation WHERE Number = @p0", number)));

@@ -441,8 +441,9 @@ namespace Garrotro.Adf.UI {
 						if (!definitions.GetItemAt(i).Size.IsStar || held[i])
 							continue;
 						int share = Share(definitions, sizes, held, rest, i);
-						if (Clamp(definitions.GetItemAt(i), share) != share) {
-							sizes[i] = Clamp(definitions.GetItemAt(i), share);
+						int bounded = Clamp(definitions.GetItemAt(i), share);
+						if (bounded != share) {
+							sizes[i] = bounded;
 							held[i] = true;
 							again = true;
 						}
