@@ -280,8 +280,14 @@ namespace Garrotro.Tests.Projects
 						Find<Janus.Windows.CalendarCombo.CalendarCombo>(w, "calendarEndDate").Value = new DateTime(2031, 12, 31); Next(w); },
 					w =>
 					{
-						GridEXRow row = Find<GridEX>(w, "gridEmployees").GetRows().First(r => Convert.ToString(r.Cells["Name"].Value) == values[1]);
-						row.Cells["Rate"].Value = 45m;
+						GridEX grid = Find<GridEX>(w, "gridEmployees");
+						GridEXRow row = grid.GetRows().First(r => Convert.ToString(r.Cells["Name"].Value) == values[1]);
+						// The rate typed (Equal rates ticked), then Return.
+						DataGridView view = All(grid).OfType<DataGridView>().First();
+						view.CurrentCell = view[view.Columns.Cast<DataGridViewColumn>().First(c => (c.Tag as GridEXColumn)?.Key == "Rate").Index, row.Position];
+						view.BeginEdit(true);
+						view.EditingControl.Text = "45";
+						view.EndEdit();
 						row.Cells["OvertimeRate"].Value = 60m;
 						Finish(w);
 					});

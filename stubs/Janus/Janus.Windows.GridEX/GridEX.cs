@@ -31,7 +31,7 @@ namespace Janus.Windows.GridEX
 		PropertyDescriptorCollection properties;
 		string autoColumns;
 		int position = -1, viewRow = -1;
-		bool initializing, syncing, showChecks, refetching, buildingColumns, recordDirty;
+		bool initializing, syncing, showChecks, refetching, buildingColumns, recordDirty, pushing;
 		Exception dataError;
 		BorderStyle borderStyle = BorderStyle.Flat;
 		InheritableBoolean allowEdit = InheritableBoolean.True;
@@ -777,7 +777,8 @@ namespace Janus.Windows.GridEX
 		public bool UpdateData()
 		{
 			dataError = null;
-			view.EndEdit();
+			if (!pushing) // from UpdatingCell the edit in progress is the one being committed
+				view.EndEdit();
 			if (dataError != null)
 				throw dataError;
 			AddNewRecord();
@@ -1276,7 +1277,9 @@ namespace Janus.Windows.GridEX
 			GridEXCell cell = row.Cells[column];
 			object value = view.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn ? e.Value is bool c && c : Parse(Convert.ToString(e.Value), column, row);
 			UpdatingCellEventArgs args = new UpdatingCellEventArgs(column, cell.Value, value);
-			OnUpdatingCell(args);
+			pushing = true;
+			try { OnUpdatingCell(args); }
+			finally { pushing = false; }
 			if (args.Cancel)
 				return;
 			cell.Value = args.Value;
