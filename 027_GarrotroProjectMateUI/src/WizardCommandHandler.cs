@@ -35,12 +35,12 @@ namespace Garrotro.ProjectMate.UI
 
 		/// <summary>
 		/// The rate wizard of the project whose window runs the command (whichever row its tab selects), or of the project
-		/// selected.
+		/// selected in a list of projects.
 		/// </summary>
 		public static void ChangeEmployeeRates(IContext context, CommandEventArgs e, string argument)
 		{
 			IDataItem project = context.Owner.DataItem ?? context.SelectedItem;
-			if (project == null)
+			if (project == null || project.Guid != App.DocumentManager.GetClassGuid("Pjm5.Project"))
 				return;
 			IValueMap values = App.DocumentManager.Documents["Pjm5.Project"].GetInfoByID(((object[])project.ID)[0]);
 			RateWizard.Wizard wizard = new RateWizard.Wizard(context);

@@ -310,6 +310,26 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal("45.0000 60.0000", Sql("SELECT CONCAT(StandardRate, ' ', OvertimeRate) FROM Assignment WHERE ID = @p0", assignment));
 		}
 
+		static string[] EmployeeRatesOfAService(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Services", "FileAs", values[0]);
+				main.ExecuteCommand("Pjm5.ChangeEmployeeRates");
+				return new string[0];
+			});
+		}
+
+		/// <summary>The service's ID is a project's too.</summary>
+		[Fact]
+		public void EmployeeRatesOnTheServicesListOpensNoWizard()
+		{
+			string service = Unique("Audit");
+			Sql("INSERT INTO Service (ID, FileAs) SELECT GREATEST(COALESCE(MAX(ID), 0), (SELECT COALESCE(MAX(ID), 0) FROM Project)) + 1, @p0 FROM Service", service);
+			Sql("INSERT INTO Project (ID, Code, Name) SELECT ID, FileAs, FileAs FROM Service WHERE FileAs = @p0", service);
+			Assert.Empty(Run("EmployeeRatesOfAService", service));
+		}
+
 		static string[] ChangePrices(string[] values)
 		{
 			return Started(main => Wizard(main, "Pjm5.ChangePrices",
