@@ -25,10 +25,12 @@ ALTER TABLE Task ADD Duration DECIMAL(9,2) NOT NULL DEFAULT 1, ADD ManHour INT N
 	ADD Budget DECIMAL(19,4) NULL, ADD EndDate DATETIME NULL;
 
 -- An assignment: the employee's rate and overtime rate on the project, the qualification it asks for (a template's
--- assignment may have no employee yet); State 1 active, 2 deactivated.
+-- assignment may have no employee yet); State 1 active, 2 deactivated; the flags of its card (027 Assignment).
 ALTER TABLE Assignment MODIFY EmployeeID INT NULL, ADD State INT NOT NULL DEFAULT 1, ADD QualificationID INT NULL,
 	ADD StandardRate DECIMAL(19,4) NOT NULL DEFAULT 0, ADD OvertimeRate DECIMAL(19,4) NOT NULL DEFAULT 0,
-	ADD StartDate DATETIME NULL, ADD EndDate DATETIME NULL, ADD Comments TEXT NULL;
+	ADD StartDate DATETIME NULL, ADD EndDate DATETIME NULL, ADD Comments TEXT NULL,
+	ADD Manager TINYINT(1) NOT NULL DEFAULT 0, ADD Approver TINYINT(1) NOT NULL DEFAULT 0, ADD Administrator TINYINT(1) NOT NULL DEFAULT 0,
+	ADD FinanceManager TINYINT(1) NOT NULL DEFAULT 0, ADD RateVisible TINYINT(1) NOT NULL DEFAULT 0, ADD AlwaysUseRate TINYINT(1) NOT NULL DEFAULT 0;
 
 ALTER TABLE Contact ADD QualificationID INT NULL;
 

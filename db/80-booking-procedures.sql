@@ -150,12 +150,13 @@ CREATE PROCEDURE pjm5TaskGet(IN ID INT)
 		DATE(COALESCE(t.DueDate, t.StartDate, CURRENT_DATE)) AS DueDate
 	FROM Task t JOIN Class c ON c.Code = 'Pjm5.Task' WHERE t.ID = ID;;
 
--- An assignment is named after its employee, else the qualification a template's assignment asks for.
+-- An assignment is named after its employee, else the qualification a template's assignment asks for, unless its card
+-- gives it a name.
 CREATE TRIGGER AssignmentName BEFORE INSERT ON Assignment FOR EACH ROW
-	SET NEW.FileAs = COALESCE((SELECT c.FileAs FROM Contact c WHERE c.ID = NEW.EmployeeID),
+	SET NEW.FileAs = COALESCE(NULLIF(NEW.FileAs, ''), (SELECT c.FileAs FROM Contact c WHERE c.ID = NEW.EmployeeID),
 		(SELECT q.FileAs FROM Qualification q WHERE q.ID = NEW.QualificationID), '');;
 CREATE TRIGGER AssignmentRename BEFORE UPDATE ON Assignment FOR EACH ROW
-	SET NEW.FileAs = COALESCE((SELECT c.FileAs FROM Contact c WHERE c.ID = NEW.EmployeeID),
+	SET NEW.FileAs = COALESCE(NULLIF(NEW.FileAs, ''), (SELECT c.FileAs FROM Contact c WHERE c.ID = NEW.EmployeeID),
 		(SELECT q.FileAs FROM Qualification q WHERE q.ID = NEW.QualificationID), '');;
 
 CREATE PROCEDURE adfEmployeeGet(IN ID INT)

@@ -40,8 +40,9 @@ CREATE PROCEDURE pjm5ExpenseCodeList()
 CREATE PROCEDURE pjm5TaskList()
 	SELECT t.ID, t.FileAs, t.FileAs AS Name, t.ProjectID, t.State, NULL AS SubProjectID FROM Task t ORDER BY t.FileAs;;
 
+-- State: every qualification is active (the assignment's card lists those of State 1).
 CREATE PROCEDURE pjm5QualificationList()
-	SELECT q.ID, q.FileAs AS Name FROM Qualification q ORDER BY q.FileAs;;
+	SELECT q.ID, q.FileAs AS Name, 1 AS State FROM Qualification q ORDER BY q.FileAs;;
 
 CREATE PROCEDURE adfCostCenterList()
 	SELECT c.ID, c.Code, c.FileAs AS Name, c.State FROM CostCenter c ORDER BY c.Code;;
@@ -861,3 +862,35 @@ CREATE PROCEDURE pjm5EmployeeProjectBrowse(IN ID INT)
 
 CREATE PROCEDURE pjm5AssignmentSetState(IN ID INT, IN ToState INT)
 	UPDATE Assignment a SET a.State = ToState WHERE a.ID = ID;;
+
+-- An assignment's card (027 Assignment): EqualFileAs, it is named after its employee; ManagerAssistant, its employee is
+-- the project's manager assistant; CanManageFinance, the user has the right ManageFinance; then the MS Project
+-- resources it stands for.
+CREATE PROCEDURE pjm5AssignmentGet(IN ID INT)
+BEGIN
+	SELECT a.ID, k.Guid, k.Class, a.State, a.FileAs, a.ProjectID, a.EmployeeID, a.QualificationID, a.StandardRate, a.OvertimeRate,
+		a.Comments, a.Manager, a.Approver, a.Administrator, a.FinanceManager, a.RateVisible, a.AlwaysUseRate,
+		pjm5Bit(e.ID IS NULL OR a.FileAs = e.FileAs) AS EqualFileAs, pjm5Bit(p.ManagerAssistantEmployeeID = a.EmployeeID) AS ManagerAssistant,
+		pjm5Bit(pjm5UserHasRight('ManageFinance')) AS CanManageFinance
+	FROM Assignment a JOIN Class k ON k.Code = 'Pjm5.Assignment' LEFT JOIN Contact e ON e.ID = a.EmployeeID
+		LEFT JOIN Project p ON p.ID = a.ProjectID
+	WHERE a.ID = ID;
+	SELECT r.ID, r.Name FROM MsResource r WHERE r.AssignmentID = ID;
+END;;
+
+-- Stores the card (an ID below 0: a new assignment) and gives it again.
+CREATE PROCEDURE pjm5AssignmentUpdate(IN ID INT, IN FileAs VARCHAR(255), IN ProjectID INT, IN EmployeeID INT, IN QualificationID INT,
+	IN StandardRate DECIMAL(19,4), IN OvertimeRate DECIMAL(19,4), IN Comments TEXT, IN Manager BOOLEAN, IN Approver BOOLEAN,
+	IN Administrator BOOLEAN, IN FinanceManager BOOLEAN, IN RateVisible BOOLEAN, IN AlwaysUseRate BOOLEAN)
+BEGIN
+	IF ID IS NULL OR ID < 0 THEN
+		INSERT INTO Assignment (ProjectID, EmployeeID, FileAs) VALUES (ProjectID, EmployeeID, FileAs);
+		SET ID = LAST_INSERT_ID();
+	END IF;
+	UPDATE Assignment a SET a.FileAs = FileAs, a.ProjectID = ProjectID, a.EmployeeID = EmployeeID, a.QualificationID = QualificationID,
+		a.StandardRate = IFNULL(StandardRate, 0), a.OvertimeRate = IFNULL(OvertimeRate, 0), a.Comments = Comments,
+		a.Manager = IFNULL(Manager, 0), a.Approver = IFNULL(Approver, 0), a.Administrator = IFNULL(Administrator, 0),
+		a.FinanceManager = IFNULL(FinanceManager, 0), a.RateVisible = IFNULL(RateVisible, 0), a.AlwaysUseRate = IFNULL(AlwaysUseRate, 0)
+	WHERE a.ID = ID;
+	CALL pjm5AssignmentGet(ID);
+END;;

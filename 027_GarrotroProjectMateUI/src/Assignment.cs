@@ -233,6 +233,7 @@ namespace Garrotro.ProjectMate.UI
 			this.checkApprover.BackColor = System.Drawing.Color.Transparent;
 			this.checkApprover.Name = "checkApprover";
 			this.gridLayoutManager1.SetRowKey(this.checkApprover, "rowDefinition9");
+			this.gridLayoutManager1.SetColumnKey(this.checkApprover, "columnDefinition5");
 			// 
 			// checkAdministrator
 			// 
@@ -253,6 +254,7 @@ namespace Garrotro.ProjectMate.UI
 			this.numericStandardRate.Name = "numericStandardRate";
 			this.numericStandardRate.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
 			this.gridLayoutManager1.SetRowKey(this.numericStandardRate, "rowDefinition6");
+			this.gridLayoutManager1.SetColumnSpan(this.numericStandardRate, 2);
 			// 
 			// separator1
 			// 
@@ -282,6 +284,7 @@ namespace Garrotro.ProjectMate.UI
 			this.numericOvertimeRate.Name = "numericOvertimeRate";
 			this.numericOvertimeRate.NullBehavior = Janus.Windows.GridEX.NumericEditNullBehavior.ZeroValue;
 			this.gridLayoutManager1.SetRowKey(this.numericOvertimeRate, "rowDefinition7");
+			this.gridLayoutManager1.SetColumnSpan(this.numericOvertimeRate, 2);
 			// 
 			// label1
 			// 
@@ -317,12 +320,14 @@ namespace Garrotro.ProjectMate.UI
 			resources.ApplyResources(this.labelCurrency1, "labelCurrency1");
 			this.labelCurrency1.Name = "labelCurrency1";
 			this.gridLayoutManager1.SetRowKey(this.labelCurrency1, "rowDefinition6");
+			this.gridLayoutManager1.SetColumnKey(this.labelCurrency1, "columnDefinition5");
 			// 
 			// labelCurrency2
 			// 
 			resources.ApplyResources(this.labelCurrency2, "labelCurrency2");
 			this.labelCurrency2.Name = "labelCurrency2";
 			this.gridLayoutManager1.SetRowKey(this.labelCurrency2, "rowDefinition7");
+			this.gridLayoutManager1.SetColumnKey(this.labelCurrency2, "columnDefinition5");
 			// 
 			// listProject
 			// 
@@ -363,6 +368,7 @@ namespace Garrotro.ProjectMate.UI
 			this.checkRateVisible.BackColor = System.Drawing.Color.Transparent;
 			this.checkRateVisible.Name = "checkRateVisible";
 			this.gridLayoutManager1.SetRowKey(this.checkRateVisible, "rowDefinition6");
+			this.gridLayoutManager1.SetColumnKey(this.checkRateVisible, "columnDefinition7");
 			// 
 			// gridLayoutManager1
 			// 
@@ -419,6 +425,7 @@ namespace Garrotro.ProjectMate.UI
 			this.checkAlwaysUseRate.BackColor = System.Drawing.Color.Transparent;
 			this.checkAlwaysUseRate.Name = "checkAlwaysUseRate";
 			this.gridLayoutManager1.SetRowKey(this.checkAlwaysUseRate, "rowDefinition7");
+			this.gridLayoutManager1.SetColumnKey(this.checkAlwaysUseRate, "columnDefinition7");
 			// 
 			// checkBoxEqualFileAs
 			// 

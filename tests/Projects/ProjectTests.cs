@@ -459,6 +459,41 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal(Convert.ToInt64(employee), Convert.ToInt64(Sql("SELECT t.EmployeeID FROM Task t JOIN TaskAssignment a ON a.TaskID = t.ID WHERE a.AssignmentID = @p0", assignment)));
 		}
 
+		static string[] ChangedAssignment(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Tasks", "Subject", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame task = Frame("Assignments"), card = null;
+				// A click on the assignee's name.
+				DataGridView view = All(task.PresentationControl).OfType<DataGridView>().First();
+				typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view,
+					new object[] { new DataGridViewCellEventArgs(view.Columns.Cast<DataGridViewColumn>().First(c => c is DataGridViewLinkColumn).Index, 0) });
+				WaitFor(() => (card = Application.OpenForms.OfType<TabbedChildFrame>().FirstOrDefault(f => f != task && f.Visible)) != null && card.PresentationControl != null);
+				Find<NumericEditEx>(card, "numericStandardRate").Value = 55m;
+				Find<CheckBoxEx>(card, "checkApprover").Checked = true;
+				card.UpdateUI(); // what the next idle does: Save follows the change
+				List<string> seen = new List<string> { card.PresentationName, "saved " + card.ExecuteCommand("Save") };
+				card.Close();
+				task.Close();
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void AnAssignmentOpensFromItsTasksAssignmentsTabAndKeepsWhatIsChangedThere()
+		{
+			string subject = Unique("Survey");
+			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Employee"));
+			object project = Sql("INSERT INTO Project (Code, Name, ProjectTypeID) VALUES (@p0, @p0, 1); SELECT LAST_INSERT_ID()", Unique("P"));
+			object assignment = Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", project, employee);
+			Sql("INSERT INTO Task (EmployeeID, Subject, StartDate, DueDate, ProjectID) VALUES (1, @p0, '2031-06-02', '2031-06-04', @p1); "
+				+ "INSERT INTO TaskAssignment (TaskID, AssignmentID) VALUES (LAST_INSERT_ID(), @p2)", subject, project, assignment);
+			Assert.Equal(new[] { "Assignment", "saved True" }, Run("ChangedAssignment", subject));
+			Assert.Equal("55.0000 1", Sql("SELECT CONCAT(StandardRate, ' ', Approver) FROM Assignment WHERE ID = @p0", assignment));
+		}
+
 		/// <summary>Whether the main window's list shows a row whose column holds the text.</summary>
 		static bool Listed(MainFrame main, string list, string column, string text)
 		{
