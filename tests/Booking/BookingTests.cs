@@ -264,6 +264,8 @@ namespace Garrotro.Tests.Booking
 				Find<DocumentReference>(card, "listProject").Value = int.Parse(values[1]);
 				start.Value = new DateTime(2031, 7, 7);
 				Find<CalendarCombo>(card, "calendarDueDate").Value = new DateTime(2031, 7, 9);
+				// The reminder a new task is given by default is due at once (today's); it would pop up in the tests that follow.
+				Find<CheckBox>(card, "checkReminder").Checked = false;
 				frame.UpdateUI();
 				seen.Add("saved " + frame.ExecuteCommand("Save"));
 				frame.Close();

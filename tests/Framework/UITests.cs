@@ -604,7 +604,8 @@ namespace Garrotro.Tests.Framework
 		{
 			string id = Tasks("Remind " + Guid.NewGuid().ToString("N"), 1);
 			string[] seen = Run("Reminders", id);
-			Assert.Equal(DateTime.Today.AddDays(1), Convert.ToDateTime(Sql("SELECT EventTime FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)).Date);
+			object time = Sql("SELECT EventTime FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0; DELETE FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id);
+			Assert.Equal(DateTime.Today.AddDays(1), Convert.ToDateTime(time).Date);
 			// Listed under the description the reminder window would give a custom reminder.
 			Assert.True(seen.Length == 1 && seen[0].StartsWith("Follow up: Tomorrow"), string.Join("\n", seen));
 		}
@@ -633,7 +634,10 @@ namespace Garrotro.Tests.Framework
 			string login = "remind" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			object id = Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0); SELECT LAST_INSERT_ID()", login);
 			Assert.Equal(new[] { "False,False,False,False,False,False,False" }, Run("UserReminder", login));
-			Assert.Equal(DateTime.Today, Convert.ToDateTime(Sql("SELECT EventTime FROM Reminder WHERE DocumentClass = (SELECT Class FROM Class WHERE Code = 'Adf.User') AND DocumentID = @p0", id)).Date);
+			// Read and deleted at once: a reminder due today must not pop up in the tests that follow.
+			object time = Sql("SELECT EventTime FROM Reminder WHERE DocumentClass = (SELECT Class FROM Class WHERE Code = 'Adf.User') AND DocumentID = @p0; " +
+				"DELETE FROM Reminder WHERE DocumentClass = (SELECT Class FROM Class WHERE Code = 'Adf.User') AND DocumentID = @p0", id);
+			Assert.Equal(DateTime.Today, Convert.ToDateTime(time).Date);
 		}
 
 		static string[] AddReminder(string[] values)

@@ -247,7 +247,10 @@ namespace Garrotro.Tests.Notification
 		[Fact]
 		public void DismissAndSnoozeChangeTheEventsState()
 		{
-			Assert.Equal(new[] { "True", "5", "False" }, Run("DismissAndSnooze", ProjectWithIssue()));
+			string[] values = ProjectWithIssue(), seen = Run("DismissAndSnooze", values);
+			// The snoozed reminder falls due again in 25 minutes: it must not pop up in the tests that follow.
+			Sql("DELETE FROM Reminder WHERE DocumentClass = 5 AND DocumentID = @p0", values[1]);
+			Assert.Equal(new[] { "True", "5", "False" }, seen);
 		}
 
 		static string[] EditedTemplate(string[] values)
