@@ -235,7 +235,7 @@ namespace Garrotro.ProjectMate.UI
 			{
 				this.comboUOM.RowFilter = "[State] IN (1, 100)";
 			}
-			if (this.DataSource.State == 0)
+			if (this.DataSource.State == 0 || this.DataSource["ServiceTypeID"] == System.DBNull.Value)
 			{
 				this.comboServiceType.RowFilter = "[State]=1";
 			}

@@ -202,5 +202,22 @@ namespace Garrotro.Tests.Finance
 			Application.DoEvents();
 			return window.PresentationControl;
 		}
+
+		// ---- a service saved without a service type opens again
+
+		static string[] ServiceWithoutType(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Service", int.Parse(values[0]), w => new[] { "opened " + w.Text }));
+		}
+
+		[Fact]
+		public void AServiceSavedWithoutATypeOpensAgain()
+		{
+			string name = "Service " + Guid.NewGuid().ToString("N");
+			int service = Int(Sql("INSERT INTO Service (FileAs) VALUES (@p0); SELECT LAST_INSERT_ID()", name));
+			string[] seen = Run("ServiceWithoutType", service.ToString(Inv));
+			NoMessage(seen);
+			Has(seen, "opened " + name + " - Service");
+		}
 	}
 }
