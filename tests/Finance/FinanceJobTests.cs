@@ -827,9 +827,11 @@ namespace Garrotro.Tests.Finance
 			string[] seen = Run("AssignmentOfPickedProject", project.ToString(Inv), name);
 			Has(seen, "saved True");
 			NoMessage(seen);
-			DataRow row = Row("SELECT ProjectID, Price, RateMultiplier FROM ServiceAssignment WHERE FileAs = @p0", name);
+			DataRow row = Row("SELECT ProjectID, Price, RateMultiplier, FinanceEnable FROM ServiceAssignment WHERE FileAs = @p0", name);
 			Assert.Equal(project, Int(row["ProjectID"]));
 			Assert.Equal(1500m, Dec(row["Price"]));
+			// a new assignment is billed, as the table's default
+			Assert.Equal(1, Int(row["FinanceEnable"]));
 			// a service request line takes the price times the multiplier
 			Assert.Equal(1m, Dec(row["RateMultiplier"]));
 		}
@@ -960,6 +962,7 @@ namespace Garrotro.Tests.Finance
 			NoMessage(seen);
 			Assert.Equal(2, Int(Sql("SELECT COUNT(*) FROM ServiceRequestLine l JOIN ServiceRequest r ON r.ID = l.ServiceRequestID " +
 				"WHERE r.Number = @p0 AND l.ServiceAssignmentID = @p1", number, assignment)));
+			Assert.Equal(1, Int(Sql("SELECT FinanceEnable FROM ServiceRequest WHERE Number = @p0", number)));
 		}
 
 		// ---- Lines -> Add... on a calculation saved without a contract opens the entry selector
