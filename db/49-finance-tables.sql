@@ -36,7 +36,8 @@ ALTER TABLE Project ADD VATRate DECIMAL(9,4) NOT NULL DEFAULT 0.2, ADD RatesWith
 	ADD DiscountByServiceRequest DECIMAL(19,4) NOT NULL DEFAULT 0, ADD DiscountPercentByServiceRequest DECIMAL(9,4) NOT NULL DEFAULT 0,
 	ADD CalculationRecurrencePatternID INT NULL, ADD StatementRecurrencePatternID INT NULL, ADD InvoiceRecurrencePatternID INT NULL,
 	ADD CalculationNextPaymentDate DATETIME NULL, ADD StatementNextPaymentDate DATETIME NULL, ADD InvoiceNextPaymentDate DATETIME NULL,
-	ADD BankAccountID INT NULL;
+	ADD BankAccountID INT NULL, ADD GroupCalculationLines TINYINT(1) NOT NULL DEFAULT 0, ADD ShowRates TINYINT(1) NOT NULL DEFAULT 0,
+	ADD ShowReportActivityTypes TINYINT(1) NOT NULL DEFAULT 0, ADD GroupByProjects TINYINT(1) NOT NULL DEFAULT 0;
 
 -- A schedule of the billing assistant (DocumentType 1 calculation, 2 statement, 3 invoice); RecurrenceType as
 -- Garrotro.Adf.Data.RecurrenceType (10 every ten days); DayTransferRule 0 none, 1 previous, 2 next working day.

@@ -1654,7 +1654,11 @@ BEGIN
 		p.StatementNextPaymentDate = IF(ExtractValue(`Xml`, CONCAT('count(', P, 'StatementNextPaymentDate)')) > 0, pjm5XmlDate(`Xml`, CONCAT(P, 'StatementNextPaymentDate')), p.StatementNextPaymentDate),
 		p.InvoiceRecurrencePatternID = IF(ExtractValue(`Xml`, CONCAT('count(', P, 'InvoiceRecurrencePatternID)')) > 0, pjm5XmlValue(`Xml`, CONCAT(P, 'InvoiceRecurrencePatternID')), p.InvoiceRecurrencePatternID),
 		p.InvoiceNextPaymentDate = IF(ExtractValue(`Xml`, CONCAT('count(', P, 'InvoiceNextPaymentDate)')) > 0, pjm5XmlDate(`Xml`, CONCAT(P, 'InvoiceNextPaymentDate')), p.InvoiceNextPaymentDate),
-		p.BankAccountID = IF(ExtractValue(`Xml`, CONCAT('count(', P, 'BankAccountID)')) > 0, pjm5XmlValue(`Xml`, CONCAT(P, 'BankAccountID')), p.BankAccountID)
+		p.BankAccountID = IF(ExtractValue(`Xml`, CONCAT('count(', P, 'BankAccountID)')) > 0, pjm5XmlValue(`Xml`, CONCAT(P, 'BankAccountID')), p.BankAccountID),
+		p.GroupCalculationLines = IF(ExtractValue(`Xml`, CONCAT('count(', P, 'GroupCalculationLines)')) > 0, COALESCE(pjm5XmlBool(`Xml`, CONCAT(P, 'GroupCalculationLines')), 0), p.GroupCalculationLines),
+		p.ShowRates = IF(ExtractValue(`Xml`, CONCAT('count(', P, 'ShowRates)')) > 0, COALESCE(pjm5XmlBool(`Xml`, CONCAT(P, 'ShowRates')), 0), p.ShowRates),
+		p.ShowReportActivityTypes = IF(ExtractValue(`Xml`, CONCAT('count(', P, 'ShowReportActivityTypes)')) > 0, COALESCE(pjm5XmlBool(`Xml`, CONCAT(P, 'ShowReportActivityTypes')), 0), p.ShowReportActivityTypes),
+		p.GroupByProjects = IF(ExtractValue(`Xml`, CONCAT('count(', P, 'GroupByProjects)')) > 0, COALESCE(pjm5XmlBool(`Xml`, CONCAT(P, 'GroupByProjects')), 0), p.GroupByProjects)
 	WHERE p.ID = ID;
 END;;
 

@@ -391,7 +391,8 @@ BEGIN
 		p.DiscountPercentByExpense, p.DiscountTypeByPhone, p.DiscountViewByPhone, p.DiscountByPhone, p.DiscountPercentByPhone,
 		p.DiscountTypeByServiceRequest, p.DiscountViewByServiceRequest, p.DiscountByServiceRequest,
 		p.DiscountPercentByServiceRequest, p.CalculationRecurrencePatternID, p.CalculationNextPaymentDate,
-		p.StatementRecurrencePatternID, p.StatementNextPaymentDate, p.InvoiceRecurrencePatternID, p.InvoiceNextPaymentDate, p.BankAccountID
+		p.StatementRecurrencePatternID, p.StatementNextPaymentDate, p.InvoiceRecurrencePatternID, p.InvoiceNextPaymentDate, p.BankAccountID,
+		p.GroupCalculationLines, p.ShowRates, p.ShowReportActivityTypes, p.GroupByProjects
 	FROM Project p JOIN Class k ON k.Code = IF(p.State IN (3, 4), 'Pjm5.ProjectTemplate', 'Pjm5.Project') WHERE p.ID = ID;
 	SELECT a.ProjectID, t.ID, t.Name, a.Billable, pjm5Bit(a.State = 1) AS Actively
 	FROM ProjectActivityType a JOIN ActivityType t ON t.ID = a.ActivityTypeID WHERE a.ProjectID = ID ORDER BY t.Name;
