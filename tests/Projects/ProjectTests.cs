@@ -189,12 +189,16 @@ namespace Garrotro.Tests.Projects
 			Find<ButtonEx>(wizard, "buttonAdd").PerformClick();
 		}
 
-		/// <summary>Ticks the row of the page's grid whose column holds the text.</summary>
+		/// <summary>Ticks the row of the page's grid whose column holds the text, by a click on its box.</summary>
 		static void Tick(WizardDialogBase wizard, string grid, string column, string text)
 		{
 			GridEX gridEX = Find<GridEX>(wizard, grid);
 			GridEXRow row = gridEX.GetRows().First(r => Convert.ToString(r.Cells[column].Value) == text);
-			row.Cells["Selected"].Value = true;
+			DataGridView view = All(gridEX).OfType<DataGridView>().First();
+			System.Drawing.Rectangle box = view.GetCellDisplayRectangle(view.Columns.Cast<DataGridViewColumn>().First(c => c.Tag == gridEX.RootTable.Columns["Selected"]).Index, row.Position, false);
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0);
+			foreach (string e in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+				typeof(Control).GetMethod(e, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { click });
 		}
 
 		static string[] ActivityTypesAndExpenseCodes(string[] values)
@@ -768,6 +772,8 @@ namespace Garrotro.Tests.Projects
 				seen.Add("saved " + frame.ExecuteCommand("Save"));
 				frame = Frame("Billing");
 				Find<Control>(frame, "textFileAs").Text = values[0];
+				foreach (string box in Billing)
+					Find<CheckBox>(frame, box).Checked = true;
 				frame.UpdateUI();
 				seen.Add("saved " + frame.ExecuteCommand("Save"));
 				frame.Close();
@@ -781,14 +787,16 @@ namespace Garrotro.Tests.Projects
 				seen.Add(string.Join(" | ", new[] { "comboStatementCurrency", "comboInvoiceCurrency", "comboBoxStatementCurrencyPoint", "comboBankAccount" }.Select(n => Find<Control>(frame, n).Text)));
 				seen.Add("invoice rate " + Find<RadioButton>(frame, "radioInvoiceCurrencyPoint").Checked);
 				frame = Frame("Billing");
-				seen.Add(Find<Control>(frame, "textFileAs").Text);
+				seen.Add(Find<Control>(frame, "textFileAs").Text + " " + string.Join(" ", Billing.Select(n => Find<CheckBox>(frame, n).Checked)));
 				frame.Close();
 				return seen;
 			}, typeof(TabbedChildFrame));
 		}
 
+		static readonly string[] Billing = { "checkGroupCalculationLines", "checkShowRates", "checkShowReportActivityTypes", "checkGroupByProjects" };
+
 		/// <summary>A project's issue flags (Parameters), print currencies, statement and invoice rates and bank account
-		/// (Contract) and billing name are stored from its tabs and shown again when it reopens.</summary>
+		/// (Contract) and billing name and options are stored from its tabs and shown again when it reopens.</summary>
 		[Fact]
 		public void AProjectsParametersContractAndBillingChoicesAreKeptWhenItReopens()
 		{
@@ -797,9 +805,10 @@ namespace Garrotro.Tests.Projects
 			object account = Sql("INSERT INTO BankAccount (CompanyID, Account, CurrencyCode, Bank) VALUES (@p0, 'A-1', 'RUB', 'Bank'); SELECT LAST_INSERT_ID()", supplier);
 			Sql("INSERT INTO Project (Code, Name, State, SupplierCompanyID, CurrencyCode) VALUES (@p0, @p0, 2, @p1, 'RUB')", code, supplier);
 			Assert.Equal(new[] { "saved True", "saved True", "saved True", "True False True True",
-				"National currency | National currency | Payment date | A-1, Bank", "invoice rate True", code }, Run("ProjectChoices", code, account.ToString()));
-			Assert.Equal("1 0 1 1 1 1 1 1 " + account, Sql("SELECT CONCAT_WS(' ', SupportsRequestManagement, OpenIssue, CloseIssue, UseSubProjects, StatementPrintCurrency, "
-				+ "InvoicePrintCurrency, StatementCurrencyPoint, PaymentCurrencyPoint, BankAccountID) FROM Project WHERE Code = @p0", code));
+				"National currency | National currency | Payment date | A-1, Bank", "invoice rate True", code + " True True True True" }, Run("ProjectChoices", code, account.ToString()));
+			Assert.Equal("1 0 1 1 1 1 1 1 " + account + " 1 1 1 1", Sql("SELECT CONCAT_WS(' ', SupportsRequestManagement, OpenIssue, CloseIssue, UseSubProjects, StatementPrintCurrency, "
+				+ "InvoicePrintCurrency, StatementCurrencyPoint, PaymentCurrencyPoint, BankAccountID, GroupCalculationLines, ShowRates, ShowReportActivityTypes, "
+				+ "GroupByProjects) FROM Project WHERE Code = @p0", code));
 		}
 
 		static string[] CommandsOfWindows(string[] values)

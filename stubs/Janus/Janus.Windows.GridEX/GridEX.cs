@@ -1396,6 +1396,9 @@ namespace Janus.Windows.GridEX
 
 		void View_CellContentClick(object sender, DataGridViewCellEventArgs e)
 		{
+			// Mono's check box cell takes a click without marking itself dirty: the tick is committed here, as Janus takes it at once.
+			if (view.CurrentCell is DataGridViewCheckBoxCell && view.IsCurrentCellInEditMode)
+				view.EndEdit();
 			GridEXColumn column = ColumnAt(e.ColumnIndex);
 			if (e.RowIndex < 0 || column == null || (!column.HasButton && !column.IsLink))
 				return;
