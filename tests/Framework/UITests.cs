@@ -677,6 +677,25 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new DateTime(2031, 5, 6, 9, 0, 0), Convert.ToDateTime(Sql("SELECT EventTime - INTERVAL NextInterval MINUTE FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)));
 		}
 
+		static string[] FindThenExit(string[] values)
+		{
+			return Started(main =>
+			{
+				List(main, "Administration", "Localization tables");
+				Answer("FindDialog", dialog => Click(dialog, "buttonCancel"));
+				Pick(main, "Edit", "Find...");
+				Pick(main, "File", "Exit");
+				seen.Add("closed " + main.IsDisposed);
+				main.Enabled = true; // else a main window Exit left open would stay disabled and the test would never end
+			});
+		}
+
+		[Fact]
+		public void FileExitClosesTheMainWindowAfterTheFindDialogIsCancelled()
+		{
+			Assert.Equal(new[] { "closed True" }, Run("FindThenExit"));
+		}
+
 		static string[] Preview(string[] values)
 		{
 			return Started(main =>

@@ -192,19 +192,15 @@ namespace Garrotro.Adf.Dialogs
 		protected override void OnClosing(CancelEventArgs e)
 		{
 			base.OnClosing (e);
-			// Cancel the close and only hide, so the start position and the options are kept for
-			// the next time the dialog is shown.
-			e.Cancel = true;
-			this.Hide ();
+			// The dialog closes (Grid.Find disposes it anyway): a modal dialog only hidden leaves its owner disabled
+			// under Mono, and then File -> Exit no longer closes the main window.
             this.Owner.BringToFront();
 			this.Owner.Focus();
 		}
 
 		private void buttonCancel_Click(object sender, System.EventArgs e)
 		{			
-            this.Hide();
-            this.Owner.BringToFront();
-            this.Owner.Focus();
+            this.Close();
 		}
 
 		private void comboText_TextChanged(object sender, System.EventArgs e)
