@@ -1761,7 +1761,7 @@ namespace Garrotro.ProjectMate.UI {
                 this.PerformLayout();
 
                 if (!SetCalculationDates()) {
-                    calendarEnd.Value = DateTime.Today.AddDays(-DateTime.Today.Day).AddMonths(1);
+                    calendarEnd.Value = DateTime.Today.AddDays(1 - DateTime.Today.Day).AddMonths(1).AddDays(-1);
                     // Today minus (Day − 1) days is the first day of the current month.
                     calendarStart.Value = DateTime.Today.AddDays(-(DateTime.Today.Day - 1));
                 }
@@ -1780,7 +1780,7 @@ namespace Garrotro.ProjectMate.UI {
             // then replaces it when it can derive dates.
             calendarStart.Value = DateTime.Today.AddDays(-(DateTime.Today.Day - 1));
             if (!SetCalculationDates()) {
-                calendarEnd.Value = DateTime.Today.AddDays(-DateTime.Today.Day).AddMonths(1);
+                calendarEnd.Value = DateTime.Today.AddDays(1 - DateTime.Today.Day).AddMonths(1).AddDays(-1);
             }
         }
 

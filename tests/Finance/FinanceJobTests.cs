@@ -993,7 +993,7 @@ namespace Garrotro.Tests.Finance
 			NoMessage(seen);
 		}
 
-		// ---- a new calculation takes a contract without a start date
+		// ---- a new calculation takes a contract without a start date; its period is the current month, to its last day
 
 		[Fact]
 		public void ANewCalculationTakesAContractWithoutAStartDate()
@@ -1004,6 +1004,8 @@ namespace Garrotro.Tests.Finance
 			Has(seen, "saved True");
 			NoMessage(seen);
 			Assert.Equal(project, Int(Sql("SELECT ProjectID FROM Calculation WHERE Number = @p0", number)));
+			DateTime today = DateTime.Today;
+			Assert.Equal(new DateTime(today.Year, today.Month, DateTime.DaysInMonth(today.Year, today.Month)), Sql("SELECT PeriodEnd FROM Calculation WHERE Number = @p0", number));
 		}
 
 		// ---- a new calculation closed untouched asks nothing, though it took its contract's dates and discount
