@@ -1145,7 +1145,7 @@ namespace Garrotro.Tests.Finance
 				calculation)));
 		}
 
-		// ---- a new calculation's discount (Discount, Percent, 10 typed) is stored with it
+		// ---- a new calculation's discount (Discount, Percent, 10 typed key by key) is stored with it
 
 		static string[] CalculationDiscount(string[] values)
 		{
@@ -1156,7 +1156,10 @@ namespace Garrotro.Tests.Finance
 				Contract(document, values[0], values[1], values[2]);
 				Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(document, "comboBoxDiscountType").SelectedIndex = 1; // Discount
 				Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(document, "comboBoxDiscountView").SelectedIndex = 0; // Percent
-				All(Find<NumericEditEx>(document, "numericDiscountPercent")).OfType<TextBox>().Single().Text = "10";
+				TextBox box = All(Find<NumericEditEx>(document, "numericDiscountPercent")).OfType<TextBox>().Single();
+				box.Focus();
+				foreach (char key in "10")
+					box.SelectedText = key.ToString(); // typed: each key at the caret
 				w.UpdateUI();
 				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
 				w.Close();

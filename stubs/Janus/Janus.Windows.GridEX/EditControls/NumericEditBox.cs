@@ -37,7 +37,11 @@ namespace Janus.Windows.GridEX.EditControls
 			get { return value; }
 			set
 			{
-				SetValue(Normalize(value));
+				object number = Normalize(value);
+				// the text being typed stays as it is when the value set is the one it holds
+				if (TextBox.Focused && Equals(number, this.value))
+					return;
+				SetValue(number);
 				Show(!TextBox.Focused);
 			}
 		}
