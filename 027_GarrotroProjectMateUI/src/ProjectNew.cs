@@ -1136,9 +1136,10 @@ namespace Garrotro.ProjectMate.UI
             UnwireEvents();
             try
             {
-                numericDuration.Value = EnterpriseCalendar.GetWorkingDays(
-                    calendarDate.Value,
-                    this._calendarEndDate.Value);
+                if (!_calendarEndDate.IsNullDate)
+                    numericDuration.Value = EnterpriseCalendar.GetWorkingDays(
+                        calendarDate.Value,
+                        this._calendarEndDate.Value);
             }
             catch (Exception ex)
             {
@@ -1172,7 +1173,7 @@ namespace Garrotro.ProjectMate.UI
                 else
                 {
                     // Duration не может быть меньше 0
-                    if ((int)numericDuration.Value < 0)
+                    if ((decimal)numericDuration.Value < 0)
                     {
                         App.ShowMessage(Resources.DurationCannotBeLessThanZero);
                         numericDuration.Value = 0;
@@ -1613,7 +1614,7 @@ namespace Garrotro.ProjectMate.UI
                 // An end date before the start date cancels the save with a message. If the
                 // comparison throws, the save is cancelled as well. base.OnSaving runs in every
                 // case.
-                if (_calendarEndDate.Value < calendarDate.Value)
+                if (!_calendarEndDate.IsNullDate && _calendarEndDate.Value < calendarDate.Value)
                 {
                     App.ShowError(Resources.ErrorStartGreaterThanEnd, new object[0]);
                     e.Cancel = true;

@@ -747,6 +747,38 @@ namespace Garrotro.Tests.Projects
 			Assert.All(seen.Skip(9), s => Assert.Contains("participants", s));
 		}
 
+		static string[] ProjectWithoutEnd(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Projects", "Number", "");
+				main.ExecuteCommand("New");
+				TabbedChildFrame frame = Frame("Project");
+				Find<Control>(frame, "textNumber").Text = values[0];
+				Find<Control>(frame, "textFileAs").Text = values[0];
+				Find<DocumentReference>(frame, "listSupplierID").Value = int.Parse(values[1]);
+				Find<Janus.Windows.CalendarCombo.CalendarCombo>(frame, "calendarDate").Value = new DateTime(2026, 12, 10);
+				frame.UpdateUI();
+				List<string> seen = new List<string> { "saved " + frame.ExecuteCommand("Save") };
+				Find<NumericEditEx>(frame, "numericDuration").Text = "8";
+				seen.Add(string.Format("end {0:yyyy-MM-dd}", Find<Janus.Windows.CalendarCombo.CalendarCombo>(frame, "calendarEndDate").BindableValue));
+				((EditorControl)frame.PresentationControl).Dirty = false; // closed without a question, saved or not
+				frame.Close();
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void ANewProjectIsSavedWithoutAnEndAndADurationTypedGivesTheEnd()
+		{
+			string number = Unique("OPEN");
+			object supplier = Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Own"));
+			string[] seen = Run("ProjectWithoutEnd", number, supplier.ToString());
+			Assert.Equal(new[] { "saved True", "end 2026-12-21" }, seen.Take(2));
+			Assert.All(seen.Skip(2), s => Assert.Contains("participants", s));
+			Assert.Equal(DBNull.Value, Sql("SELECT EndDate FROM Project WHERE Code = @p0", number));
+		}
+
 		static string[] ProjectChoices(string[] values)
 		{
 			return Started(main =>
