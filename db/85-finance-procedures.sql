@@ -559,7 +559,7 @@ END;;
 
 CREATE PROCEDURE pjm5InvoiceBrowse()
 	SELECT i.ID, pjm5ClassGuid('Pjm5.Invoice') AS Guid, pjm5ClassOf('Pjm5.Invoice') AS Class, i.State, i.Flag, i.Code AS Number, i.Date, i.FileAs, c.FileAs AS Customer,
-		p.FileAs AS Project, i.Value AS TotalWithVAT, i.CurrencyCode, i.Advance
+		p.FileAs AS Project, i.Value AS TotalWithVAT, i.CurrencyCode, i.Advance, i.DueDate
 	FROM Invoice i LEFT JOIN Company c ON c.ID = i.CustomerCompanyID LEFT JOIN Project p ON p.ID = i.ProjectID ORDER BY i.Date DESC, i.ID DESC;;
 
 -- Recomputes an invoice's or a statement's totals from its lines.
@@ -782,7 +782,7 @@ END;;
 
 CREATE PROCEDURE pjm5StatementBrowse()
 	SELECT s.ID, pjm5ClassGuid('Pjm5.Statement') AS Guid, pjm5ClassOf('Pjm5.Statement') AS Class, s.State, s.Flag, s.Number, s.Date, s.FileAs, c.FileAs AS Customer,
-		p.FileAs AS Project, s.CurrencyCode
+		p.FileAs AS Project, s.CurrencyCode, s.ReturnDate
 	FROM Statement s LEFT JOIN Company c ON c.ID = s.CustomerCompanyID LEFT JOIN Project p ON p.ID = s.ProjectID ORDER BY s.Date DESC, s.ID DESC;;
 
 CREATE PROCEDURE pjm5StatementLineUpdate(IN ID INT, IN StatementID INT, IN DocumentClass SMALLINT, IN DocumentID INT, IN Amount DECIMAL(19,4),
@@ -1293,7 +1293,8 @@ BEGIN
 END;;
 
 CREATE PROCEDURE pjm5ServiceRequestBrowse()
-	SELECT r.ID, pjm5ClassGuid('Pjm5.ServiceRequest') AS Guid, pjm5ClassOf('Pjm5.ServiceRequest') AS Class, r.State, r.Flag, r.Number, r.Date, r.FileAs, p.FileAs AS Project
+	SELECT r.ID, pjm5ClassGuid('Pjm5.ServiceRequest') AS Guid, pjm5ClassOf('Pjm5.ServiceRequest') AS Class, r.State, r.Flag, r.Number, r.Date, r.FileAs, p.FileAs AS Project,
+		r.EndDate AS DueDate
 	FROM ServiceRequest r LEFT JOIN Project p ON p.ID = r.ProjectID ORDER BY r.Date DESC, r.ID DESC;;
 
 CREATE PROCEDURE pjm5ServiceRequestLineUpdate(IN ID INT, IN ServiceRequestID INT, IN ServiceAssignmentID INT, IN Description TEXT,

@@ -673,6 +673,36 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new DateTime(2031, 5, 6, 9, 0, 0), Convert.ToDateTime(Sql("SELECT EventTime - INTERVAL NextInterval MINUTE FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)));
 		}
 
+		/// <summary>Add Reminder... on a row of each finance list (list text, ID); the types its window offers, closed unsaved.</summary>
+		static string[] FinanceReminders(string[] values)
+		{
+			return Started(main =>
+			{
+				for (int i = 0; i < values.Length; i += 2)
+				{
+					Grid grid = List(main, "Finance", values[i]);
+					grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["ID"].ToString() == values[i + 1]);
+					Answer("ReminderWindow", window =>
+					{
+						seen.Add(values[i] + ": " + string.Join(",", Find<DropDownList>(window, "dropReminderType").Items.Cast<NamedObject>().Select(t => t.Value)));
+						window.Close();
+					});
+					Pick(main, "Edit", "Reminder", "Add Reminder...");
+				}
+			});
+		}
+
+		[Fact]
+		public void AddReminderOnTheInvoicesStatementsAndServiceRequestsOffersTheTypesOfTheirDates()
+		{
+			object invoice = Sql("INSERT INTO Invoice (Code, Date, DueDate, SupplierCompanyID, CustomerCompanyID, CurrencyCode, Value) " +
+				"VALUES ('R-1', '2031-05-01', '2031-05-31', 0, 0, 'RUB', 100); SELECT LAST_INSERT_ID()");
+			object statement = Sql("INSERT INTO Statement (Number, Date, ReturnDate) VALUES ('R-1', '2031-05-01', '2031-05-31'); SELECT LAST_INSERT_ID()");
+			object request = Sql("INSERT INTO ServiceRequest (Number, Date, EndDate) VALUES ('R-1', '2031-05-01', '2031-05-31'); SELECT LAST_INSERT_ID()");
+			Assert.Equal(new[] { "Invoices: VP,VA,UR", "Statements: MD,UR", "Service requests: SD,UR" }, Run("FinanceReminders",
+				"Invoices", invoice.ToString(), "Statements", statement.ToString(), "Service requests", request.ToString()));
+		}
+
 		static string[] Preview(string[] values)
 		{
 			return Started(main =>
