@@ -996,7 +996,7 @@ namespace Garrotro.Tests.Finance
 			NoMessage(seen);
 		}
 
-		// ---- a new calculation takes a contract without a start date
+		// ---- a new calculation takes a contract without a start date; its period is the current month, to its last day
 
 		[Fact]
 		public void ANewCalculationTakesAContractWithoutAStartDate()
@@ -1007,6 +1007,8 @@ namespace Garrotro.Tests.Finance
 			Has(seen, "saved True");
 			NoMessage(seen);
 			Assert.Equal(project, Int(Sql("SELECT ProjectID FROM Calculation WHERE Number = @p0", number)));
+			DateTime today = DateTime.Today;
+			Assert.Equal(new DateTime(today.Year, today.Month, DateTime.DaysInMonth(today.Year, today.Month)), Sql("SELECT PeriodEnd FROM Calculation WHERE Number = @p0", number));
 		}
 
 		// ---- a new calculation closed untouched asks nothing, though it took its contract's dates and discount
@@ -1146,7 +1148,7 @@ namespace Garrotro.Tests.Finance
 				calculation)));
 		}
 
-		// ---- a new calculation's discount (Discount, Percent, 10 typed) is stored with it
+		// ---- a new calculation's discount (Discount, Percent, 10 typed key by key) is stored with it
 
 		static string[] CalculationDiscount(string[] values)
 		{
@@ -1157,7 +1159,10 @@ namespace Garrotro.Tests.Finance
 				Contract(document, values[0], values[1], values[2]);
 				Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(document, "comboBoxDiscountType").SelectedIndex = 1; // Discount
 				Find<Garrotro.Adf.UI.BasicControl.ComboBoxEx>(document, "comboBoxDiscountView").SelectedIndex = 0; // Percent
-				All(Find<NumericEditEx>(document, "numericDiscountPercent")).OfType<TextBox>().Single().Text = "10";
+				TextBox box = All(Find<NumericEditEx>(document, "numericDiscountPercent")).OfType<TextBox>().Single();
+				box.Focus();
+				foreach (char key in "10")
+					box.SelectedText = key.ToString(); // typed: each key at the caret
 				w.UpdateUI();
 				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
 				w.Close();
