@@ -387,7 +387,15 @@ namespace Garrotro.Tests.Projects
 				Select(main, "Services", "FileAs", values[1]);
 				return Wizard(main, "Pjm5.ChangeServicePrice",
 					Next,
-					w => { Find<ListView>(w, "listView2").Items[0].Selected = true; Next(w); },
+					w =>
+					{
+						Find<ListView>(w, "listView2").Items[0].Selected = true;
+						NumericEditEx price = Find<NumericEditEx>(w, "textBox1");
+						price.Select();
+						price.Text = "250";
+						Find<ListView>(w, "listView2").Select();
+						Next(w);
+					},
 					w => { Find<CheckBox>(w, "checkBox3").Checked = true; Next(w); },
 					w => { Find<CheckBox>(w, "checkBox4").Checked = true; Next(w); },
 					w => { Choose(w, values[0]); Next(w); },
@@ -402,8 +410,9 @@ namespace Garrotro.Tests.Projects
 			string customer = Unique("Customer"), service = Unique("Audit");
 			object[] assignments = ServiceAssignments(customer, Unique("Manager"), service);
 			Assert.Equal(new[] { "The service's assignments are changed" }, Run("ServicePrice", customer, service));
-			Assert.Equal(200m, Sql("SELECT Price FROM ServiceAssignment WHERE ID = @p0", assignments[0]));
+			Assert.Equal(250m, Sql("SELECT Price FROM ServiceAssignment WHERE ID = @p0", assignments[0]));
 			Assert.Equal(100m, Sql("SELECT Price FROM ServiceAssignment WHERE ID = @p0", assignments[1]));
+			Assert.Equal(250m, Sql("SELECT p.Price FROM ServicePrice p JOIN Service s ON s.ID = p.ServiceID WHERE s.FileAs = @p0", service));
 		}
 
 		/// <summary>Lets the program run until the condition holds, 30 s at most.</summary>

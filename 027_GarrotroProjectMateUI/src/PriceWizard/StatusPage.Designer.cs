@@ -140,6 +140,10 @@ namespace Garrotro.ProjectMate.UI.PriceWizard {
                             command.ExecuteNonQuery();
                         }
                     }
+
+                    if (Data.ChangePrice) {
+                        Adf.App.DataManager.ExecuteNonQuery("pjm5ServicePriceUpdate", ((object[])Data.Service.ID)[0], Data.CurrencyCode, Data.NewPrice);
+                    }
                 }
             }
             catch (Exception) {
