@@ -1199,5 +1199,42 @@ namespace Garrotro.Tests.Finance
 			NoMessage(seen);
 			Assert.Equal(3, Int(Sql("SELECT UOMID FROM Service WHERE ID = @p0", service)));
 		}
+
+		// ---- Word document by template... on a calculation's Lines tab writes the calculation's lines for {Lines}
+
+		/// <summary>Answers a file dialog (Mono's form of it) with the file, as typed into its name box and opened.</summary>
+		static void PickFile(Form dialog, string file)
+		{
+			FileDialog owner = Get<FileDialog>(dialog, "owner");
+			Get<ComboBox>(owner, "fileNameComboBox").Text = file;
+			Get<Button>(owner, "openSaveButton").PerformClick();
+		}
+
+		static string[] WordByTemplate(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Calculation", int.Parse(values[0]), w =>
+			{
+				Type dialog = typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm");
+				Answer(dialog, open =>
+				{
+					PickFile(open, values[1]);
+					Answer(dialog, save => PickFile(save, values[2]));
+				});
+				Tab(w, "Lines");
+				return new[] { "word " + w.ExecuteCommand("Pjm5.CreateWordDocumentByTemplate") };
+			}));
+		}
+
+		[Fact]
+		public void WordDocumentByTemplateWritesTheCalculationsLines()
+		{
+			int calculation = ApprovedCalculation(Project());
+			string template = Path.Combine(Path.GetTempPath(), "template-" + calculation + ".txt"), target = Path.ChangeExtension(template, ".doc");
+			File.WriteAllText(template, "{Number}\n{Lines}");
+			File.Delete(target);
+			string[] seen = Run("WordByTemplate", calculation.ToString(Inv), template, target);
+			Assert.True(File.Exists(target), string.Join("\n", seen));
+			Assert.Equal(2, File.ReadAllLines(target).Count(l => l.Contains("\tWork\t")));
+		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Garrotro.ProjectMate.UI.Word
 		}
 
 		/// <summary>
-		/// The Word document of a calculation (pjm5CalculationGet) and its lines (pjm5DocumentLinesSelect).
+		/// The Word document of a calculation (pjm5CalculationGet) and its lines (pjm5CalculationLinesGet).
 		/// </summary>
 		public void ExecuteTemplateFromCalculationGridLines(int calculationId, CommandEventArgs e)
 		{
@@ -44,7 +44,7 @@ namespace Garrotro.ProjectMate.UI.Word
 				target = save.FileName;
 			}
 			DataSet calculation = App.DataManager.ExecuteDataSet("pjm5CalculationGet", calculationId);
-			DataSet lines = App.DataManager.ExecuteDataSet("pjm5DocumentLinesSelect", calculationId, App.DocumentManager.GetClass("Pjm5.Calculation"));
+			DataSet lines = App.DataManager.ExecuteDataSet("pjm5CalculationLinesGet", calculationId);
 			Fill(template, target, calculation.Tables[0].Rows[0], lines.Tables[0]);
 		}
 
