@@ -1236,5 +1236,26 @@ namespace Garrotro.Tests.Finance
 			Assert.True(File.Exists(target), string.Join("\n", seen));
 			Assert.Equal(2, File.ReadAllLines(target).Count(l => l.Contains("\tWork\t")));
 		}
+
+		// ---- an invoice's amounts in the contract currency show its lines' prices with VAT
+
+		static string[] InvoiceContractCurrencyPrice(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Invoice", int.Parse(values[0]), w =>
+			{
+				w.ExecuteCommand("Pjm5.ShowPaymentProjectCurrency");
+				GridEX grid = Get<GridEX>(Get<AccountingGrid>(w.PresentationControl, "gridLines"), "gridLines");
+				object price = grid.GetRow(0).Cells["PriceWithVAT"].Value;
+				w.ExecuteCommand("Pjm5.ShowPaymentCurrency");
+				return new[] { "price " + Convert.ToString(price, Inv) };
+			}));
+		}
+
+		[Fact]
+		public void InvoiceShowsItsPricesInTheContractCurrency()
+		{
+			int invoice = Invoice(Project(), "CC-" + Guid.NewGuid().ToString("N").Substring(0, 8), false);
+			Has(Run("InvoiceContractCurrencyPrice", invoice.ToString(Inv)), "price 1200.0000");
+		}
 	}
 }
