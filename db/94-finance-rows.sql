@@ -60,8 +60,7 @@ INSERT INTO Command (Class, ID, ActionID, Name, Text, Position, BeginGroup) VALU
 	(131, 1, 6, 'Adf.CreatePayment', 'Payment', 45, 0), (131, 2, 0, 'Adf.RecordPayment', 'Record', NULL, 0),
 	(23, 1, 6, 'Pjm5.CreateServiceRequest', 'Service request', 46, 1), (23, 2, 0, 'Pjm5.CloseServiceRequest', 'Close', NULL, 0),
 	(43, 1, 6, 'Pjm5.CreateServiceAssignment', 'Service assignment', 47, 0),
-	(44, 1, 6, 'Pjm5.CreateService', 'Service', 48, 1), (45, 1, 6, 'Pjm5.CreateServiceType', 'Service type', 49, 0),
-	(47, 1, 6, 'Pjm5.CreateContractAddendum', 'Contract addendum', 50, 0);
+	(44, 1, 6, 'Pjm5.CreateService', 'Service', 48, 1), (45, 1, 6, 'Pjm5.CreateServiceType', 'Service type', 49, 0);
 UPDATE Command SET AlternateText = Text WHERE ActionID = 6;
 
 INSERT INTO Parameter (GroupName, Name, Value, ValueBaseType) VALUES

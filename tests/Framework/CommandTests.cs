@@ -241,6 +241,13 @@ namespace Garrotro.Tests.Framework
 			Assert.True(items.Contains("Calculation") && items.Contains("Invoice"), string.Join("|", items));
 		}
 
+		/// <summary>An addendum is made on a project's Contract tab, which gives its project; File -> New can give none.</summary>
+		[Fact]
+		public void FileNewLeavesOutTheContractAddendum()
+		{
+			Assert.DoesNotContain("Contract addendum", Run("NewMenu"));
+		}
+
 		/// <summary>The enabled state of the command in the windows of the service requests.</summary>
 		static string[] CloseRequest(string[] values)
 		{
