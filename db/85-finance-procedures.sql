@@ -871,22 +871,27 @@ CREATE PROCEDURE pjm5GenerateStatementFromCalculation(IN ID INT, IN Number VARCH
 	IN PeriodStart DATETIME, IN PeriodEnd DATETIME, IN CurrencyCode CHAR(3), IN CurrencyRate DECIMAL(19,4))
 	CALL pjm5GenerateStatement(pjm5ClassOf('Pjm5.Calculation'), ID, Number, `Date`, FileAs, PeriodStart, PeriodEnd, CurrencyCode, CurrencyRate);;
 
--- A statement of the service assignment's price for the period.
+-- A statement of the service assignment's price for the period, in its CurrencyCode: the price in the assignment's currency
+-- times the CurrencyRate the dialog gives (units of the national currency for one of the other, as Currency.GetRate gives
+-- it: times it into the national currency, else divided by it), and in the contract's currency at the day's rate.
 CREATE PROCEDURE pjm6GenerateStatementFromServiceAssignment(IN ID INT, IN Number VARCHAR(50), IN `Date` DATETIME, IN FileAs VARCHAR(255),
 	IN PeriodStart DATETIME, IN PeriodEnd DATETIME, IN CurrencyCode CHAR(3), IN CurrencyRate DECIMAL(19,4))
 BEGIN
 	DECLARE statementID INT;
 	DECLARE cls SMALLINT DEFAULT pjm5ClassOf('Pjm5.Statement');
 	DECLARE r DECIMAL(19,4) DEFAULT IFNULL(NULLIF(CurrencyRate, 0), 1);
+	DECLARE k DECIMAL(38,10) DEFAULT IF(CurrencyCode = (SELECT x.Value FROM Parameter x WHERE x.GroupName = 'CommonBusiness' AND x.Name = 'NationalCurrency'), r, 1 / r);
+	DECLARE pc DECIMAL(38,10) DEFAULT IFNULL((SELECT pjm5CurrencyRate(CurrencyCode, p.CurrencyCode, IFNULL(`Date`, CURRENT_DATE))
+		FROM ServiceAssignment a JOIN Project p ON p.ID = a.ProjectID WHERE a.ID = ID), 1);
 	INSERT INTO Statement (Number, Date, FileAs, ProjectID, SupplierCompanyID, CustomerCompanyID, CurrencyCode, CurrencyRate, PeriodStart, PeriodEnd)
-	SELECT Number, IFNULL(`Date`, CURRENT_DATE), FileAs, a.ProjectID, p.SupplierCompanyID, p.CustomerCompanyID, CurrencyCode, r, PeriodStart, PeriodEnd
+	SELECT Number, IFNULL(`Date`, CURRENT_DATE), FileAs, a.ProjectID, p.SupplierCompanyID, p.CustomerCompanyID, CurrencyCode, pc, PeriodStart, PeriodEnd
 	FROM ServiceAssignment a LEFT JOIN Project p ON p.ID = a.ProjectID WHERE a.ID = ID;
 	SET statementID = LAST_INSERT_ID();
 	INSERT INTO FinanceLine (OwnerClass, OwnerID, DocumentClass, DocumentID, Description, Amount, VATIsIncluded, VATRate, Price, VAT, PricePC, VATPC,
 		ServiceTypeID)
 	SELECT cls, statementID, pjm5ClassOf('Pjm5.ServiceAssignment'), a.ID, a.FileAs, 1, a.VATIsIncluded, pjm5ProjectVATRate(a.ProjectID),
-		ROUND(a.Price * a.RateMultiplier / r, 2), ROUND(a.Price * a.RateMultiplier * pjm5ProjectVATRate(a.ProjectID) / IF(a.VATIsIncluded, 1 + pjm5ProjectVATRate(a.ProjectID), 1) / r, 2),
-		a.Price * a.RateMultiplier, ROUND(a.Price * a.RateMultiplier * pjm5ProjectVATRate(a.ProjectID) / IF(a.VATIsIncluded, 1 + pjm5ProjectVATRate(a.ProjectID), 1), 2), a.ServiceTypeID
+		ROUND(a.Price * a.RateMultiplier * k, 2), ROUND(a.Price * a.RateMultiplier * k * pjm5ProjectVATRate(a.ProjectID) / IF(a.VATIsIncluded, 1 + pjm5ProjectVATRate(a.ProjectID), 1), 2),
+		ROUND(a.Price * a.RateMultiplier * k * pc, 2), ROUND(a.Price * a.RateMultiplier * k * pc * pjm5ProjectVATRate(a.ProjectID) / IF(a.VATIsIncluded, 1 + pjm5ProjectVATRate(a.ProjectID), 1), 2), a.ServiceTypeID
 	FROM ServiceAssignment a WHERE a.ID = ID;
 	SELECT s.ID, cls AS Class, s.State, s.FileAs FROM Statement s WHERE s.ID = statementID;
 END;;

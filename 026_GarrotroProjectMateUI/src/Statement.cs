@@ -688,8 +688,6 @@ namespace Garrotro.ProjectMate.UI
 				paymentValue,
 				paymentVat;
 
-			decimal vatRate = (decimal)App.Session.GetParameterValue("CommonBusiness", "VATRate");
-
 
 			if (this.showStatementPaymentCurrency)
 			{
@@ -722,13 +720,12 @@ namespace Garrotro.ProjectMate.UI
 
 			decimal totalValue = decimal.Round(totalIncVat - paymentValue, 2);
 
-			// The VAT part is backed out of the rounded total with the session VAT rate as a
-			// fraction. Example: 125 at rate 0.25 gives 125 × 0.25 / 1.25 = 25.
+			// The VAT is the lines' VAT less the VAT of the advances taken.
 			if (vatValue != 0)
 			{
 				labelTotal.Text = string.Format(Resources.StatementTotal,
 					totalValue,
-					decimal.Round(totalValue * vatRate / (1 + vatRate), 2),
+					decimal.Round(vatValue - paymentVat, 2),
 					this.currencyCodeForLabels);
 			}
 			else

@@ -806,17 +806,16 @@ namespace Garrotro.ProjectMate.UI
 				}
 				else
 				{
-					// The rate is stored as a national-currency amount per unit, so it is inverted
-					// when the project currency is national.
-					if( ProjectInfo["CurrencyCode"].ToString() == nationalCurrency )
+					// The rate is a national-currency amount per unit of the other currency, so it is
+					// inverted when the statement's currency is not the national one.
+					if( currencyCode != nationalCurrency )
 					{
 						currencyRate = 1 / currencyRate;
 					}
 
 					bool vatIsIncluded = (bool)((IValueMap)document)["VatIsIncluded"];
 
-					decimal vatRate = (decimal)App.Session.GetParameterValue(
-						"CommonBusiness", "VATRate");
+					decimal vatRate = (decimal)ProjectInfo["VATRate"];
 
 					// Example: price 1000 at rate 2 gives 2000. With a VAT rate of 0.2 included,
 					// VAT is 2000*0.2/1.2 = 333.33 and the total stays 2000. With VAT excluded,

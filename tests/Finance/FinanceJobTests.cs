@@ -1257,5 +1257,48 @@ namespace Garrotro.Tests.Finance
 			int invoice = Invoice(Project(), "CC-" + Guid.NewGuid().ToString("N").Substring(0, 8), false);
 			Has(Run("InvoiceContractCurrencyPrice", invoice.ToString(Inv)), "price 1200.0000");
 		}
+
+		// ---- Create statement... on an assignment in another currency than its contract's: the dialog, the lines and the card in the contract's
+
+		static string[] AssignmentStatementInContractCurrency(string[] values)
+		{
+			return Started(main =>
+			{
+				List<string> r = new List<string>();
+				r.AddRange(Opened("Pjm5.ServiceAssignment", int.Parse(values[0]), w =>
+				{
+					Answer<StatementFromServiceAssignment>(d =>
+					{
+						r.Add("dialog " + string.Join(" ", new[] { "numericRate", "numericPayment", "numericPaymentVAT" }
+							.Select(n => Dec(Find<NumericEditEx>(d, n).Value).ToString("0.00", Inv))));
+						Find<Control>(d, "textNumber").Text = values[1];
+						Ok(d);
+					});
+					return new[] { "statement " + w.ExecuteCommand("Pjm6.GenerateStatementFromServiceAssignment") };
+				}));
+				object statement = Sql("SELECT MAX(ID) FROM Statement WHERE Number = @p0", values[1]);
+				if (!(statement is DBNull))
+					r.AddRange(Opened("Pjm5.Statement", Int(statement), w => new[] { Find<Control>(w.PresentationControl, "labelTotal").Text }));
+				return r;
+			});
+		}
+
+		[Fact]
+		public void AssignmentInAnotherCurrencyMakesAStatementInTheContractsCurrency()
+		{
+			int project = Project();
+			Sql("INSERT INTO CurrencyRate (CurrencyCode, BaseCurrencyCode, Date, Rate) VALUES ('EUR', 'RUB', CURRENT_DATE, 90) ON DUPLICATE KEY UPDATE Rate = 90");
+			int assignment = Int(Sql("INSERT INTO ServiceAssignment (FileAs, ProjectID, Price, CurrencyCode) VALUES ('Euro support', @p0, 100, 'EUR'); " +
+				"SELECT LAST_INSERT_ID()", project));
+			string number = "SAE-" + project;
+			string[] seen = Run("AssignmentStatementInContractCurrency", assignment.ToString(Inv), number);
+			NoMessage(seen);
+			// 100 euros at 90 roubles and the contract's 20 % VAT
+			Has(seen, "dialog 90.00 10800.00 1800.00");
+			Has(seen, "Total: 10800.00, VAT: 1800.00 RUB");
+			DataRow line = Row("SELECT l.Price, l.VAT, l.PricePC, l.VATPC FROM FinanceLine l JOIN Statement s ON s.ID = l.OwnerID WHERE l.OwnerClass = @p0 AND s.Number = @p1",
+				ClassOf("Pjm5.Statement"), number);
+			Assert.Equal(new[] { 9000m, 1800m, 9000m, 1800m }, line.ItemArray.Select(Dec));
+		}
 	}
 }
