@@ -582,7 +582,7 @@ namespace Garrotro.ProjectMate.UI
 			// columnDefinition9
 			// 
 			this.columnDefinition9.Key = "columnDefinition9";
-			this.columnDefinition9.Width = new Garrotro.Adf.UI.GridLength(108D, Garrotro.Adf.UI.GridUnitType.Pixel);
+			this.columnDefinition9.Width = new Garrotro.Adf.UI.GridLength(121D, Garrotro.Adf.UI.GridUnitType.Pixel);
 			// 
 			// columnDefinition3
 			// 

@@ -482,7 +482,7 @@ namespace Garrotro.ProjectMate.UI
             // columnDefinition3
             // 
             this.columnDefinition3.Key = "columnDefinition3";
-            this.columnDefinition3.MinWidth = new Garrotro.Adf.UI.GridLength(214, Garrotro.Adf.UI.GridUnitType.Pixel);
+            this.columnDefinition3.MinWidth = new Garrotro.Adf.UI.GridLength(240, Garrotro.Adf.UI.GridUnitType.Pixel);
             this.columnDefinition3.Width = new Garrotro.Adf.UI.GridLength(0, Garrotro.Adf.UI.GridUnitType.Star);
             // 
             // columnDefinition4
@@ -620,7 +620,7 @@ namespace Garrotro.ProjectMate.UI
             this.gridLayoutManager1.SetAlignment(this.labelTotal, System.Drawing.ContentAlignment.MiddleLeft);
             resources.ApplyResources(this.labelTotal, "labelTotal");
             this.gridLayoutManager1.SetColumnKey(this.labelTotal, "columnDefinition3");
-            this.gridLayoutManager1.SetMargin(this.labelTotal, new Garrotro.Adf.UI.Thickness(15, 2, 2, 2));
+            this.gridLayoutManager1.SetMargin(this.labelTotal, new Garrotro.Adf.UI.Thickness(2, 2, 2, 2));
             this.labelTotal.Name = "labelTotal";
             this.gridLayoutManager1.SetRowKey(this.labelTotal, "rowDefinition8");
             // 
@@ -759,6 +759,9 @@ namespace Garrotro.ProjectMate.UI
             // SetPaymentType can change the account and currency, so it runs before the totals,
             // which print CurrencyCode.
             SetPaymentType(dropPaymentType.Value);
+            // A stored payment shows the currency it was saved in, whatever its account's.
+            if (DataSource["CurrencyCode"] != DBNull.Value)
+                dropDownCurrency.Value = CurrencyCode = DataSource["CurrencyCode"];
             CalculateWOVATValue();
             CalculateNotAssignedTotal();
 
@@ -768,6 +771,7 @@ namespace Garrotro.ProjectMate.UI
 		protected override void WireEvents()
 		{
             dropSupplierAcc.ValueChanged += new EventHandler(DropDownAccountValueChanged);
+            dropDownCurrency.ValueChanged += new EventHandler(DropDownCurrencyValueChanged);
 
             numericValue.ValueChanged += new EventHandler(NumericValueValueChanged);
             numericVAT.ValueChanged += new EventHandler(NumericVATValueChanged);
@@ -780,6 +784,7 @@ namespace Garrotro.ProjectMate.UI
 		protected override void UnwireEvents()
 		{
             dropSupplierAcc.ValueChanged -= new EventHandler(DropDownAccountValueChanged);
+            dropDownCurrency.ValueChanged -= new EventHandler(DropDownCurrencyValueChanged);
 
             numericValue.ValueChanged -= new EventHandler(NumericValueValueChanged);
             numericVAT.ValueChanged -= new EventHandler(NumericVATValueChanged);
@@ -1118,6 +1123,13 @@ namespace Garrotro.ProjectMate.UI
 			}
 		}
 
+		private void DropDownCurrencyValueChanged(object sender, EventArgs e)
+		{
+			// The currency picked in the box is the payment's: the link shows it and rates it.
+			CurrencyCode = dropDownCurrency.Value;
+			CalculateNotAssignedTotal();
+		}
+
 		private void DropPaymentTypeValueChanged(object sender, EventArgs e)
 		{
 		    try
@@ -1310,6 +1322,7 @@ namespace Garrotro.ProjectMate.UI
             if (dropSupplierAcc.Value != DBNull.Value)
             {
                 CurrencyCode = dropSupplierAcc.DataItem["CurrencyCode"];
+                dropDownCurrency.Value = CurrencyCode;
             }
             else
             {
@@ -1355,9 +1368,9 @@ namespace Garrotro.ProjectMate.UI
 
         private void SetPaymentType(object paymentType)
         {
-            // Only types 1 and 2 change visibility. Any other value keeps the current layout but
-            // still re-runs InitializeAccount.
-            if (paymentType.Equals(1))
+            // Type 2 shows the payer; any other (1, or none yet) the account, as InitializeAccount
+            // takes it.
+            if (!paymentType.Equals(2))
             {
                 dropSupplierAcc.Visible = true;
                 labelAccount.Visible = true;

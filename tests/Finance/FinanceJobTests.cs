@@ -464,13 +464,17 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(3, Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", invoice)));
 		}
 
-		// ---- a new payment saved without a type or VAT stores 0 VAT; a payment's Currency box shows its currency and keeps the one picked
+		// ---- a new payment (of the default company, picked again) saved without a type or VAT stores 0 VAT; a payment's Currency box
+		// and link show the currency it was saved in and keep the one picked
 
 		static string[] PaymentVATAndCurrency(string[] values)
 		{
 			return Started(main =>
 			{
+				object company = App.Settings.DefaultCompany;
+				App.Settings.DefaultCompany = Convert.ToInt32(Sql("SELECT ID FROM Company WHERE FileAs = @p0", values[0]));
 				FrameWindowBase w = Created(main, "Adf.CreatePayment");
+				App.Settings.DefaultCompany = company;
 				Control payment = w.PresentationControl;
 				Answer<CompanySelectorDialog>(d =>
 				{
@@ -490,7 +494,7 @@ namespace Garrotro.Tests.Finance
 				r.AddRange(Opened("Adf.Payment", int.Parse(values[3]), p =>
 				{
 					DropDownList currency = Find<DropDownList>(p.PresentationControl, "dropDownCurrency");
-					string shown = "currency shown " + currency.Value;
+					string shown = "currency shown " + currency.Value + " " + Find<Control>(p.PresentationControl, "linkCurrencyRate").Text;
 					currency.Value = "EUR";
 					p.UpdateUI();
 					return new[] { shown, "picked saved " + p.ExecuteCommand("Save") };
@@ -508,12 +512,12 @@ namespace Garrotro.Tests.Finance
 			// a supplier that applies no VAT: the payment's VAT stays as the document gives it
 			Sql("UPDATE Company SET ApplyVAT = 0 WHERE ID = @p0", c[0]);
 			int rub = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, PayeeBankAccountID, Value) " +
-				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, @p3, 500); SELECT LAST_INSERT_ID()", "R-" + project, c[0], c[1], account));
+				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'USD', @p1, @p2, @p3, 500); SELECT LAST_INSERT_ID()", "R-" + project, c[0], c[1], account));
 			string number = "PN-" + project;
 			string[] seen = Run("PaymentVATAndCurrency", Sql("SELECT FileAs FROM Company WHERE ID = @p0", c[0]).ToString(), c[1].ToString(Inv), number, rub.ToString(Inv));
 			NoMessage(seen);
 			Has(seen, "new saved True");
-			Has(seen, "currency shown RUB");
+			Has(seen, "currency shown USD Currency: USD");
 			DataRow saved = Row("SELECT Value, VAT, CurrencyCode FROM Payment WHERE Number = @p0", number);
 			Assert.True(saved != null, string.Join("\n", seen));
 			Assert.Equal(600m, Dec(saved["Value"]));
