@@ -464,13 +464,17 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(3, Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", invoice)));
 		}
 
-		// ---- a new payment saved without a type or VAT stores 0 VAT; a payment's Currency box shows its currency and keeps the one picked
+		// ---- a new payment (of the default company, picked again) saved without a type or VAT stores 0 VAT; a payment's Currency box
+		// and link show the currency it was saved in and keep the one picked
 
 		static string[] PaymentVATAndCurrency(string[] values)
 		{
 			return Started(main =>
 			{
+				object company = App.Settings.DefaultCompany;
+				App.Settings.DefaultCompany = Convert.ToInt32(Sql("SELECT ID FROM Company WHERE FileAs = @p0", values[0]));
 				FrameWindowBase w = Created(main, "Adf.CreatePayment");
+				App.Settings.DefaultCompany = company;
 				Control payment = w.PresentationControl;
 				Answer<CompanySelectorDialog>(d =>
 				{
@@ -490,7 +494,7 @@ namespace Garrotro.Tests.Finance
 				r.AddRange(Opened("Adf.Payment", int.Parse(values[3]), p =>
 				{
 					DropDownList currency = Find<DropDownList>(p.PresentationControl, "dropDownCurrency");
-					string shown = "currency shown " + currency.Value;
+					string shown = "currency shown " + currency.Value + " " + Find<Control>(p.PresentationControl, "linkCurrencyRate").Text;
 					currency.Value = "EUR";
 					p.UpdateUI();
 					return new[] { shown, "picked saved " + p.ExecuteCommand("Save") };
@@ -508,12 +512,12 @@ namespace Garrotro.Tests.Finance
 			// a supplier that applies no VAT: the payment's VAT stays as the document gives it
 			Sql("UPDATE Company SET ApplyVAT = 0 WHERE ID = @p0", c[0]);
 			int rub = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, PayeeBankAccountID, Value) " +
-				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, @p3, 500); SELECT LAST_INSERT_ID()", "R-" + project, c[0], c[1], account));
+				"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'USD', @p1, @p2, @p3, 500); SELECT LAST_INSERT_ID()", "R-" + project, c[0], c[1], account));
 			string number = "PN-" + project;
 			string[] seen = Run("PaymentVATAndCurrency", Sql("SELECT FileAs FROM Company WHERE ID = @p0", c[0]).ToString(), c[1].ToString(Inv), number, rub.ToString(Inv));
 			NoMessage(seen);
 			Has(seen, "new saved True");
-			Has(seen, "currency shown RUB");
+			Has(seen, "currency shown USD Currency: USD");
 			DataRow saved = Row("SELECT Value, VAT, CurrencyCode FROM Payment WHERE Number = @p0", number);
 			Assert.True(saved != null, string.Join("\n", seen));
 			Assert.Equal(600m, Dec(saved["Value"]));
@@ -1206,6 +1210,107 @@ namespace Garrotro.Tests.Finance
 			Has(seen, "saved True");
 			NoMessage(seen);
 			Assert.Equal(3, Int(Sql("SELECT UOMID FROM Service WHERE ID = @p0", service)));
+		}
+
+		// ---- Word document by template... on a calculation's Lines tab writes the calculation's lines for {Lines}
+
+		/// <summary>Answers a file dialog (Mono's form of it) with the file, as typed into its name box and opened.</summary>
+		static void PickFile(Form dialog, string file)
+		{
+			FileDialog owner = Get<FileDialog>(dialog, "owner");
+			Get<ComboBox>(owner, "fileNameComboBox").Text = file;
+			Get<Button>(owner, "openSaveButton").PerformClick();
+		}
+
+		static string[] WordByTemplate(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Calculation", int.Parse(values[0]), w =>
+			{
+				Type dialog = typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm");
+				Answer(dialog, open =>
+				{
+					PickFile(open, values[1]);
+					Answer(dialog, save => PickFile(save, values[2]));
+				});
+				Tab(w, "Lines");
+				return new[] { "word " + w.ExecuteCommand("Pjm5.CreateWordDocumentByTemplate") };
+			}));
+		}
+
+		[Fact]
+		public void WordDocumentByTemplateWritesTheCalculationsLines()
+		{
+			int calculation = ApprovedCalculation(Project());
+			string template = Path.Combine(Path.GetTempPath(), "template-" + calculation + ".txt"), target = Path.ChangeExtension(template, ".doc");
+			File.WriteAllText(template, "{Number}\n{Lines}");
+			File.Delete(target);
+			string[] seen = Run("WordByTemplate", calculation.ToString(Inv), template, target);
+			Assert.True(File.Exists(target), string.Join("\n", seen));
+			Assert.Equal(2, File.ReadAllLines(target).Count(l => l.Contains("\tWork\t")));
+		}
+
+		// ---- an invoice's amounts in the contract currency show its lines' prices with VAT
+
+		static string[] InvoiceContractCurrencyPrice(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Invoice", int.Parse(values[0]), w =>
+			{
+				w.ExecuteCommand("Pjm5.ShowPaymentProjectCurrency");
+				GridEX grid = Get<GridEX>(Get<AccountingGrid>(w.PresentationControl, "gridLines"), "gridLines");
+				object price = grid.GetRow(0).Cells["PriceWithVAT"].Value;
+				w.ExecuteCommand("Pjm5.ShowPaymentCurrency");
+				return new[] { "price " + Convert.ToString(price, Inv) };
+			}));
+		}
+
+		[Fact]
+		public void InvoiceShowsItsPricesInTheContractCurrency()
+		{
+			int invoice = Invoice(Project(), "CC-" + Guid.NewGuid().ToString("N").Substring(0, 8), false);
+			Has(Run("InvoiceContractCurrencyPrice", invoice.ToString(Inv)), "price 1200.0000");
+		}
+
+		// ---- Create statement... on an assignment in another currency than its contract's: the dialog, the lines and the card in the contract's
+
+		static string[] AssignmentStatementInContractCurrency(string[] values)
+		{
+			return Started(main =>
+			{
+				List<string> r = new List<string>();
+				r.AddRange(Opened("Pjm5.ServiceAssignment", int.Parse(values[0]), w =>
+				{
+					Answer<StatementFromServiceAssignment>(d =>
+					{
+						r.Add("dialog " + string.Join(" ", new[] { "numericRate", "numericPayment", "numericPaymentVAT" }
+							.Select(n => Dec(Find<NumericEditEx>(d, n).Value).ToString("0.00", Inv))));
+						Find<Control>(d, "textNumber").Text = values[1];
+						Ok(d);
+					});
+					return new[] { "statement " + w.ExecuteCommand("Pjm6.GenerateStatementFromServiceAssignment") };
+				}));
+				object statement = Sql("SELECT MAX(ID) FROM Statement WHERE Number = @p0", values[1]);
+				if (!(statement is DBNull))
+					r.AddRange(Opened("Pjm5.Statement", Int(statement), w => new[] { Find<Control>(w.PresentationControl, "labelTotal").Text }));
+				return r;
+			});
+		}
+
+		[Fact]
+		public void AssignmentInAnotherCurrencyMakesAStatementInTheContractsCurrency()
+		{
+			int project = Project();
+			Sql("INSERT INTO CurrencyRate (CurrencyCode, BaseCurrencyCode, Date, Rate) VALUES ('EUR', 'RUB', CURRENT_DATE, 90) ON DUPLICATE KEY UPDATE Rate = 90");
+			int assignment = Int(Sql("INSERT INTO ServiceAssignment (FileAs, ProjectID, Price, CurrencyCode) VALUES ('Euro support', @p0, 100, 'EUR'); " +
+				"SELECT LAST_INSERT_ID()", project));
+			string number = "SAE-" + project;
+			string[] seen = Run("AssignmentStatementInContractCurrency", assignment.ToString(Inv), number);
+			NoMessage(seen);
+			// 100 euros at 90 roubles and the contract's 20 % VAT
+			Has(seen, "dialog 90.00 10800.00 1800.00");
+			Has(seen, "Total: 10800.00, VAT: 1800.00 RUB");
+			DataRow line = Row("SELECT l.Price, l.VAT, l.PricePC, l.VATPC FROM FinanceLine l JOIN Statement s ON s.ID = l.OwnerID WHERE l.OwnerClass = @p0 AND s.Number = @p1",
+				ClassOf("Pjm5.Statement"), number);
+			Assert.Equal(new[] { 9000m, 1800m, 9000m, 1800m }, line.ItemArray.Select(Dec));
 		}
 	}
 }
