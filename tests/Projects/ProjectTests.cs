@@ -779,16 +779,23 @@ namespace Garrotro.Tests.Projects
 			timer.Start();
 		}
 
+		/// <summary>File -> New on the Projects list, the number (also its name) and the supplier typed.</summary>
+		static TabbedChildFrame NewProject(MainFrame main, string number, string supplier)
+		{
+			Select(main, "Projects", "Number", "");
+			main.ExecuteCommand("New");
+			TabbedChildFrame frame = Frame("Project");
+			Find<Control>(frame, "textNumber").Text = number;
+			Find<Control>(frame, "textFileAs").Text = number;
+			Find<DocumentReference>(frame, "listSupplierID").Value = int.Parse(supplier);
+			return frame;
+		}
+
 		static string[] ProjectWithNumber(string[] values)
 		{
 			return Started(main =>
 			{
-				Select(main, "Projects", "Number", "");
-				main.ExecuteCommand("New");
-				TabbedChildFrame frame = Frame("Project");
-				Find<Control>(frame, "textNumber").Text = values[0];
-				Find<Control>(frame, "textFileAs").Text = values[0];
-				Find<DocumentReference>(frame, "listSupplierID").Value = int.Parse(values[1]);
+				TabbedChildFrame frame = NewProject(main, values[0], values[1]);
 				Find<Janus.Windows.CalendarCombo.CalendarCombo>(frame, "calendarEndDate").Value = new DateTime(2031, 6, 30);
 				Find<Janus.Windows.CalendarCombo.CalendarCombo>(frame, "calendarDate").Value = new DateTime(2031, 3, 3);
 				frame.UpdateUI();
@@ -825,12 +832,7 @@ namespace Garrotro.Tests.Projects
 		{
 			return Started(main =>
 			{
-				Select(main, "Projects", "Number", "");
-				main.ExecuteCommand("New");
-				TabbedChildFrame frame = Frame("Project");
-				Find<Control>(frame, "textNumber").Text = values[0];
-				Find<Control>(frame, "textFileAs").Text = values[0];
-				Find<DocumentReference>(frame, "listSupplierID").Value = int.Parse(values[1]);
+				TabbedChildFrame frame = NewProject(main, values[0], values[1]);
 				Find<Janus.Windows.CalendarCombo.CalendarCombo>(frame, "calendarDate").Value = new DateTime(2026, 12, 10);
 				frame.UpdateUI();
 				List<string> seen = new List<string> { "saved " + frame.ExecuteCommand("Save") };
