@@ -23,11 +23,11 @@ namespace Garrotro.ProjectMate.UI
 		}
 
 		/// <summary>
-		/// The price wizard of the service selected.
+		/// The price wizard of the service selected in a list of services.
 		/// </summary>
 		public static void ChangeServicePrice(IContext context, CommandEventArgs e, string argument)
 		{
-			if (context.SelectedItem == null)
+			if (context.SelectedItem == null || context.SelectedItem.Guid != App.DocumentManager.GetClassGuid("Pjm5.Service"))
 				return;
 			new PriceWizard.Wizard(context).Start();
 			e.Handled = true;

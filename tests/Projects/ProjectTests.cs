@@ -334,6 +334,24 @@ namespace Garrotro.Tests.Projects
 			Assert.Empty(Run("EmployeeRatesOfAService", service));
 		}
 
+		static string[] ServicePriceOfATask(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Tasks", "Subject", values[0]);
+				main.ExecuteCommand("Pjm5.ChangeServicePrice");
+				return new string[0];
+			});
+		}
+
+		[Fact]
+		public void ServicePriceOnTheTasksListOpensNoWizard()
+		{
+			string task = Unique("Survey");
+			Sql("INSERT INTO Task (EmployeeID, Subject) VALUES (1, @p0)", task);
+			Assert.Empty(Run("ServicePriceOfATask", task));
+		}
+
 		static string[] ChangePrices(string[] values)
 		{
 			return Started(main => Wizard(main, "Pjm5.ChangePrices",
