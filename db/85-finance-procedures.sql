@@ -443,14 +443,14 @@ BEGIN
 END;;
 
 -- The lines of an invoice, a statement or a facture (OwnerClass/OwnerID): the source document, amounts and prices
--- in the document's currency and in the project's (PC).
+-- in the document's currency and in the project's (PC; SumPC is the line's total with VAT).
 CREATE PROCEDURE pjm5FinanceLinesGet(IN OwnerClass SMALLINT, IN OwnerID INT)
 	SELECT l.ID, l.DocumentClass, l.DocumentID, cls.Name AS DocumentClassName, l.Description, l.Description AS FileAs, l.Amount, l.UOMID,
 		l.VATIsIncluded, l.VATRate, l.Price, l.VAT, l.PricePC, l.VATPC, CAST(IF(l.VATIsIncluded, l.Price, l.Price * (1 + l.VATRate)) AS DECIMAL(19,4)) AS PriceWithVAT,
 		CAST(IF(l.VATIsIncluded, l.PricePC, l.PricePC * (1 + l.VATRate)) AS DECIMAL(19,4)) AS PriceWithVATPC,
 		CAST(IF(l.VATIsIncluded, l.Amount * l.Price - IFNULL(l.VAT, 0), l.Amount * l.Price) AS DECIMAL(19,4)) AS `Sum`,
 		CAST(IF(l.VATIsIncluded, l.Amount * l.Price, l.Amount * l.Price + IFNULL(l.VAT, 0)) AS DECIMAL(19,4)) AS SumWithVAT,
-		CAST(IF(l.VATIsIncluded, l.Amount * l.PricePC - IFNULL(l.VATPC, 0), l.Amount * l.PricePC) AS DECIMAL(19,4)) AS SumPC,
+		CAST(IF(l.VATIsIncluded, l.Amount * l.PricePC, l.Amount * l.PricePC + IFNULL(l.VATPC, 0)) AS DECIMAL(19,4)) AS SumPC,
 		CAST(IF(l.VATIsIncluded, l.Amount * l.PricePC, l.Amount * l.PricePC + IFNULL(l.VATPC, 0)) AS DECIMAL(19,4)) AS SumWithVATPC,
 		l.Total, l.TotalWithVAT, l.TotalPC, l.TotalWithVATPC, l.Excise, l.ExcisePC, l.Country, l.CustomDeclaration, l.ServiceTypeID,
 		l.BasePrice, l.SortKey, l.EditedInPaymentCurrency

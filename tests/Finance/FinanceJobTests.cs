@@ -1249,7 +1249,7 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(2, File.ReadAllLines(target).Count(l => l.Contains("\tWork\t")));
 		}
 
-		// ---- an invoice's amounts in the contract currency show its lines' prices with VAT
+		// ---- an invoice's amounts in the contract currency show its lines' prices and totals with VAT
 
 		static string[] InvoiceContractCurrencyPrice(string[] values)
 		{
@@ -1257,9 +1257,9 @@ namespace Garrotro.Tests.Finance
 			{
 				w.ExecuteCommand("Pjm5.ShowPaymentProjectCurrency");
 				GridEX grid = Get<GridEX>(Get<AccountingGrid>(w.PresentationControl, "gridLines"), "gridLines");
-				object price = grid.GetRow(0).Cells["PriceWithVAT"].Value;
+				object price = grid.GetRow(0).Cells["PriceWithVAT"].Value, total = grid.GetRow(0).Cells["SumWithVAT"].Value;
 				w.ExecuteCommand("Pjm5.ShowPaymentCurrency");
-				return new[] { "price " + Convert.ToString(price, Inv) };
+				return new[] { "price " + Convert.ToString(price, Inv), "total " + Convert.ToString(total, Inv) };
 			}));
 		}
 
@@ -1267,7 +1267,9 @@ namespace Garrotro.Tests.Finance
 		public void InvoiceShowsItsPricesInTheContractCurrency()
 		{
 			int invoice = Invoice(Project(), "CC-" + Guid.NewGuid().ToString("N").Substring(0, 8), false);
-			Has(Run("InvoiceContractCurrencyPrice", invoice.ToString(Inv)), "price 1200.0000");
+			string[] seen = Run("InvoiceContractCurrencyPrice", invoice.ToString(Inv));
+			Has(seen, "price 1200.0000");
+			Has(seen, "total 1200.0000");
 		}
 
 		// ---- Create statement... on an assignment in another currency than its contract's: the dialog, the lines and the card in the contract's
