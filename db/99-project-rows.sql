@@ -1,10 +1,11 @@
--- Document classes of the project screens (027): assignments and templates (Project rows in states 3 and 4), the
--- states of projects (1 new, 2 active, as the windows' project lists filter them, 5 closed), templates, assignments and
--- task requests; a project is created active and edited as the others.
+-- Document classes of the project screens (027): assignments, qualifications (read by the assignment card) and
+-- templates (Project rows in states 3 and 4), the states of projects (1 new, 2 active, as the windows' project lists
+-- filter them, 5 closed), templates, assignments and task requests; a project is created active and edited as the others.
 
 INSERT INTO Class (Class, Code, Name, TableName, Guid) VALUES
 	(60, 'Pjm5.Assignment', 'Assignment', 'Assignment', 'd635a585-bebb-49b2-9244-f2c57c0e94fd'),
-	(61, 'Pjm5.ProjectTemplate', 'Project template', 'Project', '7e171619-4844-4fa7-8049-5556cc2bf187');
+	(61, 'Pjm5.ProjectTemplate', 'Project template', 'Project', '7e171619-4844-4fa7-8049-5556cc2bf187'),
+	(62, 'Pjm5.Qualification', 'Qualification', 'Qualification', '446edc8e-1e54-43e3-a25d-732fa62321da');
 UPDATE Class SET TableName = 'TaskRequest' WHERE Code = 'Pjm5.TaskRequest';
 
 INSERT INTO State (Class, State, Name, UIText) VALUES

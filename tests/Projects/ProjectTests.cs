@@ -472,18 +472,24 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal(Convert.ToInt64(employee), Convert.ToInt64(Sql("SELECT t.EmployeeID FROM Task t JOIN TaskAssignment a ON a.TaskID = t.ID WHERE a.AssignmentID = @p0", assignment)));
 		}
 
+		/// <summary>Opens the task (its Assignments tab) and the card of its first assignee by a click on the name.</summary>
+		static TabbedChildFrame AssignmentCard(MainFrame main, string subject, out TabbedChildFrame task)
+		{
+			Select(main, "Tasks", "Subject", subject);
+			main.ExecuteCommand("Open");
+			TabbedChildFrame tab = task = Frame("Assignments"), card = null;
+			DataGridView view = All(tab.PresentationControl).OfType<DataGridView>().First();
+			typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view,
+				new object[] { new DataGridViewCellEventArgs(view.Columns.Cast<DataGridViewColumn>().First(c => c is DataGridViewLinkColumn).Index, 0) });
+			WaitFor(() => (card = Application.OpenForms.OfType<TabbedChildFrame>().FirstOrDefault(f => f != tab && f.Visible)) != null && card.PresentationControl != null);
+			return card;
+		}
+
 		static string[] ChangedAssignment(string[] values)
 		{
 			return Started(main =>
 			{
-				Select(main, "Tasks", "Subject", values[0]);
-				main.ExecuteCommand("Open");
-				TabbedChildFrame task = Frame("Assignments"), card = null;
-				// A click on the assignee's name.
-				DataGridView view = All(task.PresentationControl).OfType<DataGridView>().First();
-				typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view,
-					new object[] { new DataGridViewCellEventArgs(view.Columns.Cast<DataGridViewColumn>().First(c => c is DataGridViewLinkColumn).Index, 0) });
-				WaitFor(() => (card = Application.OpenForms.OfType<TabbedChildFrame>().FirstOrDefault(f => f != task && f.Visible)) != null && card.PresentationControl != null);
+				TabbedChildFrame task, card = AssignmentCard(main, values[0], out task);
 				Find<NumericEditEx>(card, "numericStandardRate").Value = 55m;
 				Find<CheckBoxEx>(card, "checkApprover").Checked = true;
 				card.UpdateUI(); // what the next idle does: Save follows the change
@@ -505,6 +511,37 @@ namespace Garrotro.Tests.Projects
 				+ "INSERT INTO TaskAssignment (TaskID, AssignmentID) VALUES (LAST_INSERT_ID(), @p2)", subject, project, assignment);
 			Assert.Equal(new[] { "Assignment", "saved True" }, Run("ChangedAssignment", subject));
 			Assert.Equal("55.0000 1", Sql("SELECT CONCAT(StandardRate, ' ', Approver) FROM Assignment WHERE ID = @p0", assignment));
+		}
+
+		static string[] QualifiedAssignment(string[] values)
+		{
+			return Started(main =>
+			{
+				TabbedChildFrame task, card = AssignmentCard(main, values[0], out task);
+				Find<DropDownList>(card, "comboQualificationID").Value = int.Parse(values[1]);
+				card.UpdateUI(); // what the next idle does: Save follows the change
+				List<string> seen = new List<string> { "open " + card.Visible, string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00} {1:0.00}",
+					Find<NumericEditEx>(card, "numericStandardRate").Value, Find<NumericEditEx>(card, "numericOvertimeRate").Value), "saved " + card.ExecuteCommand("Save") };
+				card.Close();
+				task.Close();
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void AQualificationPickedOnAnAssignmentGivesItsRateInTheProjectsCurrency()
+		{
+			string subject = Unique("Survey");
+			object qualification = Sql("INSERT INTO Qualification (FileAs, StandardRate) VALUES (@p0, 1500); SELECT LAST_INSERT_ID()", Unique("Lawyer"));
+			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Employee"));
+			// A project in the national currency, which the qualification's one rate is in.
+			object project = Sql("INSERT INTO Project (Code, Name, ProjectTypeID, CurrencyCode) SELECT @p0, @p0, 1, Value FROM Parameter " +
+				"WHERE GroupName = 'CommonBusiness' AND Name = 'NationalCurrency'; SELECT LAST_INSERT_ID()", Unique("P"));
+			object assignment = Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", project, employee);
+			Sql("INSERT INTO Task (EmployeeID, Subject, StartDate, DueDate, ProjectID) VALUES (1, @p0, '2031-06-02', '2031-06-04', @p1); "
+				+ "INSERT INTO TaskAssignment (TaskID, AssignmentID) VALUES (LAST_INSERT_ID(), @p2)", subject, project, assignment);
+			Assert.Equal(new[] { "open True", "1500.00 1500.00", "saved True" }, Run("QualifiedAssignment", subject, qualification.ToString()));
+			Assert.Equal("1500.0000 1500.0000", Sql("SELECT CONCAT(StandardRate, ' ', OvertimeRate) FROM Assignment WHERE ID = @p0", assignment));
 		}
 
 		/// <summary>Whether the main window's list shows a row whose column holds the text.</summary>
