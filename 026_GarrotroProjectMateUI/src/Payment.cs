@@ -482,7 +482,7 @@ namespace Garrotro.ProjectMate.UI
             // columnDefinition3
             // 
             this.columnDefinition3.Key = "columnDefinition3";
-            this.columnDefinition3.MinWidth = new Garrotro.Adf.UI.GridLength(240, Garrotro.Adf.UI.GridUnitType.Pixel);
+            this.columnDefinition3.MinWidth = new Garrotro.Adf.UI.GridLength(264, Garrotro.Adf.UI.GridUnitType.Pixel);
             this.columnDefinition3.Width = new Garrotro.Adf.UI.GridLength(0, Garrotro.Adf.UI.GridUnitType.Star);
             // 
             // columnDefinition4
@@ -623,6 +623,7 @@ namespace Garrotro.ProjectMate.UI
             this.gridLayoutManager1.SetMargin(this.labelTotal, new Garrotro.Adf.UI.Thickness(2, 2, 2, 2));
             this.labelTotal.Name = "labelTotal";
             this.gridLayoutManager1.SetRowKey(this.labelTotal, "rowDefinition8");
+            this.gridLayoutManager1.SetStretch(this.labelTotal, Garrotro.Adf.UI.Stretch.Horizontal);
             // 
             // Payment
             // 
