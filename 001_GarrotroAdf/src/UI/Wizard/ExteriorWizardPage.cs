@@ -15,11 +15,11 @@ namespace Garrotro.Adf.UI.Wizard {
 			labelHeader = new Label();
 			label2 = new Label();
 			SuspendLayout();
-			labelHeader.AutoSize = true;
+			labelHeader.AutoSize = false;
 			labelHeader.Font = new Font(Font.FontFamily, 12F, FontStyle.Bold);
 			labelHeader.MaximumSize = new Size(320, 0);
 			labelHeader.Name = "labelHeader";
-			label2.AutoSize = true;
+			label2.AutoSize = false;
 			label2.MaximumSize = new Size(320, 0);
 			label2.Name = "label2";
 			BackColor = SystemColors.Window;
@@ -30,7 +30,8 @@ namespace Garrotro.Adf.UI.Wizard {
 		}
 
 		/// <summary>
-		/// Stacks the visible labels from the top, 12 pixels apart, right of the band.
+		/// Stacks the visible labels from the top, 12 pixels apart, right of the band, each as high as its text
+		/// wrapped at the page's width (Mono's auto-sized label keeps one line, cut at its maximum width).
 		/// </summary>
 		protected override void OnLayout(LayoutEventArgs e) {
 			base.OnLayout(e);
@@ -38,7 +39,8 @@ namespace Garrotro.Adf.UI.Wizard {
 			foreach (Control control in Controls) {
 				if (!(control is Label) || !control.Visible)
 					continue;
-				control.Location = new Point(BandWidth + 12, top);
+				int width = Width - BandWidth - 24;
+				control.Bounds = new Rectangle(BandWidth + 12, top, width, TextRenderer.MeasureText(control.Text, control.Font, new Size(width, 0), TextFormatFlags.WordBreak | TextFormatFlags.NoPadding).Height);
 				top = control.Bottom + 12;
 			}
 		}

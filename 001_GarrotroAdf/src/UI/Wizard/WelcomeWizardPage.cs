@@ -9,7 +9,7 @@ namespace Garrotro.Adf.UI.Wizard {
 
 		public WelcomeWizardPage() {
 			label3 = new Label();
-			label3.AutoSize = true;
+			label3.AutoSize = false;
 			label3.MaximumSize = label2.MaximumSize;
 			label3.Name = "label3";
 			Controls.Add(label3);
