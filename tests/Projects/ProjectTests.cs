@@ -314,12 +314,13 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal("45.0000 60.0000", Sql("SELECT CONCAT(StandardRate, ' ', OvertimeRate) FROM Assignment WHERE ID = @p0", assignment));
 		}
 
-		static string[] EmployeeRatesOfAService(string[] values)
+		/// <summary>Runs the command (values[3]) on the row of the list (values[0]) whose column (values[1]) holds values[2].</summary>
+		static string[] CommandOnARow(string[] values)
 		{
 			return Started(main =>
 			{
-				Select(main, "Services", "FileAs", values[0]);
-				main.ExecuteCommand("Pjm5.ChangeEmployeeRates");
+				Select(main, values[0], values[1], values[2]);
+				main.ExecuteCommand(values[3]);
 				return new string[0];
 			});
 		}
@@ -331,17 +332,7 @@ namespace Garrotro.Tests.Projects
 			string service = Unique("Audit");
 			Sql("INSERT INTO Service (ID, FileAs) SELECT GREATEST(COALESCE(MAX(ID), 0), (SELECT COALESCE(MAX(ID), 0) FROM Project)) + 1, @p0 FROM Service", service);
 			Sql("INSERT INTO Project (ID, Code, Name) SELECT ID, FileAs, FileAs FROM Service WHERE FileAs = @p0", service);
-			Assert.Empty(Run("EmployeeRatesOfAService", service));
-		}
-
-		static string[] ServicePriceOfATask(string[] values)
-		{
-			return Started(main =>
-			{
-				Select(main, "Tasks", "Subject", values[0]);
-				main.ExecuteCommand("Pjm5.ChangeServicePrice");
-				return new string[0];
-			});
+			Assert.Empty(Run("CommandOnARow", "Services", "FileAs", service, "Pjm5.ChangeEmployeeRates"));
 		}
 
 		[Fact]
@@ -349,7 +340,7 @@ namespace Garrotro.Tests.Projects
 		{
 			string task = Unique("Survey");
 			Sql("INSERT INTO Task (EmployeeID, Subject) VALUES (1, @p0)", task);
-			Assert.Empty(Run("ServicePriceOfATask", task));
+			Assert.Empty(Run("CommandOnARow", "Tasks", "Subject", task, "Pjm5.ChangeServicePrice"));
 		}
 
 		static string[] ChangePrices(string[] values)
