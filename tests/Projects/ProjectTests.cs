@@ -494,6 +494,16 @@ namespace Garrotro.Tests.Projects
 			return card;
 		}
 
+		/// <summary>A task of the project (its subject) whose one assignee is a new employee; returns the assignment's ID.</summary>
+		static object TaskOfANewEmployee(object project, string subject)
+		{
+			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Employee"));
+			object assignment = Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", project, employee);
+			Sql("INSERT INTO Task (EmployeeID, Subject, StartDate, DueDate, ProjectID) VALUES (1, @p0, '2031-06-02', '2031-06-04', @p1); "
+				+ "INSERT INTO TaskAssignment (TaskID, AssignmentID) VALUES (LAST_INSERT_ID(), @p2)", subject, project, assignment);
+			return assignment;
+		}
+
 		static string[] ChangedAssignment(string[] values)
 		{
 			return Started(main =>
@@ -513,11 +523,7 @@ namespace Garrotro.Tests.Projects
 		public void AnAssignmentOpensFromItsTasksAssignmentsTabAndKeepsWhatIsChangedThere()
 		{
 			string subject = Unique("Survey");
-			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Employee"));
-			object project = Sql("INSERT INTO Project (Code, Name, ProjectTypeID) VALUES (@p0, @p0, 1); SELECT LAST_INSERT_ID()", Unique("P"));
-			object assignment = Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", project, employee);
-			Sql("INSERT INTO Task (EmployeeID, Subject, StartDate, DueDate, ProjectID) VALUES (1, @p0, '2031-06-02', '2031-06-04', @p1); "
-				+ "INSERT INTO TaskAssignment (TaskID, AssignmentID) VALUES (LAST_INSERT_ID(), @p2)", subject, project, assignment);
+			object assignment = TaskOfANewEmployee(Sql("INSERT INTO Project (Code, Name, ProjectTypeID) VALUES (@p0, @p0, 1); SELECT LAST_INSERT_ID()", Unique("P")), subject);
 			Assert.Equal(new[] { "Assignment", "saved True" }, Run("ChangedAssignment", subject));
 			Assert.Equal("55.0000 1", Sql("SELECT CONCAT(StandardRate, ' ', Approver) FROM Assignment WHERE ID = @p0", assignment));
 		}
@@ -542,13 +548,9 @@ namespace Garrotro.Tests.Projects
 		{
 			string subject = Unique("Survey");
 			object qualification = Sql("INSERT INTO Qualification (FileAs, StandardRate) VALUES (@p0, 1500); SELECT LAST_INSERT_ID()", Unique("Lawyer"));
-			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Employee"));
 			// A project in the national currency, which the qualification's one rate is in.
-			object project = Sql("INSERT INTO Project (Code, Name, ProjectTypeID, CurrencyCode) SELECT @p0, @p0, 1, Value FROM Parameter " +
-				"WHERE GroupName = 'CommonBusiness' AND Name = 'NationalCurrency'; SELECT LAST_INSERT_ID()", Unique("P"));
-			object assignment = Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", project, employee);
-			Sql("INSERT INTO Task (EmployeeID, Subject, StartDate, DueDate, ProjectID) VALUES (1, @p0, '2031-06-02', '2031-06-04', @p1); "
-				+ "INSERT INTO TaskAssignment (TaskID, AssignmentID) VALUES (LAST_INSERT_ID(), @p2)", subject, project, assignment);
+			object assignment = TaskOfANewEmployee(Sql("INSERT INTO Project (Code, Name, ProjectTypeID, CurrencyCode) SELECT @p0, @p0, 1, Value FROM Parameter " +
+				"WHERE GroupName = 'CommonBusiness' AND Name = 'NationalCurrency'; SELECT LAST_INSERT_ID()", Unique("P")), subject);
 			Assert.Equal(new[] { "open True", "1500.00 1500.00", "saved True" }, Run("QualifiedAssignment", subject, qualification.ToString()));
 			Assert.Equal("1500.0000 1500.0000", Sql("SELECT CONCAT(StandardRate, ' ', OvertimeRate) FROM Assignment WHERE ID = @p0", assignment));
 		}
