@@ -35,11 +35,10 @@ namespace Garrotro.Adf.UI.Wizard {
 		/// </summary>
 		protected override void OnLayout(LayoutEventArgs e) {
 			base.OnLayout(e);
-			int top = 16;
+			int top = 16, width = Width - BandWidth - 24;
 			foreach (Control control in Controls) {
 				if (!(control is Label) || !control.Visible)
 					continue;
-				int width = Width - BandWidth - 24;
 				control.Bounds = new Rectangle(BandWidth + 12, top, width, TextRenderer.MeasureText(control.Text, control.Font, new Size(width, 0), TextFormatFlags.WordBreak | TextFormatFlags.NoPadding).Height);
 				top = control.Bottom + 12;
 			}
