@@ -343,6 +343,40 @@ namespace Garrotro.Tests.Finance
 			Assert.Contains(seen, s => s.StartsWith("MessageBoxForm") && s.Contains("statement"));
 		}
 
+		// ---- a calculation's Create invoice... shows again on its Calculation tab after the Lines tab, and makes the invoice
+
+		static string[] InvoiceAfterLinesTab(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Calculation", int.Parse(values[0]), w =>
+			{
+				Tab(w, "Lines");
+				w.UpdateUI();
+				Tab(w, "Calculation");
+				w.UpdateUI();
+				Garrotro.Adf.UI.ToolBar.ToolBarButton button = ((Garrotro.Adf.UI.ToolBar.ToolBar)w.ToolBar).Buttons["Pjm5.GenerateInvoiceFromStatement"];
+				if (button == null || !button.Visible || !button.Command.Visible)
+					return new[] { "Create invoice... hidden" };
+				Answer<StatementInvoice>(d =>
+				{
+					Find<Control>(d, "textNumber").Text = values[1];
+					Ok(d);
+				});
+				button.PerformClick();
+				return new[] { "pressed" };
+			}));
+		}
+
+		[Fact]
+		public void CreateInvoiceShowsAgainAfterTheLinesTab()
+		{
+			int project = Project();
+			int calculation = ApprovedCalculation(project);
+			BankAccount(Companies(project)[0]);
+			string[] seen = Run("InvoiceAfterLinesTab", calculation.ToString(Inv), "INV-" + project);
+			Has(seen, "pressed");
+			Assert.Equal(1, Int(Sql("SELECT COUNT(*) FROM Invoice WHERE Code = @p0", "INV-" + project)));
+		}
+
 		// ---- a statement allocates an advance invoice
 
 		static string[] StatementAdvance(string[] values)
