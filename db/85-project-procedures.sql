@@ -215,11 +215,11 @@ END;;
 
 -- The template's participants (its assignments) and the qualification each asks for.
 CREATE PROCEDURE pjm7ProjectCreateByTemplateGetParticipantsList(IN StateSelector INT, IN ProjectID INT)
-	SELECT a.ID AS AssignmentID, COALESCE(e.FileAs, q.FileAs, '') AS AssignmentFileAs, a.EmployeeID, a.QualificationID,
+	SELECT a.ID AS AssignmentID, COALESCE(e.FileAs, q.FileAs, '') AS FileAs, a.EmployeeID, a.QualificationID,
 		q.FileAs AS QualificationName
 	FROM Assignment a LEFT JOIN Contact e ON e.ID = a.EmployeeID LEFT JOIN Qualification q ON q.ID = a.QualificationID
 	WHERE a.ProjectID = ProjectID AND (COALESCE(StateSelector, 0) = 0 OR a.State = StateSelector)
-	ORDER BY AssignmentFileAs;;
+	ORDER BY FileAs;;
 
 -- The task requests of a template.
 CREATE PROCEDURE Pjm7TaskRequestBrowseByProjectTemplate(IN ProjectID INT)

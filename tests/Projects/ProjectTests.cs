@@ -253,6 +253,19 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal("Survey 2031-09-01|Report 2031-09-08", Sql("SELECT GROUP_CONCAT(CONCAT(Subject, ' ', DATE(StartDate)) ORDER BY TaskIndex SEPARATOR '|') FROM Task WHERE ProjectID = @p0", project));
 		}
 
+		[Fact]
+		public void AProjectCreatedFromATemplateGetsItsParticipants()
+		{
+			string template = Unique("Template"), supplier = Unique("Supplier");
+			object supplierID = Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", supplier);
+			object templateID = Sql("INSERT INTO Project (Code, Name, State, ProjectTypeID, SupplierCompanyID, StartDate, EndDate) "
+				+ "VALUES (@p0, @p0, 4, 2, @p1, '2030-01-07', '2030-01-31'); SELECT LAST_INSERT_ID()", template, supplierID);
+			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Employee"));
+			Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1)", templateID, employee);
+			Assert.Equal(new[] { "The project is created", "Project" }, Run("ProjectFromTemplate", template));
+			Assert.Equal(Convert.ToInt64(employee), Convert.ToInt64(Sql("SELECT a.EmployeeID FROM Assignment a JOIN Project p ON p.ID = a.ProjectID WHERE p.TemplateID = @p0", templateID)));
+		}
+
 		/// <summary>Shows the navigator's list and selects its row whose column holds the text.</summary>
 		static void Select(MainFrame main, string list, string column, string text)
 		{
