@@ -266,6 +266,32 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal(Convert.ToInt64(employee), Convert.ToInt64(Sql("SELECT a.EmployeeID FROM Assignment a JOIN Project p ON p.ID = a.ProjectID WHERE p.TemplateID = @p0", templateID)));
 		}
 
+		static string[] EditedTemplate(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Project templates", "Number", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Template");
+				Find<Control>(frame, "textComments").Text = values[1];
+				frame.UpdateUI();
+				frame.ExecuteCommand("SaveAndClose");
+				bool closed = WaitFor(() => !frame.Visible);
+				if (!closed)
+					frame.ExecuteCommand("Undo"); // the card left unsaved would stop the program's close with its question
+				return new[] { "closed " + closed };
+			}, typeof(TabbedChildFrame));
+		}
+
+		[Fact]
+		public void AProjectTemplateIsSavedFromItsCard()
+		{
+			string template = Unique("Template"), comments = Unique("Kick-off first");
+			Sql("INSERT INTO Project (Code, Name, State) VALUES (@p0, @p0, 4)", template);
+			Assert.Equal(new[] { "closed True" }, Run("EditedTemplate", template, comments));
+			Assert.Equal(comments, Sql("SELECT Comments FROM Project WHERE Code = @p0", template));
+		}
+
 		/// <summary>Shows the navigator's list and selects its row whose column holds the text.</summary>
 		static void Select(MainFrame main, string list, string column, string text)
 		{
