@@ -66,6 +66,14 @@ CREATE TABLE Qualification (
 	StandardRate DECIMAL(19,4) NOT NULL DEFAULT 0
 );
 
+-- A qualification's standard rate in each currency the start-up master was given it in.
+CREATE TABLE QualificationRate (
+	QualificationID INT NOT NULL,
+	CurrencyCode CHAR(3) NOT NULL,
+	Standard DECIMAL(19,4) NOT NULL DEFAULT 0,
+	PRIMARY KEY (QualificationID, CurrencyCode)
+);
+
 -- Activity types (ActivityType, 47-supertimer-tables.sql) and expense codes a project uses: State 1 in use (Actively).
 ALTER TABLE ActivityType ADD Billable TINYINT(1) NOT NULL DEFAULT 1, ADD State INT NOT NULL DEFAULT 1;
 ALTER TABLE ProjectActivityType ADD Billable TINYINT(1) NOT NULL DEFAULT 1;

@@ -24,10 +24,11 @@ CREATE FUNCTION fnPjm7HasRightCreateUserOnServer() RETURNS TINYINT(1) READS SQL 
 
 -- The company database's content from the master's answers: the own company with its legal address, the national
 -- and base currency (a Currency row of that name) and the VAT rate, unless ImportMode; then the activity types,
--- expense codes, qualifications (their rate in the national currency) and holidays that are not there yet.
+-- expense codes, qualifications (their rate in each currency given, the national currency's also as StandardRate) and
+-- holidays that are not there yet.
 CREATE PROCEDURE pjm6MasterCreateSystemObjects(IN `Xml` LONGTEXT, IN ImportMode INT, OUT RETURN_VALUE INT)
 BEGIN
-	DECLARE i INT DEFAULT 1;
+	DECLARE i, j INT DEFAULT 1;
 	DECLARE p VARCHAR(128);
 	DECLARE CompanyID INT;
 	DECLARE National CHAR(3) DEFAULT (SELECT c.Code FROM Currency c WHERE c.Name = pjmXmlValue(`Xml`, '/MasterInfo/Parameters/NationalCurrency'));
@@ -68,11 +69,19 @@ BEGIN
 	END WHILE;
 	SET i = 1;
 	WHILE i <= ExtractValue(`Xml`, 'count(/MasterInfo/QualificationList/Qualification)') DO
-		SET p = CONCAT('/MasterInfo/QualificationList/Qualification[', i, ']'), i = i + 1;
+		SET p = CONCAT('/MasterInfo/QualificationList/Qualification[', i, ']'), i = i + 1, j = 1;
 		INSERT INTO Qualification (FileAs, StandardRate)
 			SELECT pjmXmlValue(`Xml`, CONCAT(p, '/@Description')), COALESCE(pjmXmlValue(`Xml`, CONCAT(p, '/QualificationRate[@CurrencyCode="',
 				COALESCE(National, (SELECT s.Value FROM Parameter s WHERE s.GroupName = 'CommonBusiness' AND s.Name = 'NationalCurrency')), '"]/@Standard')), 0)
 			FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Qualification q WHERE q.FileAs = pjmXmlValue(`Xml`, CONCAT(p, '/@Description')));
+		IF ROW_COUNT() > 0 THEN
+			WHILE j <= ExtractValue(`Xml`, CONCAT('count(', p, '/QualificationRate)')) DO
+				INSERT IGNORE INTO QualificationRate (QualificationID, CurrencyCode, Standard)
+					VALUES (LAST_INSERT_ID(), pjmXmlValue(`Xml`, CONCAT(p, '/QualificationRate[', j, ']/@CurrencyCode')),
+						COALESCE(pjmXmlValue(`Xml`, CONCAT(p, '/QualificationRate[', j, ']/@Standard')), 0));
+				SET j = j + 1;
+			END WHILE;
+		END IF;
 	END WHILE;
 	SET i = 1;
 	WHILE i <= ExtractValue(`Xml`, 'count(/MasterInfo/CalendarList/Calendar)') DO

@@ -113,14 +113,18 @@ CREATE PROCEDURE pjm5TaskAssignmentBrowseSelectorDialog(IN ProjectID INT)
 CREATE PROCEDURE pjm5AssignmentGetByEmployee(IN ProjectID INT, IN EmployeeID INT)
 	SELECT a.ID FROM Assignment a WHERE a.ProjectID = ProjectID AND a.EmployeeID = EmployeeID ORDER BY a.State, a.ID LIMIT 1;;
 
--- A qualification (Pjm5.Qualification, read by the assignment card for its rates): then its rate per currency, the one
--- kept (db/84: the national currency's standard rate), standard and overtime alike.
+-- A qualification (Pjm5.Qualification, read by the assignment card for its rates): then its rate per currency (db/84:
+-- those the start-up master was given; the national currency's StandardRate where none is kept in it), standard and
+-- overtime alike.
 CREATE PROCEDURE pjm5QualificationGet(IN ID INT)
 BEGIN
 	SELECT q.ID, k.Guid, k.Class, 1 AS State, q.FileAs, q.StandardRate FROM Qualification q JOIN Class k ON k.Code = 'Pjm5.Qualification'
 	WHERE q.ID = ID;
+	SELECT r.CurrencyCode, r.Standard, r.Standard AS Overtime FROM QualificationRate r WHERE r.QualificationID = ID
+	UNION ALL
 	SELECT s.Value AS CurrencyCode, q.StandardRate AS Standard, q.StandardRate AS Overtime
-	FROM Qualification q JOIN Parameter s ON s.GroupName = 'CommonBusiness' AND s.Name = 'NationalCurrency' WHERE q.ID = ID;
+	FROM Qualification q JOIN Parameter s ON s.GroupName = 'CommonBusiness' AND s.Name = 'NationalCurrency' WHERE q.ID = ID
+		AND NOT EXISTS (SELECT 1 FROM QualificationRate r WHERE r.QualificationID = ID AND r.CurrencyCode = s.Value);
 END;;
 
 -- The next working day's period after Date: the first working day after it, from 9:00 for the working time

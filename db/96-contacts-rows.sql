@@ -11,3 +11,7 @@ INSERT INTO Command (Class, ID, ActionID, Name, Text, AlternateText, Position, B
 -- An employee (Adf.Employee, a Contact row in state 1) is edited in its window.
 INSERT INTO State (Class, State, Name, UIText) VALUES (27, 1, 'Active', 'Active');
 INSERT INTO Transition (Class, FromState, ToState, ActionID, `Right`) VALUES (27, 1, 1, 2, '');
+-- The own company as the start-up master leaves it (pjm6MasterCreateSystemObjects, db/84, which names and addresses it
+-- from its answers): Own, VAT applied, with a legal address.
+INSERT INTO Company (FileAs, Own) VALUES ('Own company', 1);
+INSERT INTO Address (CompanyID, AddressTypeID) VALUES (LAST_INSERT_ID(), 1);

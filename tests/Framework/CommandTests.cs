@@ -218,7 +218,6 @@ namespace Garrotro.Tests.Framework
 		[Fact]
 		public void TheToolbarsNewRunsTheCreateDocumentJobOfThePresentation()
 		{
-			Sql("INSERT INTO Company (FileAs, Own) VALUES ('Own company', 1)");
 			Assert.Equal(new[] { "TabbedChildFrame d94b2e6c-1a7f-4c3d-8e5b-2f6a0c9d4b17 0" }, Run("NewFromToolbar", "Issues"));
 		}
 

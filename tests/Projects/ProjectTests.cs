@@ -546,13 +546,15 @@ namespace Garrotro.Tests.Projects
 		[Fact]
 		public void AQualificationPickedOnAnAssignmentGivesItsRateInTheProjectsCurrency()
 		{
-			string subject = Unique("Survey");
-			object qualification = Sql("INSERT INTO Qualification (FileAs, StandardRate) VALUES (@p0, 1500); SELECT LAST_INSERT_ID()", Unique("Lawyer"));
-			// A project in the national currency, which the qualification's one rate is in.
-			object assignment = TaskOfANewEmployee(Sql("INSERT INTO Project (Code, Name, ProjectTypeID, CurrencyCode) SELECT @p0, @p0, 1, Value FROM Parameter " +
-				"WHERE GroupName = 'CommonBusiness' AND Name = 'NationalCurrency'; SELECT LAST_INSERT_ID()", Unique("P")), subject);
-			Assert.Equal(new[] { "open True", "1500.00 1500.00", "saved True" }, Run("QualifiedAssignment", subject, qualification.ToString()));
-			Assert.Equal("1500.0000 1500.0000", Sql("SELECT CONCAT(StandardRate, ' ', OvertimeRate) FROM Assignment WHERE ID = @p0", assignment));
+			string subject = Unique("Survey"), lawyer = Unique("Lawyer");
+			// The start-up master given the qualification's rates in roubles and euros; a project in euros.
+			Sql("CALL pjm6MasterCreateSystemObjects(@p0, 1, @r)", "<MasterInfo><QualificationList><Qualification Description=\"" + lawyer + "\">" +
+				"<QualificationRate Standard=\"1500\" CurrencyCode=\"RUB\" /><QualificationRate Standard=\"10\" CurrencyCode=\"EUR\" /></Qualification></QualificationList></MasterInfo>");
+			object qualification = Sql("SELECT ID FROM Qualification WHERE FileAs = @p0", lawyer);
+			object assignment = TaskOfANewEmployee(Sql("INSERT INTO Project (Code, Name, ProjectTypeID, CurrencyCode) VALUES (@p0, @p0, 1, 'EUR'); SELECT LAST_INSERT_ID()",
+				Unique("P")), subject);
+			Assert.Equal(new[] { "open True", "10.00 10.00", "saved True" }, Run("QualifiedAssignment", subject, qualification.ToString()));
+			Assert.Equal("10.0000 10.0000", Sql("SELECT CONCAT(StandardRate, ' ', OvertimeRate) FROM Assignment WHERE ID = @p0", assignment));
 		}
 
 		/// <summary>Whether the main window's list shows a row whose column holds the text.</summary>
