@@ -14,7 +14,7 @@ CREATE PROCEDURE adfAnnouncementBrowse(IN StateSelector INT)
 	WHERE StateSelector = 0 OR a.State = StateSelector ORDER BY a.PublicationTime DESC;;
 
 CREATE PROCEDURE adfAnnouncementGet(IN ID INT)
-	SELECT a.ID, c.Guid, a.State, a.FileAs, a.Comments, a.PublicationTime
+	SELECT a.ID, c.Guid, c.Class, a.State, a.FileAs, a.Comments, a.PublicationTime
 	FROM Announcement a JOIN Class c ON c.Code = 'Adf.Announcement' WHERE a.ID = ID;;
 
 CREATE PROCEDURE adfAnnouncementCreate(IN FileAs VARCHAR(255), IN Comments TEXT)

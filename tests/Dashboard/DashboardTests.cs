@@ -155,6 +155,48 @@ namespace Garrotro.Tests.Dashboard
 			Assert.Contains(subject + "|groupToday", Run("Announcements"));
 		}
 
+		/// <summary>The announcements gadget's New..., its subject and text typed and saved (Save, Ctrl+S's command); the boxes shown, then
+		/// whether the window's announcement is still unsaved (changed, or without an ID).</summary>
+		static string[] NewAnnouncement(string[] values)
+		{
+			return Started(main =>
+			{
+				List<string> seen = new List<string>();
+				AnnouncementGadget gadget = All(Today(main)).OfType<AnnouncementGadget>().Single();
+				Answer<ModalFrame>(frame =>
+				{
+					Find<Control>(frame, "textFileAs").Text = values[0];
+					All(frame).OfType<CommentsControl>().Single().Text = "The text of " + values[0];
+					using (Timer boxes = new Timer { Interval = 100 })
+					{
+						boxes.Tick += delegate
+						{
+							foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+							{
+								seen.Add(string.Join(" ", All(box).OfType<Label>().Select(l => l.Text)));
+								box.Close();
+							}
+						};
+						boxes.Start();
+						frame.UpdateUI();
+						frame.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.SaveID);
+					}
+					seen.Add((((EditorControl)frame.PresentationControl).Dirty || frame.DataItem["ID"] is DBNull).ToString());
+					frame.Close(true);
+				});
+				((ToolStripItem)typeof(AnnouncementGadget).GetField("_buttonAdd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gadget)).PerformClick();
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void ANewAnnouncementIsSavedWithoutAnError()
+		{
+			string subject = "V8 announcement " + Guid.NewGuid().ToString("N");
+			Assert.Equal(new[] { "False" }, Run("NewAnnouncement", subject));
+			Assert.Equal(1L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM Announcement WHERE FileAs = @p0 AND Comments = @p1", subject, "The text of " + subject)));
+		}
+
 		/// <summary>The to-do list's items after its settings show tasks and appointments, then tasks only.</summary>
 		static string[] ToDo(string[] values)
 		{
