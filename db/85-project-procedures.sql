@@ -584,17 +584,6 @@ BEGIN
 			COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'FileAs')), ''));
 		SET ID = LAST_INSERT_ID();
 	END IF;
-	UPDATE Task t SET t.Subject = COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'FileAs')), ''), t.Body = pjm5XmlValue(`Xml`, CONCAT(T, 'Comments')),
-		t.ProjectID = pjm5XmlValue(`Xml`, CONCAT(T, 'ProjectID')), t.StartDate = pjm5XmlDate(`Xml`, CONCAT(T, 'StartDate')),
-		t.DueDate = pjm5XmlDate(`Xml`, CONCAT(T, 'DueDate')), t.Duration = COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'Duration')), 1),
-		t.ManHour = ROUND(COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'ManHour')), 0) * 60), t.Budget = pjm5XmlValue(`Xml`, CONCAT(T, 'Budget')),
-		t.Milestone = COALESCE(pjm5XmlBool(`Xml`, CONCAT(T, 'Milestone')), 0),
-		t.PercentComplete = ROUND(COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'PercentComplete')), 0)),
-		t.Importance = COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'PriorityID')), 500),
-		t.ReminderTime = IF(pjm5XmlBool(`Xml`, CONCAT(T, 'Reminder')), pjm5XmlDate(`Xml`, CONCAT(T, 'ReminderTime')), NULL),
-		t.Complete = COALESCE(pjm5XmlBool(`Xml`, CONCAT(T, 'Complete')), 0), t.EndDate = pjm5XmlDate(`Xml`, CONCAT(T, 'EndDate')),
-		t.TaskIndex = COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'TaskIndex')), 0), t.Wbs = pjm5XmlValue(`Xml`, CONCAT(T, 'Wbs'))
-	WHERE t.ID = ID;
 	DROP TEMPORARY TABLE IF EXISTS TaskCard;
 	CREATE TEMPORARY TABLE TaskCard (AssignmentID INT PRIMARY KEY, Units DECIMAL(9,4), Work INT, State INT);
 	WHILE i <= n DO
@@ -615,8 +604,19 @@ BEGIN
 			COALESCE(pjm5XmlBool(`Xml`, CONCAT(Path, 'Committed')), 0));
 		SET i = i + 1;
 	END WHILE;
-	UPDATE Task t SET t.EmployeeID = COALESCE((SELECT a.EmployeeID FROM TaskAssignment ta JOIN Assignment a ON a.ID = ta.AssignmentID
-		WHERE ta.TaskID = ID AND ta.State = 0 AND a.EmployeeID IS NOT NULL ORDER BY ta.AssignmentID LIMIT 1), t.EmployeeID) WHERE t.ID = ID;
+	UPDATE Task t SET t.Subject = COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'FileAs')), ''), t.Body = pjm5XmlValue(`Xml`, CONCAT(T, 'Comments')),
+		t.ProjectID = pjm5XmlValue(`Xml`, CONCAT(T, 'ProjectID')), t.StartDate = pjm5XmlDate(`Xml`, CONCAT(T, 'StartDate')),
+		t.DueDate = pjm5XmlDate(`Xml`, CONCAT(T, 'DueDate')), t.Duration = COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'Duration')), 1),
+		t.ManHour = ROUND(COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'ManHour')), 0) * 60), t.Budget = pjm5XmlValue(`Xml`, CONCAT(T, 'Budget')),
+		t.Milestone = COALESCE(pjm5XmlBool(`Xml`, CONCAT(T, 'Milestone')), 0),
+		t.PercentComplete = ROUND(COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'PercentComplete')), 0)),
+		t.Importance = COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'PriorityID')), 500),
+		t.ReminderTime = IF(pjm5XmlBool(`Xml`, CONCAT(T, 'Reminder')), pjm5XmlDate(`Xml`, CONCAT(T, 'ReminderTime')), NULL),
+		t.Complete = COALESCE(pjm5XmlBool(`Xml`, CONCAT(T, 'Complete')), 0), t.EndDate = pjm5XmlDate(`Xml`, CONCAT(T, 'EndDate')),
+		t.TaskIndex = COALESCE(pjm5XmlValue(`Xml`, CONCAT(T, 'TaskIndex')), 0), t.Wbs = pjm5XmlValue(`Xml`, CONCAT(T, 'Wbs')),
+		t.EmployeeID = COALESCE((SELECT a.EmployeeID FROM TaskAssignment ta JOIN Assignment a ON a.ID = ta.AssignmentID
+		WHERE ta.TaskID = ID AND ta.State = 0 AND a.EmployeeID IS NOT NULL ORDER BY ta.AssignmentID LIMIT 1), t.EmployeeID)
+	WHERE t.ID = ID;
 	CALL pjm5TaskReminderUpdate(ID);
 	CALL pjm5TaskDocumentGet(ID);
 END;;

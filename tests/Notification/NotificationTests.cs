@@ -322,19 +322,25 @@ namespace Garrotro.Tests.Notification
 			Assert.Equal(new[] { "0", "45" }, Run("SavedReminderDefaults"));
 		}
 
+		/// <summary>The task of the Tasks list with the subject, opened.</summary>
+		static TabbedChildFrame OpenedTask(MainFrame main, string subject)
+		{
+			Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+			bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "ProjectMate");
+			bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Tasks")));
+			Grid grid = (Grid)main.PresentationControl;
+			grid.Row = grid.GetRows().ToList().FindIndex(r => ((System.Data.DataRowView)r.DataRow)["Subject"].ToString() == subject);
+			main.UpdateUI();
+			main.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.OpenID);
+			return Application.OpenForms.OfType<TabbedChildFrame>().Last();
+		}
+
 		/// <summary>A task of the Tasks list opened, its reminder ticked for a minute ago, Save and Close; then the agent's reminder.</summary>
 		static string[] TaskReminder(string[] values)
 		{
 			return Started(main =>
 			{
-				Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
-				bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "ProjectMate");
-				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Tasks")));
-				Grid grid = (Grid)main.PresentationControl;
-				grid.Row = grid.GetRows().ToList().FindIndex(r => ((System.Data.DataRowView)r.DataRow)["Subject"].ToString() == values[1]);
-				main.UpdateUI();
-				main.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.OpenID);
-				TabbedChildFrame frame = Application.OpenForms.OfType<TabbedChildFrame>().Last();
+				TabbedChildFrame frame = OpenedTask(main, values[1]);
 				Find<CheckBox>(frame, "checkReminder").Checked = true;
 				Find<Garrotro.Adf.UI.Calendar>(frame, "calendarDueTime").Value = DateTime.Now.AddMinutes(-1);
 				frame.UpdateUI();
@@ -358,6 +364,35 @@ namespace Garrotro.Tests.Notification
 				+ "SELECT LAST_INSERT_ID()", subject, ProjectWithIssue()[0]);
 			Assert.Equal(new[] { "closed True", subject }, Run("TaskReminder", task.ToString(), subject));
 			Assert.Equal(0, Sql("SELECT State FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", task));
+		}
+
+		/// <summary>A task of the Tasks list opened, made a milestone, Save and Close; then the agent's events of the task.</summary>
+		static string[] TaskSaved(string[] values)
+		{
+			return Started(main =>
+			{
+				TabbedChildFrame frame = OpenedTask(main, values[1]);
+				Find<CheckBox>(frame, "checkMilestone").Checked = true;
+				frame.UpdateUI();
+				frame.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.SaveAndCloseID);
+				Func<NotificationEvent[]> find = () => Agent.Events.Where(e => e.Type == NotificationEventType.SubscriptionEvent
+					&& e.Document.DocumentClass == 2 && e.Document.ID == int.Parse(values[0])).ToArray();
+				WaitFor(() => find().Length > 0);
+				DateTime polled = DateTime.Now.AddSeconds(1);
+				WaitFor(() => DateTime.Now > polled);
+				return find().Select(e => e.Text).ToArray();
+			});
+		}
+
+		[Fact]
+		public void ATaskSavedOnceRaisesOneEventOfItsChange()
+		{
+			string subject = "Task " + Guid.NewGuid().ToString("N");
+			object task = Sql("INSERT INTO Task (EmployeeID, Subject, ProjectID) VALUES (adfGetCurrentEmployeeID(), @p0, @p1); SELECT LAST_INSERT_ID()",
+				subject, ProjectWithIssue()[0]);
+			Sql("CALL pjm5SubscriptionRuleUpdate(NULL, @p0)", "<pjm5SubscriptionRuleUpdate><SubscriptionRule State=\"1\" Name=\"Task\"><Subscription Type=\"2\" />"
+				+ "<Document Class=\"2\" ID=\"" + task + "\" /><NotificationWay ID=\"1\" /></SubscriptionRule></pjm5SubscriptionRuleUpdate>");
+			Assert.Equal(new[] { "Изменение задачи \"" + subject + "\"" }, Run("TaskSaved", task.ToString(), subject));
 		}
 	}
 }
