@@ -181,7 +181,7 @@ namespace Garrotro.Adf
                     }
                     else
                     {
-                        return ex.Message;
+                        return ex.Errors[0].Message;
                     }
             }
 
@@ -193,7 +193,9 @@ namespace Garrotro.Adf
             if (ex.Message.Contains("Named Pipes Provider") && ex.Message.Contains(": 40 - "))
                 return SR.GetString("SqlError40");
 
-            return ex.Message;
+            // Mono's SqlException.Message repeats the server's text (its own message, then each error's again), so the
+            // error's text is shown.
+            return ex.Errors[0].Message;
         }
 
         public bool AskQuestion(string questionText)
