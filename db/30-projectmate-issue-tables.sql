@@ -29,5 +29,7 @@ CREATE TABLE Attachment (
 	DocumentID INT NOT NULL,
 	Name VARCHAR(255) NOT NULL,
 	Data LONGBLOB NOT NULL,
+	LinkClass SMALLINT NULL,
+	LinkID INT NULL,
 	KEY (DocumentClass, DocumentID)
 );

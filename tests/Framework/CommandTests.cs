@@ -390,5 +390,64 @@ namespace Garrotro.Tests.Framework
 			// The typed category joined the class's master list.
 			Assert.Equal(typed, Sql("SELECT Name FROM Category WHERE ClassGuid = '1b62b9f6-1e1c-4f4d-95bc-41484b45741c' AND Name = @p0", typed));
 		}
+
+		static string[] AttachOpenAndLink(string[] values)
+		{
+			// Attach File... three times: the file, the project as a document, then the clipboard's picture.
+			Queue<string> sources = new Queue<string>(new[] { "radioFile", "radioItem", "radioClipboard" });
+			answers[typeof(AttachmentSelector)] = form =>
+			{
+				string source = sources.Dequeue();
+				((RadioButton)All(form).First(c => c.Name == source)).Checked = true;
+				if (source == "radioFile")
+					All(form).First(c => c.Name == "textFile").Text = values[1];
+				if (source == "radioItem")
+					((DocumentReference)All(form).First(c => c.Name == "refItem")).SelectedItem = DocumentRecord.Load(20, int.Parse(values[2]));
+				((IButtonControl)All(form).First(c => c.Name == "buttonOK")).PerformClick();
+			};
+			// Opening the file answers Save... and names the file (Mono's form of the save dialog).
+			answers[typeof(OpenAttachmentDialog)] = form => form.BeginInvoke((MethodInvoker)((IButtonControl)All(form).First(c => c.Name == "buttonOK")).PerformClick);
+			answers[typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm")] = form =>
+			{
+				object owner = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				Func<string, Control> field = name => (Control)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+				field("fileNameComboBox").Text = values[3];
+				((Button)field("openSaveButton")).PerformClick();
+			};
+			return InTask(values[0], window =>
+			{
+				Press(window, Commands.AttachID);
+				Press(window, Commands.AttachID);
+				// A picture on the clipboard in the one form Mono keeps it in (Clipboard.SetImage keeps none).
+				Clipboard.SetData(typeof(System.Drawing.Bitmap).FullName, new System.Drawing.Bitmap(8, 8));
+				Press(window, Commands.AttachID);
+				TextListBox strip = (TextListBox)All(window).First(c => c.Name == "textAttachments");
+				MethodInfo open = typeof(TextListBox).GetMethod("OnOpenObject", BindingFlags.Instance | BindingFlags.NonPublic);
+				foreach (string name in new[] { Path.GetFileName(values[1]), values[4] })
+				{
+					strip.SelectionStart = strip.Text.IndexOf(name);
+					open.Invoke(strip, new object[] { EventArgs.Empty });
+				}
+				List<FrameWindowBase> opened = Application.OpenForms.OfType<FrameWindowBase>().Where(f => !(f is MainFrame) && f != window).ToList();
+				List<string> seen = new[] { strip.Text }.Concat(opened.Select(f => f.DataItem.Name)).ToList();
+				opened.ForEach(f => f.Close());
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void AnAttachedFileIsSavedOutAndAProjectAndTheClipboardsPictureAreAttachedToATask()
+		{
+			string key = Guid.NewGuid().ToString("N"), name = "Project " + key.Substring(0, 10);
+			string file = Path.Combine(Path.GetTempPath(), "note-" + key + ".txt"), saved = Path.Combine(Path.GetTempPath(), "saved-" + key + ".txt");
+			File.WriteAllText(file, "Note " + key);
+			object project = Sql("INSERT INTO Project (Code, Name) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", key.Substring(0, 10), name);
+			string id = Sql("INSERT INTO Task (EmployeeID, Subject) VALUES (adfGetCurrentEmployeeID(), @p0); SELECT LAST_INSERT_ID()", "Attach " + key).ToString();
+			string[] seen = Run("AttachOpenAndLink", id, file, project.ToString(), saved, name);
+			Assert.Equal(new[] { Path.GetFileName(file) + "; " + name + "; Picture.png", name }, seen);
+			Assert.Equal("Note " + key, File.ReadAllText(saved));
+			Assert.Equal(project.ToString(), Sql("SELECT LinkID FROM Attachment WHERE DocumentClass = 2 AND DocumentID = @p0 AND LinkClass = 20", id).ToString());
+			Assert.Equal(0x89, ((byte[])Sql("SELECT Data FROM Attachment WHERE DocumentClass = 2 AND DocumentID = @p0 AND Name = 'Picture.png'", id))[0]);
+		}
 	}
 }

@@ -86,7 +86,7 @@ namespace Garrotro.Adf.UI
 		}
 
 		/// <summary>
-		/// The attachments of the document (adfAttachmentBrowse; columns ID, Name, Type).
+		/// The attachments of the document (adfAttachmentBrowse; columns ID, Name, Type, Class, DocumentID).
 		/// </summary>
 		public static List<Attachment> Browse(IDataItem item)
 		{
@@ -103,7 +103,10 @@ namespace Garrotro.Adf.UI
 					{
 						while (reader.Read())
 						{
-							attachments.Add(new Attachment(Convert.ToInt32(reader["ID"]), Convert.ToString(reader["Name"]), (AttachmentType)Convert.ToInt32(reader["Type"]), null));
+							AttachmentType type = (AttachmentType)Convert.ToInt32(reader["Type"]);
+							DocumentRecord record = type == AttachmentType.Document
+								? DocumentRecord.Load(Convert.ToInt16(reader["Class"]), Convert.ToInt32(reader["DocumentID"])) : null;
+							attachments.Add(new Attachment(Convert.ToInt32(reader["ID"]), Convert.ToString(reader["Name"]), type, record));
 						}
 					}
 				}
@@ -116,6 +119,17 @@ namespace Garrotro.Adf.UI
 		/// </summary>
 		public static Attachment Create(IDataItem item, string fileName)
 		{
+			Attachment attachment = Create(item, Path.GetFileName(fileName), null);
+			attachment.Update(fileName);
+			return attachment;
+		}
+
+		/// <summary>
+		/// Keeps a new attachment named name with the document: a file whose data follows (Update), or, with a record,
+		/// a link to that document.
+		/// </summary>
+		public static Attachment Create(IDataItem item, string name, DocumentRecord record)
+		{
 			int id;
 			using (AdfConnection connection = App.Session.CreateConnection())
 			{
@@ -124,15 +138,15 @@ namespace Garrotro.Adf.UI
 				{
 					command.Parameters["@DocumentClass"].Value = App.DocumentManager.Documents[item.Guid].Class;
 					command.Parameters["@DocumentID"].Value = ((object[])item.ID)[0];
-					command.Parameters["@Name"].Value = Path.GetFileName(fileName);
+					command.Parameters["@Name"].Value = name;
+					command.Parameters["@LinkClass"].Value = record != null ? (object)record.Class : DBNull.Value;
+					command.Parameters["@LinkID"].Value = record != null ? (object)record.ID : DBNull.Value;
 					command.Connection = connection;
 					command.ExecuteNonQuery();
 					id = Convert.ToInt32(command.Parameters["@ID"].Value);
 				}
 			}
-			Attachment attachment = new Attachment(id, Path.GetFileName(fileName), AttachmentType.File, null);
-			attachment.Update(fileName);
-			return attachment;
+			return new Attachment(id, name, record != null ? AttachmentType.Document : AttachmentType.File, record);
 		}
 
 		/// <summary>
@@ -148,26 +162,35 @@ namespace Garrotro.Adf.UI
 				App.WindowManager.Open(item, null);
 				return;
 			}
-			if (interactive)
-			{
-				using (OpenAttachmentDialog dialog = new OpenAttachmentDialog())
-				{
-					dialog.Attachment = attachment;
-					if (dialog.ShowDialog(App.Context.MainForm) != DialogResult.Yes)
-					{
-						return;
-					}
-				}
-			}
-			attachment.Open();
+			attachment.Open(interactive);
+		}
+
+		/// <summary>
+		/// Asks whether to open the file or save it (OpenAttachmentDialog) and opens it; returns its path, or an empty
+		/// string when it was saved instead, cancelled or there is no file.
+		/// </summary>
+		public string Open()
+		{
+			return Open(true);
 		}
 
 		/// <summary>
 		/// Writes the file to a temporary folder and opens it; returns its path, or an empty
-		/// string when there is no file.
+		/// string when there is no file. Interactively the user may save the file instead.
 		/// </summary>
-		public string Open()
+		private string Open(bool interactive)
 		{
+			if (interactive)
+			{
+				using (OpenAttachmentDialog dialog = new OpenAttachmentDialog())
+				{
+					dialog.Attachment = this;
+					if (dialog.ShowDialog() != DialogResult.Yes)
+					{
+						return string.Empty;
+					}
+				}
+			}
 			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			Directory.CreateDirectory(folder);
 			string path = Path.Combine(folder, Path.GetFileName(name));
@@ -175,7 +198,14 @@ namespace Garrotro.Adf.UI
 			{
 				return string.Empty;
 			}
-			Process.Start(path);
+			try
+			{
+				Process.Start(path);
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+				// No program opens the file (the shell is Windows-only); the file stays written.
+			}
 			return path;
 		}
 

@@ -238,7 +238,8 @@ namespace Garrotro.Adf.UI
 		}
 
 		/// <summary>
-		/// Attach keeps a file with the saved document and shows it under the comments.
+		/// Attach keeps a file, a link to a document or the clipboard's picture (as a file) with the saved document and
+		/// shows it under the comments.
 		/// </summary>
 		protected override void OnCommandExecuted(CommandEventArgs e)
 		{
@@ -248,9 +249,19 @@ namespace Garrotro.Adf.UI
 				{
 					using (AttachmentSelector dialog = new AttachmentSelector())
 					{
-						if (dialog.ShowDialog(this) == DialogResult.OK && dialog.FromFile)
+						if (dialog.ShowDialog(this) == DialogResult.OK)
 						{
-							Attachment.Create(DataSource, dialog.Path);
+							if (dialog.FromFile)
+								Attachment.Create(DataSource, dialog.Path);
+							else if (dialog.FromItem || dialog.FromDocument)
+								Attachment.Create(DataSource, dialog.Document.FileAs, dialog.Document);
+							else if (dialog.FromClipboard)
+							{
+								string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Picture.png");
+								dialog.Image.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+								Attachment.Create(DataSource, path);
+								System.IO.File.Delete(path);
+							}
 							textComments.SetAttachments(Attachment.Browse(DataSource));
 						}
 					}

@@ -20,6 +20,9 @@ namespace Garrotro.Adf.UI {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public DocumentRecord SelectedItem {
 			get {
+				// A closed dialog's handle is gone with the text's objects; its document stays the one last notified.
+				if (!IsHandleCreated)
+					return notified;
 				for (int i = 0; i < Objects.Count; i++) {
 					DocumentRecord record = Objects[i] as DocumentRecord;
 					if (record != null)

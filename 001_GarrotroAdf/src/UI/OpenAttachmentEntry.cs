@@ -62,7 +62,14 @@ namespace Garrotro.Adf.UI
 
 		public void Open()
 		{
-			Process.Start(path);
+			try
+			{
+				Process.Start(path);
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+				// No program opens the file (the shell is Windows-only); the file stays written.
+			}
 		}
 
 		public void Update()

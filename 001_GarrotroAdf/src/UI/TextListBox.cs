@@ -192,14 +192,20 @@ namespace Garrotro.Adf.UI {
 		}
 
 		/// <summary>
-		/// Opens the document under the caret.
+		/// Opens the document under the caret; an attached file the window opens (FrameWindowBase.OpenAttachment).
 		/// </summary>
 		protected override void OnOpenObject(EventArgs e) {
 			base.OnOpenObject(e);
-			DocumentRecord record = GetObjectAtSafe(SelectionStart) as DocumentRecord;
-			if (record == null)
+			object value = GetObjectAtSafe(SelectionStart);
+			Attachment attachment = value as Attachment;
+			DocumentRecord record = attachment != null ? attachment.DocumentRecord : value as DocumentRecord;
+			if (record == null && attachment == null)
 				return;
 			try {
+				if (record == null) {
+					((FrameWindowBase)FindForm()).OpenAttachment(attachment);
+					return;
+				}
 				IDataItem item = App.DocumentManager.Documents[record.Class].GetByID(new object[] { record.ID });
 				App.WindowManager.Open(item, null);
 			}
