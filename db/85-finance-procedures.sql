@@ -443,7 +443,8 @@ BEGIN
 END;;
 
 -- The lines of an invoice, a statement or a facture (OwnerClass/OwnerID): the source document, amounts and prices
--- in the document's currency and in the project's (PC; SumPC is the line's total with VAT).
+-- in the document's currency and in the project's (PC; SumPC is the line's total with VAT); a facture's line reads its prices
+-- as OriginalPrice and OriginalPricePC.
 CREATE PROCEDURE pjm5FinanceLinesGet(IN OwnerClass SMALLINT, IN OwnerID INT)
 	SELECT l.ID, l.DocumentClass, l.DocumentID, cls.Name AS DocumentClassName, l.Description, l.Description AS FileAs, l.Amount, l.UOMID,
 		l.VATIsIncluded, l.VATRate, l.Price, l.VAT, l.PricePC, l.VATPC, CAST(IF(l.VATIsIncluded, l.Price, l.Price * (1 + l.VATRate)) AS DECIMAL(19,4)) AS PriceWithVAT,
@@ -453,7 +454,7 @@ CREATE PROCEDURE pjm5FinanceLinesGet(IN OwnerClass SMALLINT, IN OwnerID INT)
 		CAST(IF(l.VATIsIncluded, l.Amount * l.PricePC, l.Amount * l.PricePC + IFNULL(l.VATPC, 0)) AS DECIMAL(19,4)) AS SumPC,
 		CAST(IF(l.VATIsIncluded, l.Amount * l.PricePC, l.Amount * l.PricePC + IFNULL(l.VATPC, 0)) AS DECIMAL(19,4)) AS SumWithVATPC,
 		l.Total, l.TotalWithVAT, l.TotalPC, l.TotalWithVATPC, l.Excise, l.ExcisePC, l.Country, l.CustomDeclaration, l.ServiceTypeID,
-		l.BasePrice, l.SortKey, l.EditedInPaymentCurrency
+		l.BasePrice, l.SortKey, l.EditedInPaymentCurrency, l.Price AS OriginalPrice, l.PricePC AS OriginalPricePC
 	FROM FinanceLine l LEFT JOIN Class cls ON cls.Class = l.DocumentClass
 	WHERE l.OwnerClass = OwnerClass AND l.OwnerID = OwnerID ORDER BY l.SortKey, l.ID;;
 

@@ -591,6 +591,9 @@ namespace Garrotro.Tests.Finance
 				Call(facture, "buttonPayments_Click", w, EventArgs.Empty);
 				w.UpdateUI();
 				r.Add("saved " + w.ExecuteCommand("Save"));
+				// the saved line opened again and kept with OK
+				Answer<FactureLine>(Ok);
+				r.Add("line edited " + Call(facture, "EditRow"));
 				return r;
 			}));
 		}
@@ -608,6 +611,7 @@ namespace Garrotro.Tests.Finance
 			Has(seen, "appended True");
 			Has(seen, "grid rows 1");
 			Has(seen, "saved True");
+			Has(seen, "line edited True");
 			Assert.Equal(payment, Int(Sql("SELECT PaymentID FROM Facture WHERE ID = @p0", facture)));
 			DataRow line = Row("SELECT DocumentID, Amount, Price, VAT FROM FinanceLine WHERE OwnerClass = @p0 AND OwnerID = @p1 AND DocumentClass = @p2",
 				ClassOf("Pjm5.Facture"), facture, ClassOf("Pjm5.Calculation"));
