@@ -239,7 +239,7 @@ namespace Garrotro.Tests.Projects
 		}
 
 		[Fact]
-		public void AProjectCreatedFromATemplateGetsTheTemplatesTasks()
+		public void AProjectCreatedFromATemplateGetsTheTemplatesTasksAndParticipants()
 		{
 			string template = Unique("Template"), supplier = Unique("Supplier");
 			object supplierID = Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", supplier);
@@ -247,23 +247,13 @@ namespace Garrotro.Tests.Projects
 				+ "VALUES (@p0, @p0, 4, 2, @p1, '2030-01-07', '2030-01-31'); SELECT LAST_INSERT_ID()", template, supplierID);
 			Sql("INSERT INTO Task (EmployeeID, Subject, StartDate, DueDate, ProjectID, TaskIndex) VALUES "
 				+ "(1, 'Survey', '2030-01-07', '2030-01-09', @p0, 1), (1, 'Report', '2030-01-14', '2030-01-15', @p0, 2)", templateID);
+			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Employee"));
+			Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1)", templateID, employee);
 			string[] seen = Run("ProjectFromTemplate", template);
 			Assert.Equal(new[] { "The project is created", "Project" }, seen);
 			object project = Sql("SELECT ID FROM Project WHERE TemplateID = @p0 AND State = 2", templateID);
 			Assert.Equal("Survey 2031-09-01|Report 2031-09-08", Sql("SELECT GROUP_CONCAT(CONCAT(Subject, ' ', DATE(StartDate)) ORDER BY TaskIndex SEPARATOR '|') FROM Task WHERE ProjectID = @p0", project));
-		}
-
-		[Fact]
-		public void AProjectCreatedFromATemplateGetsItsParticipants()
-		{
-			string template = Unique("Template"), supplier = Unique("Supplier");
-			object supplierID = Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", supplier);
-			object templateID = Sql("INSERT INTO Project (Code, Name, State, ProjectTypeID, SupplierCompanyID, StartDate, EndDate) "
-				+ "VALUES (@p0, @p0, 4, 2, @p1, '2030-01-07', '2030-01-31'); SELECT LAST_INSERT_ID()", template, supplierID);
-			object employee = Sql("INSERT INTO Contact (FirstName, IsEmployee) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Employee"));
-			Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1)", templateID, employee);
-			Assert.Equal(new[] { "The project is created", "Project" }, Run("ProjectFromTemplate", template));
-			Assert.Equal(Convert.ToInt64(employee), Convert.ToInt64(Sql("SELECT a.EmployeeID FROM Assignment a JOIN Project p ON p.ID = a.ProjectID WHERE p.TemplateID = @p0", templateID)));
+			Assert.Equal(Convert.ToInt64(employee), Convert.ToInt64(Sql("SELECT EmployeeID FROM Assignment WHERE ProjectID = @p0", project)));
 		}
 
 		static string[] EditedTemplate(string[] values)
