@@ -198,15 +198,23 @@ namespace Garrotro.Adf.UI
 			{
 				return string.Empty;
 			}
+			Start(path);
+			return path;
+		}
+
+		/// <summary>
+		/// Opens the written file in the program the system uses for it; where none does (the shell is Windows-only), the
+		/// file stays written.
+		/// </summary>
+		internal static void Start(string path)
+		{
 			try
 			{
 				Process.Start(path);
 			}
 			catch (System.ComponentModel.Win32Exception)
 			{
-				// No program opens the file (the shell is Windows-only); the file stays written.
 			}
-			return path;
 		}
 
 		/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 
 namespace Garrotro.Adf.UI
@@ -62,14 +61,7 @@ namespace Garrotro.Adf.UI
 
 		public void Open()
 		{
-			try
-			{
-				Process.Start(path);
-			}
-			catch (System.ComponentModel.Win32Exception)
-			{
-				// No program opens the file (the shell is Windows-only); the file stays written.
-			}
+			Attachment.Start(path);
 		}
 
 		public void Update()
