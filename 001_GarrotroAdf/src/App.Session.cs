@@ -48,7 +48,7 @@ namespace Garrotro.Adf
 			{
 				if (!_advancedTimeExpenseForm.HasValue)
 					_advancedTimeExpenseForm = (bool) App.Session.GetParameterValue("Pjm5",
-																																					"AdvancedTimeExpensesForm");
+																																					"AdvancedTimeExpensesForm", false);
 				return _advancedTimeExpenseForm;
 			}
 			set { _advancedTimeExpenseForm = value; }

@@ -962,7 +962,7 @@ namespace Garrotro.ProjectMate.UI
 
         private void ShowBudgetAndManHour()
         {
-            bool accessGranted = (bool)Garrotro.Adf.App.Session.GetParameterValue("Pjm5", "AdvancedTimeExpensesForm");
+            bool accessGranted = (bool)Garrotro.Adf.App.Session.GetParameterValue("Pjm5", "AdvancedTimeExpensesForm", false);
             // A null FinanceEnable counts as false. The man-hour row is then shown without the
             // budget row.
             bool showAll = DataSource["FinanceEnable"] != DBNull.Value ? (bool)DataSource["FinanceEnable"] : false;

@@ -1079,7 +1079,7 @@ namespace Garrotro.ProjectMate.UI
 
 	    private void ShowBudgetAndManHour()
 	    {
-            var advancedTimeExpensesForm = (bool)App.Session.GetParameterValue("Pjm5", "AdvancedTimeExpensesForm");
+            var advancedTimeExpensesForm = (bool)App.Session.GetParameterValue("Pjm5", "AdvancedTimeExpensesForm", false);
 
             var financeEnabled = DataSource["FinanceEnable"] != DBNull.Value ? (bool) DataSource["FinanceEnable"] : false;
 

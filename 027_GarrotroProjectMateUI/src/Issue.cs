@@ -919,7 +919,7 @@ namespace Garrotro.ProjectMate.UI
         private void ShowBudgetAndManHour()
         {
             // The cast throws if the parameter is not a bool.
-            bool advancedForm = (bool)App.Session.GetParameterValue("Pjm5", "AdvancedTimeExpensesForm");
+            bool advancedForm = (bool)App.Session.GetParameterValue("Pjm5", "AdvancedTimeExpensesForm", false);
             bool hasFinanceAccess = DataSource["HasFinanceAccess"] != DBNull.Value
                 ? (bool)DataSource["HasFinanceAccess"]
                 : false;

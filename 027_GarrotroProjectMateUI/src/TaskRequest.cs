@@ -443,7 +443,7 @@ namespace Garrotro.ProjectMate.UI {
         private void ShowBudgetAndManHour()
         {
             bool advancedTimeAndExpenseForm = (bool)App.Session.GetParameterValue("Pjm5",
-                                                                              "AdvancedTimeExpensesForm");
+                                                                              "AdvancedTimeExpensesForm", false);
             // An empty finance-access value counts as no access.
             bool hasFinAccess = this.DataSource["HasFinanceAccess"] != System.DBNull.Value
                                     ? (bool)this.DataSource["HasFinanceAccess"]
