@@ -134,8 +134,10 @@ namespace Garrotro.Adf.Data {
 					lock (ComboDataSource.sync) {
 						if (this.table == null)
 							this.table = this.parent.DataSet.Tables[this.name];
-						this.table.Clear();
-						adapter.Fill(this.table);
+						lock (this.table) {
+							this.table.Clear();
+							adapter.Fill(this.table);
+						}
 						// Zeroing the usage count means a fresh source must be read more than five
 						// times before idle refresh considers it.
 						this.usageCount = 0;
@@ -200,8 +202,8 @@ namespace Garrotro.Adf.Data {
 		/// <returns>A customized <see cref="DataView"/> of the items in this list.</returns>
 		public DataView GetDataView(String rowFilter, String sort) {
 			DataView view;
+			this.EnsureInitialized();
 			lock (ComboDataSource.sync) {
-				this.EnsureInitialized();
 				// Only OriginalRows are shown, and editing is turned off, so callers cannot change
 				// the cached list.
 				view = new DataView(this.table, rowFilter, sort, DataViewRowState.OriginalRows);
@@ -410,17 +412,22 @@ namespace Garrotro.Adf.Data {
 			ComboDataSource source = this[tableName];
 			source.EnsureInitialized();
 			source.UsageCount++;
-			DataRow[] rows = this.DataSet.Tables[tableName].Select(expression);
+			DataRow[] rows;
+			lock (this.DataSet.Tables[tableName]) {
+				rows = this.DataSet.Tables[tableName].Select(expression);
+				if (rows != null && rows.Length > 0)
+					return rows[0][column];
+			}
 			// A missing row triggers one full reset and requery, then DBNull.Value if the row is
 			// still not found.
-			if (rows == null || rows.Length == 0) {
-				source.Requery(true);
+			source.Requery(true);
+			lock (this.DataSet.Tables[tableName]) {
 				rows = this.DataSet.Tables[tableName].Select(expression);
 				if (rows == null || rows.Length == 0) {
 					return DBNull.Value;
 				}
+				return rows[0][column];
 			}
-			return rows[0][column];
 		}
 
 		private void OnDocumentOperationCompleted(Object sender, DocumentOperationEventArgs e) {

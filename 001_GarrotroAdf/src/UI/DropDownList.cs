@@ -465,7 +465,9 @@ namespace Garrotro.Adf.UI
 					filter = string.Format("[{0}]={1}", valueMember, value);
 				}
                 
-				DataRow[] rows = comboDataSource.Table.Select(filter);
+				DataRow[] rows;
+				lock (comboDataSource.Table)
+					rows = comboDataSource.Table.Select(filter);
 
 				// Exactly one row must match; zero or several rows mean the value does not
 				// identify a record.
