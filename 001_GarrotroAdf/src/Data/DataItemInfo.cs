@@ -213,9 +213,9 @@ namespace Garrotro.Adf.Data {
 			DataSet dataset = this.RequeryInternal();
 			// The new DataSet replaces the old one without disposing it.
 			this.dataset = dataset;
-			// Requires a Guid column in the result; if the stored GUID points to another document,
+			// Uses the Guid column, or the Class column when it is absent; if that GUID points to another document,
 			// that document is used from then on.
-			this.CheckGuid((Guid)this.dataset.Tables[0].Rows[0]["Guid"]);
+			this.CheckGuid(this.Guid);
 			this.OnRequeryCompleted(EventArgs.Empty);
 		}
 
