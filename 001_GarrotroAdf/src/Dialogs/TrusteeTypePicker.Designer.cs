@@ -210,6 +210,9 @@ namespace Garrotro.Adf.Dialogs
 
 			// Restore event handler
 			this.listTrusteeType.ItemCheck += new ItemCheckEventHandler(this.listTrusteeType_ItemCheck);
+
+			// Refresh OK button state
+			RefreshOKState();
 		}//RefreshListView
 		#endregion
 
