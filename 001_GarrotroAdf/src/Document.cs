@@ -657,8 +657,9 @@ namespace Garrotro.Adf
 
 				if ((dic == null) && (context != null) && (context.Owner != null) && (context.Owner.DataItem != null))
 				{
-					dataItem = context.Owner.DataItem;
-					dic = (StringDictionary)defaultValues[new DefaultValueKey(dataItem.Guid, context.Owner.PresentationName)];
+					dic = (StringDictionary)defaultValues[new DefaultValueKey(context.Owner.DataItem.Guid, context.Owner.PresentationName)];
+					if (dic != null)
+						dataItem = context.Owner.DataItem;
 				}
 
 				if ((dic == null) && (dataItem != null))
