@@ -199,10 +199,12 @@ namespace Garrotro.Adf
                     if (App.Question(App.GetResourceString(sqlex.Errors[0].Message)) == DialogResult.Yes)
                     {
 
-                        // The return value of the forced save is not checked, so this reports
-                        // success and an Update even for a new document.
-                        dataItem.Save(true);
-                        App.OnDocumentOperationCompleted(null, dataItem, Operation.Update);
+                        // The forced save result is checked, and a new document is reported as
+                        // an Insert.
+                        bool isnew = dataItem.State == 0;
+                        if (!dataItem.Save(true))
+                            return false;
+                        App.OnDocumentOperationCompleted(null, dataItem, isnew ? Operation.Insert : Operation.Update);
                         return true;
                     }
                     return false;
@@ -335,9 +337,20 @@ namespace Garrotro.Adf
                         taskRequest.Save(false);
                     }
 
-                    // The retry goes through Delete again, so a second failure re-enters
-                    // DeleteForced and can loop if the links keep reappearing.
-                    return Delete(dataItem, true);
+                    // The delete is retried once; only a confirmation error goes back to
+                    // DeleteForced, any other failure is rethrown.
+                    try
+                    {
+                        command.ExecuteNonQuery(dataItem);
+                    }
+                    catch (Exception ex2)
+                    {
+                        if (ex2 is System.Data.SqlClient.SqlException && ((System.Data.SqlClient.SqlException)ex2).Number == 50000)
+                            return DeleteForced(command, dataItem, ex2);
+                        throw;
+                    }
+                    App.OnDocumentOperationCompleted(null, dataItem, Operation.Delete);
+                    return true;
                 }
 			}
 
