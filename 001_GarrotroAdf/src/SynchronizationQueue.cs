@@ -141,6 +141,7 @@ namespace Garrotro.Adf
 
     public void Start(AsyncCallback callback)
     {
+      this.cancel = false;
       StartSynchronize startSynchronize = this.StartJobs;
       startSynchronize.BeginInvoke(callback, new object());
     }
