@@ -387,10 +387,11 @@ namespace Garrotro.Adf.UI
                 foreach (Accelerator accelerator in _defaultAccelerators)
                 {
                     // A default item is shown only when the user marked it ByDefault; the setup
-                    // item is forced on only after its Visible has been set.
+                    // item is forced on and always shown.
                     accelerator.MenuItem.Visible = Convert.ToBoolean(App.Session.UserParameters[accelerator.Name + "ByDefault"] ?? 0);
                     if (accelerator.Name == "SetupAccelerators")
                     {
+                        accelerator.MenuItem.Visible = true;
                         accelerator.ByDefault = true;
                         accelerator.Enabled = true;
                     }
