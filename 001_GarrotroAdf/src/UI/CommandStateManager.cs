@@ -9,6 +9,7 @@ namespace Garrotro.Adf.UI
     using System.Collections;
     using System.Collections.Generic;
     using System.Data;
+    using System.Linq;
     using System.Xml;
 
     public class CommandStateManager
@@ -558,16 +559,17 @@ namespace Garrotro.Adf.UI
                         // Dictionary.Add throws when two conditions share a name. The
                         // single-letter scheme allows at most 26 conditions before the letters run
                         // past 'z'.
-                        dictionary.Add(condition.Name, condition.EvaluateResult(dataItem.DataSet));
+                        dictionary.Add(condition.Name, condition.EvaluateResult((dataItem == null) ? null : dataItem.DataSet));
                         subconditionNameMap.Add(ch.ToString(), condition.Name);
                         ch++;
                     }
                     // Each condition name in the expression is replaced by a single letter,
-                    // assigned in order from 'a'. Replace works on substrings, so a name that is
-                    // contained in another name, or in the letters already substituted, changes
-                    // those too. Example: conditions "x" and "xy" turn "xy" into "ay".
+                    // assigned in order from 'a'. Longer names are replaced first, so a name that
+                    // is contained in another name leaves that name intact. Replace still works on
+                    // substrings, so a name contained in the letters already substituted changes
+                    // those too.
                     string expression = this.Expression;
-                    foreach (KeyValuePair<string, string> pair in subconditionNameMap)
+                    foreach (KeyValuePair<string, string> pair in subconditionNameMap.OrderByDescending(p => p.Value.Length))
                     {
                         expression = expression.Replace(pair.Value, pair.Key);
                     }
