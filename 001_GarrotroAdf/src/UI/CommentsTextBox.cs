@@ -175,7 +175,8 @@ namespace Garrotro.Adf.UI
                     }
                     if (keyData == (Keys.Control | Keys.X) || keyData == (Keys.Shift | Keys.Delete))
                     {
-                        Cut();
+                        if (Enabled && !ReadOnly)
+                            Cut();
                         return true;
                     }
                     if (keyData == (Keys.Control | Keys.V) || keyData == (Keys.Shift | Keys.Insert))
@@ -187,6 +188,14 @@ namespace Garrotro.Adf.UI
                     {
                         // The Apps key has no mouse position, so the menu opens at the control's
                         // top-left corner.
+                        if (!accelsAdded)
+                        {
+                            contextMenu.Popup += new EventHandler(OnMenuPopup);
+                            this.ContextMenu = contextMenu;
+                            AddAccelsToContextMenu();
+                        }
+                        else
+                            acc.SetAcceleratorsVisibility();
                         ShowContextMenu(new Point(0, 0));
                         return true;
                     }
