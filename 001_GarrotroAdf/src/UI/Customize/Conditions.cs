@@ -373,6 +373,10 @@ namespace Garrotro.Adf.UI.Customize
 			try
 			{
 				GridEXColumn column = (GridEXColumn)this.comboColumn.SelectedValue;
+				if (column == null)
+				{
+					return;
+				}
 				ConditionOperator operand = (ConditionOperator)this.comboCondition.SelectedValue;
 
 				object value1 = null;
