@@ -345,8 +345,8 @@ namespace Garrotro.Adf.UI.Customize
 
 		/// <summary>
 		/// Deep copy: the format style and the filter condition are rebuilt, so edits here never
-		/// reach the grid's rule. The filter tree is copied one level deep, through the root's
-		/// direct child conditions.
+		/// reach the grid's rule. The filter tree is copied at every level, including nested
+		/// condition groups.
 		/// </summary>
 		private GridEXFormatCondition Clone(GridEXFormatCondition c)
 		{
@@ -370,12 +370,22 @@ namespace Garrotro.Adf.UI.Customize
 				{
 					fc.AddCondition(
 						fc2.LogicalOperator, 
-						new GridEXFilterCondition(fc2.Column, fc2.ConditionOperator, fc2.Value1, fc2.Value2));
+						CloneFilter(fc2));
 				}
 				cond.FilterCondition = fc;
 			}
 
 			return cond;
+		}
+
+		private GridEXFilterCondition CloneFilter(GridEXFilterCondition c)
+		{
+			GridEXFilterCondition fc = new GridEXFilterCondition(c.Column, c.ConditionOperator, c.Value1, c.Value2);
+			foreach (GridEXFilterCondition child in c.Conditions)
+			{
+				fc.AddCondition(child.LogicalOperator, CloneFilter(child));
+			}
+			return fc;
 		}
 		private void buttonAdd_Click(object sender, System.EventArgs e)
 		{
