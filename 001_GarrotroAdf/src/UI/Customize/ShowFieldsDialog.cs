@@ -187,7 +187,7 @@ namespace Garrotro.Adf.UI.Customize
             this.listVisible.Items.Clear();
             foreach (GridColumnInfo info2 in this.columns)
             {
-                if (!this.listAvailable.Items.Contains(info2))
+                if (info2.Column.ShowInFieldChooser && !this.listAvailable.Items.Contains(info2))
                 {
                     this.listVisible.Items.Add(info2);
                 }
@@ -217,7 +217,7 @@ namespace Garrotro.Adf.UI.Customize
             this.listAvailable.Items.Clear();
             foreach (GridColumnInfo info2 in this.columns)
             {
-                if (!this.listVisible.Items.Contains(info2))
+                if (info2.Column.ShowInFieldChooser && !this.listVisible.Items.Contains(info2))
                 {
                     this.listAvailable.Items.Add(info2);
                 }
