@@ -203,6 +203,10 @@ namespace Garrotro.Adf.UI.Customize
             int index = 0;
             foreach (Janus.Windows.GridEX.GridEXSortKey key in this.grid.RootTable.SortKeys)
             {
+                if (index >= this.comboColumn.Count)
+                {
+                    break;
+                }
                 ComboBoxEx aex2 = (ComboBoxEx) this.comboColumn[index];
                 aex2.Text = key.Column.Caption;
                 if (key.SortOrder == Janus.Windows.GridEX.SortOrder.Descending)
