@@ -138,10 +138,13 @@ namespace Garrotro.Adf.UI.Dialogs
                         this.groups.Add(guid, g);
                     }
 
-                    // Dictionary.Add throws ArgumentException on a duplicate name within one
-                    // group. That includes the merged document group, where commands from several
-                    // document GUIDs meet.
-                    g.Commands.Add(c.Name, c);
+                    // Only the first command of a given name is kept within one group. That
+                    // includes the merged document group, where commands from several document
+                    // GUIDs meet.
+                    if (!g.Commands.ContainsKey(c.Name))
+                    {
+                        g.Commands.Add(c.Name, c);
+                    }
                 }
             }
 
