@@ -72,7 +72,7 @@ namespace Garrotro.Adf.UI.Dialogs
 
                 if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    bool retrieved = true;
+                    bool retrieved = false;
                     try
                     {
                         retrieved = this.Attachment.Retrieve(saveFileDialog1.FileName);
