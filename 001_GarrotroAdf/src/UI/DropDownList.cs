@@ -195,6 +195,7 @@ namespace Garrotro.Adf.UI
 				set
 				{
 					base.ReadOnly = value;
+					this.readOnly = value;
 				}
 			}
 
