@@ -21,8 +21,8 @@ namespace Garrotro.Adf.UI
 			if ( dialog.FormBorderStyle == FormBorderStyle.Sizable )
 			{
 				// The size is divided by the DPI scale factors so it is stored in unscaled units;
-				// LoadLayout assigns the stored value back to ClientSize without multiplying, so
-				// on a scaled display a restored dialog comes back smaller than it was saved.
+				// LoadLayout multiplies the stored value back by the same factors before
+				// assigning it to ClientSize.
 				Size size = new Size(
 					(int)( dialog.ClientSize.Width / SystemParameters.ScaleX ),
 					(int)( dialog.ClientSize.Height / SystemParameters.ScaleY ) );
@@ -83,7 +83,10 @@ namespace Garrotro.Adf.UI
 				if ( string.IsNullOrEmpty( settingValueSize) == false )
 				{
 					SizeConverter sizeConverter = new SizeConverter();					
-					dialog.ClientSize = (Size) sizeConverter.ConvertFromInvariantString( settingValueSize );
+					Size size = (Size) sizeConverter.ConvertFromInvariantString( settingValueSize );
+					dialog.ClientSize = new Size(
+						(int)( size.Width * SystemParameters.ScaleX ),
+						(int)( size.Height * SystemParameters.ScaleY ) );
 				}
 			}
 		}
