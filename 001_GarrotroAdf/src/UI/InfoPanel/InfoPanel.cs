@@ -98,8 +98,8 @@ namespace Garrotro.Adf.UI.InfoPanel
             if (_handler != null)
             {
                 // The method is called as static with the data item as its only argument; its
-                // result is shown through ToString, so a null return throws here.
-                return (_handler.Invoke(null, new object[] { dataSource })).ToString();
+                // result is shown through Convert.ToString, so a null return renders as empty text.
+                return Convert.ToString(_handler.Invoke(null, new object[] { dataSource }));
             }
             // A tag whose method was found in neither class renders this fixed text instead of
             // failing.
