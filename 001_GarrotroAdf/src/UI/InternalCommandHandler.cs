@@ -47,8 +47,9 @@ namespace Garrotro.Adf.UI
 
         void ICommandHandler.OnUpdateUI()
         {
-            // Unlike command execution, this assumes the base handler is never null.
-            baseCommandHandler.OnUpdateUI();
+            // As with command execution, the base handler may be null.
+            if (baseCommandHandler != null)
+                baseCommandHandler.OnUpdateUI();
             controlHandler.OnUpdateUI();
 
         }
