@@ -149,7 +149,8 @@ namespace Garrotro.Adf.UI.Layout
 		/// </summary>
 		internal void Reset()
 		{
-			paramValue = OriginalValue;
+			if( contextMember.Length == 0 )
+				paramValue = OriginalValue;
 		}
 
 		public string Name
@@ -469,6 +470,8 @@ namespace Garrotro.Adf.UI.Layout
 			for(int i = 0; i < parameters.Count; i++)
 			{
 				ViewFilterValue param = (ViewFilterValue)parameters[i];
+				if( param.ContextMember.Length != 0 )
+					continue;
 				ViewFilterValueCollectionLayout.FilterValue filterValue;
 				filterValue.Name = param.Name;
 				// Values are written with the invariant culture so they read back the same under
