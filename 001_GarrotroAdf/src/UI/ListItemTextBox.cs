@@ -315,10 +315,9 @@ namespace Garrotro.Adf.UI
 				this.buttonOpen.Enabled = false;
 			}
 		
-			// ValueChanged is raised only outside a freeze and only while the inner text box is
-			// editable; SetValueInternal unfreezes before calling here, so a direct value change
-			// does raise it when editable.
-			if(freezeCount == 0 && !ReadOnly)
+			// ValueChanged is raised only outside a freeze; SetValueInternal unfreezes before
+			// calling here, so a direct value change does raise it.
+			if(freezeCount == 0)
 			{
 				EventHandler eh = Events[ValueChangedEventKey] as EventHandler;
 				if(eh != null)
