@@ -182,7 +182,7 @@ namespace Garrotro.Adf.UI
                         this.Image = _command.Image;
                         break;
                     case "Shortcut":
-                        this.ShortcutKeys = _command.Shortcut;
+                        this.ShortcutKeys = ToolStripManager.IsValidShortcut(_command.Shortcut) ? _command.Shortcut : Keys.None;
                         break;
                     case "Visible":
                         this.Visible = _command.Visible;
