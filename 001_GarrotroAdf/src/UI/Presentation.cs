@@ -856,7 +856,7 @@ namespace Garrotro.Adf.UI
 
         /// <summary>
         /// Read-only empty dictionary: reads return null or false, writes through the indexer and
-        /// Clear do nothing, and Add, Remove and the IDictionary enumerator throw
+        /// Clear do nothing, enumeration yields nothing, and Add and Remove throw
         /// NotSupportedException.
         /// </summary>
         private class EmptyDictionary : IDictionary
@@ -870,7 +870,7 @@ namespace Garrotro.Adf.UI
 
             public IDictionaryEnumerator GetEnumerator()
             {
-                throw new NotSupportedException();
+                return new Hashtable().GetEnumerator();
             }
 
             public object this[object key]
@@ -946,8 +946,8 @@ namespace Garrotro.Adf.UI
             #region IEnumerable Members
 
             /// <summary>
-            /// The non-generic enumerator works and yields nothing, unlike the IDictionary
-            /// enumerator, which throws.
+            /// The non-generic enumerator works and yields nothing, like the IDictionary
+            /// enumerator.
             /// </summary>
             IEnumerator IEnumerable.GetEnumerator()
             {
