@@ -538,14 +538,22 @@ namespace Garrotro.Adf.UI
         {
             // Suggestions are loaded lazily on first entry after a presentation change. The flag
             // is reset in frame_PresentationChanged.
-            if (!_dataLoaded)
+            try
             {
-                ViewColumn viewColumn = (ViewColumn)comboField.SelectedItem;
-                Grid grid = (Grid)ParentFrame.PresentationControl;
+                if (!_dataLoaded)
+                {
+                    ViewColumn viewColumn = (ViewColumn)comboField.SelectedItem;
+                    Grid grid = (Grid)ParentFrame.PresentationControl;
 
-                GridEXColumn column = grid.RootTable.Columns[viewColumn.Key];
+                    GridEXColumn column = grid.RootTable.Columns[viewColumn.Key];
 
-                InitializeAutoComplete(column);
+                    InitializeAutoComplete(column);
+                }
+            }
+            catch (Exception ex)
+            {
+                if (Common.IsCriticalException(ex)) throw;
+                App.ShowError(ex);
             }
         }
 
