@@ -49,6 +49,11 @@ namespace Garrotro.Adf.UI
 		protected override void OnPaint(PaintEventArgs pe)
 		{
 			Rectangle rc = this.ClientRectangle;
+			if (rc.Width <= 0 || rc.Height <= 0)
+			{
+				base.OnPaint (pe);
+				return;
+			}
 
 			using ( GraphicsPath path = new GraphicsPath() )
 			{
