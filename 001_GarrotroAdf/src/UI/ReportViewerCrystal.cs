@@ -99,7 +99,13 @@ namespace Garrotro.Adf.UI
                           srpo.OpenSubreport(srpo.SubreportName).SetDataSource(dataSet);
                          }
                      }
+            ReportDocument previous = crv.ReportSource as ReportDocument;
             crv.ReportSource = document;
+            if (previous != null)
+            {
+                previous.Close();
+                previous.Dispose();
+            }
         }
 
         /// <summary>
@@ -288,6 +294,24 @@ namespace Garrotro.Adf.UI
         {
             // This stays false until RefreshReport assigns a document.
             return crv.ReportSource != null;
+        }
+
+        /// <summary>
+        /// Releases the displayed report document.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && crv != null)
+            {
+                ReportDocument document = crv.ReportSource as ReportDocument;
+                crv.ReportSource = null;
+                if (document != null)
+                {
+                    document.Close();
+                    document.Dispose();
+                }
+            }
+            base.Dispose(disposing);
         }
 
         #region Hack

@@ -34,6 +34,17 @@ namespace CrystalDecisions.CrystalReports.Engine
 		{
 		}
 
+		/// <summary>Lets go of the data.</summary>
+		public void Close()
+		{
+			DataSource = null;
+		}
+
+		public void Dispose()
+		{
+			Close();
+		}
+
 		public void SetDataSource(DataSet dataSet)
 		{
 			DataSource = dataSet;
