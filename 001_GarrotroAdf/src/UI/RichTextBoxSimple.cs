@@ -48,6 +48,7 @@ namespace Garrotro.Adf.UI
 		public RichTextBoxSimple()
 		{
 			InitializeComponent();
+			contextMenu.Popup += new EventHandler(OnMenuPopup);
 			foreach (System.Windows.Forms.MenuItem item in contextMenu.MenuItems)
 				item.Click += new EventHandler(OnMenuItemClick);
 		}
@@ -124,7 +125,6 @@ namespace Garrotro.Adf.UI
 		{
 			if (e.Button == MouseButtons.Right)
 			{
-				contextMenu.Popup += new EventHandler(OnMenuPopup);
 				this.ContextMenu = contextMenu;
 				ShowContextMenu(PointToClient(Control.MousePosition));
 			}
@@ -153,7 +153,8 @@ namespace Garrotro.Adf.UI
 					}
 					else if (keyData == (Keys.X | Keys.Control) || keyData == (Keys.Delete | Keys.Shift))
 					{
-						this.Cut(); return true;
+						if (!this.ReadOnly) this.Cut();
+						return true;
 					}
 					else if (keyData == (Keys.V | Keys.Control) || keyData == (Keys.Insert | Keys.Shift))
 					{
