@@ -111,6 +111,7 @@ namespace Garrotro.Adf.UI
 		private void RefreshRoleList()
 		{
 			listView.Items.Clear();
+			originalList = new Hashtable();
 			// A new role has no stored members, so the list stays empty.
 			if (this.DataSource.State != RowState.New)
 			{
