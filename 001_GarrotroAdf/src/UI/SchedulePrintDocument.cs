@@ -23,9 +23,9 @@ namespace Garrotro.Adf.UI
             startTime = Garrotro.Adf.App.Settings.EndTime;
             if ((int)startTime.TotalMilliseconds == 0)
             {
-                // A zero end time is replaced by 24:59:59.999 from the hex parts (0x18 hours, 0x3b
+                // A zero end time is replaced by 23:59:59.999 from the hex parts (0x17 hours, 0x3b
                 // minutes, 0x3b seconds, 0x3e7 ms).
-                startTime += new TimeSpan(0, 0x18, 0x3b, 0x3b, 0x3e7);
+                startTime += new TimeSpan(0, 0x17, 0x3b, 0x3b, 0x3e7);
             }
             base.EndTime = startTime;
             base.OnBeginPrint(e);
