@@ -65,7 +65,9 @@ namespace Garrotro.Adf.Admin.Generator {
 				// draw without it.
 				MemoryStream memoryStream = new MemoryStream(smallImageData);
 				try {
-					return new Bitmap(memoryStream);
+					using (Bitmap source = new Bitmap(memoryStream)) {
+						return new Bitmap(source);
+					}
 				} finally {
 					memoryStream.Close();
 				}
