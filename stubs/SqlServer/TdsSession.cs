@@ -225,6 +225,8 @@ namespace SqlServerStandIn
 			sql = Regex.Replace(sql, @"\bBEGIN\s+TRAN(SACTION)?\b", "START TRANSACTION", ic);
 			sql = Regex.Replace(sql, @"\b(COMMIT|ROLLBACK)\s+TRAN(SACTION)?\b", "$1", ic);
 			sql = Regex.Replace(sql, @"@@ERROR\b", "0", ic);
+			// SET XACT_ABORT ON: an error rolls the script's transaction back and ends the script with that error.
+			sql = Regex.Replace(sql, @"\bSET\s+XACT_ABORT\s+ON\b", "DECLARE EXIT HANDLER FOR SQLEXCEPTION BEGIN ROLLBACK; RESIGNAL; END", ic);
 			sql = Regex.Replace(sql, @"\bIF\b(.*?)\bBEGIN\b(.*?)\bEND\b", "IF$1THEN$2END IF", ic);
 			sql = Regex.Replace(sql, @"(?<=[^;\s])(?<!\bTHEN)(?=\s*\n\s*(START|COMMIT|ROLLBACK|DELETE|INSERT|UPDATE|IF|END IF)\b)", ";", ic);
 			return "BEGIN NOT ATOMIC " + sql + "; END";

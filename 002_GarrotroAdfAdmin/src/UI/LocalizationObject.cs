@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
+using System.Globalization;
 using Garrotro.Adf;
 using Garrotro.Adf.Admin;
 using Garrotro.Adf.Data;
@@ -236,7 +237,7 @@ namespace Garrotro.Adf.Admin.UI
             using (AdfConnection con = App.Session.CreateConnection())
             {
                 con.Open();
-                string script = string.Format("BEGIN TRANSACTION\nDELETE FROM {0}\n\n", QuoteIdentifier(TableName));
+                string script = string.Format("SET XACT_ABORT ON\nBEGIN TRANSACTION\nDELETE FROM {0}\n\n", QuoteIdentifier(TableName));
                bool first = true;
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
@@ -252,10 +253,12 @@ namespace Garrotro.Adf.Admin.UI
                         {
                             bool isInteger = (row.ItemArray[i] is Int32);
                             bool isNull = (row.ItemArray[i] == DBNull.Value);
-                            string temp = row.ItemArray[i].ToString();
+                            string temp = (row.ItemArray[i] is DateTime)
+                                ? ((DateTime)row.ItemArray[i]).ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture)
+                                : Convert.ToString(row.ItemArray[i], CultureInfo.InvariantCulture);
                             temp = EscapeChars(temp);
                             selectStatement +=
-                                ((isInteger||isNull) ? "" : "'") + (isNull ? "NULL" : temp) + ((isInteger ||isNull) ?  "" : "'") +
+                                ((isInteger||isNull) ? "" : "N'") + (isNull ? "NULL" : temp) + ((isInteger ||isNull) ?  "" : "'") +
                                 ((i == row.ItemArray.Length - 1) ? "" : "," + "\n");
                                 
                         }
@@ -263,7 +266,7 @@ namespace Garrotro.Adf.Admin.UI
                         first = false;
                     }
                 }
-                script += "\n\n\nIF @@ERROR != 0\nBEGIN\nROLLBACK TRANSACTION\nEND\nCOMMIT TRANSACTION";
+                script += "\n\n\nCOMMIT TRANSACTION";
                
                using (AdfCommand com = new AdfCommand(script, con))
                 {
@@ -311,6 +314,10 @@ namespace Garrotro.Adf.Admin.UI
         {
             foreach (DataRow row in ds.Tables[0].Rows)
             {
+                if (row.RowState == DataRowState.Deleted)
+                {
+                    continue;
+                }
                 foreach (KeyColumnData currKeyColumn in keyColumns)
                 {
                     if (row[currKeyColumn.Name] == DBNull.Value || row[currKeyColumn.Name] == null)
