@@ -262,6 +262,7 @@ namespace Garrotro.Adf.CommandBars
                 Text = command.Text;
                 Checked = command.Checked;
                 Enabled = command.Enabled;
+                Visible = command.Visible;
             }
             else
             {
@@ -438,9 +439,9 @@ namespace Garrotro.Adf.CommandBars
 
         private string GetText()
         {
-            // Create items may show a shorter alternate label. This assumes such items always have
-            // a command.
-            if (IsCreateMenuItem() && this.Command.AlternateText.Length > 0)
+            // Create items may show a shorter alternate label. Items without a command use their
+            // own text.
+            if (IsCreateMenuItem() && this.Command != null && this.Command.AlternateText.Length > 0)
             {
                 return this.Command.AlternateText;
             }
