@@ -119,7 +119,7 @@ namespace Garrotro.Adf.Data
                 using (AdfDataReader reader = ExecuteReader())
                 {
                     // Returns DBNull.Value, not null, when that first cell is a database null.
-                    if (reader.Read() && reader.FieldCount > 0)
+                    if (reader != null && reader.Read() && reader.FieldCount > 0)
                     {
                         value = reader.GetValue(0);
                     }
