@@ -16,8 +16,8 @@ namespace Garrotro.Adf.Data
         private AdfParameterCache(){}
 
         /// <summary>
-        /// Hashtable allows many readers but only one writer, so two threads that miss on the same
-        /// key together can both reach Add, and the second Add throws ArgumentException.
+        /// Hashtable allows many readers but only one writer, so writes are made under a lock on
+        /// the table and overwrite any entry another thread stored for the same key.
         /// </summary>
         static readonly Hashtable cache = new Hashtable();
 
@@ -55,7 +55,10 @@ namespace Garrotro.Adf.Data
                     // leak into the cache.
                     cachedParameters[i] = (SqlParameter)((ICloneable)command.Parameters[i]).Clone();
                 }
-                cache.Add(hashKey, cachedParameters);
+                lock (cache.SyncRoot)
+                {
+                    cache[hashKey] = cachedParameters;
+                }
             }
             else
             {
