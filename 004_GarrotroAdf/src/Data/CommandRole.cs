@@ -3,8 +3,8 @@ using System;
 namespace Garrotro.Adf.Data
 {
 	/// <summary>
-	/// With Flags, Delete (3) is the bitwise union of Insert (1) and Update (2), and equals All. A
-	/// test such as (role &amp; CommandRole.Delete) != 0 is true for Insert or Update alone.
+	/// With Flags, Insert (1), Update (2) and Delete (4) are distinct bits, and All (7) is their union. A
+	/// test such as (role &amp; CommandRole.Delete) != 0 is true only when Delete is set.
 	/// </summary>
 	[Flags]
 	public enum CommandRole
@@ -12,7 +12,7 @@ namespace Garrotro.Adf.Data
 		None = 0,
 		Insert = 1,
 		Update = 2,
-		Delete = 3,
-		All = 3
+		Delete = 4,
+		All = 7
 	}
 }
