@@ -114,12 +114,13 @@ namespace Garrotro.Adf.Data
         }
 
         private static bool _validated = false;
+        private static string _validatedCertificate = null;
 
         private bool OnValidateRemoteServerCertificate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
             if (sslPolicyErrors == SslPolicyErrors.RemoteCertificateChainErrors)
             {
-                if (_validated)
+                if (_validated && certificate != null && certificate.GetCertHashString() == _validatedCertificate)
                 {
                     return true;
                 }
@@ -144,6 +145,7 @@ namespace Garrotro.Adf.Data
                 if (Garrotro.Adf.UI.UIService.Instance.Question(message) == DialogResult.Yes)
                 {
                     _validated = true;
+                    _validatedCertificate = certificate.GetCertHashString();
                     return true;
                 }
 
