@@ -7,9 +7,8 @@ namespace Garrotro.Adf
     {
         private static string UrlEncode(string raw)
         {
-            // Only spaces and CRLF are escaped; a lone LF or characters like & or ? pass through
-            // unchanged.
-            return raw.Replace(" ", "%20").Replace("\r\n", "%0A");
+            // CRLF is collapsed to LF, then every reserved character is percent-escaped.
+            return System.Uri.EscapeDataString(raw.Replace("\r\n", "\n"));
         }
 
         public static void SendEmail(string email, string subject, string body)
