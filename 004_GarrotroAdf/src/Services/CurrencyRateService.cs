@@ -67,7 +67,7 @@ namespace Garrotro.Adf.Services
                currencyCodeTo == globalSettings.NationalCurrency)
       {
         // Whichever side is not the national currency is queried against the national currency.
-        // The same call serves both directions, and the returned rate is not inverted.
+        // The same call serves both directions; the rate is inverted when converting from the national currency.
         var currencyTo = currencyCodeFrom == globalSettings.NationalCurrency
           ? currencyCodeTo
           : currencyCodeFrom;
@@ -83,6 +83,10 @@ namespace Garrotro.Adf.Services
         else if (rowsCount == 1)
         {
           result = dataSet.Tables["ExchangeRates"].Rows[0]["Rate"].GetValueOrNullSimpleType<decimal>();
+          if (currencyCodeFrom == globalSettings.NationalCurrency)
+          {
+            result = 1.0m / result;
+          }
         }
         else
         {
