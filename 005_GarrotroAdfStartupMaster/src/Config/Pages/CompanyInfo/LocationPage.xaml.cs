@@ -79,7 +79,7 @@ namespace Garrotro.Adf.StartupMaster.Config.Pages.CompanyInfo
 
                     List<object> countries = DictionariesManager.Instance.GetStringCollection("Валюты_и_страны", "Страна");
                     // Only the listed countries are matched by name; any other location, or a name
-                    // missing from the list, gives -1 or index 0 here.
+                    // missing from the list, gives index 0 here.
                     switch (GeoParameters.GetUserGeoCountry ())
                     {
                         case Country.Russia:
@@ -107,6 +107,8 @@ namespace Garrotro.Adf.StartupMaster.Config.Pages.CompanyInfo
                             countryChanged = 0;
                             break;
                     }
+                    if (countryChanged < 0)
+                        countryChanged = 0;
                     
                     // Force mode is switched off only for the next selection, so choosing the
                     // country fills the national currency, base currency and VAT rate through the
