@@ -108,6 +108,8 @@ namespace Garrotro.Adf.StartupMaster.Config.Pages
             // Runs after success or failure. Window_Unloaded disposes the same manager again, so
             // Dispose must tolerate a second call.
             this.excelManager.Dispose();
+            if (e.Error != null)
+                Core.StartupMasterApp.Instance.ShowError(e.Error);
             // Set on the thread that started the worker, even when the read failed.
             this.IsDone = true;
             
