@@ -263,13 +263,13 @@ namespace Garrotro.Adf.StartupMaster.Config.Pages.Modal
                 string.Format("[Code]='{0}'", twoLetterISOCode),
                 null))
             {
-                // The ISO lookup only checks that the country exists; the item actually chosen is
-                // the one whose name equals the current combo box text.
+                // The ISO lookup finds the region's country; the item chosen is the one whose name
+                // equals that country's name.
                 if (countriesPhoneView != null && countriesPhoneView.Count > 0
-                    && frCountryMasterInfo.Items.OfType<CountryInfo>().Any(x => x.Name == frCountryMasterInfo.Text))
+                    && frCountryMasterInfo.Items.OfType<CountryInfo>().Any(x => x.Name == (countriesPhoneView[0]["Name"] as string)))
                 {
                     return frCountryMasterInfo.Items.IndexOf(
-                            frCountryMasterInfo.Items.OfType<CountryInfo>().First(x => x.Name == frCountryMasterInfo.Text));
+                            frCountryMasterInfo.Items.OfType<CountryInfo>().First(x => x.Name == (countriesPhoneView[0]["Name"] as string)));
                 }
 
                 // The fallback is the country name stored in the wizard settings, matched exactly
