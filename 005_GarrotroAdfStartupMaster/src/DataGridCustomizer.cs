@@ -390,15 +390,14 @@ namespace Garrotro.Adf.StartupMaster
             {
                 foreach (var column in majorTable.Columns.OfType<DataColumn>())
                 {
-                    // A major column is added to the minor table only when both the minor table
-                    // has fewer columns than the column's ordinal plus one and the name is
-                    // missing. Existing rows get the column's default value.
-                    if (minorTable.Columns.Count <= column.Ordinal && minorTable.Columns.Contains(column.ColumnName) == false)
+                    // A major column is added to the minor table when its name is missing there.
+                    // Existing rows get the column's default value.
+                    if (minorTable.Columns.Contains(column.ColumnName) == false)
                     {
                         minorTable.Columns.Add(column.ColumnName, column.DataType, column.Expression);
                         for (int i = 0; i < minorTable.Rows.Count; i++)
                         {
-                            minorTable.Rows[i][column.Ordinal] = column.DefaultValue;
+                            minorTable.Rows[i][column.ColumnName] = column.DefaultValue;
                         }
                     }
                 }
@@ -516,10 +515,10 @@ namespace Garrotro.Adf.StartupMaster
             int count = 0;
             for (int i = 0; i < row.Length; i++)
             {
-                // The TryParse result overwrites the parsed value. Because of this, any cell that
-                // parses as a boolean, "True" or "False", counts as empty, along with blank cells.
-                // So a row of only unchecked and checked boxes is empty.
-                isBool = bool.TryParse(row[i].ToString(), out isBool);
+                // A cell that parses as boolean "False" counts as empty, along with blank cells.
+                // So a row of only unchecked boxes is empty, while a checked box is data.
+                bool parsedValue;
+                isBool = bool.TryParse(row[i].ToString(), out parsedValue) && parsedValue == false;
                 // Calling ToString on a null array entry would throw. DBNull.Value converts to an
                 // empty string and counts as empty.
                 if (string.IsNullOrWhiteSpace(row[i].ToString()) || isBool == true)
