@@ -31,7 +31,15 @@ namespace Garrotro.Adf.StartupMaster.Dictionaries
                     classElement = new DictionariesManager();
                     // All files are loaded on first access; a missing or malformed file throws out
                     // of the Instance getter.
-                    classElement.InitializeDictionaries();
+                    try
+                    {
+                        classElement.InitializeDictionaries();
+                    }
+                    catch
+                    {
+                        classElement = null;
+                        throw;
+                    }
                 }
                 return classElement; 
             }
