@@ -28,7 +28,7 @@ namespace Garrotro.Adf.StartupMaster.Dictionaries
                     {
                         // A leading "0" keeps codes such as "007" as text instead of turning them
                         // into numbers.
-                        bool isString = option.Value.StartsWith("0");
+                        bool isString = option.Value.StartsWith("0") && option.Value.Length > 1 && char.IsDigit(option.Value[1]);
                         int intResult = 0;
                         if (!isString && int.TryParse(option.Value, out intResult))
                         {
@@ -37,9 +37,11 @@ namespace Garrotro.Adf.StartupMaster.Dictionaries
                         else
                         {
                             DateTime dateTimeResult;
+                            double numberCheck;
                             // Dates are parsed with the current culture, so the same file can type
                             // a value differently on another locale.
-                            if (DateTime.TryParse(option.Value, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out dateTimeResult))
+                            if (!double.TryParse(option.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out numberCheck)
+                                && DateTime.TryParse(option.Value, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out dateTimeResult))
                             {
                                 dateTimeOptions.Add(option.Name.ToString(), dateTimeResult);
                             }
@@ -53,7 +55,8 @@ namespace Garrotro.Adf.StartupMaster.Dictionaries
                                     doubleResult = doubleResult / 100;
                                     doubleOptions.Add(option.Name.ToString(), doubleResult);
                                 }
-                                else if (!isString && double.TryParse(option.Value, out doubleResult))
+                                else if (!isString && (double.TryParse(option.Value, out doubleResult)
+                                    || double.TryParse(option.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out doubleResult)))
                                 {
                                     doubleOptions.Add(option.Name.ToString(), doubleResult);
                                 }
