@@ -94,7 +94,7 @@ namespace Garrotro.Adf.StartupMaster.Dictionaries.Initializers
                 }
                 that = LoadQualificationList(that, masterSync);
 
-                var table = (that as Adf.StartupMaster.Config.Pages.StartUp.QualificationListPage).dataGridCustomizer.Table;
+                var table = (that as Adf.StartupMaster.Config.Pages.StartUp.QualificationListPage).dataGridCustomizer.Table.Copy();
 
                 // The currency selection is reloaded here, so the list taken before this call can
                 // differ from the one compared below.
