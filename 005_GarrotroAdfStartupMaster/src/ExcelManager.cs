@@ -166,8 +166,12 @@ namespace Garrotro.Adf.StartupMaster
 				// blank, e.g. a blank third header becomes "Column3".
 				for (int i = 1; i < sheet.UsedRange.Cells.Columns.Count + 1; i++)
 				{
-					columns.Add(sheet.UsedRange.Cells[1, i] is Range && !string.IsNullOrWhiteSpace((sheet.UsedRange.Cells[1, i] as Range).Text.ToString())
-						? (sheet.UsedRange.Cells[1, i] as Range).Text.ToString() : "Column" + i.ToString());
+					string col = sheet.UsedRange.Cells[1, i] is Range && !string.IsNullOrWhiteSpace((sheet.UsedRange.Cells[1, i] as Range).Text.ToString())
+						? (sheet.UsedRange.Cells[1, i] as Range).Text.ToString() : "Column" + i.ToString();
+					// A repeated header gets a number, e.g. the second "Name" becomes "Name2".
+					string name = col;
+					for (int n = 2; columns.Contains(name); n++) name = col + n.ToString();
+					columns.Add(name);
 				}
 				// Data reading starts below the header row.
 				startRowIndex++;
