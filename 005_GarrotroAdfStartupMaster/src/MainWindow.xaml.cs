@@ -251,6 +251,9 @@ namespace Garrotro.Adf.StartupMaster
           }
           Result = true;
           break;
+        case masterCloseType.Exit:
+          OnExit(e);
+          break;
         case masterCloseType.Finish:
           Result = false;
           OnFinish(e);
