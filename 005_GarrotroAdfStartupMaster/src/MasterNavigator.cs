@@ -225,6 +225,7 @@ namespace Garrotro.Adf.StartupMaster
             if (!UpdateRelatedPages())
             {
                 e.Cancel = true;
+                return;
             }
             if (!StartupMasterApp.Instance.MasterSync.WriteXml(_indexPage, _lastIndexPage))
             {
