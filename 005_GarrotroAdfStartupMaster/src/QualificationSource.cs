@@ -110,6 +110,7 @@ namespace Garrotro.Adf.StartupMaster
             set {
                 if (_currency1Rate == value) return;
                 _currency1Rate = value;
+                _currency1 = formatter.Format(value);
                 OnPropertyChanged("Currency1");
             }
         }
@@ -129,6 +130,7 @@ namespace Garrotro.Adf.StartupMaster
                     if (_currency1Rate == value_decimal) return;
                     _currency1Rate = value_decimal;
                     _currency1 = formatter.Format(_currency1Rate);
+                    OnPropertyChanged("Currency1");
                 }
             }
         }
@@ -140,6 +142,7 @@ namespace Garrotro.Adf.StartupMaster
             {
                 if (_currency2Rate == value) return;
                 _currency2Rate = value;
+                _currency2 = formatter.Format(value);
                 OnPropertyChanged("Currency2");
             }
         }
@@ -158,6 +161,7 @@ namespace Garrotro.Adf.StartupMaster
                     if (_currency2Rate == value_decimal) return;
                     _currency2Rate = value_decimal;
                     _currency2 = formatter.Format(_currency2Rate);
+                    OnPropertyChanged("Currency2");
                 }
             }
         }
@@ -169,6 +173,7 @@ namespace Garrotro.Adf.StartupMaster
             {
                 if (_currency3Rate == value) return;
                 _currency3Rate = value;
+                _currency3 = formatter.Format(value);
                 OnPropertyChanged("Currency3");
             }
         }
@@ -183,6 +188,7 @@ namespace Garrotro.Adf.StartupMaster
                     if (_currency3Rate == value_decimal) return;
                     _currency3Rate = value_decimal;
                     _currency3 = formatter.Format(_currency3Rate);
+                    OnPropertyChanged("Currency3");
                 }
             }
         }
@@ -195,6 +201,7 @@ namespace Garrotro.Adf.StartupMaster
             {
                 if (_currency4Rate == value) return;
                 _currency4Rate = value;
+                _currency4 = formatter.Format(value);
                 OnPropertyChanged("Currency4");
             }
         }
@@ -210,6 +217,7 @@ namespace Garrotro.Adf.StartupMaster
                     if (_currency4Rate == value_decimal) return;
                     _currency4Rate = value_decimal;
                     _currency4 = formatter.Format(_currency4Rate);
+                    OnPropertyChanged("Currency4");
                 }
             }
         }
@@ -220,6 +228,7 @@ namespace Garrotro.Adf.StartupMaster
             {
                 if (_currency5Rate == value) return;
                 _currency5Rate = value;
+                _currency5 = formatter.Format(value);
                 OnPropertyChanged("Currency5");
             }
         }
@@ -234,6 +243,7 @@ namespace Garrotro.Adf.StartupMaster
                     if (_currency5Rate == value_decimal) return;
                     _currency5Rate = value_decimal;
                     _currency5 = formatter.Format(_currency5Rate);
+                    OnPropertyChanged("Currency5");
                 }
             }
         }
