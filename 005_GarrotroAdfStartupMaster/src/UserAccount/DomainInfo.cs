@@ -129,7 +129,7 @@ namespace Garrotro.Adf.StartupMaster.UserAccount
                     // "corp\ivanov".
                     if (!src.Properties["sAMAccountName"][0].ToString().ToUpper().StartsWith(this._domain.Name + "\\"))
                     {
-                        sAMAccountName = _domain.Name.Remove(_domain.Name.IndexOf(".")) + "\\" + src.Properties["sAMAccountName"][0].ToString();
+                        sAMAccountName = _domain.Name.Split('.')[0] + "\\" + src.Properties["sAMAccountName"][0].ToString();
                     }
                     else
                     {
