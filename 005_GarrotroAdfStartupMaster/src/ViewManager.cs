@@ -181,7 +181,7 @@ namespace Garrotro.Adf.StartupMaster
 
 			// The loop starts from the direct parent, so a control whose parent is a Page exits at
 			// once.
-			while ((parentObject is Page) == false)
+			while (parentObject != null && (parentObject is Page) == false)
 			{
 				parentObject = LogicalTreeHelper.GetParent(parentObject);
 
