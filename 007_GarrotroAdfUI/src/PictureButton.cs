@@ -58,6 +58,7 @@ namespace Garrotro.Adf.UI
         {
             // Runs the styler on every layout pass, so style changes take effect at the next
             // layout.
+            base.OnLayout(levent);
             GarrotroStyler.Apply(this, GarrotroStyle);
         }
 		#endregion

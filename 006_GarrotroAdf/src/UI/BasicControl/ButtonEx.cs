@@ -41,6 +41,7 @@ namespace Garrotro.Adf.UI.BasicControl
         {
             // Runs on every layout pass, so GarrotroStyler overwrites any style set through other
             // properties each time the control lays out.
+            base.OnLayout(levent);
             StyledControls.GarrotroStyler.Apply(this, GarrotroStyle);
         }
 
