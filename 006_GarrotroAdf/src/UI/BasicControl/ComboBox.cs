@@ -398,10 +398,18 @@ namespace Garrotro.Adf.UI.BasicControl
             }
             set
             {
+                if ( _dataSource != null )
+                {
+                    Items.Clear();
+                }
                 _dataSource = value;
-                // The value must be an IList. Its items are appended after any existing ones, and
-                // the first item is selected when the list is not empty. A null or non-list value
-                // throws here, after _dataSource has already been replaced.
+                // The value must be an IList. Its items replace those of any earlier source, and
+                // the first item is selected when the list is not empty. A null value unbinds; a
+                // non-list value throws here, after _dataSource has already been replaced.
+                if ( value == null )
+                {
+                    return;
+                }
                 foreach(var item in (IList) value)
                 {
                     Items.Add( item );
