@@ -55,6 +55,7 @@ namespace Garrotro.Adf.UI.BasicControl
         /// <param name="e">A <see cref="T:System.Windows.Forms.LayoutEventArgs"/> that contains the event data.</param>
         protected override void OnLayout( LayoutEventArgs e )
         {
+            base.OnLayout( e );
             // Restyles on every layout pass, overwriting style set elsewhere.
             StyledControls.GarrotroStyler.Apply( this, GarrotroStyle );
         }
