@@ -182,11 +182,11 @@ namespace Garrotro.Adf.UI
 
 			// Invoke the registered callbacks.
 
-			foreach( AnimatorEntry entry in this.entries )
+			foreach( AnimatorEntry entry in this.entries.ToArray( ) )
 			{
 				// Entries whose start lies in the future get no callback yet. An entry that
 				// completes here stays in the list until the next tick removes it.
-				if( entry.Start < DateTime.Now ) entry.InvokeCallback( );
+				if( entry.Start < DateTime.Now && this.entries.Contains( entry ) ) entry.InvokeCallback( );
 			}
 		}
 
@@ -282,7 +282,7 @@ namespace Garrotro.Adf.UI
 					this.callback( this, arguments );
 
 					// A callback ends its animation by setting Cancel.
-					this.isCompleted = arguments.Cancel;
+					this.isCompleted = this.isCompleted || arguments.Cancel;
 				}
 			}
 
