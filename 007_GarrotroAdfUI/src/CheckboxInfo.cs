@@ -25,6 +25,11 @@ namespace Garrotro.Adf.UI
 
 		private CustomToolTip toolTip;
 
+		private Color tipBackgroundColor;
+		private Color tipForegroundColor;
+		private bool showLabel;
+		private bool showInfo;
+
 		protected double tipInitialDelay = 250.0;
 
 		/// <summary>
@@ -33,6 +38,8 @@ namespace Garrotro.Adf.UI
 		public CheckboxInfo()
 		{
 			InitializeComponent();
+			this.showLabel = this.checkBox.Visible;
+			this.showInfo = this.pictureInfo.Visible;
 		}
 
 		/// <summary>
@@ -41,6 +48,8 @@ namespace Garrotro.Adf.UI
 		public CheckboxInfo(string content, int maxWidth = 0)
 		{
 			InitializeComponent();
+			this.showLabel = this.checkBox.Visible;
+			this.showInfo = this.pictureInfo.Visible;
 			this.AddToolTip(content, maxWidth);
 		}
 		/// <summary>
@@ -49,6 +58,8 @@ namespace Garrotro.Adf.UI
 		public CheckboxInfo(string header, string content, int maxWidth = 0)
 		{
 			InitializeComponent();
+			this.showLabel = this.checkBox.Visible;
+			this.showInfo = this.pictureInfo.Visible;
 			this.AddToolTip(header, content, maxWidth);
 		}
 
@@ -86,10 +97,15 @@ namespace Garrotro.Adf.UI
 		[Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		public Color TipBackgroundColor
 		{
-			// This reads and writes the current tooltip, which exists only from a hover until the
-			// next mouse leave.
-			get { return this.toolTip.BackgroundColor; }
-			set { this.toolTip.BackgroundColor = value; }
+			// The value is kept and applied to the tooltip, which exists only from a hover until
+			// the next mouse leave.
+			get { return this.toolTip != null ? this.toolTip.BackgroundColor : this.tipBackgroundColor; }
+			set
+			{
+				this.tipBackgroundColor = value;
+				if ( this.toolTip != null && !value.IsEmpty )
+					this.toolTip.BackgroundColor = value;
+			}
 		}
 
 		/// <summary>
@@ -98,8 +114,13 @@ namespace Garrotro.Adf.UI
 		[Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		public Color TipForegroundColor
 		{
-			get { return this.toolTip.ForegroundColor; }
-			set { this.toolTip.ForegroundColor = value; }
+			get { return this.toolTip != null ? this.toolTip.ForegroundColor : this.tipForegroundColor; }
+			set
+			{
+				this.tipForegroundColor = value;
+				if ( this.toolTip != null && !value.IsEmpty )
+					this.toolTip.ForegroundColor = value;
+			}
 		}
 
 		/// <summary>
@@ -133,14 +154,15 @@ namespace Garrotro.Adf.UI
 		[Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		public bool ShowLabel
 		{
-			get { return this.checkBox.Visible; }
+			get { return this.showLabel; }
 			set
 			{
+				this.showLabel = value;
 				this.checkBox.Visible = value;
 				this.SetPictureAlignment(!value);
 				// The control stays visible while either the checkbox or the icon is visible, and
 				// hides only when both are hidden.
-				this.Visible = this.pictureInfo.Visible ? true : value;
+				this.Visible = this.showInfo ? true : value;
 			}
 		}
 
@@ -150,11 +172,12 @@ namespace Garrotro.Adf.UI
 		[Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		public bool ShowInfo
 		{
-			get { return this.pictureInfo.Visible; }
+			get { return this.showInfo; }
 			set
 			{
+				this.showInfo = value;
 				this.pictureInfo.Visible = value;
-				this.Visible = this.checkBox.Visible ? true : value;
+				this.Visible = this.showLabel ? true : value;
 			}
 		}
 
@@ -250,6 +273,10 @@ namespace Garrotro.Adf.UI
 				// The tooltip is built from the Tip properties on each new hover, so changes to
 				// them show on the next hover after a mouse leave.
 				this.toolTip = new CustomToolTip(this.TipHeaderText, this.TipContentText, this.TipMaxWidth);
+				if ( !this.tipBackgroundColor.IsEmpty )
+					this.toolTip.BackgroundColor = this.tipBackgroundColor;
+				if ( !this.tipForegroundColor.IsEmpty )
+					this.toolTip.ForegroundColor = this.tipForegroundColor;
 			}
 			this.ShowToolTip();
 		}

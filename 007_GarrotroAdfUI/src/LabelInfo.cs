@@ -26,6 +26,9 @@ namespace Garrotro.Adf.UI
 		/// </summary>
 		protected double tipInitialDelay = 250.0;
 
+		private bool showLabel = true;
+		private bool showInfo = true;
+
 		/// <summary>
 		/// Creates a new instance of <see cref="LabelInfo"/>.
 		/// </summary>
@@ -116,27 +119,29 @@ namespace Garrotro.Adf.UI
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), Browsable(true), DefaultValue(true)]
 		public bool ShowLabel
 		{
-			get { return lblInfo.Visible; }
+			get { return showLabel; }
 			set
 			{
+				showLabel = value;
 				lblInfo.Visible = value;
                 // Hiding the caption moves the icon to the right and showing it moves the icon
                 // back to the left, whatever the caption text is.
                 SetPictureAlignment(!value);
 				// The control stays visible while either the caption or the icon is shown, and
 				// hides only when both are hidden.
-				this.Visible = pictureInfo.Visible ? true : value;
+				this.Visible = showInfo ? true : value;
 			}
 		}
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), Browsable(true), DefaultValue(true)]
         public bool ShowInfo
         {
-            get { return pictureInfo.Visible; }
+            get { return showInfo; }
             set
             {
+                showInfo = value;
                 pictureInfo.Visible = value;
-                this.Visible = lblInfo.Visible ? true : value;
+                this.Visible = showLabel ? true : value;
             }
         }
 
