@@ -86,6 +86,8 @@ namespace Garrotro.Adf.UI
 		
 		string MakeCondition(string dataColumn, string conditionOperator, string prefix, string separator, string suffix, object[] values, SqlDbType dbtype)
 		{
+			if (values.Length == 0)
+				return string.Empty;
 			StringBuilder condition = new StringBuilder();
 			condition.AppendFormat("{0} {1} {2}", dataColumn, conditionOperator, prefix);
 			int count = values.Length;
