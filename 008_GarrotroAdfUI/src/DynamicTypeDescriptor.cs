@@ -57,10 +57,10 @@ namespace Garrotro.Adf.UI
 		
 		public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
 		{
-			// With no custom properties, the base set is returned. Note that the attribute filter
-			// is ignored on this path.
+			// With no custom properties, the base set is returned, filtered by the given
+			// attributes.
 			if (CustomPropertiesCount == 0)
-				return TypeDescriptor.GetProperties(component, true);
+				return TypeDescriptor.GetProperties(component, attributes, true);
 			PropertyDescriptorCollection pdcolbase = TypeDescriptor.GetProperties(component, attributes, true);
 			// The base collection is copied into a new one because the custom descriptors are
 			// added to it with Add.
