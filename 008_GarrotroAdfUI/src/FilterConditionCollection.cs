@@ -13,9 +13,12 @@ namespace Garrotro.Adf.UI
 		internal FilterConditionCollection(XmlNode root)
 		{
 			XmlNodeList nodeList = root.ChildNodes;
-			// Every child node is parsed, so any non-element child, such as a comment, fails in
-			// FilterCondition because it has no attributes.
+			// Only element children are parsed; any non-element child, such as a comment, is
+			// skipped because it has no attributes.
 			foreach (XmlNode node in nodeList) {
+				if (node.NodeType != XmlNodeType.Element) {
+					continue;
+				}
 				FilterCondition filterCondition = new FilterCondition(node);
 				conditions.Add(filterCondition);
 			}
