@@ -108,6 +108,12 @@ namespace Garrotro.Adf.UI
 			if ( handler != null )
 				handler( this, e );
 		}
+
+		protected override void OnCheckedChanged(EventArgs e)
+		{
+			base.OnCheckedChanged(e);
+			OnSelectedChanged(e);
+		}
 		#endregion
 
 		#region SelectedChanged Event
