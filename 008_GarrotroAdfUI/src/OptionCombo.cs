@@ -123,6 +123,7 @@ namespace Garrotro.Adf.UI
             this.comboValue.TabIndex = 1;
             this.comboValue.TabStop = false;
             this.comboValue.Enter += new System.EventHandler(this.comboValue_Enter);
+            this.comboValue.ValueChanged += new System.EventHandler(this.comboValue_SelectedIndexChanged);
             // 
             // OptionCombo
             // 
