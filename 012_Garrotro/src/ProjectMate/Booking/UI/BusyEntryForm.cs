@@ -123,7 +123,7 @@ namespace Garrotro.ProjectMate.Booking.UI
 		}
 
 		/// <summary>
-		/// buttonOk has DialogResult OK, so the dialog closes even when saving fails.
+		/// buttonOk has DialogResult OK, but the dialog stays open when saving fails.
 		/// </summary>
 		private void buttonOk_Click(object sender, System.EventArgs e)
 		{
@@ -137,6 +137,7 @@ namespace Garrotro.ProjectMate.Booking.UI
 				if (Adf.Common.IsCriticalException(ex))
 					throw;
 				Adf.App.ShowError(ex);
+				this.DialogResult = DialogResult.None;
 			}
 		}
 
