@@ -182,7 +182,10 @@ namespace Garrotro.ProjectMate.Booking.UI
 			base.OnHandleCreated (e);
 
 			if( firstVisibleDate == DateTime.MinValue )
+			{
 				this.firstVisibleDate = DateTime.Today.AddDays( -(barChart.Bounds.Width / this.ColumnWidth / 2) );
+				this.FirstVisibleDate = this.firstVisibleDate;
+			}
 
 			if( this.DesignMode )
 			{
