@@ -74,6 +74,7 @@ namespace Garrotro.ProjectMate.Booking.UI
 				TextFormatFlags stringFormat = TextFormatFlags.Right;
 
 				TextRenderer.DrawText(g, String.Format("{0:0}", i), font, textRect, brush.Color, stringFormat);
+				brush.Dispose();
 			}
 		}
 	}
