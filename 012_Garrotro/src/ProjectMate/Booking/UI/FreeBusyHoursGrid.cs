@@ -14,6 +14,7 @@ namespace Garrotro.ProjectMate.Booking.UI
 	public class FreeBusyHoursGrid : FreeBusyLayer
 	{
 		private static readonly StringFormat CellFormat;
+		private static readonly Font SmallCellFont = new Font("Tahoma", 7.6f);
 
 		static FreeBusyHoursGrid()
 		{
@@ -60,7 +61,7 @@ namespace Garrotro.ProjectMate.Booking.UI
 					// the row.
 					if (SystemParameters.DpiX == 96)
 					{
-						font = new Font("Tahoma", 7.6f);
+						font = SmallCellFont;
 						textRect.Y -= 1;
 					}
 					// Three rows, in this order: planned, approved, actual. Each is rounded to a
