@@ -561,22 +561,23 @@ namespace Garrotro.ProjectMate.Booking.UI
 				if ( assignment.WorkList.ContainsUnCommitted && assignment.WorkList.UnCommitedEndDate > calendarEnd.Value 
 					&& TaskAssignment.Assignment.ID != assignment.Assignment.ID )
 				{
-					//if state is new, just set the date and return true
+					//if state is new, just set the date and go on to the next assignment
 					if ( assignment.State == DataItemState.New )
-						return true;	
+					{
+						assignment.WorkList.EndDate = (DateTime)calendarEnd.Value;
+						continue;
+					}
 
 					// A single Yes covers every affected assignment; No stops the save.
 					if ( App.Question( Properties.Resources.AgreeToDeleteWorkEntries ) == System.Windows.Forms.DialogResult.Yes )
 					{
 						foreach ( Data.TaskAssignment assigment in TaskAssignment.Task.Assignments )
 						{
-							if ( assigment.WorkList.UnCommitedEndDate > calendarEnd.Value && assignment.State == DataItemState.ReadOnly )
+							if ( assigment.WorkList.UnCommitedEndDate > calendarEnd.Value && assigment.State == DataItemState.ReadOnly )
 							{
 								assigment.WorkList.EndDate = (DateTime)calendarEnd.Value;
 							}
 						}
-
-						return true;
 					}
 					else
 					{
