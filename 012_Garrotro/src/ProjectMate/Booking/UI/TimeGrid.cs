@@ -60,9 +60,9 @@ namespace Garrotro.ProjectMate.Booking.UI
                 // A value equal to Count is kept as it stands; only values above Count become
                 // Count - 1. With no series this gives -1, the same value the list sets when it
                 // empties.
-                if (value > timeSeries.Count)
+                if (value > RowCount)
                 {
-                    value = timeSeries.Count - 1;
+                    value = RowCount - 1;
                 }
                 // Only a real change raises the event and repaints.
                 if (firstRow != value)
