@@ -34,6 +34,7 @@ namespace Garrotro.ProjectMate.Booking.UI
             Garrotro.ProjectMate.Booking.Data.Calendar calendar = Control.Calendar;
             int rowHeight = Control.RowHeight;
             Font font = Control.Font;
+            Font dpiFont = null;
             Brush textBrush = StyleManager.HoursGridTextBrush;
 
             //draw background
@@ -91,7 +92,9 @@ namespace Garrotro.ProjectMate.Booking.UI
                         else
                         {
                             cellRect.Y -= 1;
-                            font = new Font("Tahoma", 7.6F);
+                            if (dpiFont == null)
+                                dpiFont = new Font("Tahoma", 7.6F);
+                            font = dpiFont;
                         }
                         SolidBrush fontBrush = (SolidBrush)textBrush.Clone();
 
@@ -99,6 +102,7 @@ namespace Garrotro.ProjectMate.Booking.UI
                         // Format "0.##" shows at most two decimals, e.g. 7.5 as "7.5" and 8 as
                         // "8".
                         TextRenderer.DrawText(g, String.Format("{0:0.##}", entry.Value), font, cellRect, fontBrush.Color, flags);
+                        fontBrush.Dispose();
                     }
 
                     cell.Offset(0, rowHeight);
@@ -129,6 +133,9 @@ namespace Garrotro.ProjectMate.Booking.UI
             {
                 g.DrawLine(gridLinePen, 0, y, bounds.Width, y);
             }
+
+            if (dpiFont != null)
+                dpiFont.Dispose();
         }
     }
 }

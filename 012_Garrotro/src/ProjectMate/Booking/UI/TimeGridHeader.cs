@@ -95,6 +95,7 @@ namespace Garrotro.ProjectMate.Booking.UI
                     // up with the culture's week order.
                     TextRenderer.DrawText(g, dayNames[(i + (int)firstDay) % 7], font, rect, textBrush1.Color);
                 }
+                textBrush1.Dispose();
 
                 //setup for next week
                 day = day.AddDays(7);
