@@ -44,9 +44,9 @@ namespace Garrotro.ProjectMate.Booking.UI
 		public TimeGridControl()
 		{			
 			InitializeComponent();
-			// Runs before OnLoad restores saved widths, so the designer widths are scaled here
-			// once more when OnLoad calls Initialize(false) again.
-			Initialize(false);
+			// Only the colors are set here; OnLoad scales the widths once after restoring
+			// the saved widths.
+			Initialize(true);
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
         }
 
@@ -244,8 +244,8 @@ namespace Garrotro.ProjectMate.Booking.UI
 				// (int)(25.0 + 0.5) = 25, not a truncated value.
 				timeGrid.ColumnWidth = (int)(timeGrid.ColumnWidth*SystemParameters.ScaleX + 0.5);
 				
-				// Both this loop and the constructor's Initialize(false) scale the column widths,
-				// and the restored session widths from above are scaled again here as well.
+				// This loop scales the column widths, including the restored session widths,
+				// which are stored unscaled.
 				foreach(GridEXColumn column in gridEX1.RootTable.Columns)
 				{
 					column.Width = (int)(column.Width*SystemParameters.ScaleX + 0.5);
