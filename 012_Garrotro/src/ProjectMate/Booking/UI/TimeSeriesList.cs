@@ -80,6 +80,10 @@ namespace Garrotro.ProjectMate.Booking.UI
                 {
                     owner.FirstRow = 0;
                 }
+                else if (owner.FirstRow >= Count)
+                {
+                    owner.FirstRow = Count - 1;
+                }
             }
         }
     }
