@@ -20,8 +20,7 @@ namespace Garrotro.ProjectMate.Data.Import
             // XSLT passes a node-set here, so only the first node's text is parsed; an empty
             // node-set yields a single non-breaking space instead of a date.
             XPathNodeIterator iterator = oNode as XPathNodeIterator;
-            iterator.MoveNext();
-            if (iterator.Current != null)
+            if (iterator.MoveNext() && iterator.Current != null)
                 return XmlConvert.ToDateTime(iterator.Current.Value, inFormat).ToString(outFormat);
             return nbsp;
         }
