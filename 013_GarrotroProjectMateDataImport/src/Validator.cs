@@ -24,7 +24,7 @@ namespace Garrotro.ProjectMate.Data.Import
         {
             // Get schemes
             Uri schemePath = Resolver.ResolveUri(App.BaseUri, "Import" + Path.DirectorySeparatorChar + "Payment");
-            string[] schemeFiles = null;
+            string[] schemeFiles = new string[0];
             string path = schemePath.LocalPath;
             // Over HTTP the folder cannot be listed, so the schema file names come from the "file"
             // attributes of paymentschema elements in catalog.xml.
@@ -101,7 +101,7 @@ namespace Garrotro.ProjectMate.Data.Import
             // Stylesheets call FormatDate through this namespace URI, so it must match the prefix
             // declared in each stylesheet.
             arguments.AddExtensionObject("urn:projectmate-ru:pjm-payment", new PaymentXsltExtension());
-            using (XmlReader xmlReader = XmlReader.Create(CreateFileStream(new Uri(transformation))))
+            using (XmlReader xmlReader = XmlReader.Create(CreateFileStream(new Uri(transformation)), new XmlReaderSettings { CloseInput = true }))
             {
                 transform.Load(xmlReader);
                 transform.Transform(input, arguments, output);
