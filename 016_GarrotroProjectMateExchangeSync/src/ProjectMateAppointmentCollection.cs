@@ -38,16 +38,15 @@ namespace Garrotro.ProjectMate.ExchangeSync
                 {
                     reader.ReadStartElement();
 
-                    // The loop body runs once before the check, so one entry is always read; a
-                    // TimeEntries element with no entries would fail here.
-                    do
+                    // The check runs before each entry is read, so a TimeEntries element with no
+                    // entries yields an empty result.
+                    while ( reader.MoveToContent() == XmlNodeType.Element
+                        && reader.LocalName == "TimeEntry" )
                     {
                         var item = new ProjectMateAppointment( reader );
                         result.Add( item );
 
                     }
-                    while ( reader.NodeType == XmlNodeType.Element
-                        && reader.LocalName == "TimeEntry" );
 
                     if (reader.NodeType == XmlNodeType.EndElement
                         && reader.LocalName == "TimeEntries")
