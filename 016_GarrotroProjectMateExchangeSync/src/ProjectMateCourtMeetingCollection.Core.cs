@@ -24,15 +24,14 @@ namespace Garrotro.ProjectMate.ExchangeSync
 					// Steps past the opening container tag so the reader sits on the first child.
 					reader.ReadStartElement();
 
-					// Do-while reads at least one item, so an empty container still attempts a
-					// read. The loop relies on the item constructor leaving the reader on the next
+					// Reads items only while the reader sits on one, so an empty container yields
+					// none. The loop relies on the item constructor leaving the reader on the next
 					// sibling.
-					do
+					while (reader.MoveToContent() == XmlNodeType.Element && reader.LocalName == "CourtMeeting")
 					{
 						var item = new ProjectMateCourtMeeting(new ProjectMateCourtMeetingInternal(reader));
 						result.Add(item);
 					}
-					while (reader.NodeType == XmlNodeType.Element && reader.LocalName == "CourtMeeting");
 
 					// Stops after the container closes. Otherwise scanning continues and could
 					// pick up a later container.
