@@ -41,16 +41,15 @@ namespace Garrotro.ProjectMate.ExchangeSync
                 {
                     reader.ReadStartElement();
 
-                    // Runs at least once, so a MeetingRequests element must contain at least one
-                    // entry. Each constructor must leave the reader on the next sibling node.
-                    do
+                    // A MeetingRequests element may contain no entries. Each constructor must
+                    // leave the reader on the next sibling node.
+                    while ( reader.NodeType == XmlNodeType.Element
+                        && reader.LocalName == "MeetingRequest" )
                     {
                         var item = new ProjectMateMeetingRequest( reader );
                         result.Add( item );
 
                     }
-                    while ( reader.NodeType == XmlNodeType.Element
-                        && reader.LocalName == "MeetingRequest" );
 
                     // If the loop stops on something other than the closing tag, the outer loop
                     // keeps scanning for another MeetingRequests element.
