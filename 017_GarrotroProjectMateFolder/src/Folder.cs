@@ -553,7 +553,7 @@ namespace Garrotro.ProjectMate.Folder
 							Session.Context.Folder.Delete(this.ID, forced);
 						}
 
-						return forced;
+						return (res != DialogResult.Cancel) ? forced : 0;
 					}
 				}
 				catch (SqlException ex) {
@@ -584,7 +584,8 @@ namespace Garrotro.ProjectMate.Folder
 				Session.Context.Folder.Delete(this.ID, forced);
 			}
 			catch (SqlException ex) {
-				return DeleteForced(ex);
+				forced = DeleteForced(ex);
+				if (forced == 0) return 2;
 			}
 
 			_cache.Remove(this);
@@ -615,7 +616,7 @@ namespace Garrotro.ProjectMate.Folder
 				Session.Context.Folder.Delete(this.ID, forced);
 			}
 			catch (SqlException ex) {
-				DeleteForced(ex);
+				if (DeleteForced(ex) == 0) return;
 			}
 
 			_cache.Remove(this);
