@@ -17,7 +17,14 @@ namespace Garrotro.ProjectMate.Folder.Data {
 			FunctionMetadata function = Context.GetFunction(method);
 			AdfCommand cmd = BuildCommand(function, values);
 			StoredProcedureResult result = new SqlStoredProcedureResult(this, cmd, function);
-			result.Execute();
+			try {
+				result.Execute();
+			} catch {
+				IDisposable disposable = result as IDisposable;
+				if (disposable != null)
+					disposable.Dispose();
+				throw;
+			}
 			return result;
 		}
 

@@ -32,7 +32,8 @@ namespace Garrotro.ProjectMate.Folder.Data {
 					// Both the command and the connection are disposed here; the connection exists
 					// only after Execute.
 					_command.Dispose();
-					_connection.Dispose();
+					if (_connection != null)
+						_connection.Dispose();
 				}
 			}
 			finally {
