@@ -102,6 +102,7 @@ namespace Garrotro.ProjectMate.Folder.Data {
 			}
 			if (resultType == typeof(Int32) || resultType == typeof(void)) {
 				// Int32 and void methods get the procedure's RETURN value, not a result set.
+				_reader.Close();
 				return _command.Parameters["@RETURN_VALUE"].Value;
 			}
 			if (typeof(System.Data.DataSet).IsAssignableFrom(resultType)) {
