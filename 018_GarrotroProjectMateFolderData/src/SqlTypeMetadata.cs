@@ -153,7 +153,7 @@ namespace Garrotro.ProjectMate.Folder.Data {
 			reader.SkipWhiteSpace();
 			if (!Char.IsLetter(reader.Peek()))
 				throw new ArgumentException("invalid type specified", "text");
-			String sname = reader.Read(ch => Char.IsLetter(ch));
+			String sname = reader.Read(ch => Char.IsLetterOrDigit(ch) || ch == '_');
 			String arg1 = null, arg2 = null; // Could be string or number
 			reader.SkipWhiteSpace();
 			if (reader.ReadChar('(')) {
