@@ -155,7 +155,7 @@ namespace Garrotro.ProjectMate.UI
 						node.NodeFont = fbold;
 					else
 						node.NodeFont = fnormal;
-					var dt = (row["DueDate"] != DBNull.Value) ? (DateTime)row["DueDate"] : DateTime.Now;
+					var dt = (row["DueDate"] != DBNull.Value) ? (DateTime)row["DueDate"] : DateTime.MaxValue;
 					// Red marks issues whose due date is earlier than the current time.
 					if (dt < DateTime.Now)
 						node.ForeColor = Color.Red;
