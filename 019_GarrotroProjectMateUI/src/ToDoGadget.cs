@@ -930,6 +930,12 @@ namespace Garrotro.ProjectMate.UI
 				// App keeps a reference through this handler and would keep calling into the
 				// gadget after disposal.
 				App.DocumentOperationCompleted -= new Garrotro.Adf.DocumentOperationEventHandler(App_DocumentOperationCompleted);
+				Command command = ApplicationCommandCollection.Instance["Pjm5.CreateTimeEntry"];
+				if (command != null)
+					command.Executed -= new Garrotro.Adf.CommandBars.CommandEventHandler(this.OnCommandExecuted);
+				command = ApplicationCommandCollection.Instance["Pjm5.CreateExpense"];
+				if (command != null)
+					command.Executed -= new Garrotro.Adf.CommandBars.CommandEventHandler(this.OnCommandExecuted);
 			}
 			if(disposing && (components != null))
 			{
