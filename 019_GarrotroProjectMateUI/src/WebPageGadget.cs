@@ -17,6 +17,11 @@ namespace Garrotro.ProjectMate.UI
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+            webBrowser1.DocumentCompleted += delegate(object sender, WebBrowserDocumentCompletedEventArgs e)
+            {
+                if (e.Url == webBrowser1.Url)
+                    navigatingToUrl = false;
+            };
 		}
 
         /// <summary>
@@ -42,6 +47,7 @@ namespace Garrotro.ProjectMate.UI
         }
 
         private string url;
+        private bool navigatingToUrl;
         private string Url
         {
             get { return url; }
@@ -62,6 +68,7 @@ namespace Garrotro.ProjectMate.UI
                     webBrowser1.Visible = true;
                     pictureBox.Visible = false;
                     linkLabelSettings.Visible = false;
+                    navigatingToUrl = true;
                     webBrowser1.Navigate(url);
                 }
             }
@@ -125,9 +132,9 @@ namespace Garrotro.ProjectMate.UI
         private void webBrowser1_Navigating(object sender, WebBrowserNavigatingEventArgs e)
         {
             string url = e.Url.ToString();
-            // Only a navigation whose text equals the configured URL exactly stays inside the
+            // Only the load of the configured URL, including its redirects, stays inside the
             // gadget.
-            if (url != Url) // разрешаем навигацию по странице
+            if (!navigatingToUrl && url != Url) // разрешаем навигацию по странице
             {
                 string scheme = e.Url.Scheme;
                 // Only http, https and mailto links are passed to the shell; other schemes are
