@@ -186,9 +186,8 @@ namespace Garrotro.ProjectMate.MspIntegration
 
         public MsResource Resource
         {
-            // This looks up the resource keyed by Guid.Empty, not the one referenced by this
-            // assignment.
-            get { return Task.Project.Resources[Guid.Empty]; }
+            // This looks up the resource referenced by this assignment.
+            get { return Task.Project.Resources[_resourceUniqueId]; }
         }
 
         public MsResource ResourceByUniqueID
