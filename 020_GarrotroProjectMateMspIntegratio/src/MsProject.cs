@@ -590,11 +590,10 @@ namespace Garrotro.ProjectMate.MspIntegration
                                             break;
                                         case "DatabaseGuid":
                                             Guid databaseGuid = XmlConvert.ToGuid(reader.ReadElementString());
-                                            // DatabaseGuid can never be null, so the value in the
-                                            // file is taken only when it equals the one held; a
-                                            // GUID not yet set is Guid.Empty and differs from any
-                                            // GUID in the file, which raises the error.
-                                            if (DatabaseGuid != null && DatabaseGuid != databaseGuid)
+                                            // The value in the file is taken when no GUID is held
+                                            // yet (Guid.Empty) or when it equals the one held; a
+                                            // different GUID already held raises the error.
+                                            if (DatabaseGuid != Guid.Empty && DatabaseGuid != databaseGuid)
                                                 ProjectProvider.NotifyErrorSet(
                                                     new NotifyErrorArgs(ErrorType.Project));    
                                             else _databaseGuid = databaseGuid;
