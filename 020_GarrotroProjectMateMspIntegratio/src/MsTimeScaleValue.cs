@@ -93,8 +93,8 @@ namespace Garrotro.ProjectMate.MspIntegration {
         public void SyncWriteData(XmlWriter writer) {
             writer.WriteStartElement(GetType().Name);
             writer.WriteElementString("Type", XmlConvert.ToString((int)_valueType));
-            writer.WriteElementString("EndDate", XmlConvert.ToString(_startDate, XmlDateTimeSerializationMode.Unspecified));
-            writer.WriteElementString("StartDate", XmlConvert.ToString(_endDate, XmlDateTimeSerializationMode.Unspecified));
+            writer.WriteElementString("EndDate", XmlConvert.ToString(_endDate, XmlDateTimeSerializationMode.Unspecified));
+            writer.WriteElementString("StartDate", XmlConvert.ToString(_startDate, XmlDateTimeSerializationMode.Unspecified));
             writer.WriteElementString("Value", XmlConvert.ToString(_value));
             writer.WriteEndElement();
         }
