@@ -44,7 +44,7 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
             _task.UniqueId = (int)row["UniqueId"];
             // Guid must hold a valid GUID text, or FormatException is thrown.
             _task.Guid = new Guid(row["Guid"].ToString());
-            _task.Id = (int?)row["ID"];
+            _task.Id = row.IsNull("ID") ? (int?)null : (int)row["ID"];
             _task.TimeEntriesCount = (int)row["TimeEntriesCount"];
 
             // Id must be set first, since it is the query parameter; this runs one query per task.
