@@ -342,7 +342,7 @@ namespace Garrotro.ProjectMate.Notification
                 }
                 alerts.Add((NotificationEvent)null);
             }
-            if (alerts.Count > 0)
+            if (alerts.Count > 0 && alertWindow == null)
             {
                 // A new window is created for each alert; the next queued alert is shown from the
                 // Disposed handler, so alerts appear one after another, not together.
@@ -363,6 +363,7 @@ namespace Garrotro.ProjectMate.Notification
             // Handlers are detached explicitly so the closed window is not kept alive by this
             // object and the next alert window gets its own handlers.
             alertWindow.Disposed -= new EventHandler(alertWindow_Disposed);
+            alertWindow = null;
             if (alerts.Count > 0)
             {
                 ShowAlertWindow();
@@ -465,8 +466,8 @@ namespace Garrotro.ProjectMate.Notification
             }
             finally
             {
-                // The tray icon stays visible only while alerts are still queued.
-                ShowNotifyIcon(alerts.Count > 0);
+                // The tray icon stays visible while events remain or alerts are still queued.
+                ShowNotifyIcon(events.Count > 0 || alerts.Count > 0);
             }
         }
         internal void DeleteDocument(short @class, int id)
