@@ -431,12 +431,20 @@ namespace Garrotro.ProjectMate.Notification
 		}
 
 		/// <summary>
-		/// OK both saves and closes, because its DialogResult is OK; a failed save still shows the
-		/// error through App.ShowError.
+		/// OK both saves and closes, because its DialogResult is OK; a failed save shows the
+		/// error through App.ShowError and keeps the dialog open.
 		/// </summary>
 		private void button1_Click(object sender, EventArgs e)
 		{
-			SaveDataSource();
+			try
+			{
+				this.dataSource.SaveEmployeeRules();
+			}
+			catch(Exception ex)
+			{
+				App.ShowError(ex);
+				this.DialogResult = DialogResult.None;
+			}
 		}
 
 		private void gridEX1_MouseDoubleClick(object sender, MouseEventArgs e)
