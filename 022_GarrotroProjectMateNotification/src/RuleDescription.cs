@@ -311,8 +311,9 @@ namespace Garrotro.ProjectMate.Notification
 					constraint = value;
 					// A null constraint or empty Text hides the item, so Text must not be null
 					// when a constraint is set.
-					this.Visible = (constraint != null) && (constraint.Text.Length > 0);
-					if (this.Visible) ItemRefresh();
+					bool shown = (constraint != null) && (constraint.Text.Length > 0);
+					this.Visible = shown;
+					if (shown) ItemRefresh();
 				}
 			} 
 			#endregion
