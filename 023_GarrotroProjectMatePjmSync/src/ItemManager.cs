@@ -142,8 +142,9 @@ namespace Garrotro.ProjectMate.PjmSync
                     {
                         // A new table is assigned only here, so a failed query leaves the cache
                         // null and the next access tries again.
-                        _ClearItemsID = new DataTable("ClearItemsID");
-                        _adapter.Fill(_ClearItemsID);
+                        DataTable _table = new DataTable("ClearItemsID");
+                        _adapter.Fill(_table);
+                        _ClearItemsID = _table;
                     }
                 }
             }
