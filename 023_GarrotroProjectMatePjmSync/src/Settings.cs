@@ -388,9 +388,9 @@ namespace Garrotro.ProjectMate.PjmSync
         public void Save()
         {
             Registry.SetValue(keyName, CleanupCompleteKey, CleanupComplete);
-            Registry.SetValue(keyName, UserNameKey, UserName);
-            Registry.SetValue(keyName, PasswordKey, Password);
-            Registry.SetValue(keyName, DatabaseKey, Database);
+            Registry.SetValue(keyName, UserNameKey, UserName ?? String.Empty);
+            Registry.SetValue(keyName, PasswordKey, Password ?? String.Empty);
+            Registry.SetValue(keyName, DatabaseKey, Database ?? String.Empty);
             Registry.SetValue(keyName, ServerKey, Server);
             Registry.SetValue(keyName, CreateDeletedKey, CreateDeleted);
             Registry.SetValue(keyName, ExportTimeEntryKey, ExportTimeEntry);
