@@ -42,9 +42,9 @@ namespace Garrotro.ProjectMate.PjmSync
 
         public void InitializeDeletedContacts()
         {
-            // Runs only when deleted items are not recreated; otherwise the list stays null and
-            // DeletedContactsCount stays 0.
-            if (!Settings.Instance.CreateDeleted)
+            // Runs only when deleted items are not recreated by the server feed; otherwise the
+            // list stays null and DeletedContactsCount stays 0.
+            if (!(!Settings.Instance.AutoImport && Settings.Instance.CreateDeleted))
             {
                 using (SqlConnection conn = Common.CreateConnection())
                 {

@@ -138,7 +138,7 @@ namespace Garrotro.ProjectMate.PjmSync
 
                                 Import<Contact>(cm);
 
-                                if (!Settings.Instance.CreateDeleted)
+                                if (!(!Settings.Instance.AutoImport && Settings.Instance.CreateDeleted))
                                 {
                                     cm.InitializeDeletedContacts();
 

@@ -47,7 +47,7 @@ namespace Garrotro.ProjectMate.PjmSync
         /// </summary>
         public void InitializeDeletedContacts()
         {
-            if (!Settings.Instance.CreateDeleted)
+            if (!(!Settings.Instance.AutoImport && Settings.Instance.CreateDeleted))
             {
                 using (SqlConnection con = Common.CreateConnection())
                 using (SqlCommand com = Common.CreateCommand("PjmSyncSelectContactItemsID", con))

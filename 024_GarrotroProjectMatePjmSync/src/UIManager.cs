@@ -86,7 +86,7 @@ namespace Garrotro.ProjectMate.PjmSync
                                 // the same bar. Maximum grows by their count and the step is
                                 // recomputed from that count alone, while progress keeps counting
                                 // from where the import stopped.
-                                if (!Settings.Instance.CreateDeleted)
+                                if (!(!Settings.Instance.AutoImport && Settings.Instance.CreateDeleted))
                                 {
                                     manager.InitializeDeletedContacts();
                                     _progressBar.Maximum += manager.DeletedContactsCount;
