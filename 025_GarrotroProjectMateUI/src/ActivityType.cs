@@ -813,6 +813,7 @@ namespace Garrotro.ProjectMate.UI
             {
                 if (this.DataSource.Document.ClassName != "Adf.ActivityType")
                 {
+                    base.PreInitialize();
                     return;
                 }
 
@@ -854,9 +855,9 @@ namespace Garrotro.ProjectMate.UI
 
         protected override void OnSaving(CancelEventArgs e)
         {
-            if (this.DataSource.Document.ClassName == "Adf.ActivityType")
+            if (this.DataSource.Document.ClassName == "Adf.ActivityType" && this.colorLabelIsEnabled)
             {
-                // The colour is written only for Adf.ActivityType documents, and before
+                // The colour is written only for Adf.ActivityType documents with the picker shown, and before
                 // base.OnSaving so the base saving sees it.
                 DataSource["Color"] = ccbColorLabel.Value;
             }
