@@ -40,6 +40,7 @@ namespace Garrotro.ProjectMate.UI
             // actually changes, this raises radioButtonProject_CheckedChanged, which clears both
             // project drop-downs.
             radioButtonActiveProject.Checked = true;
+            dropDownActiveProject.ValueMember = "ID";
         }
 
         private void DropDownNonActiveProjectEnter(object sender, EventArgs e)
@@ -48,6 +49,7 @@ namespace Garrotro.ProjectMate.UI
             dropDownNonActiveProject.ValueMember = "ID";
             dropDownNonActiveProject.RowFilter = GetProjectRowFilter(NonActiveProjectRowFilter);
             radioButtonNonActiveProject.Checked = true;
+            dropDownNonActiveProject.ValueMember = "ID";
         }
 
         #endregion
@@ -854,6 +856,7 @@ namespace Garrotro.ProjectMate.UI
         private void DropDownCostCenterEnter(object sender, EventArgs e)
         {
             radioButtonCostCenterFromList.Checked = true;
+            dropDownCostCenter.ValueMember = "ID";
             // The project filter includes the cost center, so a project chosen under the previous
             // cost center is cleared.
             ItemsValueChanged(sender, e);
