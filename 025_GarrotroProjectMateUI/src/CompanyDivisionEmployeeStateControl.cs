@@ -493,9 +493,10 @@ namespace Garrotro.ProjectMate.UI
             {
                 radioButton3.Checked = true;
                 // The employee lists narrow to both company and division. If no company is chosen,
-                // the text "[CompanyID]=" is built from DBNull, which formats as an empty string.
-                comboWorkingEmployee.RowFilter = string.Format("[State]=1 and [Own]=1 and [Strong]=1 and [CompanyID]={0} and [DivisionID]={1}", comboCompany.Value, comboDivision.Value);
-                comboDismissedEmployee.RowFilter = string.Format("[State]=2 and [Own]=1 and [Strong]=1 and [CompanyID]={0} and [DivisionID]={1}", comboCompany.Value, comboDivision.Value);
+                // the company condition is left out and only the division narrows them.
+                string companyFilter = comboCompany.Value != DBNull.Value ? string.Format(" and [CompanyID]={0}", comboCompany.Value) : string.Empty;
+                comboWorkingEmployee.RowFilter = string.Format("[State]=1 and [Own]=1 and [Strong]=1{0} and [DivisionID]={1}", companyFilter, comboDivision.Value);
+                comboDismissedEmployee.RowFilter = string.Format("[State]=2 and [Own]=1 and [Strong]=1{0} and [DivisionID]={1}", companyFilter, comboDivision.Value);
             }
             else
             {
