@@ -282,7 +282,7 @@ namespace Garrotro.ProjectMate.UI
             {
                 // Выбор конкретного дивизиона
                 if (division == null)
-                    filter += " AND [DivisionID]=NULL";
+                    filter += " AND [DivisionID] IS NULL";
                 else
                     filter += string.Format(" AND [DivisionID]={0}", division);
             }
