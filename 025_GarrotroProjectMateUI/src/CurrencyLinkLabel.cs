@@ -364,11 +364,11 @@ namespace Garrotro.ProjectMate.UI
 					{
 						contract = value;
 						if(DataSource.Contains(ContractCurrencyCodeFieldName))
-							DataSource[ContractCurrencyCodeFieldName] = CurrencyCode;
+							DataSource[ContractCurrencyCodeFieldName] = ContractCurrency;
 					}
 				}
 				if (DataSource.Contains(ContractCurrencyCodeFieldName))
-					DataSource[ContractCurrencyCodeFieldName] = CurrencyCode;
+					DataSource[ContractCurrencyCodeFieldName] = ContractCurrency;
 
 				if (!cont.Equals(ContractCurrency)) // OD-35000
 				{
