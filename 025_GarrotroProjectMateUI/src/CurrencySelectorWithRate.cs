@@ -41,6 +41,7 @@ namespace Garrotro.ProjectMate.UI {
 			if (nationalCurrency == null || baseCurrency == null) {
 				GetCurrencies();
 			}
+			SetRateState();
 		}
 
 		#endregion
