@@ -182,7 +182,7 @@ namespace Garrotro.ProjectMate.UI
                     if (radioButtonLastQuater.Checked)
                     {
                         DateTime today = DateTime.Today;
-                        DateTime dateTime = new DateTime(today.Year, today.Month, 1, 23, 59, 59);
+                        DateTime dateTime = new DateTime(today.Year, today.Month, 1);
                         //Go to last month of previous quater
                         dateTime = dateTime.AddMonths(-((today.Month - 1) % 3 + 1));
                         //Go to quater previous next month
@@ -252,7 +252,7 @@ namespace Garrotro.ProjectMate.UI
                         DateTime today = DateTime.Today;
                         // The first of this month minus one day is the last day of the previous
                         // month, e.g. 28 or 29 February when today is in March.
-                        return new DateTime(today.Year, DateTime.Now.Month, 1).AddDays(-1);
+                        return new DateTime(today.Year, DateTime.Now.Month, 1, 23, 59, 59).AddDays(-1);
                     }
                     if (radioButtonThisQuater.Checked)
                     {
@@ -279,7 +279,7 @@ namespace Garrotro.ProjectMate.UI
                         dateTime = dateTime.AddMonths(1);
                         // The start of the current quarter minus one day is the last day of the
                         // previous quarter, e.g. 31 March when today is in May.
-                        return dateTime.AddDays(-1);
+                        return dateTime.AddDays(-1).Add(new TimeSpan(23, 59, 59));
                     }
                     if (radioButtonThisYear.Checked)
                     {
