@@ -35,6 +35,9 @@ namespace Garrotro.ProjectMate.UI {
             // Rights must be read before visibility is set, and visibility before positions,
             // because UpdateControlsPosition tests Visible.
             GetRights();
+            if (!hasManageProject && this.rbProjectsWhereIAmManager.Checked) {
+                this.rbProjectsAll.Checked = true;
+            }
             SetControlsVisibility();
             UpdateControlsPosition();
         }
