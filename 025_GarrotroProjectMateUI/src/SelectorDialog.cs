@@ -939,7 +939,7 @@ namespace Garrotro.ProjectMate.UI
 		{
 			// Controls[0] is the last control added by InitializeSelector, because each control is
 			// moved to index 0; only that control receives @ProjectID here.
-			SelectorButtonParameter selectorButton = this.tabPage1.Controls[0] as SelectorButtonParameter;
+			SelectorButtonParameter selectorButton = this.tabPage1.Controls.Count > 0 ? this.tabPage1.Controls[0] as SelectorButtonParameter : null;
 			if (selectorButton != null)
 			{
 				selectorButton.Value = this.GetDbParameter("@ProjectID");
