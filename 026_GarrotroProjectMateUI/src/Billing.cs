@@ -314,6 +314,7 @@ namespace Garrotro.ProjectMate.UI
 
 					// The text is refreshed after every outcome, including Cancel.
 					SetStringToRecurrenceTextBox(type);
+					UpdateAssistantRecurrences();
 				}
 			}
 			catch(Exception ex)
