@@ -837,7 +837,7 @@ namespace Garrotro.ProjectMate.UI
             {
                 // Pasting into the description writes the clipboard text to the bound row, the
                 // cell and the server at once, without going through cell editing.
-                if ((base.SelectedItems.Count == 1) && (base.CurrentRow != null) && (base.CurrentColumn != null) && (base.CurrentColumn.Key == "Description"))
+                if ((this.state == 1) && (base.SelectedItems.Count == 1) && (base.CurrentRow != null) && (base.CurrentColumn != null) && (base.CurrentColumn.Key == "Description"))
                 {
                     (base.SelectedItems[0].GetRow().DataRow as DataRowView)["description"] = Clipboard.GetText();
                     base.SelectedItems[0].GetRow().Cells["Description"].Text = Clipboard.GetText();
@@ -1062,6 +1062,10 @@ namespace Garrotro.ProjectMate.UI
                     }
                     // The +2 skips the two-character ¶↕ terminator.
                     correctedText = correctedText.Substring(textEnd + 2);
+                }
+                else
+                {
+                    break;
                 }
             }
             foreach (DataRow row in this.dataSet.Tables[0].Rows)
