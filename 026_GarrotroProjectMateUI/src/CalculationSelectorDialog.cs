@@ -207,16 +207,17 @@ namespace Garrotro.ProjectMate.UI
         }
 
         /// <summary>
-        /// A record is put into the list only when it belongs to the dialog's project. The cast
-        /// requires documentProject to hold an int.
+        /// A record is put into the list only when it belongs to the dialog's project. An empty
+        /// project field matches no record.
         /// </summary>
         private void buttonDocument_RecordSelected(object sender, ButtonMenuLastDocumentNew.RecordSelectedEventArgs e)
         {
             if (e.Record != null)
             {
-                if (e.ProjectID == (int)this.documentProject.Value && e.ProjectID.HasValue)
+                int? selectedProjectID = this.documentProject.Value as int?;
+                if (e.ProjectID == selectedProjectID && e.ProjectID.HasValue)
                     this.listDocument.SelectedItem = e.Record;
-                this.buttonDocument.SelectedProjectID = (int)this.documentProject.Value;
+                this.buttonDocument.SelectedProjectID = selectedProjectID;
             }
         }
 
