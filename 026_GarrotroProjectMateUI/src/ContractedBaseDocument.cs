@@ -353,9 +353,12 @@ namespace Garrotro.ProjectMate.UI
         {
             if (documentSupplier.Value == DBNull.Value)
                 return;
+            DataRow info = ProjectInfo;
+            if (info == null)
+                return;
             // Throws when no template exists for this supplier, contract and document class.
             // Because the FileAs getter calls this, reading FileAs can throw as well.
-            DocumentNumber dn = DocumentNumber.GetDocumentNumberTemplate((int)documentSupplier.Value, ProjectInfo["ID"], DataSource.Guid);
+            DocumentNumber dn = DocumentNumber.GetDocumentNumberTemplate((int)documentSupplier.Value, info["ID"], DataSource.Guid);
             if (dn != null)
                 fileAs = dn.FormatName(textNumber.Text, calendarDate.Value);
             else
