@@ -341,6 +341,7 @@ namespace Garrotro.ProjectMate.UI
 		/// </summary>
 		private void WireEvents()
 		{
+			UnwireEvents();
 			numericAmount.ValueChanged+=new EventHandler(numericAmount_ValueChanged);
 			numericVatRate.ValueChanged +=new EventHandler(numericVatRate_ValueChanged);
 			checkVATIsIncluded.CheckedChanged+=new EventHandler(checkVATIsIncluded_CheckedChanged);
