@@ -42,15 +42,15 @@ namespace Garrotro.ProjectMate.UI
 
         #region Initialization
         /// <summary>
-        /// Row values are copied before base.InitializeRow runs. ToString turns a DBNull column
-        /// into an empty string, so a loaded line saves an empty string instead of null.
+        /// Row values are copied before base.InitializeRow runs. A DBNull column is kept as
+        /// DBNull, so a loaded line saves a database null.
         /// </summary>
         protected override void InitializeRow()
         {
             if (Row != null)
             {
-                    _customDeclaration = Row["CustomDeclaration"].ToString();
-                _country = Row["Country"].ToString();
+                    _customDeclaration = Row["CustomDeclaration"];
+                _country = Row["Country"];
             }
             
             base.InitializeRow();
