@@ -25,6 +25,7 @@ namespace Garrotro.ProjectMate.UI
 		private bool readOnly=false;
 		bool HasToBeClosed;
 		int CustomerCompanyID;
+		int unwireDepth = 0;
 
         private System.ComponentModel.IContainer components;
         private Garrotro.Adf.UI.BasicControl.ButtonEx buttonCancel;
@@ -190,6 +191,8 @@ namespace Garrotro.ProjectMate.UI
 
 		private void WireEvents()
 		{
+			if (--unwireDepth > 0)
+				return;
 			numericAmount.ValueChanged += new EventHandler(numericAmount_ValueChanged);
 			numericVatRate.ValueChanged += new EventHandler(numericVatRate_ValueChanged);
 			checkVATIsIncluded.CheckedChanged += new EventHandler(checkVATIsIncluded_CheckedChanged);
@@ -207,6 +210,8 @@ namespace Garrotro.ProjectMate.UI
 		}
 		private void UnwireEvents()
 		{
+			if (unwireDepth++ > 0)
+				return;
 			numericAmount.ValueChanged -= new EventHandler(numericAmount_ValueChanged);
 			numericVatRate.ValueChanged -= new EventHandler(numericVatRate_ValueChanged);
 			checkVATIsIncluded.CheckedChanged -= new EventHandler(checkVATIsIncluded_CheckedChanged);
