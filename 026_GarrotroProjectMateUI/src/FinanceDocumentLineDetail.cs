@@ -23,7 +23,7 @@ namespace Garrotro.ProjectMate.UI
         {
             set
             {
-                scale = 2;
+                scale = value;
                 string stFormat = "#,##0.00";
                 if (scale == 4)
                 {
@@ -113,10 +113,10 @@ namespace Garrotro.ProjectMate.UI
                 if (value != vatIsIncluded)
                 {
                     vatIsIncluded = value;
-                    // Only the two price editors are relocked here, using readOnly alone. Access
+                    // Only the two price editors are relocked here, using readOnly and vatOnly. Access
                     // to the VAT editor is left as it was.
-                    this.numericPrice.ReadOnly = vatIsIncluded || this.readOnly;
-                    this.numericPriceWithVAT.ReadOnly = !vatIsIncluded || this.readOnly;
+                    this.numericPrice.ReadOnly = vatIsIncluded || this.readOnly || this.vatOnly;
+                    this.numericPriceWithVAT.ReadOnly = !vatIsIncluded || this.readOnly || this.vatOnly;
                 }
             }
         }
@@ -343,8 +343,10 @@ namespace Garrotro.ProjectMate.UI
                 this.numericPrice.Value = price.PriceWithoutVAT;
                 this.numericPriceWithVAT.Value = price.PriceWithVAT;
 
-                // This overload stores no totals, so the label is built from whatever totals were
-                // stored earlier.
+                // This overload receives no totals, so the stored totals are cleared and the label
+                // shows that the total is not defined.
+                this.totalWithoutVAT = DBNull.Value;
+                this.totalWithVAT = DBNull.Value;
                 SetTotalValue();
             }
             catch (Exception e)
@@ -375,6 +377,8 @@ namespace Garrotro.ProjectMate.UI
                 this.numericPrice.Value = price1;
                 this.numericPriceWithVAT.Value = price2;
 
+                this.totalWithoutVAT = DBNull.Value;
+                this.totalWithVAT = DBNull.Value;
                 SetTotalValue();
             }
             catch (Exception e)
