@@ -1085,6 +1085,7 @@ namespace Garrotro.ProjectMate.UI
                     this.calendarPaymentDate.Value = ((DateTime)DataSource["Date"]).AddDays(
                         Math.Max(0, numericDuration.Value - 1));
                 }
+                this.UpdateReminder();
             }
             catch (Exception ex)
             {
