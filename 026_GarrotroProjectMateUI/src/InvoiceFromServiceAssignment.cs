@@ -663,7 +663,7 @@ namespace Garrotro.ProjectMate.UI
                 // The document's own rate is reused only when its currency matches the chosen one.
                 // A missing rate, 0, or 1 is treated as not set, and the rate is looked up for the
                 // invoice date without showing an error.
-                if (document["CurrencyCode"].ToString() == comboCurrency.Value.ToString())
+                if (document.Contains("CurrencyCode") && document["CurrencyCode"].ToString() == comboCurrency.Value.ToString())
                     this.numericRate.Value = document["CurrencyRate"];
 
                 if (numericRate.Value == DBNull.Value || (decimal)numericRate.Value == 0 || (decimal)numericRate.Value == 1)
