@@ -65,7 +65,7 @@ namespace Garrotro.ProjectMate.UI
 					// When the price includes VAT, the VAT is extracted from the gross total: 123
 					// * 1 * 0.23 / 1.23 = 23.00. Otherwise it is added to the net total: 100 * 2 *
 					// 0.23 = 46.00.
-					_vat = _vatIsIncluded ? 
+					_vat = !_parent.ApplyVAT ? 0m : _vatIsIncluded ? 
 						Round(((decimal)_price * _parent.Amount * _parent.VatRate) / (_parent.VatRate + 1)) : 
 						Round((decimal)_price * _parent.Amount * _parent.VatRate);
 					OnPropertyChanged(new PropertyChangedEventArgs("Price"));
