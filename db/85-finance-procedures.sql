@@ -1160,7 +1160,7 @@ BEGIN
 	SELECT s.ID, pjm5ClassGuid('Pjm5.Service') AS Guid, pjm5ClassOf('Pjm5.Service') AS Class, s.State, s.Flag, s.Code, s.FileAs, s.ServiceTypeID,
 		s.UOMID, s.PaymentTermID, s.VATIsIncluded, s.Comments
 	FROM Service s WHERE s.ID = ID;
-	SELECT sp.ID, sp.ServiceID, sp.CurrencyCode, sp.Price, sp.Price AS PriceWOVAT FROM ServicePrice sp WHERE sp.ServiceID = ID ORDER BY sp.CurrencyCode;
+	SELECT sp.ID, sp.ServiceID, sp.CurrencyCode, sp.Price, sp.Price AS PriceWOVAT, sp.Price AS PriceWithVAT FROM ServicePrice sp WHERE sp.ServiceID = ID ORDER BY sp.CurrencyCode;
 END;;
 
 -- Saves a service with its prices (Xml: the document's data set, ServicePrice rows CurrencyCode and Price).

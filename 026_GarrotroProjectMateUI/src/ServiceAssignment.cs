@@ -976,7 +976,7 @@ namespace Garrotro.ProjectMate.UI
             {
                 PercentMH.TextAlignment = Janus.Windows.GridEX.TextAlignment.Far;
             }
-            if (Convert.ToDouble(budgetControl.Value) == 0)
+            if (ToBudget(budgetControl.Value) == 0)
             {
                 PercentBudget.TextAlignment = Janus.Windows.GridEX.TextAlignment.Near;
             }
@@ -988,7 +988,7 @@ namespace Garrotro.ProjectMate.UI
             // throw, and double division would give Infinity or NaN. Example: 30 h actual over 40
             // h planned shows 75.00 % under "P", depending on culture.
             PercentMH.Text = Convert.ToDecimal(manHourControl.Value) == 0 ? ProjectMate.UI.Properties.Resources.NA : (Convert.ToDecimal(actualManHourControl.Value) / Convert.ToDecimal(manHourControl.Value)).ToString("P");
-            PercentBudget.Text = Convert.ToDouble(budgetControl.Value) == 0 ? ProjectMate.UI.Properties.Resources.NA : (Convert.ToDouble(actualBudgetControl.Value) / Convert.ToDouble(budgetControl.Value)).ToString("P");
+            PercentBudget.Text = ToBudget(budgetControl.Value) == 0 ? ProjectMate.UI.Properties.Resources.NA : (ToBudget(actualBudgetControl.Value) / ToBudget(budgetControl.Value)).ToString("P");
             
 
             // Without the AdvancedTimeExpensesForm parameter, every planned, actual and percentage
@@ -1050,6 +1050,11 @@ namespace Garrotro.ProjectMate.UI
             }
             
         }
+
+		private static double ToBudget(object value)
+		{
+			return value == DBNull.Value ? 0 : Convert.ToDouble(value);
+		}
 
 		protected override void OnDataSourceChanged(EventArgs e)
 		{
@@ -1119,6 +1124,7 @@ namespace Garrotro.ProjectMate.UI
 							// currency. The service price is then looked up again in that
 							// currency.
 							DataSource["CurrencyCode"] = dtiContract["CurrencyCode"];
+							_applyVAT = (bool)dtiContract["ApplyVAT"];
 
 							// Service
 							if (DataSource["ServiceID"] != DBNull.Value)
