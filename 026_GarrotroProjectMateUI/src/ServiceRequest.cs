@@ -965,15 +965,17 @@ namespace Garrotro.ProjectMate.UI
 		{
 			base.OnContractChange ();
 			// The employee is kept only if an active assignment links them to the newly chosen
-			// project; otherwise the employee is cleared. Either way the currency is re-derived,
-			// except when the early return keeps the current one.
+			// project; otherwise the employee is cleared. Either way the currency is re-derived.
 			if ((this.documentEmployee.Value != DBNull.Value)  && ( this.dropContract.Value != DBNull.Value ) )
 			{
 				string filter = string.Format("[State]=1 AND [ProjectID]={0} " + "AND [EmployeeID]={1}", 
 					this.dropContract.Value, this.documentEmployee.Value);
 				System.Data.DataView view = App.ComboDataSources["Assignment"].GetDataView(filter, string.Empty);
 				if (view.Count>0	)
+				{
+					this.SetCurrencyCode () ;
 					return ;
+				}
 			}
 
 			this.documentEmployee.Clear ();
@@ -1521,12 +1523,6 @@ namespace Garrotro.ProjectMate.UI
                     {
                         cmd.Connection = conn;
                         cmd.ExecuteNonQuery();
-                    }
-                    catch (Exception exception)
-                    {
-                        if (Garrotro.Adf.Common.IsCriticalException(exception)) throw;
-                        Garrotro.Adf.App.ShowError(exception);
-
                     }
                     finally
                     {
