@@ -99,6 +99,7 @@ namespace Garrotro.ProjectMate.UI
 			_row = item;
 			InitializeInvoice(item["ID"]);
 			InitializeStatement(statement);
+			UnwireEvents();
 
 			numericStatement.Value = item["StatementPaymentValue"] != DBNull.Value ? item["StatementPaymentValue"] : 0m;
 			numericStatementVAT.Value = item["StatementPaymentVAT"] != DBNull.Value ? item["StatementPaymentVAT"] : 0m;
@@ -114,6 +115,7 @@ namespace Garrotro.ProjectMate.UI
 
 			numericPaidPC.Value = (decimal)numericPaidPC.Value - (decimal)numericStatementPC.Value;
 			numericPaidVATPC.Value = (decimal)numericPaidVATPC.Value - (decimal)numericStatementVATPC.Value;
+			WireEvents();
 		}
 
 		protected override void OnLoad(EventArgs e)
@@ -128,7 +130,7 @@ namespace Garrotro.ProjectMate.UI
 			// and caption height.
 			if (((IValueMap)_statement)["CurrencyCode"].ToString() == ((IValueMap)_statement)["ProjectCurrencyCode"].ToString())
 			{
-				int adjustedLabeInvisibleBottom = labelInvisible.Bottom - (Height - ClientSize.Height);
+				int adjustedLabeInvisibleBottom = labelInvisible.Bottom + (Height - ClientSize.Height);
 				Size = new System.Drawing.Size(Width, adjustedLabeInvisibleBottom);
 			}
 		}
