@@ -257,7 +257,7 @@ namespace Garrotro.ProjectMate.UI{
 
 		private void checkReminder_CheckedChanged(object sender, EventArgs e)
 		{
-			EnableReminder(true);
+			EnableReminder(checkReminder.Enabled);
 		}
 		#endregion
 
