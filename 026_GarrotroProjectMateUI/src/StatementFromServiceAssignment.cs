@@ -572,7 +572,7 @@ namespace Garrotro.ProjectMate.UI
 		{
 			comboCurrency.Value = 
 				GetProjectStatementCurrencyDefault(((IValueMap)document)["ProjectID"])
-				.ToString();
+				?? DBNull.Value;
 			// When the project has no statement currency set, the project's own currency is used.
 			if( comboCurrency.Value == DBNull.Value )
 			{
