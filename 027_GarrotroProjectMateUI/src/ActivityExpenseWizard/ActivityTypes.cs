@@ -350,6 +350,7 @@ namespace Garrotro.ProjectMate.UI.ActivityExpenseWizard
             this.listSelected.View = global::System.Windows.Forms.View.Details;
             this.listSelected.ItemChecked += new global::System.Windows.Forms.ItemCheckedEventHandler(this.listSelected_ItemChecked);
             this.listSelected.DoubleClick += new global::System.EventHandler(this.listSelected_DoubleClick);
+            this.listSelected.MouseDown += new global::System.Windows.Forms.MouseEventHandler(this.OnListViewMouseDown);
             // 
             // columnHeaderFileAsSelected
             // 
@@ -367,6 +368,7 @@ namespace Garrotro.ProjectMate.UI.ActivityExpenseWizard
             this.listAvailable.UseCompatibleStateImageBehavior = false;
             this.listAvailable.View = global::System.Windows.Forms.View.Details;
             this.listAvailable.DoubleClick += new global::System.EventHandler(this.listAvailable_DoubleClick);
+            this.listAvailable.MouseDown += new global::System.Windows.Forms.MouseEventHandler(this.OnListViewMouseDown);
             // 
             // columnHeaderFileAs
             // 
