@@ -340,6 +340,7 @@ namespace Garrotro.ProjectMate.UI.ActivityExpenseWizard
             this.listSelected.UseCompatibleStateImageBehavior = false;
             this.listSelected.View = global::System.Windows.Forms.View.Details;
             this.listSelected.Click += new global::System.EventHandler(this.listSelected_DoubleClick);
+            this.listSelected.MouseDown += new global::System.Windows.Forms.MouseEventHandler(this.OnListViewMouseDown);
             // 
             // columnHeaderFileAsSelected
             // 
@@ -356,6 +357,7 @@ namespace Garrotro.ProjectMate.UI.ActivityExpenseWizard
             this.listAvailable.UseCompatibleStateImageBehavior = false;
             this.listAvailable.View = global::System.Windows.Forms.View.Details;
             this.listAvailable.Click += new global::System.EventHandler(this.listAvailable_DoubleClick);
+            this.listAvailable.MouseDown += new global::System.Windows.Forms.MouseEventHandler(this.OnListViewMouseDown);
             // 
             // columnHeaderFileAs
             // 
