@@ -56,6 +56,7 @@ namespace Garrotro.ProjectMate.UI
 		private Garrotro.Adf.UI.RowDefinition rowDefinition11;
 
 		private object currencyCode = DBNull.Value;
+		private bool financeSectionEnabled;
 
 		public Assignment()
 		{
@@ -553,7 +554,7 @@ namespace Garrotro.ProjectMate.UI
 						}
 						else
 						{
-							HideRatesSection(false);
+							HideRatesSection(!financeSectionEnabled);
 						}
 					}
 				}
@@ -673,6 +674,7 @@ namespace Garrotro.ProjectMate.UI
 			{
 				enableFinanceSection = true;
 			}
+			financeSectionEnabled = enableFinanceSection;
 			if (!(enableFinanceSection))
 			{
 				this.HideRatesSection(true);
