@@ -123,7 +123,8 @@ namespace Garrotro.ProjectMate.UI.ChangePricesWizard
             this.listSelected.Name = "listSelected";
             this.listSelected.UseCompatibleStateImageBehavior = false;
             this.listSelected.View = System.Windows.Forms.View.Details;
-            this.listSelected.Click += new System.EventHandler(this.listSelected_DoubleClick);
+            this.listSelected.DoubleClick += new System.EventHandler(this.listSelected_DoubleClick);
+            this.listSelected.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnListViewMouseDown);
             // 
             // columnHeaderFileAsSelected
             // 
@@ -139,7 +140,8 @@ namespace Garrotro.ProjectMate.UI.ChangePricesWizard
             this.listAvailable.Name = "listAvailable";
             this.listAvailable.UseCompatibleStateImageBehavior = false;
             this.listAvailable.View = System.Windows.Forms.View.Details;
-            this.listAvailable.Click += new System.EventHandler(this.listAvailable_DoubleClick);
+            this.listAvailable.DoubleClick += new System.EventHandler(this.listAvailable_DoubleClick);
+            this.listAvailable.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnListViewMouseDown);
             // 
             // columnHeaderFileAs
             // 
@@ -388,7 +390,7 @@ namespace Garrotro.ProjectMate.UI.ChangePricesWizard
                 if (this.button == MouseButtons.Left)
                 {
                     Point cp = listSelected.PointToClient(Control.MousePosition);
-                    ListViewHitTestInfo hit = listAvailable.HitTest(cp);
+                    ListViewHitTestInfo hit = listSelected.HitTest(cp);
                     if (hit.Item != null)
                     {
                         buttonRemove_Click(buttonRemove, e);
