@@ -170,6 +170,8 @@ namespace Garrotro.ProjectMate.UI.ChangePricesWizard
             : base()
         {
             InitializeComponent();
+            this.listAvailable.MouseDown += new MouseEventHandler(this.OnListViewMouseDown);
+            this.listSelected.MouseDown += new MouseEventHandler(this.OnListViewMouseDown);
         }
 
         public Data Data
@@ -387,7 +389,7 @@ namespace Garrotro.ProjectMate.UI.ChangePricesWizard
                 if (this.button == MouseButtons.Left)
                 {
                     Point cp = listSelected.PointToClient(Control.MousePosition);
-                    ListViewHitTestInfo hit = listAvailable.HitTest(cp);
+                    ListViewHitTestInfo hit = listSelected.HitTest(cp);
                     if (hit.Item != null)
                     {
                         buttonRemove_Click(buttonRemove, e);
