@@ -638,7 +638,7 @@ namespace Garrotro.ProjectMate.UI
             this.gridLayoutManager1.SetColumnSpan(this.actualManHourControl, 3);
             resources.ApplyResources(this.actualManHourControl, "actualManHourControl");
             this.actualManHourControl.Name = "actualManHourControl";
-            this.gridLayoutManager1.SetRowKey(this.actualManHourControl, "rowDefinition9");
+            this.gridLayoutManager1.SetRowKey(this.actualManHourControl, "rowManHour");
             // 
             // label3
             // 
