@@ -150,6 +150,7 @@ namespace Garrotro.ProjectMate.UI
             try
             {
                 ComboBoxEx[] combos = new ComboBoxEx[]{this.comboField1, this.comboField2, this.comboField3, this.comboField4};
+                ArrayList keptFields = new ArrayList();
 
                 for(int i = 0; i < 4; i++)
                 {
@@ -157,6 +158,7 @@ namespace Garrotro.ProjectMate.UI
                     if(combos[i].SelectedIndex > 0)
                     {
                         int field = GetFieldIndex(combos[i]);
+                        keptFields.Add(field);
                         NamedListDataSet.NamedListBindingRow binding = table.FindByUDFIndex(field);
                         // An existing binding for this field is updated only if it belongs to this
                         // list. Otherwise a new row is added, and a field already bound elsewhere
@@ -169,6 +171,15 @@ namespace Garrotro.ProjectMate.UI
                         {
                             table.AddNamedListBindingRow(selectedRow, field, textBoxes[i].Text.Trim());
                         }
+                    }
+                }
+
+                // Bindings of this list whose field is no longer chosen in any combo are removed.
+                foreach(NamedListDataSet.NamedListBindingRow oldBinding in selectedRow.GetNamedListBindingRows())
+                {
+                    if(!keptFields.Contains(oldBinding.UDFIndex))
+                    {
+                        oldBinding.Delete();
                     }
                 }
 
