@@ -839,7 +839,9 @@ using Garrotro.ProjectMate.Notification;
         {
             // The colour is written into the data before the base save runs, so it is included in
             // what is saved.
-            base.DataSource["Color"] = ccbColorLabel.Value;
+            if (colorLabelIsEnabled) {
+                base.DataSource["Color"] = ccbColorLabel.Value;
+            }
             base.OnSaving(e);
         }
 
