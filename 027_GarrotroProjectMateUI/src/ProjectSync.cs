@@ -145,7 +145,7 @@ namespace Garrotro.ProjectMate.UI
                 object employeeProjectManagerID = App.ComboDataSources.LookUp("Employee", "ID", string.Format("[UserID]={0}", App.Session.User.ID));
                 // Sync, unlink and the file button are enabled only when the current user's
                 // employee record is the project's manager.
-                bool syncEnable = ((int)this.DataSource["ProjectManagerEmployeeID"] == (int)employeeProjectManagerID );
+                bool syncEnable = (employeeProjectManagerID is int) && employeeProjectManagerID.Equals(this.DataSource["ProjectManagerEmployeeID"]);
                 cm.EnableCommand("Pjm6.MsProjectSync", syncEnable);
                 cm.EnableCommand("Pjm6.MsProjectUnlink", syncEnable);
                 this.pictureButtonFile.Enabled = syncEnable;
