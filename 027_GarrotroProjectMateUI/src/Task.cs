@@ -344,6 +344,7 @@ namespace Garrotro.ProjectMate.UI
 			    if (Common.IsCriticalException(ex))
 			        throw;
 				App.ShowError(ex);
+				e.Cancel = true;
 			}
 			
 			base.OnSaving(e);
@@ -1202,9 +1203,9 @@ namespace Garrotro.ProjectMate.UI
 			{
 				decimal durationInWorkingDays = (numericDuration.Value == DBNull.Value) ? 0 : (decimal) numericDuration.Value;
 				DateTime newDueDate;
-				DateTime newStartDate = calendarDueDate.Value;
+				DateTime newStartDate = calendarStartDate.Value;
 				{
-					newDueDate = newStartDate.AddDays((int) durationInWorkingDays);
+					newDueDate = newStartDate.AddDays((int) durationInWorkingDays-1);
 				}
 
 				// As with the dates, a declined change is undone by RefreshControls.
