@@ -597,10 +597,12 @@ namespace Garrotro.ProjectMate.UI
 				}
 				
 				App.ShowError( ex );
+				e.Cancel = true;
+				return;
 			}
 
-			// Runs even when copying failed with a non-critical error, which has already been
-			// shown to the user.
+			// Runs only when copying succeeded; a non-critical error has already been
+			// shown to the user and cancels the save.
 			base.OnSaving (e);
 		}
 
