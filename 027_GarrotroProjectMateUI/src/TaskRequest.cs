@@ -173,11 +173,10 @@ namespace Garrotro.ProjectMate.UI {
             }
 
             // In the template context the project picker button stays disabled. The project
-            // reference is read-only only in the template context for a user with edit rights; in
-            // every other case it is left writable.
+            // reference is read-only in the template context and for a user without edit rights.
             this.buttonProject.Enabled = enable &&
                                          !this._isProjectTemplateContext;
-            this.listProject.ReadOnly = enable &&
+            this.listProject.ReadOnly = !enable ||
                                         this._isProjectTemplateContext;
             this.buttonSupervisor.Enabled = enable;
             this.buttonAssignment.Enabled = enable;
@@ -660,7 +659,8 @@ namespace Garrotro.ProjectMate.UI {
 
         /// <summary>
         /// The owner cannot be removed from the assignees. If an edit dropped the owner, it is
-        /// re-added as an Adf.Employee record and an error is shown. This runs only while the owner
+        /// re-added as an Assignment record in the template context, otherwise as an Adf.Employee
+        /// record, and an error is shown. This runs only while the owner
         /// drop-down is visible and has a value.
         /// </summary>
         private void listAssignment_TextChanged(object sender, EventArgs e) {
@@ -675,7 +675,7 @@ namespace Garrotro.ProjectMate.UI {
                     }
                 }
                 if (!hasOwner) {
-                    listAssignment.Items.Add(App.DataManager.GetDocumentRecord("Adf.Employee", ownerID));
+                    listAssignment.Items.Add(App.DataManager.GetDocumentRecord(_isProjectTemplateContext ? "Pjm5.Assignment" : "Adf.Employee", ownerID));
                     App.ShowError("Ответственного нельзя удалить из списка исполнителей.");
                 }
             }
