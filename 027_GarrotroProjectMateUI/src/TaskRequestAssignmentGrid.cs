@@ -25,6 +25,7 @@ namespace Garrotro.ProjectMate.UI
         public TaskRequestAssignmentGrid()
         {
             InitializeComponent();
+            this.gridEXAssignment.CellUpdated += gridEX1_CellUpdated;
         }
 
 
