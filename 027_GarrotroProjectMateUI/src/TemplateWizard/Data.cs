@@ -359,8 +359,8 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
                 {
                     DialogResult result = App.ShowMessage(new Adf.UI.MessageBoxParameters(Garrotro.ProjectMate.UI.Properties.Resources.CopyBudgetItemsQuestion,
                         App.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question));
-                    // Cancel skips the second call, so the method returns true although this call
-                    // set no Project.
+                    // Cancel skips the second call, and the method returns false.
+                    ret = result != DialogResult.Cancel;
                     if (result != DialogResult.Cancel)
                     {
                         try
