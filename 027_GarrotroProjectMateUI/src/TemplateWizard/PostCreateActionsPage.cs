@@ -118,7 +118,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
 
 
         /// <summary>
-        /// Unchecking the open step also clears the task-request choice, so a disabled box cannot
+        /// Unchecking the open step also clears the task-request and budget choices, so a disabled box cannot
         /// stay checked.
         /// </summary>
         private void chkSetStateOpen_CheckedChanged(object sender, EventArgs e)
@@ -127,6 +127,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
             if (!chkSetProjectStateOpen.Checked)
             {
                 chkAssignTaskRequests.Checked = false;
+                chkSetBudgetForExecution.Checked = false;
             }
         }
 
