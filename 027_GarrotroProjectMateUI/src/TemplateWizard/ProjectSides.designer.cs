@@ -237,7 +237,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
 					listSupplierID.Items.Count == 0 || pmEmployeeID == System.DBNull.Value
 				)
 				{
-					return (base.AllowedActions & ~Garrotro.Adf.UI.Wizard.WizardAction.Previous);
+					return (base.AllowedActions & ~Garrotro.Adf.UI.Wizard.WizardAction.Next);
 				}
 				else
 				{
