@@ -358,8 +358,10 @@ namespace Garrotro.ProjectMate.MspIntegration
 		{
 			get
 			{
-				// Each read asks the message box service for the text; the stored base text is not
-				// used here.
+				// A record made from plain text returns its stored text; otherwise each read asks the
+				// message box service for the text.
+				if (_exception == null)
+					return base.Text;
 				IMessageBoxService ms = ServiceManager.GetService<IMessageBoxService>();
 				string s = ms.GetExceptionMessage(_exception);
 				// Lines of the exception text are trimmed and joined with single spaces; e.g.
