@@ -42,7 +42,7 @@ namespace ExchangeApp.EWS
             if (EventLog != null)
                 EventLog.WriteEntry(ex.Message, EventLogEntryType.Error);
             else
-                LogEvent(LogLevelError, ex.ToString());
+                LogEvent(LogLevelError, "{0}", ex.ToString());
         }
 
         public static void LogEvent(int level, string text, params object[] args)

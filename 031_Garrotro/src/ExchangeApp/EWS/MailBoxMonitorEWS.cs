@@ -131,7 +131,7 @@ namespace ExchangeApp.EWS
                     {
                         // Unmappable project codes are expected, so they are logged as warnings,
                         // not errors.
-                        LogEWS.LogWarning(ex.ToString());
+                        LogEWS.LogWarning("{0}", ex.ToString());
                         EWS.MoveItem(message.ItemId, BadMailFolder);
                     }
                     catch (Exception ex)
