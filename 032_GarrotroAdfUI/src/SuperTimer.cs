@@ -180,23 +180,21 @@ namespace Garrotro.Adf.UI
 		{
 			get
 			{
-                // The earliest entry start is found once and cached. With no entries, the current
-                // time is returned without caching, so each read differs.
-                if (start == DateTime.MaxValue)
+                // The earliest of the entry starts and the current run's start is returned. With
+                // neither, the current time is returned, so each read differs.
+                DateTime earliest = start;
+                foreach (TimeEntry e in Entries)
                 {
-                    foreach (TimeEntry e in Entries)
+                    if (e.Start < earliest)
                     {
-                        if (e.Start < start)
-                        {
-                            start = e.Start;
-                        }
+                        earliest = e.Start;
                     }
                 }
-                if (start == DateTime.MaxValue)
+                if (earliest == DateTime.MaxValue)
                 {
                     return DateTime.Now;
                 }
-				return start;
+				return earliest;
 			}
             set { start = value; }
 		}
