@@ -1003,7 +1003,8 @@ namespace Garrotro.Adf.UI
 
 		private void refProject_ValueChanged( object sender, EventArgs e )
 		{
-			comboType.RowFilter = GetTypeFilter( refProject.Value, DBNull.Value );
+			object activityTypeId = ( timer != null && timer.ActivityTypeID != null ) ? ( object )timer.ActivityTypeID : DBNull.Value;
+			comboType.RowFilter = GetTypeFilter( refProject.Value, activityTypeId );
 			// The type list is disabled when the filter leaves no items.
 			comboType.Enabled = comboType.Items.Count > 0;
 			// Changing the project drops any previously chosen document.
