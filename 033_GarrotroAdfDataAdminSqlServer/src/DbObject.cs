@@ -125,14 +125,13 @@ namespace Garrotro.Adf.Data.Admin.SqlServer
 		}	
 
 		/// <summary>
-		/// Hashes the name case-sensitively while Equals ignores case, so "Admin" and "admin" can
-		/// be equal yet hash differently.
+		/// Hashes the name case-insensitively, matching Equals, so "Admin" and "admin" hash alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
 			if (Name != null) 
 			{
-				return Name.GetHashCode();
+				return StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
 			}
 			return base.GetHashCode ();
 		}	
