@@ -78,9 +78,9 @@ namespace Garrotro.ProjectMate
                 int keepDownloadVersionCount = 1;
                 string[] subDirectorys = Directory.GetDirectories(parentPath, subConditionExpression, SearchOption.TopDirectoryOnly);
                 List<String> downloadList = new List<string>(subDirectorys);
-                // Ordinal path sort keeps only the last directory; e.g. three version folders
-                // delete the first two. The newest survives only if names sort by version.
-                downloadList.Sort();
+                // Sorting by creation time keeps only the last created directory; e.g. three
+                // version folders delete the two created first.
+                downloadList.Sort((a, b) => Directory.GetCreationTimeUtc(a).CompareTo(Directory.GetCreationTimeUtc(b)));
                 if (downloadList.Count > keepDownloadVersionCount)
                 {
                     var removeList = downloadList.GetRange(0, downloadList.Count - keepDownloadVersionCount);
