@@ -118,6 +118,21 @@ namespace Garrotro.Tests.Launcher
 		}
 
 		[Fact]
+		public void NewVersionWhoseNameSortsBeforeTheOldOneIsKeptAndTheOldOneRemoved()
+		{
+			Directory.Move(Path.Combine(deployment, "Setup", "1.0.0.0"), Path.Combine(deployment, "Setup", "10.0.0.0"));
+			string setup = Path.Combine(deployment, "Garrotro.Adf.Setup.xml");
+			File.WriteAllText(setup, File.ReadAllText(setup).Replace("version=\"1.0.0.0\"", "version=\"10.0.0.0\""));
+			Directory.CreateDirectory(Path.Combine(versions, "9.0.0.0"));
+
+			new ApplicationVerifier().Start();
+
+			Assert.True(Eventually(() => File.Exists(Path.Combine(versions, "10.0.0.0", "Client", "started"))));
+			Assert.True(Eventually(() => !Directory.Exists(Path.Combine(versions, "9.0.0.0"))));
+			Assert.True(File.Exists(Path.Combine(versions, "10.0.0.0", Marker)));
+		}
+
+		[Fact]
 		public void SecondStartFindsTheMarkerAndStartsWithoutDownloading()
 		{
 			new ApplicationVerifier().Start();
