@@ -107,7 +107,8 @@ namespace Garrotro.Tests.StartupMaster
 			int page, lastPage;
 			Start("4", out page, out lastPage);
 			DictionariesManager dictionaries = DictionariesManager.Instance;
-			string branch = dictionaries.GetDictionaryByName("Сферы_деятельности").FirstSheet[int.Parse(values[0])].StringOptions["Код_РМ"];
+			string branch = values[0] == "ALL" ? values[0]
+				: dictionaries.GetDictionaryByName("Сферы_деятельности").FirstSheet[int.Parse(values[0])].StringOptions["Код_РМ"];
 			foreach (DictionaryItem item in dictionaries.GetDictionaryByName("Виды_деятельности").GetSheetByName(branch))
 				InitializeActivityTypeDictionary.AddItem(item.StringOptions["Наименование"], item.IntOptions["Код"].ToString(),
 					item.IntOptions["Тип_проекта"].ToString(), bool.Parse(item.StringOptions["Оплачивается"]));
@@ -164,6 +165,14 @@ namespace Garrotro.Tests.StartupMaster
 			Assert.Equal("Консультация 1 1, Подготовка документов 1 1, Участие в судебном заседании 2 1", Sql("SELECT GROUP_CONCAT(CONCAT_WS(' ', " +
 				"Name, ProjectTypeID, Billable) ORDER BY Name SEPARATOR ', ') FROM ActivityType WHERE Name IN ('Консультация', 'Подготовка документов', " +
 				"'Участие в судебном заседании')"));
+		}
+
+		[Fact]
+		public void ImportFillsTheGeneralActivityTypesWhoseProjectTypeIsZero()
+		{
+			Assert.Equal(new[] { "True" }, Run("FillActivityTypes", "ALL"));
+			Assert.Equal("Внутренняя работа 0, Встреча 1, Телефонный разговор 1", Sql("SELECT GROUP_CONCAT(CONCAT_WS(' ', Name, ProjectTypeID, " +
+				"Billable) ORDER BY Name SEPARATOR ', ') FROM ActivityType WHERE Name IN ('Встреча', 'Телефонный разговор', 'Внутренняя работа')"));
 		}
 	}
 }
