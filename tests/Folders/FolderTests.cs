@@ -185,6 +185,33 @@ namespace Garrotro.Tests.Folders
 			});
 		}
 
+		/// <summary>
+		/// A folder holding a card is deleted and the question what to do with its documents is answered Cancel (its window
+		/// closed): whether views were told the folder is gone (FolderDeleted), and whether it is still stored.
+		/// </summary>
+		static string[] FolderKept()
+		{
+			return Started(() =>
+			{
+				Folder folder = NewFolder("Kept");
+				Sql("INSERT INTO DocumentCard (FolderID, FileAs) VALUES (@p0, 'Note')", folder.ID);
+				bool deleted = false;
+				folder.FolderDeleted += delegate { deleted = true; };
+				using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 })
+				{
+					answer.Tick += delegate
+					{
+						foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+							if (form.Visible && !(form is MainFrame))
+								form.Close();
+					};
+					answer.Start();
+					folder.Delete();
+				}
+				return new[] { deleted.ToString(), Sql("SELECT COUNT(*) FROM Folder WHERE ID = @p0", folder.ID).ToString() };
+			});
+		}
+
 		[Fact]
 		public void AFolderIsCreatedRenamedMovedAndDeleted()
 		{
@@ -192,6 +219,8 @@ namespace Garrotro.Tests.Folders
 			Assert.Equal(8, seen.Length);
 			Assert.Equal(string.Join(Path.DirectorySeparatorChar.ToString(), seen.Skip(5)), seen[0]);
 			Assert.Equal(new[] { seen[7], "False", "0", "CanNotReadObject" }, seen.Skip(1).Take(4));
+			// A delete the user cancels keeps the folder.
+			Assert.Equal(new[] { "False", "1" }, Run("FolderKept"));
 		}
 
 		static string[] Refused()
