@@ -340,6 +340,39 @@ namespace Garrotro.Tests.ProjectMateUI
 			Assert.Equal(new object[] { "AT", 1 }, Sql("SELECT Code, State FROM ActivityType WHERE Name = @p0", name));
 		}
 
+		/// <summary>An activity type opened from its list (Administration > Activity types), its code changed and saved.</summary>
+		static string[] SavedActivityType(string[] values)
+		{
+			return Started(main =>
+			{
+				Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+				bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "Administration");
+				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Activity types")));
+				Grid grid = (Grid)main.PresentationControl;
+				grid.CurrentRow = grid.GetDataRows().First(r => ((DataRowView)r.DataRow)["FileAs"].ToString() == values[0]);
+				main.UpdateUI();
+				Answer(f => f is ModalFrame, frame =>
+				{
+					ActivityType editor = All(frame).OfType<ActivityType>().Single();
+					Find<Control>(editor, "textCode").Text = "AT2";
+					((ModalFrame)frame).UpdateUI();
+					((ModalFrame)frame).ExecuteCommand(Garrotro.Adf.CommandBars.Commands.SaveID);
+					frame.Close();
+				});
+				main.ExecuteCommand(Garrotro.Adf.CommandBars.Commands.OpenID);
+				return new string[0];
+			});
+		}
+
+		[Fact]
+		public void SavingAnActivityTypeWithTheColourPickerHiddenKeepsItsColour()
+		{
+			string name = NewName("Activity");
+			Sql("INSERT INTO ActivityType (Name, Code, Color) VALUES (@p0, 'AT', -65536)", name);
+			Assert.Empty(Run("SavedActivityType", name));
+			Assert.Equal(new object[] { "AT2", -65536 }, Sql("SELECT Code, Color FROM ActivityType WHERE Name = @p0", name));
+		}
+
 		/// <summary>The navigator's link of the ProjectMate group; the row whose column has the value, if given, is selected.</summary>
 		static Control Show(MainFrame main, string link, string column = null, string value = null)
 		{
