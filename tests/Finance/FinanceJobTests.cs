@@ -852,8 +852,21 @@ namespace Garrotro.Tests.Finance
 					Ok(d);
 				});
 				((IButtonControl)Find<Control>(document, "buttonProject")).PerformClick();
+				if (values.Length > 2)
+				{
+					// then Service...: the service of the id, picked the same way
+					Answer<SelectorDialog>(d =>
+					{
+						((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
+						GridEX found = Get<GridEX>(d, "gridEX1");
+						found.Row = ((DataTable)found.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(row => Int(row["ID"]) == int.Parse(values[2]));
+						Ok(d);
+					});
+					((IButtonControl)Find<Control>(document, "buttonService")).PerformClick();
+				}
+				else
+					Find<NumericEditEx>(document, "numericPrice").Value = 1500m;
 				Find<Control>(document, "textFileAs").Text = values[1];
-				Find<NumericEditEx>(document, "numericPrice").Value = 1500m;
 				w.UpdateUI();
 				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
 				w.Close();
@@ -876,6 +889,24 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(1, Int(row["FinanceEnable"]));
 			// a service request line takes the price times the multiplier
 			Assert.Equal(1m, Dec(row["RateMultiplier"]));
+		}
+
+		[Fact]
+		public void NewServiceAssignmentTakesTheVATIncludedPriceOfItsServiceOnAContractWithVAT()
+		{
+			int project = Project();
+			int service = Int(Sql("INSERT INTO Service (FileAs, VATIsIncluded) VALUES ('Service with VAT', 1); SELECT LAST_INSERT_ID()"));
+			Sql("INSERT INTO ServicePrice (ServiceID, CurrencyCode, Price) VALUES (@p0, 'RUB', 1200)", service);
+			string name = "SAV-" + project;
+			string[] seen = Run("AssignmentOfPickedProject", project.ToString(Inv), name, service.ToString(Inv));
+			Has(seen, "saved True");
+			NoMessage(seen);
+			// the project applies VAT, so the service's price is taken as it is, with VAT included
+			DataRow row = Row("SELECT ServiceID, Price, VATIsIncluded FROM ServiceAssignment WHERE FileAs = @p0", name);
+			Assert.True(row != null, string.Join("\n", seen));
+			Assert.Equal(service, Int(row["ServiceID"]));
+			Assert.Equal(1200m, Dec(row["Price"]));
+			Assert.Equal(1, Int(row["VATIsIncluded"]));
 		}
 
 		// ---- an assignment of a service with no payment term opens; Create invoice... and Create statement... show and take its price
