@@ -1038,6 +1038,46 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(1, Int(Sql("SELECT FinanceEnable FROM ServiceRequest WHERE Number = @p0", number)));
 		}
 
+		// ---- a service request switched to another contract of its employee takes that contract's currency
+
+		static string[] ServiceRequestSwitchedContract(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, "Pjm5.CreateServiceRequest");
+				Control document = w.PresentationControl;
+				Contract(document, values[0], values[1], values[3]);
+				Find<DocumentReference>(document, "documentEmployee").Value = int.Parse(values[4]);
+				Find<DropDownList>(document, "dropContract").Value = int.Parse(values[2]);
+				w.UpdateUI();
+				List<string> r = new List<string> { "saved " + w.ExecuteCommand("Save") };
+				w.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void AServiceRequestSwitchedToAnotherContractOfItsEmployeeTakesItsCurrency()
+		{
+			int project = Project();
+			int[] c = Companies(project);
+			int euroProject = Int(Sql("INSERT INTO Project (Code, Name, CurrencyCode, SupplierCompanyID, CustomerCompanyID, ApplyVAT, VATRate) " +
+				"VALUES (@p0, @p0, 'EUR', @p1, @p2, 1, 0.2); SELECT LAST_INSERT_ID()", "EUR-" + project, c[0], c[1]));
+			int employee = Employee();
+			Sql("INSERT INTO Assignment (ProjectID, EmployeeID) VALUES (@p0, @p1)", euroProject, employee);
+			string number = "SRC-" + project;
+			string[] seen = Run("ServiceRequestSwitchedContract", c[1].ToString(Inv), project.ToString(Inv), euroProject.ToString(Inv), number,
+				employee.ToString(Inv));
+			Has(seen, "saved True");
+			NoMessage(seen);
+			DataRow request = Row("SELECT ProjectID, EmployeeID, CurrencyCode FROM ServiceRequest WHERE Number = @p0", number);
+			Assert.True(request != null, string.Join("\n", seen));
+			Assert.Equal(euroProject, Int(request["ProjectID"]));
+			// the employee works on the contract, so is kept
+			Assert.Equal(employee, Int(request["EmployeeID"]));
+			Assert.Equal("EUR", request["CurrencyCode"]);
+		}
+
 		// ---- Lines -> Add... on a calculation saved without a contract opens the entry selector
 
 		static string[] CalculationWithoutContract(string[] values)
