@@ -986,12 +986,14 @@ namespace Garrotro.Tests.Projects
 			string code = Unique("P");
 			object supplier = Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", Unique("Own"));
 			object account = Sql("INSERT INTO BankAccount (CompanyID, Account, CurrencyCode, Bank) VALUES (@p0, 'A-1', 'RUB', 'Bank'); SELECT LAST_INSERT_ID()", supplier);
-			Sql("INSERT INTO Project (Code, Name, State, SupplierCompanyID, CurrencyCode) VALUES (@p0, @p0, 2, @p1, 'RUB')", code, supplier);
+			Sql("INSERT INTO Project (Code, Name, State, SupplierCompanyID, CurrencyCode, Color) VALUES (@p0, @p0, 2, @p1, 'RUB', 255)", code, supplier);
 			Assert.Equal(new[] { "saved True", "saved True", "saved True", "True False True True",
 				"National currency | National currency | Payment date | A-1, Bank", "invoice rate True", code + " True True True True" }, Run("ProjectChoices", code, account.ToString()));
 			Assert.Equal("1 0 1 1 1 1 1 1 " + account + " 1 1 1 1", Sql("SELECT CONCAT_WS(' ', SupportsRequestManagement, OpenIssue, CloseIssue, UseSubProjects, StatementPrintCurrency, "
 				+ "InvoicePrintCurrency, StatementCurrencyPoint, PaymentCurrencyPoint, BankAccountID, GroupCalculationLines, ShowRates, ShowReportActivityTypes, "
 				+ "GroupByProjects) FROM Project WHERE Code = @p0", code));
+			// The colour box is hidden (time entries take their colour elsewhere), so the stored colour stays.
+			Assert.Equal("255", Sql("SELECT Color FROM Project WHERE Code = @p0", code).ToString());
 		}
 
 		static string[] CommandsOfWindows(string[] values)
