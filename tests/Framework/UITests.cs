@@ -341,6 +341,31 @@ namespace Garrotro.Tests.Framework
 			string subject = "View " + Guid.NewGuid().ToString("N");
 			Tasks(subject, 3);
 			Assert.Equal(new[] { "Subject,Assigned to,Due date", "GroupHeader", subject + " c," + subject + " b," + subject + " a" }, Run("Customize", subject));
+			Assert.Equal(new[] { "Name Descending,User name Ascending,SQL login Ascending,Windows login Ascending" }, Run("SortByMoreKeys"));
+		}
+
+		static string[] SortByMoreKeys(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "Administration", "Users");
+				// Five sort keys, one more than the sort dialog has levels: the last one is the first column.
+				List<GridEXColumn> columns = grid.RootTable.Columns.Cast<GridEXColumn>().ToList();
+				foreach (GridEXColumn column in columns.Skip(1).Concat(columns.Take(1)))
+					grid.RootTable.SortKeys.Add(column, Janus.Windows.GridEX.SortOrder.Ascending);
+				Answer("ChangeCurrentView", view =>
+				{
+					Answer("SortByDialog", dialog =>
+					{
+						Find<RadioButton>(dialog, "radioDescending0").Checked = true;
+						Click(dialog, "buttonOK");
+					});
+					Click(view, "buttonSorting");
+					Click(view, "buttonOK");
+				});
+				main.ExecuteCommand(Commands.CustomizeCurrentViewID);
+				seen.Add(string.Join(",", grid.RootTable.SortKeys.Cast<GridEXSortKey>().Select(k => k.Column.Caption + " " + k.SortOrder)));
+			});
 		}
 
 		static string[] DoubleClick(string[] values)
