@@ -306,5 +306,32 @@ namespace Garrotro.Tests.SuperTimer
 			Assert.True(seen.Length == 4, string.Join("\n", seen));
 			Assert.Equal(new[] { project.ToString(), comment, "20," + project + "," + comment }, seen.Skip(1));
 		}
+
+		static string[] EditATimerOfAnInactiveType(string[] values)
+		{
+			return Started(main =>
+			{
+				main.ExecuteCommand("UD.ShowTimers");
+				Garrotro.Adf.UI.SuperTimer timer = TimerOfProject(int.Parse(values[0]));
+				timer.ActivityTypeID = int.Parse(values[1]);
+				SuperTimerWindow window = Application.OpenForms.OfType<SuperTimerWindow>().Single();
+				Control button = All(window).Single(c => c.ContextMenu != null && c.Text == timer.Text);
+				Answer(f => f is SuperTimerEditDialog, dialog => ((IButtonControl)Find<Control>(dialog, "buttonOK")).PerformClick());
+				button.ContextMenu.MenuItems[0].PerformClick();
+				string[] edited = { timer.ActivityTypeID.ToString(), string.Join(",", Sql("SELECT ActivityTypeID FROM SuperTimer WHERE ID = @p0", timer.ID)) };
+				timer.Delete();
+				return edited;
+			});
+		}
+
+		[Fact]
+		public void TheEditDialogKeepsATimersActivityTypeNoLongerActiveInItsProject()
+		{
+			int project = NewProject();
+			int type = Convert.ToInt32(Sql("INSERT INTO ActivityType (Name) VALUES (@p0); SELECT LAST_INSERT_ID()", "Type " + Guid.NewGuid().ToString("N"))[0]);
+			Sql("INSERT INTO ProjectActivityType (ProjectID, ActivityTypeID, State) VALUES (@p0, @p1, 0)", project, type);
+			string[] seen = Run("EditATimerOfAnInactiveType", project.ToString(), type.ToString());
+			Assert.Equal(new[] { type.ToString(), type.ToString() }, seen);
+		}
 	}
 }
