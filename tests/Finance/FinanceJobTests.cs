@@ -836,6 +836,20 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(0, Int(Sql("SELECT ManHour FROM ServiceAssignment WHERE FileAs = @p0", number)));
 		}
 
+		/// <summary>Clicks the button and, in the selector it opens, finds the list and picks the row of the ID.</summary>
+		static void Pick(Control on, string button, string id)
+		{
+			Answer<SelectorDialog>(d =>
+			{
+				// the list fills on activation, which Xvfb does not give: Find fills it as the user can
+				((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
+				GridEX found = Get<GridEX>(d, "gridEX1");
+				found.Row = ((DataTable)found.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(row => Int(row["ID"]) == int.Parse(id));
+				Ok(d);
+			});
+			((IButtonControl)Find<Control>(on, button)).PerformClick();
+		}
+
 		// ---- a new service assignment keeps the project picked through Project... and the price typed
 
 		static string[] AssignmentOfPickedProject(string[] values)
@@ -844,25 +858,11 @@ namespace Garrotro.Tests.Finance
 			{
 				FrameWindowBase w = Created(main, "Pjm5.CreateServiceAssignment");
 				Control document = w.PresentationControl;
-				Answer<SelectorDialog>(d =>
-				{
-					((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
-					GridEX found = Get<GridEX>(d, "gridEX1");
-					found.Row = ((DataTable)found.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(row => Int(row["ID"]) == int.Parse(values[0]));
-					Ok(d);
-				});
-				((IButtonControl)Find<Control>(document, "buttonProject")).PerformClick();
+				Pick(document, "buttonProject", values[0]);
 				if (values.Length > 2)
 				{
 					// then Service...: the service of the id, picked the same way
-					Answer<SelectorDialog>(d =>
-					{
-						((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
-						GridEX found = Get<GridEX>(d, "gridEX1");
-						found.Row = ((DataTable)found.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(row => Int(row["ID"]) == int.Parse(values[2]));
-						Ok(d);
-					});
-					((IButtonControl)Find<Control>(document, "buttonService")).PerformClick();
+					Pick(document, "buttonService", values[2]);
 				}
 				else
 					Find<NumericEditEx>(document, "numericPrice").Value = 1500m;
@@ -1006,14 +1006,7 @@ namespace Garrotro.Tests.Finance
 				{
 					Answer<ServiceRequestLineForm>(f =>
 					{
-						Answer<SelectorDialog>(d =>
-						{
-							((IButtonControl)Find<Control>(d, "buttonFind")).PerformClick();
-							GridEX found = Get<GridEX>(d, "gridEX1");
-							found.Row = ((DataTable)found.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(row => Int(row["ID"]) == int.Parse(values[3]));
-							Ok(d);
-						});
-						((IButtonControl)Find<Control>(f, "buttonService")).PerformClick();
+						Pick(f, "buttonService", values[3]);
 						Find<Control>(f, "autoTextDescr").Text = "Line " + i;
 						Ok(f);
 					});

@@ -315,12 +315,7 @@ namespace Garrotro.Tests.ProjectMateUI
 					frame.Close();
 				});
 				main.ExecuteCommand("Adf.NewActivityType");
-				Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
-				bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "Administration");
-				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Activity types")));
-				Grid grid = (Grid)main.PresentationControl;
-				grid.CurrentRow = grid.GetDataRows().First(r => ((DataRowView)r.DataRow)["FileAs"].ToString() == values[0]);
-				main.UpdateUI();
+				SelectActivityType(main, values[0]);
 				Answer(f => f is ModalFrame, frame =>
 				{
 					seen.Add(frame.Text);
@@ -340,17 +335,23 @@ namespace Garrotro.Tests.ProjectMateUI
 			Assert.Equal(new object[] { "AT", 1 }, Sql("SELECT Code, State FROM ActivityType WHERE Name = @p0", name));
 		}
 
+		/// <summary>The activity type of the name selected in its list (Administration > Activity types).</summary>
+		static void SelectActivityType(MainFrame main, string name)
+		{
+			Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
+			bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "Administration");
+			bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Activity types")));
+			Grid grid = (Grid)main.PresentationControl;
+			grid.CurrentRow = grid.GetDataRows().First(r => ((DataRowView)r.DataRow)["FileAs"].ToString() == name);
+			main.UpdateUI();
+		}
+
 		/// <summary>An activity type opened from its list (Administration > Activity types), its code changed and saved.</summary>
 		static string[] SavedActivityType(string[] values)
 		{
 			return Started(main =>
 			{
-				Garrotro.Adf.UI.WonderBar.WonderBar bar = (Garrotro.Adf.UI.WonderBar.WonderBar)main.Navigator;
-				bar.SelectedButton = bar.Controls.OfType<Garrotro.Adf.UI.WonderBar.WonderBarButton>().First(b => b.Link.Text == "Administration");
-				bar.SelectedButton.SelectLink(bar.SelectedButton.Links.IndexOf(bar.SelectedButton.Links.First(l => l.Text == "Activity types")));
-				Grid grid = (Grid)main.PresentationControl;
-				grid.CurrentRow = grid.GetDataRows().First(r => ((DataRowView)r.DataRow)["FileAs"].ToString() == values[0]);
-				main.UpdateUI();
+				SelectActivityType(main, values[0]);
 				Answer(f => f is ModalFrame, frame =>
 				{
 					ActivityType editor = All(frame).OfType<ActivityType>().Single();

@@ -93,17 +93,26 @@ namespace Garrotro.Adf.UI
         {
             if (e.Button == MouseButtons.Right)
             {
-                if (!accelsAdded)
-                {
-                    contextMenu.Popup += new EventHandler(OnMenuPopup);
-                    this.ContextMenu = contextMenu;
-                    AddAccelsToContextMenu();
-                }
-                else
-                    acc.SetAcceleratorsVisibility();
+                AttachContextMenu();
                 ShowContextMenu(PointToClient(Control.MousePosition));
             }
             base.OnMouseDown(e);
+        }
+
+        /// <summary>
+        /// The first call attaches the menu and appends the accelerator items; later calls only
+        /// refresh which accelerators are visible.
+        /// </summary>
+        private void AttachContextMenu()
+        {
+            if (!accelsAdded)
+            {
+                contextMenu.Popup += new EventHandler(OnMenuPopup);
+                this.ContextMenu = contextMenu;
+                AddAccelsToContextMenu();
+            }
+            else
+                acc.SetAcceleratorsVisibility();
         }
 
         private void AddAccelsToContextMenu()
@@ -188,14 +197,7 @@ namespace Garrotro.Adf.UI
                     {
                         // The Apps key has no mouse position, so the menu opens at the control's
                         // top-left corner.
-                        if (!accelsAdded)
-                        {
-                            contextMenu.Popup += new EventHandler(OnMenuPopup);
-                            this.ContextMenu = contextMenu;
-                            AddAccelsToContextMenu();
-                        }
-                        else
-                            acc.SetAcceleratorsVisibility();
+                        AttachContextMenu();
                         ShowContextMenu(new Point(0, 0));
                         return true;
                     }
