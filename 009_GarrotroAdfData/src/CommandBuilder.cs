@@ -152,7 +152,7 @@ namespace Garrotro.Adf.Data
 						stringValue = TypeDescriptor.GetConverter(parameter.Value).ConvertToInvariantString(parameter.Value);
 					}
 
-					if (!string.IsNullOrEmpty(stringValue))
+					if (stringValue != null)
 					{
 						writer.WriteAttributeString("Type", parameter.Value.GetType().AssemblyQualifiedName);
 						writer.WriteString(stringValue);

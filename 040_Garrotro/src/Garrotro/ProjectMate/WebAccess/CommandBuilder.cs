@@ -59,7 +59,7 @@ namespace Garrotro.ProjectMate.WebAccess
                         XmlNode valueStringNode = valueNode.FirstChild;
                         if (valueStringNode == null)
                         {
-                            param.Value = DBNull.Value;
+                            param.Value = (valueType == typeof(string) || valueType == typeof(System.Data.SqlTypes.SqlString)) ? (object)string.Empty : DBNull.Value;
                         }
                         else if (valueType.IsArray)
                         {
@@ -148,7 +148,7 @@ namespace Garrotro.ProjectMate.WebAccess
                         serializedValue = converter.ConvertToInvariantString(parameter.Value);
                     }
 
-                    if (!string.IsNullOrEmpty(serializedValue))
+                    if (serializedValue != null)
                     {
                         writer.WriteAttributeString("Type", parameter.Value.GetType().AssemblyQualifiedName);
                         writer.WriteString(serializedValue);
