@@ -366,6 +366,7 @@ public class SqlDataService : System.Web.Services.WebService
                     XmlReader reader = command.ExecuteXmlReader();
                     XmlDocument doc = new XmlDocument();
                     doc.Load(reader);
+                    reader.Close();
                     CopyOutputParameters(command);
                     return doc;
                 }
