@@ -109,6 +109,16 @@ namespace Garrotro.Tests.WebAccess
 				get.Parameters["@Name"].Value = "WorkTime";
 				get.ExecuteNonQuery();
 				Assert.Equal(Convert.ToInt32(Database("SELECT Value FROM Parameter WHERE GroupName = 'Pjm5' AND Name = 'WorkTime'")), get.Parameters["@Value"].Value);
+
+				// An empty string stays an empty string, as on a direct connection.
+				Database("INSERT INTO Parameter (GroupName, Name, Value, ValueBaseType) VALUES ('Test', @p0, 'x', 'nvarchar')", mark);
+				AdfCommand clear = AdfCommand.CreateCommand("adfParameterSet", connection);
+				clear.Parameters["@Group"].Value = "Test";
+				clear.Parameters["@Name"].Value = mark;
+				clear.Parameters["@Value"].Value = string.Empty;
+				clear.ExecuteNonQuery();
+				Assert.Equal(string.Empty, Database("SELECT Value FROM Parameter WHERE GroupName = 'Test' AND Name = @p0", mark));
+				Database("DELETE FROM Parameter WHERE GroupName = 'Test' AND Name = @p0", mark);
 			}
 		}
 
