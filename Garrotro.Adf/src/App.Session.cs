@@ -128,8 +128,8 @@ namespace Garrotro.Adf
 		{
 			object res = App.Session.GetParameterValue(parameterGroup,
 			                                           parameterName);
-			bool a = (res == DBNull.Value || (bool) res == true);
-			return reversed ? !a : a;
+			bool enabled = (res == DBNull.Value || (bool) res == true);
+			return reversed ? !enabled : enabled;
 		}
 
 		public static bool? BaseCurrencyEqualsNationalStatic
@@ -392,10 +392,10 @@ namespace Garrotro.Adf
 
 		public object GetParameterValue(string groupName, string parameterName, object defaultValue)
 		{
-			object temp;
-			temp = GetParameterValue(groupName, parameterName);
-			if ((temp != null) && (temp != DBNull.Value))
-				return temp;
+			object value;
+			value = GetParameterValue(groupName, parameterName);
+			if ((value != null) && (value != DBNull.Value))
+				return value;
 			return defaultValue;
 		}
 

@@ -209,11 +209,11 @@ namespace Garrotro.Adf
                 defaultServer = args["datasource"];
 			
 			// Without the trusted argument the connection uses SQL Server authentication.
-			string t = args["trusted"];
-			if (t == null)
+			string trusted = args["trusted"];
+			if (trusted == null)
 				integratedSecurity = false;
 			else
-				integratedSecurity = bool.Parse(t);
+				integratedSecurity = bool.Parse(trusted);
 
             string g = args["genuine"];
 

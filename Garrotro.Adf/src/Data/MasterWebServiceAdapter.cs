@@ -30,11 +30,11 @@ namespace Garrotro.Adf.Data
 
         private bool DropUserContext { get; set; }
 
-        private void TrySayHello(ISqlDataServiceProxy temp)
+        private void TrySayHello(ISqlDataServiceProxy proxy)
         {
             try
             {
-                temp.SayHello();
+                proxy.SayHello();
             }
             catch (WebException web)
             {
@@ -56,17 +56,17 @@ namespace Garrotro.Adf.Data
 
         private ISqlDataServiceProxy CreateSqlDataServiceProxy(AdfConnection connection)
         {
-            ISqlDataServiceProxy temp;
+            ISqlDataServiceProxy proxy;
 
             if (DropUserContext)
-                temp = new SqlDataServiceProxyV2(connection);
+                proxy = new SqlDataServiceProxyV2(connection);
             else
-                temp = new SqlDataServiceProxyV3(connection, dataBaseUserName);
+                proxy = new SqlDataServiceProxyV3(connection, dataBaseUserName);
 
-            ConfigWebServicesClientProtocol(connection, temp);
-            TrySayHello(temp);
+            ConfigWebServicesClientProtocol(connection, proxy);
+            TrySayHello(proxy);
 
-            return temp;
+            return proxy;
         }
 
         private static void ConfigWebServicesClientProtocol(AdfConnection connection, ISqlDataServiceProxy proxy)
@@ -75,10 +75,10 @@ namespace Garrotro.Adf.Data
             proxy.ConnectionGroupName = connection.UserName;
             
             var username = new UsernameOverTransportAssertion();
-            var pol = new Policy(new PolicyAssertion[0]);
-            pol.Assertions.Add(username);
+            var policy = new Policy(new PolicyAssertion[0]);
+            policy.Assertions.Add(username);
 
-            proxy.SetPolicy(pol);
+            proxy.SetPolicy(policy);
             proxy.SetClientCredential(new UsernameToken(connection.UserName, connection.Password, PasswordOption.SendPlainText));
             proxy.OutputParametersValue = null;
         }
@@ -89,9 +89,9 @@ namespace Garrotro.Adf.Data
             {
                 ServicePointManager.ServerCertificateValidationCallback = OnValidateRemoteServerCertificate;
 
-                ISqlDataServiceProxy temp = CreateSqlDataServiceProxy(connection);
-                ConfigWebServicesClientProtocol(connection, temp);
-                temp.ChangePassword(newPassword);
+                ISqlDataServiceProxy proxy = CreateSqlDataServiceProxy(connection);
+                ConfigWebServicesClientProtocol(connection, proxy);
+                proxy.ChangePassword(newPassword);
             }
             catch (SoapException ex)
             {
@@ -163,11 +163,11 @@ namespace Garrotro.Adf.Data
         {
             try
             {
-                var temp = GetProxy(command.Connection);
+                var proxy = GetProxy(command.Connection);
 
-                var result = temp.ExecuteNonQuery(ConvertToNode(command));
+                var result = proxy.ExecuteNonQuery(ConvertToNode(command));
 
-                UpdateOutputParameters(command, temp.OutputParametersValue);
+                UpdateOutputParameters(command, proxy.OutputParametersValue);
 
                 return result;
             }
@@ -179,12 +179,12 @@ namespace Garrotro.Adf.Data
 
         private DataSet ExecuteDataSetInternal(AdfCommand command)
         {
-            var temp = GetProxy(command.Connection);
+            var proxy = GetProxy(command.Connection);
 
 
-            var result = temp.ExecuteDataSet(ConvertToNode(command));
+            var result = proxy.ExecuteDataSet(ConvertToNode(command));
 
-            UpdateOutputParameters(command, temp.OutputParametersValue);
+            UpdateOutputParameters(command, proxy.OutputParametersValue);
             
             using (MemoryStream stream = new MemoryStream(result, 0, result.Length, false, false))
             {
@@ -202,10 +202,10 @@ namespace Garrotro.Adf.Data
         {
             try
             {
-                var temp = ExecuteDataSetInternal(command);
-                if (temp.Tables.Count == 0)
-                    temp.Tables.Add(new DataTable());
-                return temp.CreateDataReader();
+                var dataSet = ExecuteDataSetInternal(command);
+                if (dataSet.Tables.Count == 0)
+                    dataSet.Tables.Add(new DataTable());
+                return dataSet.CreateDataReader();
             }
             catch (SoapException ex)
             {
@@ -287,11 +287,11 @@ namespace Garrotro.Adf.Data
         {
             try
             {
-                var temp = GetProxy(command.Connection);
+                var proxy = GetProxy(command.Connection);
 
-                var result = temp.ExecuteXmlReader(ConvertToNode(command));
+                var result = proxy.ExecuteXmlReader(ConvertToNode(command));
 
-                UpdateOutputParameters(command, temp.OutputParametersValue);
+                UpdateOutputParameters(command, proxy.OutputParametersValue);
 
                 return result;
             }

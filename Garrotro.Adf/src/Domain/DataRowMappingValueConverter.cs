@@ -86,18 +86,18 @@ namespace Garrotro.Adf.Domain {
             }
             // DBNull maps to null; other values are trimmed, so all-whitespace text becomes an
             // empty string.
-            var r = row[fieldName] != DBNull.Value ? row[fieldName].ToString().Trim() : null;
+            var value = row[fieldName] != DBNull.Value ? row[fieldName].ToString().Trim() : null;
             // Truncation happens after trimming, so maxLength counts only the kept characters,
             // e.g. " abcdef " with maxLength 3 gives "abc".
-            if (maxLength != null && !string.IsNullOrEmpty(r) && r.Length > maxLength.Value) {
-                r = r.Remove(maxLength.Value);
+            if (maxLength != null && !string.IsNullOrEmpty(value) && value.Length > maxLength.Value) {
+                value = value.Remove(maxLength.Value);
             }
             if (valueIsRequired) {
                 // With valueIsRequired, null or empty text falls back to defaultValue; without it,
                 // null or empty is returned as is.
-                return string.IsNullOrEmpty(r) ? defaultValue : r;
+                return string.IsNullOrEmpty(value) ? defaultValue : value;
             }
-            return r;
+            return value;
         }
 
         public string GetStringValueFromDataRow(DataRow row, string fieldName, string defaultValue, int maxLength) {
