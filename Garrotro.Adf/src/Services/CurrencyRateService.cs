@@ -166,8 +166,7 @@ namespace Garrotro.Adf.Services
     /// <returns>Набор данных</returns>
     private DataSet CreateDefaultDataSet()
     {
-      var result = new DataSet { Tables = { "ExchangeRates" } };
-      return result;
+      return new DataSet { Tables = { "ExchangeRates" } };
     }
 
     /// <summary>
