@@ -17,7 +17,7 @@ namespace Garrotro.Adf
 		/// </summary>
 		private Hashtable documents = new Hashtable();
 		private Hashtable documentsByClass = new Hashtable();
-		private Hashtable documentdByCode = new Hashtable();
+		private Hashtable documentsByCode = new Hashtable();
 		
 		internal DocumentCollection(XmlNodeList nodes)
 		{
@@ -80,7 +80,7 @@ namespace Garrotro.Adf
 							// code in the result aborts building the whole collection.
 							documents.Add(key, document);
 							documentsByClass.Add(document.Class, document);
-							documentdByCode.Add(document.ClassName, document);
+							documentsByCode.Add(document.ClassName, document);
 						}
 					}
 				}
@@ -139,7 +139,7 @@ namespace Garrotro.Adf
 		/// </summary>
 		public Document this[string className]
 		{
-			get { return EnsureLoaded ((Document)documentdByCode[className]); }
+			get { return EnsureLoaded ((Document)documentsByCode[className]); }
 		}
 		
 		/// <summary>

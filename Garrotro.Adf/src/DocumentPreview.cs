@@ -32,9 +32,9 @@ namespace Garrotro.Adf
 				// between threads.
 				if (this.xslt == null)
 				{
-					XslCompiledTransform xslTranform = new XslCompiledTransform();
-					xslTranform.Load(this.xsltUri.AbsoluteUri, null, Resolver.XmlResolver);
-					this.xslt = xslTranform;
+					XslCompiledTransform xslTransform = new XslCompiledTransform();
+					xslTransform.Load(this.xsltUri.AbsoluteUri, null, Resolver.XmlResolver);
+					this.xslt = xslTransform;
 				}
 
 				return this.xslt;
