@@ -171,7 +171,7 @@ namespace Garrotro.Adf
 		{
             try
             {
-                bool isnew = dataItem.State == 0;
+                bool isnew = dataItem.State == DataItemState.New;
                 if (!dataItem.Save(false))
                     return false;
 
@@ -201,7 +201,7 @@ namespace Garrotro.Adf
 
                         // The forced save result is checked, and a new document is reported as
                         // an Insert.
-                        bool isnew = dataItem.State == 0;
+                        bool isnew = dataItem.State == DataItemState.New;
                         if (!dataItem.Save(true))
                             return false;
                         App.OnDocumentOperationCompleted(null, dataItem, isnew ? Operation.Insert : Operation.Update);

@@ -126,7 +126,7 @@ namespace Garrotro.Adf
 					continue;
 				if (item == dataItem)
 					return window;
-				if (dataItem.State != 0 && item.Guid == dataItem.Guid && item.ID != null && dataItem.ID != null
+				if (dataItem.State != DataItemState.New && item.Guid == dataItem.Guid && item.ID != null && dataItem.ID != null
 					&& ((IStructuralEquatable)item.ID).Equals(dataItem.ID, StructuralComparisons.StructuralEqualityComparer))
 					return window;
 			}

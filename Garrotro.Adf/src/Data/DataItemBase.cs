@@ -479,7 +479,7 @@ namespace Garrotro.Adf.Data
 			// State 0 marks an unsaved record: RejectChanges removes its Added row, so a blank row
 			// is added back to keep the row-0 invariant. No defaults are reapplied beyond whatever
 			// the column DefaultValues already hold.
-			if (this.State == 0)
+			if (this.State == DataItemState.New)
 			{
 				this.dataset.RejectChanges();
 				DataRow row = dataset.Tables[0].NewRow();

@@ -23,7 +23,7 @@ namespace Garrotro.Adf.Data
 		{
 			// State 0 means the document has never been saved, so there are no stored links to
 			// load and the list starts empty.
-			if (DataItem.State != 0)
+			if (DataItem.State != DataItemState.New)
 			{
 				using (AdfConnection conn = App.Session.CreateConnection())
 				{
@@ -51,7 +51,7 @@ namespace Garrotro.Adf.Data
 		{
 			// Links are keyed by the document's ID and Class, which an unsaved document does not
 			// yet have.
-			if (DataItem.State == 0)
+			if (DataItem.State == DataItemState.New)
 				throw new InvalidOperationException(Properties.Resources.DocumentHasToBeSaved);
 
 			using (AdfConnection conn = App.Session.CreateConnection())

@@ -27,7 +27,7 @@ namespace Garrotro.Adf.Data
 		{
 			this.dataItem = dataItem;
 			// Only saved documents (State not 0) have stored contact links to browse.
-			if(dataItem.State != 0)
+			if(dataItem.State != DataItemState.New)
 			{
 				using (AdfConnection conn = App.Session.CreateConnection())
 				{
@@ -88,7 +88,7 @@ namespace Garrotro.Adf.Data
 		{
 			// The stored links are keyed by the document's ID and Class, so the document must be
 			// saved before its contact list can be.
-			if (dataItem.State == 0)
+			if (dataItem.State == DataItemState.New)
 				throw new InvalidOperationException(Properties.Resources.DocumentHasToBeSaved);
 
 			using (AdfConnection conn = App.Session.CreateConnection())
