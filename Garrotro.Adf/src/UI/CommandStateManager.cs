@@ -60,13 +60,13 @@ namespace Garrotro.Adf.UI
         {
             // Reuses the entry that was built from the configuration, so rights from the
             // configuration and rights from the transitions for the same command accumulate.
-            CommandAccessRight right2 = (CommandAccessRight) this.commandAccessRights[commandName];
-            if (right2 == null)
+            CommandAccessRight accessRight = (CommandAccessRight) this.commandAccessRights[commandName];
+            if (accessRight == null)
             {
-                right2 = new CommandAccessRight(commandName);
-                this.commandAccessRights.Add(right2.CommandName, right2);
+                accessRight = new CommandAccessRight(commandName);
+                this.commandAccessRights.Add(accessRight.CommandName, accessRight);
             }
-            right2.Add(state.Value, true, right);
+            accessRight.Add(state.Value, true, right);
         }
 
         public void UpdateCommandState(CommandManager commandManager, IDataItem dataItem)
@@ -102,13 +102,13 @@ namespace Garrotro.Adf.UI
                             // State 0 is checked first as a state-independent rule. The record's
                             // own state is consulted only when state 0 neither granted the command
                             // nor blocked it.
-                            bool flag2 = right.IsEnabled(0, ref hasBlockingRight);
-                            if (!hasBlockingRight && !flag2)
+                            bool enabled = right.IsEnabled(0, ref hasBlockingRight);
+                            if (!hasBlockingRight && !enabled)
                             {
-                                flag2 = right.IsEnabled(state, ref hasBlockingRight);
+                                enabled = right.IsEnabled(state, ref hasBlockingRight);
                             }
                             command.HasBlockingRight = hasBlockingRight;
-                            command.Enabled = flag2;
+                            command.Enabled = enabled;
                         }
                         else
                         {
@@ -139,13 +139,13 @@ namespace Garrotro.Adf.UI
                 this.commandName = commandName;
                 foreach (XmlNode node in nodes)
                 {
-                    string str = node.Attributes["state"].Value;
+                    string stateList = node.Attributes["state"].Value;
                     char[] separator = new char[] { ',' };
-                    foreach (string str2 in str.Split(separator))
+                    foreach (string stateText in stateList.Split(separator))
                     {
                         // A comma list such as "1,2" registers the same node under each state.
                         // int.Parse throws on blank or non-numeric parts.
-                        int state = int.Parse(str2);
+                        int state = int.Parse(stateText);
                         if (!node.HasChildNodes)
                         {
                             string right = null;
@@ -307,27 +307,27 @@ namespace Garrotro.Adf.UI
                 Dictionary<bool, List<string>> dictionary;
                 if (this.accessRights.TryGetValue(state, out dictionary))
                 {
-                    bool flag = false;
+                    bool enabling = false;
                     // Runs the loop twice: false (the "disabled" rights) first, then true (the
                     // "enabled" rights). A matching disabling right wins over any enabling right
-                    // and sets hasBlockingRight. The loop ends when flag flips back to false.
+                    // and sets hasBlockingRight. The loop ends when enabling flips back to false.
                     do
                     {
                         List<string> list;
-                        if (dictionary.TryGetValue(flag, out list))
+                        if (dictionary.TryGetValue(enabling, out list))
                         {
-                            foreach (string str in list)
+                            foreach (string requiredRight in list)
                             {
-                                if (user.HasAccess(str))
+                                if (user.HasAccess(requiredRight))
                                 {
-                                    hasBlockingRight = !flag;
-                                    return flag;
+                                    hasBlockingRight = !enabling;
+                                    return enabling;
                                 }
                             }
                         }
-                        flag = !flag;
+                        enabling = !enabling;
                     }
-                    while (flag);
+                    while (enabling);
                 }
                 // Returns false when the state has no entry or no listed right is held. An
                 // "enabled" entry with no right attribute therefore adds an empty list and grants
@@ -403,16 +403,16 @@ namespace Garrotro.Adf.UI
                         if (value.Contains("AND"))
                         {
                             string[] separator = new string[] { "AND" };
-                            string[] strArray2 = value.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                            if (strArray2.Length >= 2)
+                            string[] sides = value.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                            if (sides.Length >= 2)
                             {
-                                this.rightToCheck = strArray2[1].Trim(new char[] { ' ', '#' });
-                                strArray2[0] = strArray2[0].Trim(new char[] { ' ', '(', ')' });
-                                string[] strArray3 = strArray2[0].Split(new string[] { "==" }, StringSplitOptions.RemoveEmptyEntries);
-                                if (strArray3.Length >= 2)
+                                this.rightToCheck = sides[1].Trim(new char[] { ' ', '#' });
+                                sides[0] = sides[0].Trim(new char[] { ' ', '(', ')' });
+                                string[] comparison = sides[0].Split(new string[] { "==" }, StringSplitOptions.RemoveEmptyEntries);
+                                if (comparison.Length >= 2)
                                 {
-                                    this.variable = strArray3[0].Trim(new char[] { ' ', '$' });
-                                    this.dataField = strArray3[1].Trim(new char[] { ' ', '[', ']' });
+                                    this.variable = comparison[0].Trim(new char[] { ' ', '$' });
+                                    this.dataField = comparison[1].Trim(new char[] { ' ', '[', ']' });
                                 }
                             }
                         }
@@ -475,17 +475,17 @@ namespace Garrotro.Adf.UI
                                 connection.Open();
                                 using (AdfCommand command = new AdfCommand("SELECT [dbo].[adfGetCurrentEmployeeID]()", connection))
                                 {
-                                    object obj2;
+                                    object employeeId;
                                     command.CommandType = CommandType.Text;
                                     // A DBNull or null scalar leaves variableValue null, which
                                     // disables the field comparison in EvaluateResult.
-                                    if ((obj2 = command.ExecuteScalar()) == DBNull.Value)
+                                    if ((employeeId = command.ExecuteScalar()) == DBNull.Value)
                                     {
                                         this.variableValue = null;
                                     }
-                                    else if (obj2 != null)
+                                    else if (employeeId != null)
                                     {
-                                        this.variableValue = obj2.ToString();
+                                        this.variableValue = employeeId.ToString();
                                     }
                                     else
                                     {
@@ -600,51 +600,51 @@ namespace Garrotro.Adf.UI
                     {
                         return false;
                     }
-                    char[] chArray = expression.ToCharArray();
-                    int num = 0;
+                    char[] chars = expression.ToCharArray();
+                    int depth = 0;
                     for (int i = 0; i < expression.Length; i++)
                     {
-                        if (chArray[i] == '(')
+                        if (chars[i] == '(')
                         {
-                            num++;
+                            depth++;
                         }
-                        if (chArray[i] == ')')
+                        if (chars[i] == ')')
                         {
-                            num--;
+                            depth--;
                         }
                         // Splits on the first '|' at nesting depth zero before any '&' is
                         // considered, so '&' binds tighter than '|'. With "a&b|c" this evaluates
                         // (a&b)|c. Both sides are always evaluated before the result is combined.
-                        if (((num == 0) && (i > 0)) && (chArray[i] == '|'))
+                        if (((depth == 0) && (i > 0)) && (chars[i] == '|'))
                         {
-                            bool flag = CalculateExpression(subconditionValues, subconditionNameMap, expression.Substring(0, i));
-                            bool flag2 = CalculateExpression(subconditionValues, subconditionNameMap, expression.Substring(i + 1, (expression.Length - i) - 1));
-                            if (flag)
+                            bool left = CalculateExpression(subconditionValues, subconditionNameMap, expression.Substring(0, i));
+                            bool right = CalculateExpression(subconditionValues, subconditionNameMap, expression.Substring(i + 1, (expression.Length - i) - 1));
+                            if (left)
                             {
                                 return true;
                             }
-                            return flag2;
+                            return right;
                         }
                     }
                     for (int j = 0; j < expression.Length; j++)
                     {
-                        if (chArray[j] == '(')
+                        if (chars[j] == '(')
                         {
-                            num++;
+                            depth++;
                         }
-                        if (chArray[j] == ')')
+                        if (chars[j] == ')')
                         {
-                            num--;
+                            depth--;
                         }
                         // The depth counter is not reset after the '|' pass. It is back at zero
                         // only when the parentheses in the text are balanced.
-                        if ((num == 0) && (chArray[j] == '&'))
+                        if ((depth == 0) && (chars[j] == '&'))
                         {
-                            bool flag3 = CalculateExpression(subconditionValues, subconditionNameMap, expression.Substring(0, j));
-                            bool flag4 = CalculateExpression(subconditionValues, subconditionNameMap, expression.Substring(j + 1, (expression.Length - j) - 1));
-                            if (flag3)
+                            bool left = CalculateExpression(subconditionValues, subconditionNameMap, expression.Substring(0, j));
+                            bool right = CalculateExpression(subconditionValues, subconditionNameMap, expression.Substring(j + 1, (expression.Length - j) - 1));
+                            if (left)
                             {
-                                return flag4;
+                                return right;
                             }
                             return false;
                         }

@@ -424,14 +424,14 @@ namespace Garrotro.Adf.UI
 			if(panel	!= null &&
 				panel.viewerControl != null)
 			{
-				IDataItem item2 = panel.viewerControl.DataSource;
+				IDataItem viewerItem = panel.viewerControl.DataSource;
 
 				// Compares a snapshot taken when DataSource was last set, not the live item, so a
 				// change of Guid, State or ID in the viewer's item reassigns DataSource and
 				// rebuilds state, commands and menu.
-				if(!IsDataItemEquals(compareItem, item2))
+				if(!IsDataItemEquals(compareItem, viewerItem))
 				{
-					DataSource = item2;
+					DataSource = viewerItem;
 				}
 			}
 			else

@@ -1361,9 +1361,9 @@ namespace Garrotro.Adf.UI
 				}
 				messSecondPart += "'";
 				string message = String.Format(messFirstPart, ": " + messSecondPart);
-				Exception exception2 = new Exception(message, de);
+				Exception templateFolderException = new Exception(message, de);
 
-				App.ShowError(exception2);
+				App.ShowError(templateFolderException);
 			}
 
 			catch (Exception ex)
@@ -1776,12 +1776,12 @@ namespace Garrotro.Adf.UI
 			if (e.Command.Name == "EmployeeCalendar")
 			{
 				string empName = App.Session.User.Name;
-				string str1 = empName + " - Календарь"; 
-				string str2 = empName + " - Calendar";
+				string russianCaption = empName + " - Календарь"; 
+				string englishCaption = empName + " - Calendar";
 				Dictionary<string, BrowserChildFrame>.KeyCollection keys = BrowserChildFrameContainer.EmployeeCalendarReferences.Keys;
 				foreach (string s in keys)
 				{
-					if (s == str1 || s == str2)
+					if (s == russianCaption || s == englishCaption)
 					{
 						if (BrowserChildFrameContainer.EmployeeCalendarReferences[s].WindowState == FormWindowState.Minimized)
 						{

@@ -109,19 +109,19 @@ namespace Garrotro.Adf.UI
 				if (value.EndsWith(GridLengthConverter.unitStrings[i])) {
 					// The index is cast to GridUnitType, so unitStrings must list its suffixes in
 					// the enum's numeric order.
-					GridUnitType gridUnitType1 = (GridUnitType)i;
+					GridUnitType unitType = (GridUnitType)i;
 					// Any text before "Auto" or "Star" is ignored, so "3Star" yields plain
 					// GridLength.Star.
-					if (gridUnitType1 == GridUnitType.Auto) {
+					if (unitType == GridUnitType.Auto) {
 						return GridLength.Auto;
-					} else if (gridUnitType1 == GridUnitType.Star) {
+					} else if (unitType == GridUnitType.Star) {
                         return GridLength.Star;
 					} else {
 						int length = GridLengthConverter.unitStrings[i].Length;
 						// For example, "12px" loses its two-character suffix, leaving "12" for a
 						// 12-pixel length.
 						value = value.Substring(0, value.Length - length);
-						return new GridLength(System.Convert.ToInt32(value, culture), gridUnitType1);
+						return new GridLength(System.Convert.ToInt32(value, culture), unitType);
 					}
 
 				} else {

@@ -366,11 +366,11 @@ namespace Garrotro.Adf.UI.Customize
 					c.FilterCondition.Value1,
 					c.FilterCondition.Value2);
 
-				foreach (GridEXFilterCondition fc2 in c.FilterCondition.Conditions)
+				foreach (GridEXFilterCondition child in c.FilterCondition.Conditions)
 				{
 					fc.AddCondition(
-						fc2.LogicalOperator, 
-						CloneFilter(fc2));
+						child.LogicalOperator, 
+						CloneFilter(child));
 				}
 				cond.FilterCondition = fc;
 			}

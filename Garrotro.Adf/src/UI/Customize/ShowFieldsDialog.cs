@@ -150,10 +150,10 @@ namespace Garrotro.Adf.UI.Customize
                 info.Column.Position = position++;
                 info.Column.Visible = true;
             }
-            foreach (GridColumnInfo info2 in this.listAvailable.Items)
+            foreach (GridColumnInfo columnInfo in this.listAvailable.Items)
             {
-                info2.Column.Position = position++;
-                info2.Column.Visible = false;
+                columnInfo.Column.Position = position++;
+                columnInfo.Column.Visible = false;
             }
         }
 
@@ -185,11 +185,11 @@ namespace Garrotro.Adf.UI.Customize
             // added column lands at its original slot, and any Up/Down reordering is replaced by
             // display order.
             this.listVisible.Items.Clear();
-            foreach (GridColumnInfo info2 in this.columns)
+            foreach (GridColumnInfo columnInfo in this.columns)
             {
-                if (info2.Column.ShowInFieldChooser && !this.listAvailable.Items.Contains(info2))
+                if (columnInfo.Column.ShowInFieldChooser && !this.listAvailable.Items.Contains(columnInfo))
                 {
-                    this.listVisible.Items.Add(info2);
+                    this.listVisible.Items.Add(columnInfo);
                 }
             }
             this.listVisible.EndUpdate();
@@ -215,11 +215,11 @@ namespace Garrotro.Adf.UI.Customize
             // Same rebuild as in buttonAdd_Click: the available list always follows the columns
             // array order.
             this.listAvailable.Items.Clear();
-            foreach (GridColumnInfo info2 in this.columns)
+            foreach (GridColumnInfo columnInfo in this.columns)
             {
-                if (info2.Column.ShowInFieldChooser && !this.listVisible.Items.Contains(info2))
+                if (columnInfo.Column.ShowInFieldChooser && !this.listVisible.Items.Contains(columnInfo))
                 {
-                    this.listAvailable.Items.Add(info2);
+                    this.listAvailable.Items.Add(columnInfo);
                 }
             }
             this.listAvailable.EndUpdate();

@@ -185,19 +185,19 @@ namespace Garrotro.Adf.UI.Customize
 
         private void Initialize()
         {
-            foreach (ComboBoxEx aex in this.comboColumn)
+            foreach (ComboBoxEx combo in this.comboColumn)
             {
-                aex.Items.Clear();
+                combo.Items.Clear();
                 // Entry 0 holds no column and means "no sort" for this level.
-                aex.Items.Add(new GridColumnInfo(null));
+                combo.Items.Add(new GridColumnInfo(null));
                 foreach (Janus.Windows.GridEX.GridEXColumn column in this.grid.RootTable.Columns)
                 {
-                    aex.Items.Add(new GridColumnInfo(column));
+                    combo.Items.Add(new GridColumnInfo(column));
                 }
-                aex.SelectedIndex = 0;
+                combo.SelectedIndex = 0;
                 // The handler is attached after SelectedIndex is set to 0, so this reset does not
                 // trigger it.
-                aex.SelectedIndexChanged += new System.EventHandler(this.comboColumn_SelectedIndexChanged);
+                combo.SelectedIndexChanged += new System.EventHandler(this.comboColumn_SelectedIndexChanged);
             }
             // Existing sort keys fill the levels in order, with their direction.
             int index = 0;
@@ -207,8 +207,8 @@ namespace Garrotro.Adf.UI.Customize
                 {
                     break;
                 }
-                ComboBoxEx aex2 = (ComboBoxEx) this.comboColumn[index];
-                aex2.Text = key.Column.Caption;
+                ComboBoxEx combo = (ComboBoxEx) this.comboColumn[index];
+                combo.Text = key.Column.Caption;
                 if (key.SortOrder == Janus.Windows.GridEX.SortOrder.Descending)
                 {
                     this.radioDescending[index].Checked = true;
@@ -223,20 +223,20 @@ namespace Garrotro.Adf.UI.Customize
 
         protected override void Apply()
         {
-            int num = 0;
+            int level = 0;
             ArrayList list = new ArrayList();
-            foreach (ComboBoxEx aex in this.comboColumn)
+            foreach (ComboBoxEx combo in this.comboColumn)
             {
                 // Stops at the first disabled or empty level, so only a contiguous run from level
                 // 0 becomes sort keys.
-                if (!aex.Enabled || (aex.SelectedIndex == 0))
+                if (!combo.Enabled || (combo.SelectedIndex == 0))
                 {
                     break;
                 }
-                GridColumnInfo selectedItem = (GridColumnInfo) aex.SelectedItem;
-                Janus.Windows.GridEX.GridEXSortKey item = new Janus.Windows.GridEX.GridEXSortKey(selectedItem.Column, this.radioAscending[num].Checked ? Janus.Windows.GridEX.SortOrder.Ascending : Janus.Windows.GridEX.SortOrder.Descending);
+                GridColumnInfo selectedItem = (GridColumnInfo) combo.SelectedItem;
+                Janus.Windows.GridEX.GridEXSortKey item = new Janus.Windows.GridEX.GridEXSortKey(selectedItem.Column, this.radioAscending[level].Checked ? Janus.Windows.GridEX.SortOrder.Ascending : Janus.Windows.GridEX.SortOrder.Descending);
                 list.Add(item);
-                num++;
+                level++;
             }
             // The old keys are replaced in one go, so an empty selection clears all sorting.
             this.grid.RootTable.SortKeys.Clear();
@@ -246,50 +246,50 @@ namespace Garrotro.Adf.UI.Customize
 
         private void comboColumn_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            ComboBoxEx gex = sender as ComboBoxEx;
-            if (gex != null)
+            ComboBoxEx combo = sender as ComboBoxEx;
+            if (combo != null)
             {
-                int num = this.comboColumn.IndexOf(gex);
-                bool flag = gex.SelectedIndex != 0;
-                if (gex.SelectedIndex == 0)
+                int level = this.comboColumn.IndexOf(combo);
+                bool columnChosen = combo.SelectedIndex != 0;
+                if (combo.SelectedIndex == 0)
                 {
                     // Only levels 0–2 have a following level. Resetting the next combo raises this
                     // handler again for it, so the clearing cascades down the chain.
-                    if (num < 3)
+                    if (level < 3)
                     {
-                        ComboBoxEx gex2 = (ComboBoxEx) this.comboColumn[num + 1];
-                        gex2.SelectedIndex = 0;
-                        gex2.Enabled = false;
+                        ComboBoxEx nextCombo = (ComboBoxEx) this.comboColumn[level + 1];
+                        nextCombo.SelectedIndex = 0;
+                        nextCombo.Enabled = false;
                     }
-                    this.radioAscending[num].Checked = true;
-                    this.radioDescending[num].Checked = false;
+                    this.radioAscending[level].Checked = true;
+                    this.radioDescending[level].Checked = false;
                 }
-                else if (num < 3)
+                else if (level < 3)
                 {
-                    ComboBoxEx gex3 = (ComboBoxEx) this.comboColumn[num + 1];
-                    gex3.Enabled = true;
+                    ComboBoxEx nextCombo = (ComboBoxEx) this.comboColumn[level + 1];
+                    nextCombo.Enabled = true;
                 }
                 // Direction radios are usable only while a column is chosen.
-                this.radioAscending[num].Enabled = flag;
-                this.radioDescending[num].Enabled = flag;
+                this.radioAscending[level].Enabled = columnChosen;
+                this.radioDescending[level].Enabled = columnChosen;
             }
         }
 
         private void buttonClear_Click(object sender, System.EventArgs e)
         {
-            foreach (ComboBoxEx aex in this.comboColumn)
+            foreach (ComboBoxEx combo in this.comboColumn)
             {
                 // Detached so the cascade in comboColumn_SelectedIndexChanged does not run. This
                 // loop sets the same state directly.
-                aex.SelectedIndexChanged -= new System.EventHandler(this.comboColumn_SelectedIndexChanged);
-                aex.SelectedIndex = 0;
-                aex.SelectedIndexChanged += new System.EventHandler(this.comboColumn_SelectedIndexChanged);
-                int index = this.comboColumn.IndexOf(aex);
+                combo.SelectedIndexChanged -= new System.EventHandler(this.comboColumn_SelectedIndexChanged);
+                combo.SelectedIndex = 0;
+                combo.SelectedIndexChanged += new System.EventHandler(this.comboColumn_SelectedIndexChanged);
+                int index = this.comboColumn.IndexOf(combo);
                 // The first level stays enabled so a new sort can still be picked. Its radios are
                 // disabled like the rest.
                 if (index > 0)
                 {
-                    aex.Enabled = false;
+                    combo.Enabled = false;
                 }
                 this.radioAscending[index].Checked = true;
                 this.radioAscending[index].Enabled = false;
