@@ -97,7 +97,7 @@ namespace Garrotro.Adf.UI
 				using (AdfCommand command = App.DataManager.GetCommand("adfAttachmentBrowse"))
 				{
 					command.Parameters["@DocumentClass"].Value = App.DocumentManager.Documents[item.Guid].Class;
-					command.Parameters["@DocumentID"].Value = ((object[])item.ID)[0];
+					command.Parameters["@DocumentID"].Value = item.ID[0];
 					command.Connection = connection;
 					using (AdfDataReader reader = command.ExecuteReader())
 					{
@@ -137,7 +137,7 @@ namespace Garrotro.Adf.UI
 				using (AdfCommand command = App.DataManager.GetCommand("adfAttachmentCreate"))
 				{
 					command.Parameters["@DocumentClass"].Value = App.DocumentManager.Documents[item.Guid].Class;
-					command.Parameters["@DocumentID"].Value = ((object[])item.ID)[0];
+					command.Parameters["@DocumentID"].Value = item.ID[0];
 					command.Parameters["@Name"].Value = name;
 					command.Parameters["@LinkClass"].Value = record != null ? (object)record.Class : DBNull.Value;
 					command.Parameters["@LinkID"].Value = record != null ? (object)record.ID : DBNull.Value;

@@ -49,7 +49,7 @@ namespace Garrotro.Adf.UI
 
 						// Draws the parent background before the child erases so the child looks
 						// transparent on a themed surface.
-						if (nc.dwDrawStage == (int)CDDS_PREERASE) {
+						if (nc.dwDrawStage == CDDS_PREERASE) {
 							UxTheme.DrawThemeParentBackground(nc.hdr.hwndFrom, nc.hdc, ref nc.rc);
 							m.Result = (IntPtr)CDRF_NOTIFYPOSTERASE;
 							return true;

@@ -93,7 +93,7 @@ namespace Garrotro.Adf.UI
 			ICustomizable customizableGrid = this.BrowserControl as ICustomizable;
 			// A control that is not ICustomizable counts as CustomizeOption.None, which disables
 			// every customization command below except CustomizeCurrentView.
-			CustomizeOption options = (CustomizeOption)((customizableGrid == null) ? CustomizeOption.None : customizableGrid.SupportedOptions);
+			CustomizeOption options = (customizableGrid == null) ? CustomizeOption.None : customizableGrid.SupportedOptions;
 			cm.EnableCommand(Commands.FieldsID, (options & CustomizeOption.ShowFields) != CustomizeOption.None);
 			cm.EnableCommand(Commands.SortingID, (options & CustomizeOption.Sorting) != CustomizeOption.None);
 			cm.EnableCommand(Commands.GroupingID, (options & CustomizeOption.Grouping) != CustomizeOption.None);

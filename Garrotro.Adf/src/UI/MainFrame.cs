@@ -627,7 +627,7 @@ namespace Garrotro.Adf.UI
 					// this is needed for web based apps cause a null probobaly means that it was dequeud while inside the other thread
 					// which is fine cause we just wait for the next time.
 					if (cmd != null)
-						ExecuteCommand((string)cmd);
+						ExecuteCommand(cmd);
 				}
 			}
 			catch (Exception ex)
@@ -644,7 +644,7 @@ namespace Garrotro.Adf.UI
 
 			if (e.Handled == false)
 			{
-				Guid key = ((System.ComponentModel.Design.CommandID) e.Command.CommandID).Guid;
+				Guid key = e.Command.CommandID.Guid;
 				if (key == Commands.ViewGroup)
 				{
 					HandleViewCommand(e);

@@ -736,7 +736,7 @@ namespace Garrotro.Adf.UI
         /// </summary>
         public void RefreshHeaderText()
         {
-            viewPanel.Image = (System.Drawing.Image)this.Link.SmallImage;
+            viewPanel.Image = this.Link.SmallImage;
             string text = GetLinkText(Link);
             INamedPresentation namedPresentation = ParentFrame.PresentationControl as INamedPresentation;
             if (namedPresentation != null)

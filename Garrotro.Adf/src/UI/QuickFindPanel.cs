@@ -311,7 +311,7 @@ namespace Garrotro.Adf.UI
                 }
                 else
                 {
-                    GridEXFilterCondition curCondition = grid.RootTable.FilterCondition as GridEXFilterCondition;
+                    GridEXFilterCondition curCondition = grid.RootTable.FilterCondition;
                     // The condition is detached, extended and then reassigned, so the grid sees a
                     // new FilterCondition value and applies the combined filter.
                     grid.RootTable.FilterCondition = null;

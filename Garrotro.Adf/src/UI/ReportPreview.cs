@@ -116,8 +116,8 @@ namespace Garrotro.Adf.UI {
         // Обработчик вывода на печать [PJM7-4049]
         void commandManager_Executed(object sender, CommandEventArgs e) {
             // Every command in the preview group is marked handled, but only WindowClose acts.
-            if (((CommandID)e.Command.CommandID).Guid == Commands.PrintPreviewGroup) {
-                StandardCommandID id = (StandardCommandID) ((CommandID) e.Command.CommandID).ID;
+            if (e.Command.CommandID.Guid == Commands.PrintPreviewGroup) {
+                StandardCommandID id = (StandardCommandID) e.Command.CommandID.ID;
                 if (id == StandardCommandID.WindowClose) { Close(); }
                 e.Handled = true;
             } else if (e.Command.CommandID == Commands.PrintID) {

@@ -131,11 +131,11 @@ namespace Garrotro.Adf.UI {
         // Обработчик вывода на печать [PJM7-4049]
         void commandManager_Executed(object sender, CommandEventArgs e) {
             try {
-                if (((CommandID)e.Command.CommandID).Guid == Commands.PrintPreviewGroup) {
+                if (e.Command.CommandID.Guid == Commands.PrintPreviewGroup) {
                     // The page count is read for every command in the preview group, including
                     // those that do not use it.
                     int total = TotalPages;
-                    switch ((StandardCommandID)((CommandID)e.Command.CommandID).ID) {
+                    switch ((StandardCommandID)e.Command.CommandID.ID) {
                         case StandardCommandID.ReportFirstPage:
                             previewControl.CurrentPage = 1;
                             break;

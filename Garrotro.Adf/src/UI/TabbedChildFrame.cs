@@ -299,7 +299,7 @@ namespace Garrotro.Adf.UI
 			{
 				int index = (int)menuItem.Command.Tag;
 
-				PresentationBarButton currentButton = this.tabControl.Buttons[index] as PresentationBarButton;
+				PresentationBarButton currentButton = this.tabControl.Buttons[index];
 				if (this.tabControl.SelectedButton != currentButton)
 				{
 					// A hidden page is made available again, and its state is saved to settings
@@ -678,7 +678,7 @@ namespace Garrotro.Adf.UI
 		{
 			if (!e.Handled)
 			{
-				Guid groupID = ((System.ComponentModel.Design.CommandID)e.Command.CommandID).Guid;
+				Guid groupID = e.Command.CommandID.Guid;
 
 				if (groupID == Garrotro.Adf.CommandBars.Commands.ViewGroup)
 				{

@@ -128,7 +128,7 @@ namespace Garrotro.Adf.UI.DocumentProperty
 		public void OnUpdateUI()
 		{
 			//safe assumption
-			GridEXRow row = this.gridValues.GetRow() as GridEXRow;
+			GridEXRow row = this.gridValues.GetRow();
 			bool builtIn = true;
 			// Starts as built-in, so when no data row is selected Delete stays disabled.
 			if (row != null && row.DataRow != null) builtIn = ((FieldValue)row.DataRow).Field.BuiltIn;

@@ -112,7 +112,7 @@ namespace Garrotro.Adf.UI.Layout
 			else
 			{
 				return (PresentationLayout)ctor.Invoke(
-					new object[] { (XmlNode)root });
+					new object[] { root });
 			}
 		}
 

@@ -20,7 +20,7 @@ namespace Garrotro.Adf.UI.Layout
 			XmlNode filterNode = node.SelectSingleNode("controls");
 			if( filterNode != null )
 			{
-				filterData = (XmlNode)node.Clone();
+				filterData = node.Clone();
 			}
 		}
 

@@ -133,7 +133,7 @@ namespace Garrotro.Adf.UI.Reminder
             DocumentClass = (short)dataSource["Class"];
             // The data item's ID is expected to be an object array whose first element is an int;
             // any other shape throws.
-            DocumentID = (int)((object[])dataSource.ID)[0];
+            DocumentID = (int)dataSource.ID[0];
         }
 
         /// <summary>

@@ -101,14 +101,14 @@ namespace Garrotro.Adf.UI.InfoPanel.Panels
                 // Class and ID are read from the selected item, whose ID is assumed to be an
                 // object array with the integer ID first.
                 short itemClass = (short)((IValueMap)_context.SelectedItem)["Class"];
-                int itemId = (int)((object[])_context.SelectedItem.ID)[0];
+                int itemId = (int)_context.SelectedItem.ID[0];
                 int userId = App.Session.User.ID;
 
 				// Show reminder panel
                 if (_textManager != null)
                 {
                     // Get active reminder for selected document
-                    _activeReminder = ReminderManager.ReminderGetActiveReminder(((IValueMap)_context.SelectedItem)["Class"], ((object[])_context.SelectedItem.ID)[0], App.Session.User.ID);
+                    _activeReminder = ReminderManager.ReminderGetActiveReminder(((IValueMap)_context.SelectedItem)["Class"], _context.SelectedItem.ID[0], App.Session.User.ID);
                     // With no active reminder the panel text is cleared, so a stale reminder is
                     // not left on screen.
                     if (_activeReminder != null)

@@ -189,7 +189,7 @@ namespace Garrotro.Adf.UI.Reminder.Controls
             // DataSource must be set before Load, and its ID must be an object[] whose first
             // element is a boxed int, with a "Class" value that is a boxed short. Unboxing needs
             // the exact type, so any other type throws InvalidCastException.
-            return ReminderManager.ReminderBrowse((int)((object[])DataSource.ID)[0], (short)((IValueMap)DataSource)["Class"], UserID);
+            return ReminderManager.ReminderBrowse((int)DataSource.ID[0], (short)((IValueMap)DataSource)["Class"], UserID);
 		}
 
 		private Reminder GetSelectedReminder()
