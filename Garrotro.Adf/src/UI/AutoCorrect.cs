@@ -418,9 +418,8 @@ namespace Garrotro.Adf.UI {
         }
 
         protected override void WndProc(ref Message m) {
-            // 277 is WM_VSCROLL (0x0115). The control is fully repainted right after each vertical
-            // scroll.
-            if(m.Msg == 277) {
+            // The control is fully repainted right after each vertical scroll.
+            if(m.Msg == WM_VSCROLL) {
                 base.WndProc(ref m);
                 Invalidate();
                 Update();
