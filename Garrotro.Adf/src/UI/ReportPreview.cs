@@ -113,7 +113,7 @@ namespace Garrotro.Adf.UI {
             }
         }
 
-        // Обработчик вывода на печать [PJM7-4049]
+        // Обработчик вывода на печать
         void commandManager_Executed(object sender, CommandEventArgs e) {
             // Every command in the preview group is marked handled, but only WindowClose acts.
             if (e.Command.CommandID.Guid == Commands.PrintPreviewGroup) {

@@ -61,7 +61,7 @@ namespace Garrotro.Adf.UI {
             try {
                 // Print layout and page-width zoom are applied only after rendering completes.
                 previewControl.SetDisplayMode(Microsoft.Reporting.WinForms.DisplayMode.PrintLayout);
-                // Устанавливаем масштаб по ширине страницы [PJM7-4021].
+                // Устанавливаем масштаб по ширине страницы.
                 previewControl.ZoomMode = Microsoft.Reporting.WinForms.ZoomMode.PageWidth;
             } catch (Exception ex) {
                 App.ShowError(ex);
@@ -128,7 +128,7 @@ namespace Garrotro.Adf.UI {
             }
         }
 
-        // Обработчик вывода на печать [PJM7-4049]
+        // Обработчик вывода на печать
         void commandManager_Executed(object sender, CommandEventArgs e) {
             try {
                 if (e.Command.CommandID.Guid == Commands.PrintPreviewGroup) {
