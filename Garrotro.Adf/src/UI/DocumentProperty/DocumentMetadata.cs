@@ -140,9 +140,7 @@ namespace Garrotro.Adf.UI.DocumentProperty
 
 		public FieldValueCollection GetValues(int documentId)
 		{
-			FieldValueCollection values = new FieldValueCollection(this, documentId);
-			
-			return values;
+			return new FieldValueCollection(this, documentId);
 		}
 
 		/// <summary>
