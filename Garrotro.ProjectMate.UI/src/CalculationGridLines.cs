@@ -122,32 +122,32 @@ namespace Garrotro.ProjectMate.UI
         {
             DataTable dataTable = base.ParentFrame.DataItem.DataSet.Tables["CalculationLine"];
             string columnCaption = "ProjectNumber";
-            bool flag = false;
+            bool spansProjects = false;
             // The query is lazy and is evaluated again on each Count and First.
-            var enumerable = from g in this.RootTable.Groups.Cast<GridEXGroup>()
+            var projectGroups = from g in this.RootTable.Groups.Cast<GridEXGroup>()
                              where g.Column.DataMember == columnCaption
                              select g;
-            int num = enumerable.Count<GridEXGroup>();
+            int groupCount = projectGroups.Count<GridEXGroup>();
             // With one line or none there is nothing to group, unless a group already exists and
             // has to be removed.
-            if ((dataTable.Rows.Count > 1) || (num > 0))
+            if ((dataTable.Rows.Count > 1) || (groupCount > 0))
             {
-                var enumerable2 = (from row in dataTable.Rows.Cast<DataRow>()
+                var projectNumbers = (from row in dataTable.Rows.Cast<DataRow>()
                                    select row[columnCaption]).Distinct();
-                if (enumerable2.Count<object>() > 1)
+                if (projectNumbers.Count<object>() > 1)
                 {
-                    flag = true;
+                    spansProjects = true;
                     // Adding only when absent keeps the grouping from being added twice.
-                    if (num == 0)
+                    if (groupCount == 0)
                     {
                         this.RootTable.Groups.Add(this.RootTable.Columns[columnCaption]);
                     }
                 }
             }
-            if (!flag && (num > 0))
+            if (!spansProjects && (groupCount > 0))
             {
-                int num2 = this.RootTable.Groups.IndexOf(enumerable.First<GridEXGroup>().Column.DataMember);
-                this.RootTable.Groups.RemoveAt(num2);
+                int groupIndex = this.RootTable.Groups.IndexOf(projectGroups.First<GridEXGroup>().Column.DataMember);
+                this.RootTable.Groups.RemoveAt(groupIndex);
             }
         }
 
@@ -166,33 +166,33 @@ namespace Garrotro.ProjectMate.UI
 
         private bool DeleteLine(GridEXRow row)
         {
-            short num = Garrotro.Adf.App.DocumentManager.GetClass("Pjm5.TimeEntry");
-            short num2 = Garrotro.Adf.App.DocumentManager.GetClass("Pjm5.Expense");
+            short timeEntryClass = Garrotro.Adf.App.DocumentManager.GetClass("Pjm5.TimeEntry");
+            short expenseClass = Garrotro.Adf.App.DocumentManager.GetClass("Pjm5.Expense");
             // Only time entries and expenses get the configured billable flag behaviour. Every
             // other class is forced to 1 below.
-            bool flag = (this.documentClass == num) || (this.documentClass == num2);
-            bool flag2 = false;
-            bool flag3 = false;
+            bool isTimeEntryOrExpense = (this.documentClass == timeEntryClass) || (this.documentClass == expenseClass);
+            bool shouldDelete = false;
+            bool removeBillableFlag = false;
             MessageBoxParameters parameters = new MessageBoxParameters();
             parameters.Caption = Resources.EditDocument;
             parameters.Icon = MessageBoxIcon.Asterisk;
             // This is a per-presentation setting, and a missing value means the confirmation is
             // shown. Cases 0 and 1 share this key, so opting out in either one silences both.
-            string str = base.ParentFrame.ActivePresentation.Guid.ToString() + "DeleteRowShowOptionalMessage";
-            object obj2 = Garrotro.Adf.App.Settings[str];
-            bool flag4 = (obj2 == null) || ((bool)obj2);
+            string settingName = base.ParentFrame.ActivePresentation.Guid.ToString() + "DeleteRowShowOptionalMessage";
+            object showMessageSetting = Garrotro.Adf.App.Settings[settingName];
+            bool askConfirmation = (showMessageSetting == null) || ((bool)showMessageSetting);
             int billableFlagAction = this.BillableFlagAction;
-            if (!flag)
+            if (!isTimeEntryOrExpense)
             {
                 billableFlagAction = 1;
             }
             // 0 asks Yes/No and removes the billable flag, and 1 asks and keeps it. 2 always asks
             // Yes/No/Cancel with no opt-out, and Yes removes the flag. Any other value leaves
-            // flag2 false, so nothing is deleted.
+            // shouldDelete false, so nothing is deleted.
             switch (billableFlagAction)
             {
                 case 0:
-                    if (flag4)
+                    if (askConfirmation)
                     {
                         parameters.Text = Resources.CalculationConfirmLineDeleteFlagRemoved;
                         parameters.Buttons = MessageBoxButtons.YesNo;
@@ -204,23 +204,23 @@ namespace Garrotro.ProjectMate.UI
                         {
                             // Stored only after Yes. Ticking the option stores false, which skips
                             // the question next time.
-                            Garrotro.Adf.App.Settings[str] = !parameters.Checked;
-                            flag2 = true;
+                            Garrotro.Adf.App.Settings[settingName] = !parameters.Checked;
+                            shouldDelete = true;
                         }
                         else
                         {
-                            flag2 = false;
+                            shouldDelete = false;
                         }
                     }
                     else
                     {
-                        flag2 = true;
+                        shouldDelete = true;
                     }
-                    flag3 = true;
+                    removeBillableFlag = true;
                     break;
 
                 case 1:
-                    if (flag4)
+                    if (askConfirmation)
                     {
                         parameters.Text = Resources.CalculationConfirmLineDelete;
                         parameters.Buttons = MessageBoxButtons.YesNo;
@@ -230,19 +230,19 @@ namespace Garrotro.ProjectMate.UI
                         DialogResult result2 = Garrotro.Adf.App.ShowMessage(parameters);
                         if (result2 == DialogResult.Yes)
                         {
-                            Garrotro.Adf.App.Settings[str] = !parameters.Checked;
-                            flag2 = true;
+                            Garrotro.Adf.App.Settings[settingName] = !parameters.Checked;
+                            shouldDelete = true;
                         }
                         else
                         {
-                            flag2 = false;
+                            shouldDelete = false;
                         }
                     }
                     else
                     {
-                        flag2 = true;
+                        shouldDelete = true;
                     }
-                    flag3 = false;
+                    removeBillableFlag = false;
                     break;
 
                 case 2:
@@ -254,28 +254,28 @@ namespace Garrotro.ProjectMate.UI
                     switch (Garrotro.Adf.App.ShowMessage(parameters))
                     {
                         case DialogResult.Yes:
-                            flag3 = true;
-                            flag2 = true;
+                            removeBillableFlag = true;
+                            shouldDelete = true;
                             break;
 
                         case DialogResult.No:
-                            flag3 = false;
-                            flag2 = true;
+                            removeBillableFlag = false;
+                            shouldDelete = true;
                             break;
 
                         case DialogResult.Cancel:
-                            flag2 = false;
+                            shouldDelete = false;
                             break;
                     }
                     break;
             }
-            if (flag2)
+            if (shouldDelete)
             {
                 AdfCommand command;
                 using (command = Garrotro.Adf.App.DataManager.GetCommand("pjm5CalculationDeleteLine"))
                 {
                     command.Parameters["@ID"].Value = ((DataRowView)row.DataRow)["ID"];
-                    command.Parameters["@RemoveBillableFlag"].Value = flag3;
+                    command.Parameters["@RemoveBillableFlag"].Value = removeBillableFlag;
                     using (AdfConnection connection = Garrotro.Adf.App.Session.CreateConnection())
                     {
                         connection.Open();
@@ -287,11 +287,11 @@ namespace Garrotro.ProjectMate.UI
                             command.ExecuteNonQuery();
                             // The key values are read before Delete, because a deleted DataRow no
                             // longer exposes its current values.
-                            object[] objArray = new object[] { ((DataRowView)row.DataRow)["DocumentClass"], ((DataRowView)row.DataRow)["DocumentID"] };
+                            object[] keyValues = new object[] { ((DataRowView)row.DataRow)["DocumentClass"], ((DataRowView)row.DataRow)["DocumentID"] };
                             ((DataRowView)row.DataRow).Delete();
                             // Rows.Find needs a primary key on DocumentClass and DocumentID, in
                             // this order, on the parent's CalculationLine table.
-                            base.ParentFrame.DataItem.DataSet.Tables["CalculationLine"].Rows.Find(objArray).Delete();
+                            base.ParentFrame.DataItem.DataSet.Tables["CalculationLine"].Rows.Find(keyValues).Delete();
                             // AcceptChanges commits the deletion so it is not left as a pending
                             // change. It also commits any other pending change in this table.
                             base.ParentFrame.DataItem.DataSet.Tables["CalculationLine"].AcceptChanges();
@@ -1191,25 +1191,25 @@ namespace Garrotro.ProjectMate.UI
         {
             get
             {
-                string str = "";
+                string classSuffix = "";
                 if (this.documentClass == Garrotro.Adf.App.DocumentManager.GetClass("Pjm5.TimeEntry"))
                 {
-                    str = "byTimeEntry";
+                    classSuffix = "byTimeEntry";
                 }
                 if (this.documentClass == Garrotro.Adf.App.DocumentManager.GetClass("Pjm5.Expense"))
                 {
-                    str = "byExpense";
+                    classSuffix = "byExpense";
                 }
                 if (this.documentClass == Garrotro.Adf.App.DocumentManager.GetClass("Pjm5.PhoneCall"))
                 {
-                    str = "byPhoneCall";
+                    classSuffix = "byPhoneCall";
                 }
                 if (this.documentClass == Garrotro.Adf.App.DocumentManager.GetClass("Pjm5.ServiceRequest"))
                 {
-                    str = "byServiceRequest";
+                    classSuffix = "byServiceRequest";
                 }
                 string path = Path.Combine(Garrotro.Adf.App.UserAppDataPath, Garrotro.Adf.App.CurrentUICulture.IetfLanguageTag);
-                return (path + @"\" + "{" + base.Presentation.Guid.ToString() + "}" + str + ".grid-layout.xml");
+                return (path + @"\" + "{" + base.Presentation.Guid.ToString() + "}" + classSuffix + ".grid-layout.xml");
             }
         }
 
