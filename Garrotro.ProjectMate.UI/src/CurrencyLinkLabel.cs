@@ -24,7 +24,7 @@ namespace Garrotro.ProjectMate.UI
 			}
 		}
 		/// <summary>
-		/// OD-50020. National currency code.
+		/// National currency code.
 		/// </summary>
 		public object NationalCurrency
 		{
@@ -165,7 +165,7 @@ namespace Garrotro.ProjectMate.UI
 				{
 					string currencySupposedToUse = CurrencyCode.ToString();	
 					Guid process = DataSource.Guid;
-					if (process != App.DocumentManager.GetClassGuid("Adf.Payment") && process != App.DocumentManager.GetClassGuid("Pjm5.CreditMemo") && ContractCurrency != DBNull.Value) // OD-63058 если это не оплата, то валюту брать из контракта
+					if (process != App.DocumentManager.GetClassGuid("Adf.Payment") && process != App.DocumentManager.GetClassGuid("Pjm5.CreditMemo") && ContractCurrency != DBNull.Value) // если это не оплата, то валюту брать из контракта
 					{
 						currencySupposedToUse = ContractCurrency.ToString();
 					}
@@ -273,7 +273,7 @@ namespace Garrotro.ProjectMate.UI
 					Guid process = DataSource.Guid;
 					// For anything but payments and credit memos the base rate is taken against
 					// the contract currency rather than the payment currency.
-					if (process != App.DocumentManager.GetClassGuid("Adf.Payment") && process != App.DocumentManager.GetClassGuid("Pjm5.CreditMemo") && ContractCurrency != DBNull.Value) // OD-63058 если это не оплата, то валюту брать из контракта
+					if (process != App.DocumentManager.GetClassGuid("Adf.Payment") && process != App.DocumentManager.GetClassGuid("Pjm5.CreditMemo") && ContractCurrency != DBNull.Value) // если это не оплата, то валюту брать из контракта
 					{
 						currencySupposedToUse = ContractCurrency.ToString();
 					}
@@ -370,7 +370,7 @@ namespace Garrotro.ProjectMate.UI
 				if (DataSource.Contains(ContractCurrencyCodeFieldName))
 					DataSource[ContractCurrencyCodeFieldName] = ContractCurrency;
 
-				if (!cont.Equals(ContractCurrency)) // OD-35000
+				if (!cont.Equals(ContractCurrency))
 				{
 					InitializeCurrencyRate(true);
 				}
@@ -408,7 +408,7 @@ namespace Garrotro.ProjectMate.UI
 					// recalculated without asking.
 					if (CurrencyCode != DBNull.Value && date != DBNull.Value
 						&& (CurrencyCode.ToString() != baseCurrency.ToString()
-							|| ContractCurrency != DBNull.Value && CurrencyCode.ToString() != ContractCurrency.ToString())) // OD-18829 валюту запроса следует брать из поля ProjectCurrency
+							|| ContractCurrency != DBNull.Value && CurrencyCode.ToString() != ContractCurrency.ToString())) // валюту запроса следует брать из поля ProjectCurrency
 					{
 						ans = App.Question(Garrotro.ProjectMate.UI.Properties.Resources.ChangeCurrencyRateByDateQuestion, MessageBoxButtons.YesNo);
 					}
@@ -437,7 +437,6 @@ namespace Garrotro.ProjectMate.UI
 				{
 					currencyFilter = value;
 					
-					// OD-40446.
 					System.Data.DataView dv = App.ComboDataSources["Currency"].GetDataView(currencyFilter, string.Empty);
 					// If the current currency is not allowed by the new filter it is replaced by
 					// the only allowed currency, or cleared when there are none or several.
@@ -461,7 +460,6 @@ namespace Garrotro.ProjectMate.UI
 							CurrencyCode = DBNull.Value;
 						}
 					}
-					// End of OD-40446
 				}
 			}
 		}
