@@ -97,7 +97,7 @@ namespace Garrotro.ProjectMate.UI
                     foreach (DataRowView row in dataView)
                     {
                         DocumentManager.ChangeDocumentState(DocumentClassId
-                            , (int)row["ID"], (int)DocumentState.Deleted);
+                            , (int)row["ID"], DocumentState.Deleted);
                     }
                 }
                 catch (Exception ex)

@@ -2322,7 +2322,7 @@ namespace Garrotro.ProjectMate.UI {
             get {
                 // When the session parameter is not set, the default is 1, so the billable mark is
                 // left untouched.
-                object value = App.Session.GetParameterValue("Pjm7", "CalculationApproveBillableFlagBehaviour", (object)1);
+                object value = App.Session.GetParameterValue("Pjm7", "CalculationApproveBillableFlagBehaviour", 1);
                 return (Int32)value;
             }
         }
