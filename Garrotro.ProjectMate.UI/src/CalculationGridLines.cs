@@ -947,7 +947,7 @@ namespace Garrotro.ProjectMate.UI
         /// </summary>
         private bool ReadyToOperation(string messageText, string optionText, string buttonText)
         {
-            if (base.Dirty || (base.ParentFrame.DataItem.State == 0))
+            if (base.Dirty || (base.ParentFrame.DataItem.State == DocumentState.New))
             {
                 string settingName = base.ParentFrame.ActivePresentation.Guid.ToString() + buttonText + "ShowOptionalMessage";
                 object setting = Garrotro.Adf.App.Settings[settingName];

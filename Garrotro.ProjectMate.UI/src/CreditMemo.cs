@@ -593,7 +593,7 @@ namespace Garrotro.ProjectMate.UI
 		{
 			base.PreInitialize();
 			//Выставляем по умолчанию перевод.
-			if (DataSource.State == 0)
+			if (DataSource.State == DocumentState.New)
 			{
 				// A document with State 0 gets payment type 1 as its default.
 				DataSource["PaymentTypeID"] = 1;
