@@ -609,20 +609,20 @@ namespace Garrotro.ProjectMate.UI
                     object valD = comboDivision.Value;
                     if (valC == DBNull.Value)
                     {
-                        object valC2 = App.ComboDataSources.LookUp("EmployeeReportAccess", "CompanyID", string.Format("[ID]={0}", (sender as DropDownList).Value));
+                        object employeeCompany = App.ComboDataSources.LookUp("EmployeeReportAccess", "CompanyID", string.Format("[ID]={0}", (sender as DropDownList).Value));
                         isReset = false;
-                        comboCompany.Value = valC2;
+                        comboCompany.Value = employeeCompany;
                         isReset = true;
                     }
                     if (valD == DBNull.Value)
                     {
-                        object valD2 = App.ComboDataSources.LookUp("EmployeeReportAccess", "DivisionID", string.Format("[ID]={0}", (sender as DropDownList).Value));
+                        object employeeDivision = App.ComboDataSources.LookUp("EmployeeReportAccess", "DivisionID", string.Format("[ID]={0}", (sender as DropDownList).Value));
                         isReset = false;
                         // When the division section is hidden, the looked-up division is never
                         // written, so Division stays at its null value.
                         if (!isWithoutDivision)
                         {
-                            comboDivision.Value = valD2;
+                            comboDivision.Value = employeeDivision;
                         }
                         isReset = true;
                     }

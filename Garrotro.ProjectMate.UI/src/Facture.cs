@@ -133,20 +133,20 @@ namespace Garrotro.ProjectMate.UI
 
 		private void SetScale(object scale)
 		{
-			int scale1 = 2;	// Число значимых цифр после запятой при денежных расчетах
+			int scaleValue = 2;	// Число значимых цифр после запятой при денежных расчетах
 			if(scale != DBNull.Value)
-				scale1 = (int)scale;
+				scaleValue = (int)scale;
 			// Only a scale of exactly 4 gives four decimals. DBNull and any other value give two,
 			// so 1234.5 shows as "1,234.5000" or "1,234.50".
-			string formatString1 = (scale1 == 4) ? "#,##0.0000" : "#,##0.00";
-			gridLines.RootTable.Columns["Price"].FormatString = formatString1;
-			gridLines.RootTable.Columns["Total"].FormatString = formatString1;
-			gridLines.RootTable.Columns["VAT"].FormatString = formatString1;
-			gridLines.RootTable.Columns["TotalWithVAT"].FormatString = formatString1;
+			string formatString = (scaleValue == 4) ? "#,##0.0000" : "#,##0.00";
+			gridLines.RootTable.Columns["Price"].FormatString = formatString;
+			gridLines.RootTable.Columns["Total"].FormatString = formatString;
+			gridLines.RootTable.Columns["VAT"].FormatString = formatString;
+			gridLines.RootTable.Columns["TotalWithVAT"].FormatString = formatString;
 
-			gridLines.RootTable.Columns["Total"].TotalFormatString = formatString1;
-			gridLines.RootTable.Columns["VAT"].TotalFormatString = formatString1;
-			gridLines.RootTable.Columns["TotalWithVAT"].TotalFormatString = formatString1;
+			gridLines.RootTable.Columns["Total"].TotalFormatString = formatString;
+			gridLines.RootTable.Columns["VAT"].TotalFormatString = formatString;
+			gridLines.RootTable.Columns["TotalWithVAT"].TotalFormatString = formatString;
 		}
 
 		protected override void OnUpdateUI() 
