@@ -308,7 +308,7 @@ namespace Garrotro.ProjectMate.UI
                     msUI.Start();
                 }
 
-                ((FrameWindowBase)(Garrotro.Adf.App.WindowManager.MainWindow)).DoRefresh();
+                Garrotro.Adf.App.WindowManager.MainWindow.DoRefresh();
             }
             catch (Exception ex)
             {

@@ -1413,7 +1413,7 @@ namespace Garrotro.ProjectMate.UI
                 }
                 else
                 {
-                    this.GenerateNumber(this.listSupplierID.Value, ((Object[])DataSource.ID)[0]);
+                    this.GenerateNumber(this.listSupplierID.Value, DataSource.ID[0]);
                 }
             }
             catch (Exception ex)
@@ -1546,7 +1546,7 @@ namespace Garrotro.ProjectMate.UI
 
                 //Заполняем ProjectParent
                 DocumentRecord doc = new DocumentRecord(
-                    (Int32)((Object[])parent.ID)[0],
+                    (Int32)parent.ID[0],
                     (Int16)parent["Class"],
                     parent.State,
                     parent.Name);

@@ -735,7 +735,7 @@ using Garrotro.ProjectMate.Notification;
             base.OnUpdateUI();
             bool canEdit = false;
             if (base.DataSource != null) {
-                canEdit = DocumentManager.CanEdit((IDataItem)base.DataSource);
+                canEdit = DocumentManager.CanEdit(base.DataSource);
             }
             base.ParentFrame.CommandManager.EnableCommand("UD.AddActivityType", canEdit);
             base.ParentFrame.CommandManager.EnableCommand("UD.AddExpenseCode", canEdit);
@@ -762,7 +762,7 @@ using Garrotro.ProjectMate.Notification;
         /// the text is rebuilt from the dialog's selection table.
         /// </summary>
         private void DoActivityTypeCommand() {
-            System.Data.DataView dataView = (System.Data.DataView)App.ComboDataSources["ActivityType"].GetDataView("[State]=1", "Name");
+            System.Data.DataView dataView = App.ComboDataSources["ActivityType"].GetDataView("[State]=1", "Name");
             using (ContractActivityExpense dlgForm = new ContractActivityExpense()){
                 dlgForm.CaptionForm = Properties.Resources.ChooseActivityTypes;
                 dlgForm.OriginDataSource = dataView.ToTable();
@@ -785,7 +785,7 @@ using Garrotro.ProjectMate.Notification;
         /// Same flow as the activity types, for active expense codes.
         /// </summary>
         private void DoExpenseCodeCommand() {
-            System.Data.DataView dataView = (System.Data.DataView)App.ComboDataSources["ExpenseCode"].GetDataView("[State]=1", "Name");
+            System.Data.DataView dataView = App.ComboDataSources["ExpenseCode"].GetDataView("[State]=1", "Name");
             using (ContractActivityExpense dlgForm = new ContractActivityExpense()){
                 dlgForm.CaptionForm = Properties.Resources.ChooseExpenseTypes;
                 dlgForm.OriginDataSource = dataView.ToTable();

@@ -220,20 +220,20 @@ namespace Garrotro.ProjectMate.UI
                 // Only the exact string "11.0" selects Project2003; any other text selects
                 // Project2007. A DBNull FileVersion makes the string cast throw.
                 MspIntegration.ProjectProvider.Version = ((string)datatable.Rows[0]["FileVersion"] == "11.0") ? 
-                    (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Project2003 : 
-                    (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Project2007;
+                    MspIntegration.DocumentVersion.Project2003 : 
+                    MspIntegration.DocumentVersion.Project2007;
 
                 MspIntegration.ProjectProvider.NotifyProjectError+=new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_RootErrorHandling);
                 MspIntegration.ProjectProvider.NotifyVersionError+=new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_VersionErrorHandling);
                
-                MspIntegration.ProjectProvider.OperationMode = (MspIntegration.OperationMode)MspIntegration.OperationMode.Synchronization;
+                MspIntegration.ProjectProvider.OperationMode = MspIntegration.OperationMode.Synchronization;
 
                  
                 // The CheckedOut state goes to both the dialog and Start, so a checked-out file is
                 // synchronised in check-in mode.
-                if (ui.OpenFileDialog((int)madataSet.Rows[0]["DocumentItemState"] == (int)Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit))
+                if (ui.OpenFileDialog((int)madataSet.Rows[0]["DocumentItemState"] == Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit))
                 {
-                    ui.Start((int)madataSet.Rows[0]["DocumentItemState"] == (int)Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit);
+                    ui.Start((int)madataSet.Rows[0]["DocumentItemState"] == Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit);
                 }
                 // The refresh runs even when the dialog is cancelled.
                 this.ParentFrame.DoRefresh();
@@ -246,7 +246,7 @@ namespace Garrotro.ProjectMate.UI
                      // resetting Version and removing the handlers keeps the next operation from
                      // inheriting them. Removal with a new delegate works because delegates
                      // compare equal by target and method.
-                     MspIntegration.ProjectProvider.Version = (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Unknown;
+                     MspIntegration.ProjectProvider.Version = MspIntegration.DocumentVersion.Unknown;
             }
         }
         void InitializeFileButtonMenu()
@@ -321,7 +321,7 @@ namespace Garrotro.ProjectMate.UI
                 MspIntegration.ProjectProvider.NotifyVersionError += new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_VersionErrorHandling);
                 // Check-in works only on a checked-out file and uses the file dialog; check-out
                 // (CheckOut) uses a folder dialog instead.
-                MspIntegration.ProjectProvider.OperationMode = (MspIntegration.OperationMode)MspIntegration.OperationMode.Import;
+                MspIntegration.ProjectProvider.OperationMode = MspIntegration.OperationMode.Import;
                 MspIntegration.ProjectProvider.Version = ((string)dataTable.Rows[0]["FileVersion"] == "11.0") ? MspIntegration.DocumentVersion.Project2003 : MspIntegration.DocumentVersion.Project2007;
                 
                 // check in
@@ -339,7 +339,7 @@ namespace Garrotro.ProjectMate.UI
             {
                 MspIntegration.ProjectProvider.NotifyProjectError -= new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_RootErrorHandling);
                 MspIntegration.ProjectProvider.NotifyVersionError -= new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_VersionErrorHandling);
-                MspIntegration.ProjectProvider.Version = (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Unknown;
+                MspIntegration.ProjectProvider.Version = MspIntegration.DocumentVersion.Unknown;
             }
         }
         void CheckOutProject()
@@ -349,7 +349,7 @@ namespace Garrotro.ProjectMate.UI
             {
                 // make settings for Microsoft Project native file synchronization
                 ui.ProjectId = (int)this.DataSource["ID"];
-                MspIntegration.ProjectProvider.OperationMode = (MspIntegration.OperationMode)MspIntegration.OperationMode.CheckOut;
+                MspIntegration.ProjectProvider.OperationMode = MspIntegration.OperationMode.CheckOut;
                 DataTable dataTable = this.DataSource.DataSet.Tables["MsProject"];
                 MspIntegration.ProjectProvider.Version = ((string)dataTable.Rows[0]["FileVersion"] == "11.0") ?  MspIntegration.DocumentVersion.Project2003 : MspIntegration.DocumentVersion.Project2007;    
                 // Check-out subscribes only the version error handler; finally removes just that
@@ -368,7 +368,7 @@ namespace Garrotro.ProjectMate.UI
             }
             finally
             {
-                MspIntegration.ProjectProvider.Version = (MspIntegration.DocumentVersion)MspIntegration.DocumentVersion.Unknown;
+                MspIntegration.ProjectProvider.Version = MspIntegration.DocumentVersion.Unknown;
                 MspIntegration.ProjectProvider.NotifyVersionError -= new EventHandler<MspIntegration.NotifyErrorArgs>(ui.provider_VersionErrorHandling);
             }
         }
@@ -392,7 +392,7 @@ namespace Garrotro.ProjectMate.UI
                     this.SetMSVisible(true);
                     this.documentReferenceItemID.Text = datatable.Rows[0]["FullName"].ToString();
                     
-                    if ((int)datatable.Rows[0]["DocumentItemState"] == (int)Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit)
+                    if ((int)datatable.Rows[0]["DocumentItemState"] == Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit)
                     {
                         this.labelMsSyncText.Text = Garrotro.ProjectMate.UI.Properties.Resources.CheckedOut;
                         // When checked out, only check-in is offered, and the sync item is

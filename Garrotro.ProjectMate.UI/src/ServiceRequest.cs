@@ -1087,12 +1087,12 @@ namespace Garrotro.ProjectMate.UI
 
             // Alignment and text both test the same zero condition, so a planned value of zero
             // never reaches the division below.
-            PercentMH.TextAlignment = Convert.ToDecimal(manHourControl.Value) == (decimal)0 ? Janus.Windows.GridEX.TextAlignment.Center : Janus.Windows.GridEX.TextAlignment.Far;
+            PercentMH.TextAlignment = Convert.ToDecimal(manHourControl.Value) == 0 ? Janus.Windows.GridEX.TextAlignment.Center : Janus.Windows.GridEX.TextAlignment.Far;
             // Percent of planned man-hours already spent, e.g. actual 30 over planned 40 gives
             // 0.75, formatted "P" as "75.00 %" in the current culture; when the plan is zero the
             // ratio is not computed and the box shows the not-available text centered instead of a
             // right-aligned number.
-            string strPercentMH = Convert.ToDecimal(manHourControl.Value) == (decimal)0 ? Properties.Resources.NA : ((Convert.ToDecimal(actualManHourControl.Value) / Convert.ToDecimal(manHourControl.Value)).ToString("P"));
+            string strPercentMH = Convert.ToDecimal(manHourControl.Value) == 0 ? Properties.Resources.NA : ((Convert.ToDecimal(actualManHourControl.Value) / Convert.ToDecimal(manHourControl.Value)).ToString("P"));
             PercentMH.Text = strPercentMH;
             if (advancedTimeExpensesForm)
             {
@@ -1137,7 +1137,7 @@ namespace Garrotro.ProjectMate.UI
 				reminderSettings.RowFilter = string.Format("[Class]={0} AND [Subtype]='{1}'", 
 					App.DocumentManager.GetClass("Pjm5.ServiceRequest"), "SD"/*NO TRANSLATION*/);
 
-				checkReminder.Checked = (int)reminderSettings["InitialState"] == 0 ? false : true;
+				checkReminder.Checked = reminderSettings["InitialState"] == 0 ? false : true;
 				durationReminder.Value = reminderSettings["InitialInterval"];
 			}
 			catch (Exception ex)

@@ -169,7 +169,7 @@ namespace Garrotro.ProjectMate.UI{
 				// Any non-zero InitialState starts the reminder checked. Non-critical failures,
 				// such as a missing setting or a bad cast, are shown to the user, and the reminder
 				// values keep whatever they held before.
-				checkReminder.Checked = ((int)settings["InitialState"]) != 0;
+				checkReminder.Checked = settings["InitialState"] != 0;
 
 				if (calendarReminderTime.Value != null && 
 					calendarReminderTime.Value != DBNull.Value)
@@ -179,7 +179,7 @@ namespace Garrotro.ProjectMate.UI{
 					// the reminder day, and the time of day is dropped. For example, an
 					// InitialInterval of 90 gives 22:30 on the previous day.
 					calendarReminderTime.Value = d.Date.AddMinutes(
-						(-1)*((int)settings["InitialInterval"]));
+						(-1)*settings["InitialInterval"]);
 				}
 			}
 			catch(Exception exception)

@@ -606,7 +606,7 @@ namespace Garrotro.ProjectMate.UI
 				// editable. The rate is empty when the document carries none.
 				if( comboCurrency.Value.ToString() == ((IValueMap)document)["CurrencyCode"].ToString() )
 				{
-					if( ((IValueMap)document).Contains("CurrencyRate") )
+					if( document.Contains("CurrencyRate") )
 					{
 						numericRate.Value = ((IValueMap)document)["CurrencyRate"];
 					}
@@ -674,11 +674,11 @@ namespace Garrotro.ProjectMate.UI
 					// Company and project come from the document when present, otherwise from the
 					// project row.
 					object companyID =
-						((IValueMap)document).Contains("SupplierCompanyID") ?
+						document.Contains("SupplierCompanyID") ?
 							((IValueMap)document)["SupplierCompanyID"] :
 							ProjectInfo["SupplierCompanyID"];
 					object projectID =
-						((IValueMap)document).Contains("ProjectID") ?
+						document.Contains("ProjectID") ?
 							((IValueMap)document)["ProjectID"] :
 							ProjectInfo["ID"];
 
@@ -846,7 +846,7 @@ namespace Garrotro.ProjectMate.UI
 				if( App.IsCreated )
 				{
 					object companyID =
-						((IValueMap)document).Contains("SupplierCompanyID") ?
+						document.Contains("SupplierCompanyID") ?
 							((IValueMap)document)["SupplierCompanyID"] :
 							ProjectInfo["SupplierCompanyID"];
 
@@ -891,11 +891,11 @@ namespace Garrotro.ProjectMate.UI
 			try
 			{
 				object companyID =
-					((IValueMap)document).Contains("SupplierCompanyID") ?
+					document.Contains("SupplierCompanyID") ?
 					((IValueMap)document)["SupplierCompanyID"] :
 					ProjectInfo["SupplierCompanyID"];
 				object projectID =
-					((IValueMap)document).Contains("ProjectID") ?
+					document.Contains("ProjectID") ?
 					((IValueMap)document)["ProjectID"] :
 					ProjectInfo["ID"];
 

@@ -263,7 +263,7 @@ namespace Garrotro.ProjectMate.UI
 				checkReminder.Checked = reminderSettingService["InitialState"] == 0 ? false : true;
 				// The reminder time is the due date minus InitialInterval minutes. An interval of
 				// 60 on a midnight due date gives 23:00 of the previous day.
-				calendarDueTime.Value = calendarDueDate.Value.AddMinutes(-(int) reminderSettingService["InitialInterval"]);
+				calendarDueTime.Value = calendarDueDate.Value.AddMinutes(-reminderSettingService["InitialInterval"]);
 
 				// Templates never start with a reminder, whatever the setting says.
 				if (IsProjectTemplateContext)

@@ -215,8 +215,8 @@ namespace Garrotro.ProjectMate.UI {
                 if (view.Count > 0) {
                     state = (int)view[0]["State"];
                 }
-                if (state == (int)ProjectState.Draft ||
-                    state == (int)ProjectState.Template) {
+                if (state == ProjectState.Draft ||
+                    state == ProjectState.Template) {
                     this.listProject.DocumentClass = "Pjm5.ProjectTemplate";
                     _isProjectTemplateContext = true;
                     // After this switch the owner drop-down lists Assignment items. The "[ID] IN
@@ -365,7 +365,7 @@ namespace Garrotro.ProjectMate.UI {
             // it afterwards.
             this.dropDownOwner.RowFilter = String.Empty;
             if (assignments.Rows.Count > 0) {
-                ((Garrotro.Adf.UI.RichText.RichTextBox)(this.listAssignment)).Text = String.Empty;
+                this.listAssignment.Text = String.Empty;
             }
 
             if (_isProjectTemplateContext) {
@@ -703,7 +703,7 @@ namespace Garrotro.ProjectMate.UI {
             using (ProjectSelectorDialog dialog = new ProjectSelectorDialog()) {
                 if (dialog.ShowDialog(this) == DialogResult.OK) {
                     this.listProject.SelectedItem = dialog.SelectedItem;
-                    ((Garrotro.Adf.UI.RichText.RichTextBox)(this.listAssignment)).Text = string.Empty;
+                    this.listAssignment.Text = string.Empty;
                 }
             }
         }
@@ -825,7 +825,7 @@ namespace Garrotro.ProjectMate.UI {
             #endregion
             //Скрываем кнопку СКР, если у нас назначены шаблоны задач
             _toolBarRating.Buttons["CreateTimerAndStart"].Visible = !_isProjectTemplateContext;
-            ((Garrotro.Adf.UI.Element)(_toolBarRating.Buttons["Reminder"])).Visible = !_isProjectTemplateContext;
+            _toolBarRating.Buttons["Reminder"].Visible = !_isProjectTemplateContext;
         }
         
         #region Проверка роли для показа кнопок.

@@ -42,9 +42,9 @@ namespace Garrotro.ProjectMate.UI
 			IDataItem project = context.Owner.DataItem ?? context.SelectedItem;
 			if (project == null || project.Guid != App.DocumentManager.GetClassGuid("Pjm5.Project"))
 				return;
-			IValueMap values = App.DocumentManager.Documents["Pjm5.Project"].GetInfoByID(((object[])project.ID)[0]);
+			IValueMap values = App.DocumentManager.Documents["Pjm5.Project"].GetInfoByID(project.ID[0]);
 			RateWizard.Wizard wizard = new RateWizard.Wizard(context);
-			wizard.Data.ProjectsSelected = new List<RateWizard.Project> { new RateWizard.Project((int)((object[])project.ID)[0], values["Number"].ToString(), values["FileAs"].ToString(), true) };
+			wizard.Data.ProjectsSelected = new List<RateWizard.Project> { new RateWizard.Project((int)project.ID[0], values["Number"].ToString(), values["FileAs"].ToString(), true) };
 			wizard.Start();
 			e.Handled = true;
 		}

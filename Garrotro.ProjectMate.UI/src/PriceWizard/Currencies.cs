@@ -39,7 +39,7 @@ namespace Garrotro.ProjectMate.UI.PriceWizard
         {
             // The selected item's ID must be an object array whose first element is the service ID
             // as an int.
-            int serviceId = (int)((object[])Data.context.SelectedItem.ID)[0];
+            int serviceId = (int)Data.context.SelectedItem.ID[0];
             // Table 0 holds the service row and table 1 its price list. Rows[0] requires the
             // service to exist.
             System.Data.DataSet _DS = Garrotro.Adf.App.DataManager.ExecuteDataSet("pjm5ServiceGet", serviceId);

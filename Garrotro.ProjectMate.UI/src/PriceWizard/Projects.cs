@@ -143,7 +143,7 @@ namespace Garrotro.ProjectMate.UI.PriceWizard
             // The argument order must match the procedure's parameters. Only the first element of
             // the service ID is passed, and each flag is sent as 0 or 1.
             DataView pw = App.DataManager.ExecuteDataTable("adfServicePWProjectsBrowse", new object[] {
-                ((object[])Data.Service.ID)[0],
+                Data.Service.ID[0],
                 Data.CostCentersID,
                 Data.ManagersID,
                 Data.CustomersID,

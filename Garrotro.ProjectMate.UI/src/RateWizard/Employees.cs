@@ -265,7 +265,7 @@ namespace Garrotro.ProjectMate.UI.RateWizard
 
 		private void gridEmployees_EditingCell(object sender, EditingCellEventArgs e)
 		{
-			GridEXRow row = (GridEXRow)gridEmployees.GetRow();
+			GridEXRow row = gridEmployees.GetRow();
 
 			if (e.Column.Key == "EqualRates")
 			{

@@ -114,7 +114,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
                 {
                     // Item IDs are key arrays whose first element is the template ID. A template
                     // selected in the owner is preselected.
-                    templateID = ((object[])context.SelectedItem.ID)[0];
+                    templateID = context.SelectedItem.ID[0];
                 }
                 if (context.Owner.DataItem != null && context.Owner.DataItem.Guid == App.DocumentManager.GetClassGuid("Adf.Company"))
                 {
@@ -156,7 +156,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
                     supplierFinanceManagerID = dataView[0]["FinanceManagerEmployeeID"];
                     // When the wizard was opened from a company, that company is the customer,
                     // whatever the template says. Context must therefore be set before TemplateID.
-                    customerID = _fromCompany ? ((object[])context.Owner.DataItem.ID)[0] : dataView[0]["CustomerCompanyID"];
+                    customerID = _fromCompany ? context.Owner.DataItem.ID[0] : dataView[0]["CustomerCompanyID"];
                     customerResponsiblePersonID = dataView[0]["ResponsiblePersonEmployeeID"];
                     customerFinanceManagerID = dataView[0]["CustomerFinanceManagerID"];
                 }
@@ -220,7 +220,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
                 // table; otherwise DBNull is passed as the parent.
                 if (((Adf.Context)Context).Owner.DataItem.DataSet.Tables["Project"] != null)
                 {
-                    ParentProjectID = ((object[])((Adf.Context)Context).Owner.DataItem.ID)[0];
+                    ParentProjectID = ((Adf.Context)Context).Owner.DataItem.ID[0];
                 }
                 else
                 {
@@ -289,7 +289,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
                         task.StartDate = (DateTime)daRow["StartDate"];
                         task.Duration = (decimal)daRow["Duration"];
                         // ManHour is divided by 60, so for example 90 gives 1.5.
-                        task.Work = (decimal)(int)daRow["ManHour"] / 60m;
+                        task.Work = (int)daRow["ManHour"] / 60m;
                         task.Commit();
                         foreach (TaskAssignment taskAssignment in task.Assignments)
                         {

@@ -221,7 +221,7 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
                     {                        
                         // The owner's ID is read as a key array, and its first element becomes the
                         // parent project.
-                        Data.Project.DataSet.Tables["Project"].Rows[0]["ParentProjectID"] = ((object[])Data.Context.Owner.DataItem.ID)[0];
+                        Data.Project.DataSet.Tables["Project"].Rows[0]["ParentProjectID"] = Data.Context.Owner.DataItem.ID[0];
                     }
                     return;
 				}
