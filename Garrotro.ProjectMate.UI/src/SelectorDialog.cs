@@ -198,8 +198,7 @@ namespace Garrotro.ProjectMate.UI
 				}
 			}
 			XmlDocument docDd = Adf.Resolver.GetXmlDocument(uriSelector);
-			XmlNode rootDd = docDd.DocumentElement;
-			return rootDd;
+			return docDd.DocumentElement;
 		}
 
 		void InitializeSelector(XmlNode root)
@@ -434,8 +433,7 @@ namespace Garrotro.ProjectMate.UI
 							PropertyDescriptor pd = properties.Find(conPropName, true);
 							if (pd != null)
 							{
-								object value = pd.GetValue(con);
-								return value;
+								return pd.GetValue(con);
 
 							}
 						}

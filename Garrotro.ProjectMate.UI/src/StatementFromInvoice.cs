@@ -620,8 +620,7 @@ namespace Garrotro.ProjectMate.UI
 
 		private object GetProjectStatementCurrencyDefault(object projectID)
 		{
-			object x = App.Context.DataManager.ExecuteScalar("pjm6GetProjectStatementCurrency", projectID);
-			return x;
+			return App.Context.DataManager.ExecuteScalar("pjm6GetProjectStatementCurrency", projectID);
 		}
 		
 		/// <summary>
