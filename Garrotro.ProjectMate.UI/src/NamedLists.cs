@@ -341,10 +341,10 @@ namespace Garrotro.ProjectMate.UI
                 NamedListDataSet.NamedListEntryRow erow = dataset.NamedListEntry.AddNamedListEntryRow( row, suggestedName );
                 dataset.AcceptChanges();
 
-                ListViewItem item2 = new ListViewItem(erow.Code);
-                item2.Tag = erow;
-                listView2.Items.Add(item2);
-                item2.BeginEdit();
+                ListViewItem newItem = new ListViewItem(erow.Code);
+                newItem.Tag = erow;
+                listView2.Items.Add(newItem);
+                newItem.BeginEdit();
 
             }
             catch (System.Data.ConstraintException er)

@@ -485,10 +485,10 @@ namespace Garrotro.ProjectMate.UI
 		{
 			Guid classGuid = App.DocumentManager.GetClassGuid("Adf.Payment");
 
-			DocumentNumber num = DocumentNumber.GetDocumentNumberTemplate((int) invoice["SupplierCompanyID"], null, classGuid);
+			DocumentNumber numberTemplate = DocumentNumber.GetDocumentNumberTemplate((int) invoice["SupplierCompanyID"], null, classGuid);
 
-			if (num != null)
-				return num.FormatName(textNumber.Text, calendarDate.Value);
+			if (numberTemplate != null)
+				return numberTemplate.FormatName(textNumber.Text, calendarDate.Value);
 
 			return string.Empty;
 		}

@@ -749,8 +749,8 @@ namespace Garrotro.ProjectMate.UI
 			}
 			else 
 			{
-				double cursracas;
-				if (double.TryParse(item["CurrencyRate"].ToString(), out cursracas)) 
+				double currencyRate;
+				if (double.TryParse(item["CurrencyRate"].ToString(), out currencyRate)) 
 				{
 					numericRate.Text = item["CurrencyRate"].ToString();
 				}

@@ -1302,49 +1302,49 @@ namespace Garrotro.ProjectMate.UI
                 case "SaveAndClose":
 
                     // Попытка добавить заместителя менеджера проекта в список участников проекта.
-                    DocumentRecord newPM = this._listManagerAssistant.SelectedItem;
-                    Boolean addPMToParticipants = false;
+                    DocumentRecord newAssistant = this._listManagerAssistant.SelectedItem;
+                    Boolean addAssistantToParticipants = false;
                     // The assistant is offered only when one is chosen and differs from the one
                     // captured in PostInitialize. A null selection always leaves the flag false.
-                    if (newPM != null && newPM.ID != this.currentManagerAssistantID)
+                    if (newAssistant != null && newAssistant.ID != this.currentManagerAssistantID)
                     {
                         // Subprojects never get the offer; the flag stays false.
                         if (DataSource["ParentProjectID"] == DBNull.Value)
                         {
-                            addPMToParticipants =
-                                ShowDialogAddToParticipants(newPM, "ChangeManagerAssistant") ==
+                            addAssistantToParticipants =
+                                ShowDialogAddToParticipants(newAssistant, "ChangeManagerAssistant") ==
                                 DialogResult.Yes;
                         }
                     }
 
                     // Always written, so a false from an earlier save cannot carry over.
-                    DataSource["AddManagerAssistantToParticipants"] = addPMToParticipants;
+                    DataSource["AddManagerAssistantToParticipants"] = addAssistantToParticipants;
 
                     // Попытка добавить менеджера проекта в список участников проекта.
-                    DocumentRecord newPM2 = this._listManager.SelectedItem;
-                    Boolean addPMToParticipants2 = false;
-                    if (newPM2 != null)
+                    DocumentRecord newManager = this._listManager.SelectedItem;
+                    Boolean addManagerToParticipants = false;
+                    if (newManager != null)
                     {
                         // An ID of -1 marks a project that has not been stored yet. For such a
                         // project the manager question is asked on every save, even if the manager
                         // is unchanged. For a stored project it is asked only when the manager
                         // differs from the one captured in PostInitialize.
-                        if ((int)DataSource["ID"] == -1 || newPM2.ID != this.currentManagerID)
+                        if ((int)DataSource["ID"] == -1 || newManager.ID != this.currentManagerID)
                         {
                             if (DataSource["ParentProjectID"] == DBNull.Value)
                             {
-                                addPMToParticipants2 =
-                                    ShowDialogAddToParticipants(newPM2, "ChangeProjectManager") ==
+                                addManagerToParticipants =
+                                    ShowDialogAddToParticipants(newManager, "ChangeProjectManager") ==
                                     DialogResult.Yes;
                             }
                         }
                     }
 
-                    DataSource["AddManagerToParticipants"] = addPMToParticipants2;
+                    DataSource["AddManagerToParticipants"] = addManagerToParticipants;
 
                     // PostInitialize reads this flag, resets the cached Assignment list once, and
                     // clears the flag.
-                    listOfProjectParticipantsWasChanged = addPMToParticipants || addPMToParticipants2;
+                    listOfProjectParticipantsWasChanged = addAssistantToParticipants || addManagerToParticipants;
 
                     break;
                 default:

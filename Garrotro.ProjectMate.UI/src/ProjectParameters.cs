@@ -80,8 +80,8 @@ using Garrotro.ProjectMate.Notification;
         private void AdjustControlsPosition() {
             float dpi = SystemParameters.DpiX;
             Point pnt = checkRequestSupport.Location;
-            Point pnt2 = checkResolveIssue.Location;
-            pnt.X = pnt2.X;
+            Point resolveIssueLocation = checkResolveIssue.Location;
+            pnt.X = resolveIssueLocation.X;
             if (dpi == 96) {
                 pnt.Y += 2;
             } else if (dpi == 120) {
@@ -89,10 +89,10 @@ using Garrotro.ProjectMate.Notification;
             }
             checkUseSubProjects.Location = pnt;
             pnt = ccbColorLabel.Location;
-            Point pnt1 = comboRoundInterval.Location;
+            Point roundIntervalLocation = comboRoundInterval.Location;
             // The colour combo sits 56 pixels right of the round-interval combo, and the language
             // list is aligned to it.
-            pnt.X = pnt1.X + 56;
+            pnt.X = roundIntervalLocation.X + 56;
             ccbColorLabel.Location = pnt;
             comboLanguageCode.Location = new Point(ccbColorLabel.Location.X, label2.Location.Y);
             if (dpi == 96) {

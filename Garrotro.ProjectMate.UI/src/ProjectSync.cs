@@ -205,7 +205,7 @@ namespace Garrotro.ProjectMate.UI
             try
             {
                 // gets information about relation between project and microsoft project file
-                DataTable madataSet  =  this.DataSource.DataSet.Tables["MsProject"];
+                DataTable msProjectTable  =  this.DataSource.DataSet.Tables["MsProject"];
 
                 // set sync parameter for microsoft project synchronization
                 ui.ProjectId = (int)this.DataSource["ID"];
@@ -231,9 +231,9 @@ namespace Garrotro.ProjectMate.UI
                  
                 // The CheckedOut state goes to both the dialog and Start, so a checked-out file is
                 // synchronised in check-in mode.
-                if (ui.OpenFileDialog((int)madataSet.Rows[0]["DocumentItemState"] == Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit))
+                if (ui.OpenFileDialog((int)msProjectTable.Rows[0]["DocumentItemState"] == Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit))
                 {
-                    ui.Start((int)madataSet.Rows[0]["DocumentItemState"] == Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit);
+                    ui.Start((int)msProjectTable.Rows[0]["DocumentItemState"] == Garrotro.ProjectMate.Folder.DocumentState.LockedForEdit);
                 }
                 // The refresh runs even when the dialog is cancelled.
                 this.ParentFrame.DoRefresh();

@@ -146,9 +146,9 @@ namespace Garrotro.ProjectMate.UI
 			this.tabPage1.Controls.Clear();
 			System.Xml.XmlNode root = GetXmlSelectorDoc();
 			InitializeSelector(root);
-			string str = Common.GetNodeUIValue(root, "caption");
-			if (str != null)
-				this.Text = str;
+			string caption = Common.GetNodeUIValue(root, "caption");
+			if (caption != null)
+				this.Text = caption;
 			System.Xml.XmlAttribute attr = root.Attributes["class"];
 			if (attr != null)
 			{
@@ -238,25 +238,25 @@ namespace Garrotro.ProjectMate.UI
 					    SelectorCheckParameter selectorCheckParameter = control as SelectorCheckParameter;
 					    if (selectorCheckParameter != null)
 					    {
-						    object tmp = App.Settings[String.Format("{0}.selector-dlg-control", selectorCheckParameter.Name)];
-						    if (tmp != null)
-							    selectorCheckParameter.Checked = (bool) tmp;
+						    object storedValue = App.Settings[String.Format("{0}.selector-dlg-control", selectorCheckParameter.Name)];
+						    if (storedValue != null)
+							    selectorCheckParameter.Checked = (bool) storedValue;
 					    }
 					    SelectorComboParameter selectorComboParameter = control as SelectorComboParameter;
 					    if (selectorComboParameter != null)
 					    {
-						    object tmp = App.Settings[String.Format("{0}.selector-dlg-control", selectorComboParameter.Name)];
+						    object storedValue = App.Settings[String.Format("{0}.selector-dlg-control", selectorComboParameter.Name)];
 						    // A stored combo value may be DBNull, so both DBNull and null leave
 						    // the control's default.
-						    if (tmp != System.DBNull.Value && tmp != null)
-							    selectorComboParameter.Value = (int) tmp;
+						    if (storedValue != System.DBNull.Value && storedValue != null)
+							    selectorComboParameter.Value = (int) storedValue;
 					    }
 					    SelectorButtonParameter selectButtonParameter = control as SelectorButtonParameter;
 					    if (selectButtonParameter != null)
 					    {
-						    object tmp = App.Settings[String.Format("{0}.selector-dlg-control", selectButtonParameter.Name)];
-						    if (tmp != null)
-							    selectButtonParameter.Checked = (bool) tmp;
+						    object storedValue = App.Settings[String.Format("{0}.selector-dlg-control", selectButtonParameter.Name)];
+						    if (storedValue != null)
+							    selectButtonParameter.Checked = (bool) storedValue;
 					    }
 					    tabPage1.Controls.Add(control);
 					    // SetChildIndex(control, 0) puts each new control at the front of the
@@ -314,14 +314,14 @@ namespace Garrotro.ProjectMate.UI
 		private void AddGridColumns(XmlNode node)
 		{
 			float extw;
-			string str = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
+			string sampleText = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
 			using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
 			{
-				SizeF size = g.MeasureString(str, this.Font);
+				SizeF size = g.MeasureString(sampleText, this.Font);
 				// extw is the average character width in pixels for the dialog font; XML column
 				// widths are in characters, so width="10" with a 7-pixel average becomes 70
 				// pixels.
-				extw = size.Width / str.Length;
+				extw = size.Width / sampleText.Length;
 			}
 
 			// The first column is an unbound image column showing ImageIndex 0, the class icon

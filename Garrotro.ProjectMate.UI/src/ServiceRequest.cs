@@ -1070,12 +1070,12 @@ namespace Garrotro.ProjectMate.UI
             EnableReminder(calendarDueDate.Value != DBNull.Value);
 			// Расширяем возможности
 			CommandManager cmdManager = this.ParentFrame.CommandManager;
-			Command cmd = cmdManager.Commands["Pjm5.CreateTimeEntry"];
-			Command cmd2 = cmdManager.Commands["Pjm5.CreateExpense"];
-			if (cmd != null)
-                cmd.Visible = _advancedForm;
-			if (cmd2 != null)
-                cmd2.Visible = _advancedForm;
+			Command createTimeEntryCommand = cmdManager.Commands["Pjm5.CreateTimeEntry"];
+			Command createExpenseCommand = cmdManager.Commands["Pjm5.CreateExpense"];
+			if (createTimeEntryCommand != null)
+                createTimeEntryCommand.Visible = _advancedForm;
+			if (createExpenseCommand != null)
+                createExpenseCommand.Visible = _advancedForm;
 			
 		}
 

@@ -1002,7 +1002,7 @@ namespace Garrotro.ProjectMate.UI
 					return string.Empty;
 				object company_id;
 				DocumentNumber number;
-				object filas;
+				object formattedName;
 				try
 				{
 					company_id = document.Contains("SupplierCompanyID") ? document["SupplierCompanyID"] : ProjectInfo["SupplierCompanyID"];
@@ -1010,7 +1010,7 @@ namespace Garrotro.ProjectMate.UI
 						(int) company_id,
 						ProjectInfo["ID"],
 						App.DocumentManager.GetClassGuid("Pjm5.Invoice"));
-					filas = number.FormatName(textNumber.Text, calendarDate.Value);
+					formattedName = number.FormatName(textNumber.Text, calendarDate.Value);
 				}
 				catch
 				{
@@ -1018,7 +1018,7 @@ namespace Garrotro.ProjectMate.UI
 					// number-generation message.
 					throw new Exception(Properties.Resources.ConfirmDocumentNumberGeneration);
 				}
-				return filas;				
+				return formattedName;				
 			}
 		}
 		

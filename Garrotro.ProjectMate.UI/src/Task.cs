@@ -100,11 +100,11 @@ namespace Garrotro.ProjectMate.UI
 					if(rows.Length == 0)
 						continue;
 					// With duplicate names only the first row's ID is used.
-					int ass = (int)rows[0]["ID"];
+					int assignmentID = (int)rows[0]["ID"];
 					// Check if the assignment is already included in the Task's assignment-collection.
-					if (this.bookingTask.Assignments[new Garrotro.ProjectMate.Booking.Data.Assignment(ass)] == null)
+					if (this.bookingTask.Assignments[new Garrotro.ProjectMate.Booking.Data.Assignment(assignmentID)] == null)
 					{
-						this.bookingTask.Assignments.Add(new Garrotro.ProjectMate.Booking.Data.Assignment(ass), 1, 1);
+						this.bookingTask.Assignments.Add(new Garrotro.ProjectMate.Booking.Data.Assignment(assignmentID), 1, 1);
 					}
 				}
 				// Reset only after a pass over a non-empty list; with no items the flag stays set.
@@ -1074,16 +1074,16 @@ namespace Garrotro.ProjectMate.UI
 				}
 
 				// Remove assignments.
-				foreach(Garrotro.ProjectMate.Booking.Data.Assignment ass in assignments)
+				foreach(Garrotro.ProjectMate.Booking.Data.Assignment removedAssignment in assignments)
 				{
 					TaskAssignment assignment = this.bookingTask.Assignments[
-						new Garrotro.ProjectMate.Booking.Data.Assignment(ass.ID)];
+						new Garrotro.ProjectMate.Booking.Data.Assignment(removedAssignment.ID)];
 					
 					// Assignments without actual work are dropped outright. Those with recorded
 					// work can only be deactivated, which keeps their entries.
 					if (assignment.ActualWork <= 0)
 					{
-						bookingTask.Assignments.Remove(ass);
+						bookingTask.Assignments.Remove(removedAssignment);
 					}
 					else
 					{
@@ -1092,7 +1092,7 @@ namespace Garrotro.ProjectMate.UI
 						if(App.Question(Resources.DeactivateTask) == DialogResult.Yes)
 						{
 							// Deactivate the TaskAssignment
-							bookingTask.Assignments.Unactivate(ass);
+							bookingTask.Assignments.Unactivate(removedAssignment);
 						}
 						else
 						{
@@ -1102,7 +1102,7 @@ namespace Garrotro.ProjectMate.UI
 					}
 
 					// Remove from listAssignment
-					var docRecord = App.DataManager.GetDocumentRecord("Pjm5.Assignment", ass.ID);
+					var docRecord = App.DataManager.GetDocumentRecord("Pjm5.Assignment", removedAssignment.ID);
 					listAssignment.Items.Remove(docRecord);
 				}
 

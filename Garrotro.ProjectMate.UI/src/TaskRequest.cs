@@ -528,8 +528,8 @@ namespace Garrotro.ProjectMate.UI {
         private void SetOwnerFilter() {
             string ownerFilter = "[ID] IN (0";
             for (int r = 0; r < listAssignment.Items.Count; r++) {
-                DocumentRecord r2 = (DocumentRecord)listAssignment.Items[r];
-                ownerFilter += String.Format(",{0}", r2.ID);
+                DocumentRecord assignee = (DocumentRecord)listAssignment.Items[r];
+                ownerFilter += String.Format(",{0}", assignee.ID);
             }
             ownerFilter += ")";
             this.dropDownOwner.RowFilter = ownerFilter;
@@ -755,9 +755,9 @@ namespace Garrotro.ProjectMate.UI {
                             this.Dirty = true;
                         }
                         if (dialog.Employees.Length > 0) {
-                            foreach (DocumentRecord r2 in dialog.Employees) {
-                                if (!listAssignment.Items.Contains(r2)) {
-                                    this.listAssignment.Items.Add(r2);
+                            foreach (DocumentRecord employee in dialog.Employees) {
+                                if (!listAssignment.Items.Contains(employee)) {
+                                    this.listAssignment.Items.Add(employee);
                                 }
                             }
                             SetOwnerFilter();
@@ -1113,15 +1113,15 @@ namespace Garrotro.ProjectMate.UI {
                 if (dialog.ShowDialog() == DialogResult.OK) { // Specify the reply mechanism
                     TaskRequestResponse response = dialog.Response;
                     // DataSource must be a Garrotro.ProjectMate.Data.TaskRequest for this cast.
-                    Garrotro.ProjectMate.Data.TaskRequest wizard = (Garrotro.ProjectMate.Data.TaskRequest)this.DataSource;
-                    TaskRequestChangeResponse response2 = new TaskRequestChangeResponse(wizard, dialog.ResponseType);
+                    Garrotro.ProjectMate.Data.TaskRequest taskRequest = (Garrotro.ProjectMate.Data.TaskRequest)this.DataSource;
+                    TaskRequestChangeResponse changeResponse = new TaskRequestChangeResponse(taskRequest, dialog.ResponseType);
                     if (response == TaskRequestResponse.ChangeResponse) { // Show Schedule
-                        response2.Show();
+                        changeResponse.Show();
                     } else {
                         if (response == TaskRequestResponse.SendImmediate) { // Send immediately if possible
-                            response2.SendResponse();
+                            changeResponse.SendResponse();
                         } else // Send later by using Outlook's outbox
-                            response2.SendNoResponse();
+                            changeResponse.SendNoResponse();
                     }
                     this.ParentFrame.Close();
                 }

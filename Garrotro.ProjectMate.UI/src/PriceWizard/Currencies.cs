@@ -42,11 +42,11 @@ namespace Garrotro.ProjectMate.UI.PriceWizard
             int serviceId = (int)Data.context.SelectedItem.ID[0];
             // Table 0 holds the service row and table 1 its price list. Rows[0] requires the
             // service to exist.
-            System.Data.DataSet _DS = Garrotro.Adf.App.DataManager.ExecuteDataSet("pjm5ServiceGet", serviceId);
-            System.Data.DataTable priceListTable = _DS.Tables[1];
+            System.Data.DataSet serviceData = Garrotro.Adf.App.DataManager.ExecuteDataSet("pjm5ServiceGet", serviceId);
+            System.Data.DataTable priceListTable = serviceData.Tables[1];
 
             //Заполнение контрола отображения имени услуги
-            textBox2.Text = _DS.Tables[0].Rows[0]["FileAs"].ToString();
+            textBox2.Text = serviceData.Tables[0].Rows[0]["FileAs"].ToString();
 
             // Создание и заполнение списка цен
             System.Windows.Forms.ColumnHeader ch = new System.Windows.Forms.ColumnHeader();
@@ -66,16 +66,16 @@ namespace Garrotro.ProjectMate.UI.PriceWizard
             // twice.
             Data.prices = new System.Collections.Generic.Dictionary<string, double>();
             
-            foreach (System.Data.DataRow _DR in priceListTable.Rows)
+            foreach (System.Data.DataRow priceRow in priceListTable.Rows)
             {
-                System.Collections.Generic.List<string> temp = new System.Collections.Generic.List<string>();
-                string name = _DR["CurrencyCode"].ToString();
-                double price = System.Convert.ToDouble(_DR["PriceWOVAT"].ToString());
-                temp.Add(name);
+                System.Collections.Generic.List<string> subItems = new System.Collections.Generic.List<string>();
+                string name = priceRow["CurrencyCode"].ToString();
+                double price = System.Convert.ToDouble(priceRow["PriceWOVAT"].ToString());
+                subItems.Add(name);
                 // Shown rounded to two decimals; the dictionary keeps the full value.
-                temp.Add(price.ToString("0.00"));
+                subItems.Add(price.ToString("0.00"));
                 Data.prices.Add(name, price);
-                ListViewItem item = new ListViewItem(temp.ToArray());
+                ListViewItem item = new ListViewItem(subItems.ToArray());
                 listView2.Items.Add(item);
             }
             // Fits the columns once, before the page is shown.

@@ -300,17 +300,17 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
 				bool option = false;
 				// Both settings keys are prefixed with the page's fixed GUID so the "don't show
 				// again" choice persists per page across sessions.
-				String key = _guid.ToString() + "_flagAssignmentExist_ShowOptionalMessage";
-				String key2 = _guid.ToString() + "_flagAssignmentExist_ShowOptionalMessage_Choice";
-				Object obj = App.Settings[key];
-				Object obj2 = App.Settings[key2];
-				if (obj != null && obj is bool)
+				String showOptionKey = _guid.ToString() + "_flagAssignmentExist_ShowOptionalMessage";
+				String choiceKey = _guid.ToString() + "_flagAssignmentExist_ShowOptionalMessage_Choice";
+				Object showOptionSetting = App.Settings[showOptionKey];
+				Object choiceSetting = App.Settings[choiceKey];
+				if (showOptionSetting != null && showOptionSetting is bool)
 				{
-					showOption = (Boolean)obj;
+					showOption = (Boolean)showOptionSetting;
 				}
-				if (obj2 != null && obj2 is bool)
+				if (choiceSetting != null && choiceSetting is bool)
 				{
-					option = (Boolean)obj2;
+					option = (Boolean)choiceSetting;
 				}
 
 				using (TaskRequestEmployeeSelectorDialog selector = new TaskRequestEmployeeSelectorDialog())
@@ -357,8 +357,8 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
 											if (showOption == true)
 											{
 												showOption = !mbp.Checked;
-												App.Settings[key] = showOption;
-												App.Settings[key2] = option;
+												App.Settings[showOptionKey] = showOption;
+												App.Settings[choiceKey] = option;
 											}
 										}
 										if (result == DialogResult.Yes)
@@ -367,8 +367,8 @@ namespace Garrotro.ProjectMate.UI.TemplateWizard
 											if (showOption == true)
 											{
 												showOption = !mbp.Checked;
-												App.Settings[key] = showOption;
-												App.Settings[key2] = option;
+												App.Settings[showOptionKey] = showOption;
+												App.Settings[choiceKey] = option;
 											}
 
 										}
