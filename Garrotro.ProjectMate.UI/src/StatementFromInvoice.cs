@@ -1037,15 +1037,15 @@ namespace Garrotro.ProjectMate.UI
 		/// Возвращает пару кодов валют, где первая валюта - национальная либо
 		/// вторая валюта
 		/// </summary>
-		/// <param name="v1"></param>
-		/// <param name="v2"></param>
+		/// <param name="statementCurrency"></param>
+		/// <param name="invoiceCurrency"></param>
 		/// <returns></returns>
-		private string[] CurrencyCodes(string v1, string v2)
+		private string[] CurrencyCodes(string statementCurrency, string invoiceCurrency)
 		{
-			if (v1 == GlobalSettings.NationalCurrency)
-				return new string[] { v1, v2 };
+			if (statementCurrency == GlobalSettings.NationalCurrency)
+				return new string[] { statementCurrency, invoiceCurrency };
 			else
-				return new string[] { v2, v1 };
+				return new string[] { invoiceCurrency, statementCurrency };
 		}
 
 		/// <summary>

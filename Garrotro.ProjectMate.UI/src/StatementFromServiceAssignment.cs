@@ -932,10 +932,10 @@ namespace Garrotro.ProjectMate.UI
 		/// The national currency always comes first. The rate is read from the other currency into
 		/// it.
 		/// </summary>
-		private string[] CurrencyCodes(string v1, string v2)
+		private string[] CurrencyCodes(string statementCurrency, string invoiceCurrency)
 		{
-			return v1 == GlobalSettings.NationalCurrency ? 
-				new string[]{ v1, v2 } : new string[]{ v2, v1 };					
+			return statementCurrency == GlobalSettings.NationalCurrency ? 
+				new string[]{ statementCurrency, invoiceCurrency } : new string[]{ invoiceCurrency, statementCurrency };					
 		}
 
 		private void SetCurrencyRate(bool showError)

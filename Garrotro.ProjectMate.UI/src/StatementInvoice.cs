@@ -1085,18 +1085,18 @@ namespace Garrotro.ProjectMate.UI
 		
 
 		/// <summary>
-		/// Puts the national currency first when v1 is the national currency, and otherwise puts v2
+		/// Puts the national currency first when statementCurrency is the national currency, and otherwise puts invoiceCurrency
 		/// first. SetCurrencyRate then takes the rate of the second code against the first.
 		/// </summary>
-		string[] CurrencyCodes(string v1, string v2)
+		string[] CurrencyCodes(string statementCurrency, string invoiceCurrency)
 		{
-			if (v1 == GlobalSettings.NationalCurrency)
+			if (statementCurrency == GlobalSettings.NationalCurrency)
 			{
-				return new string[] { v1, v2 };
+				return new string[] { statementCurrency, invoiceCurrency };
 			}
 			else
 			{
-				return new string[] { v2, v1 };
+				return new string[] { invoiceCurrency, statementCurrency };
 			}
 		}
 		
