@@ -1,5 +1,5 @@
 namespace Garrotro.ProjectMate.UI.Properties {
-	// The one resource class of the assembly: the names of 019's and 027's copies and the names the other files use.
+	// The one resource class of the assembly: the names of its two older copies (Resources.Dashboard.Designer.cs and Resources.Projects.Designer.cs) and the names the other files use.
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
 	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
 	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
