@@ -138,9 +138,9 @@ namespace Garrotro.ProjectMate.Data.Import
         {
             Payment payment = new Payment();
 
-            XmlNode node1 = node.SelectSingleNode("FileAs");
-            if (node1 != null)
-                payment.FileAs = node1.FirstChild.Value;
+            XmlNode fileAsNode = node.SelectSingleNode("FileAs");
+            if (fileAsNode != null)
+                payment.FileAs = fileAsNode.FirstChild.Value;
 
             // Payment orders find the payee through the bank account code. Cash orders find it
             // through the payee's legal code.
@@ -205,17 +205,17 @@ namespace Garrotro.ProjectMate.Data.Import
                 payment.PaymentType = PaymentType.Check;
 
                 //CurrencyCode
-                var node11 = node.SelectSingleNode("Currency");
-                if (node11 != null)
-                    payment.CurrencyCode = node11.FirstChild.Value;
+                var currencyNode = node.SelectSingleNode("Currency");
+                if (currencyNode != null)
+                    payment.CurrencyCode = currencyNode.FirstChild.Value;
                 else
                     throw new Exception(Resources.CurrencyCodeIsNull);
 
                 //PayeeCompanyId
-                XmlNode node12 = node.SelectSingleNode("PayeeCompany/LegalCode");
-                if (node12 != null)
+                XmlNode payeeLegalCodeNode = node.SelectSingleNode("PayeeCompany/LegalCode");
+                if (payeeLegalCodeNode != null)
                 {
-                    string taxcode = node12.FirstChild.Value;
+                    string taxcode = payeeLegalCodeNode.FirstChild.Value;
                     var payeeCompanyId =
                               App.ComboDataSources.LookUp("Company", "ID", string.Format("[LegalCode]='{0}'", EscapeFilterValue(taxcode)));
                     if (payeeCompanyId != DBNull.Value)
@@ -235,9 +235,9 @@ namespace Garrotro.ProjectMate.Data.Import
                 }
 
                 //Payer
-                XmlNode node17 = node.SelectSingleNode("PayerCompany/FileAs");
-                if (node17 != null)
-                    payment.Payer = node17.FirstChild.Value;
+                XmlNode payerNameNode = node.SelectSingleNode("PayerCompany/FileAs");
+                if (payerNameNode != null)
+                    payment.Payer = payerNameNode.FirstChild.Value;
             }
             else
             {
@@ -274,9 +274,9 @@ namespace Garrotro.ProjectMate.Data.Import
             }
 
             // PayerCompany
-            XmlNode node20 = node.SelectSingleNode("PayerCompany/FileAs");
-            if (node20 != null && node20.FirstChild != null)
-                payment.PayerCompanyFileAs = node20.FirstChild.Value;
+            XmlNode payerFileAsNode = node.SelectSingleNode("PayerCompany/FileAs");
+            if (payerFileAsNode != null && payerFileAsNode.FirstChild != null)
+                payment.PayerCompanyFileAs = payerFileAsNode.FirstChild.Value;
 
             object payerCompanyId = DBNull.Value;
             if (node.SelectSingleNode("PayerCompany/LegalCode") != null)
@@ -294,7 +294,7 @@ namespace Garrotro.ProjectMate.Data.Import
                 // "7701234567 Acme" gives tax code "7701234567" and name "Acme". A value made only
                 // of digits becomes both tax code and name. An empty value gives an empty tax code
                 // and name.
-                if (node20 == null)
+                if (payerFileAsNode == null)
                 {
                     foreach (char c in legalCode.ToCharArray())
                     {
@@ -332,9 +332,9 @@ namespace Garrotro.ProjectMate.Data.Import
                 return null;
 
             //Reason
-            XmlNode node21 = node.SelectSingleNode("Reason");
-            if (node21 != null)
-                payment.Reason = node21.FirstChild.Value;
+            XmlNode reasonNode = node.SelectSingleNode("Reason");
+            if (reasonNode != null)
+                payment.Reason = reasonNode.FirstChild.Value;
 
             //IncomingDate
             XmlNode nodeIncDate = node.SelectSingleNode("IncomingDate");

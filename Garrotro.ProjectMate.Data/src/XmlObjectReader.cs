@@ -105,11 +105,11 @@ namespace Garrotro.ProjectMate.Data.Import
 
                     foreach (XmlNode itemNode in itemNodes)
                     {
-                        object obj1 = CreateObjectFromNode(itemAttr.Type, itemNode);
+                        object item = CreateObjectFromNode(itemAttr.Type, itemNode);
 
-                        if (obj1 != null)
+                        if (item != null)
                         {
-                            list.Add(obj1);
+                            list.Add(item);
                         }
                     }
                 }
@@ -145,11 +145,11 @@ namespace Garrotro.ProjectMate.Data.Import
                     {
                         // Item nodes that yield null, such as empty elements, are skipped rather
                         // than added.
-                        object obj1 = CreateObjectFromNode(itemAttr.Type, itemNode);
+                        object item = CreateObjectFromNode(itemAttr.Type, itemNode);
 
-                        if (obj1 != null)
+                        if (item != null)
                         {
-                            list.Add(obj1);
+                            list.Add(item);
                         }
                     }
                 }
