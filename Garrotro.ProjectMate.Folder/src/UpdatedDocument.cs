@@ -97,8 +97,8 @@ namespace Garrotro.ProjectMate.Folder
 			}
 			
 			List<string> f = new List<string>();
-			foreach (KeyValuePair<int, UpdatedDocument> p1 in _documents) {
-				f.Add(p1.Value.Path);
+			foreach (KeyValuePair<int, UpdatedDocument> entry in _documents) {
+				f.Add(entry.Value.Path);
 			}
 			
 			string[] d = System.IO.Directory.GetDirectories(p);

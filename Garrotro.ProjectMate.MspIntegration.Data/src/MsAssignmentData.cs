@@ -48,10 +48,10 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
 
       List<MsTimeScaleValue> timeScaleValuesByDayAfter = new List<MsTimeScaleValue>();
       List<MsTimeScaleValue> timeScaleValuesByDayBefore = new List<MsTimeScaleValue>();
-      foreach (DataRow row2 in ds.Rows)
+      foreach (DataRow valueRow in ds.Rows)
       {
         MsTimeScaleValueData timeScaleValueData = new MsTimeScaleValueData();
-        timeScaleValueData.Initialize(row2);
+        timeScaleValueData.Initialize(valueRow);
         // Overtime values go to the before list, everything else to the work list.
         if(timeScaleValueData.TimeScaleValue.ValueType == TimeScaleValueType.OvertimeWork)
           timeScaleValuesByDayBefore.Add(timeScaleValueData.TimeScaleValue);

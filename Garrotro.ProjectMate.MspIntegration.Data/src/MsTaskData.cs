@@ -50,10 +50,10 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
             // Id must be set first, since it is the query parameter; this runs one query per task.
             DataTable assignmentsTable = App.DataManager.ExecuteDataTable("pjm6MsAssignmentsGet", _task.Id);
 
-            foreach (DataRow row1 in assignmentsTable.Rows)
+            foreach (DataRow assignmentRow in assignmentsTable.Rows)
             {
                 MsAssignmentData data = new MsAssignmentData();
-                data.Initialize(row1);
+                data.Initialize(assignmentRow);
                 // Assignments are appended, so calling Initialize twice on the same instance adds
                 // them twice.
                 _task.Assignments.Add(data.Assignment);

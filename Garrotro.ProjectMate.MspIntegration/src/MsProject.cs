@@ -26,31 +26,31 @@ namespace Garrotro.ProjectMate.MspIntegration
         {
             add
             {
-                NotiryProgressHandler handler2;
+                NotiryProgressHandler expected;
                 NotiryProgressHandler handler = _syncProgress;
                 do
                 {
-                    handler2 = handler;
-                    NotiryProgressHandler value2 = (NotiryProgressHandler)
-                        Delegate.Combine(handler2, value);
+                    expected = handler;
+                    NotiryProgressHandler combined = (NotiryProgressHandler)
+                        Delegate.Combine(expected, value);
                     handler = Interlocked.CompareExchange<NotiryProgressHandler>
-                                (ref _syncProgress, value2, handler2);
+                                (ref _syncProgress, combined, expected);
                 }
-                while (handler != handler2);
+                while (handler != expected);
             }
             remove
             {
-                NotiryProgressHandler handler2;
+                NotiryProgressHandler expected;
                 NotiryProgressHandler handler = _syncProgress;
                 do
                 {
-                    handler2 = handler;
-                    NotiryProgressHandler value2 = (NotiryProgressHandler)
-                        Delegate.Remove(handler2, value);
+                    expected = handler;
+                    NotiryProgressHandler remaining = (NotiryProgressHandler)
+                        Delegate.Remove(expected, value);
                     handler = Interlocked.CompareExchange<NotiryProgressHandler>
-                                (ref _syncProgress, value2, handler2);
+                                (ref _syncProgress, remaining, expected);
                 }
-                while (handler != handler2);
+                while (handler != expected);
             }
         }
 
