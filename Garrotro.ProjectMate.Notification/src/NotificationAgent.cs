@@ -249,10 +249,10 @@ namespace Garrotro.ProjectMate.Notification
             {
                 if (e is IEventAggregatable)
                 {
-                    IEventAggregatable event2 = this.GetAggregativeEvent(aggregativeSet, e);
-                    if (event2 != null)
+                    IEventAggregatable aggregativeEvent = this.GetAggregativeEvent(aggregativeSet, e);
+                    if (aggregativeEvent != null)
                     {
-                        event2.AggregateEvent(e);
+                        aggregativeEvent.AggregateEvent(e);
                         continue;
                     }
                 }
@@ -267,10 +267,10 @@ namespace Garrotro.ProjectMate.Notification
             {
                 if (ev is IEventAggregatable)
                 {
-                    IEventAggregatable ev2 = (IEventAggregatable)ev;
-                    if (ev2.CheckAggregatable(e))
+                    IEventAggregatable aggregatable = (IEventAggregatable)ev;
+                    if (aggregatable.CheckAggregatable(e))
                     {
-                        return ev2;
+                        return aggregatable;
                     }
                 }
             }

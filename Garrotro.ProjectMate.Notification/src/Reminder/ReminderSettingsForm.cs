@@ -300,7 +300,7 @@ namespace Garrotro.ProjectMate.Notification.Reminder
 
         private ReminderSettings.ReminderSettingsRow GetReminderClassSettings(short @class, string subtype)
         {
-            ReminderSettings.ReminderSettingsRow row = dataSource._ReminderSettings.FirstOrDefault(row1 => (row1.Class == @class && row1.Subtype == subtype));
+            ReminderSettings.ReminderSettingsRow row = dataSource._ReminderSettings.FirstOrDefault(settingsRow => (settingsRow.Class == @class && settingsRow.Subtype == subtype));
             if (row == null)
             {
                 // A missing setting gets a new row with state off and an interval of 15. Adding it
