@@ -55,7 +55,7 @@ namespace Garrotro.ProjectMate.Folder
 		public static string GetFileNameByTemplate( IDataItem document )
 		{
 			int version = (int)document[ "LatestVersion" ];
-			if ( document.State == (int)DocumentState.LockedForEdit && document[ "CheckedOutBy" ].Equals( App.Session.User.ID ) )
+			if ( document.State == DocumentState.LockedForEdit && document[ "CheckedOutBy" ].Equals( App.Session.User.ID ) )
 			{
 				// Sorting descending makes row 0 the newest version row, which can be newer than
 				// LatestVersion.
@@ -184,13 +184,13 @@ namespace Garrotro.ProjectMate.Folder
 				// Only these three card states map to a label.
 				switch ( documentCard.State )
 				{
-					case (int)DocumentState.New:
+					case DocumentState.New:
 						result = result.Replace( "{State}", "Draft" );
 						break;
-					case (int)DocumentState.InEditing:
+					case DocumentState.InEditing:
 						result = result.Replace( "{State}", "RedLine" );
 						break;
-					case (int)DocumentState.LockedForEdit:
+					case DocumentState.LockedForEdit:
 						result = result.Replace( "{State}", "Final" );
 						break;
 				}
@@ -633,7 +633,7 @@ namespace Garrotro.ProjectMate.Folder
 
 			string folderPath = GetFolderPath( document[ "FolderID" ] );
 
-			if ( document.State == (int)DocumentState.LockedForEdit && document[ "CheckedOutBy" ].Equals( App.Session.User.ID ) )
+			if ( document.State == DocumentState.LockedForEdit && document[ "CheckedOutBy" ].Equals( App.Session.User.ID ) )
 			{
 				DataView vDocVersion = new DataView( document.DataSet.Tables[ "DocumentVersion" ], String.Empty, "[Version] DESC", DataViewRowState.CurrentRows );
 				openedVersion = (int)vDocVersion[ 0 ][ "Version" ];
@@ -647,7 +647,7 @@ namespace Garrotro.ProjectMate.Folder
 				if ( vDocVersion[ 0 ][ "DataLength" ] != DBNull.Value )
 					actualVersion = (int)vDocVersion[ 0 ][ "Version" ];
 			}
-			else if ( document.State == (int)DocumentState.New )
+			else if ( document.State == DocumentState.New )
 			{
 				Folder folder = Folder.GetFolder( (int)document[ "FolderID" ] );
 				if ( folder.AccessCollection.HasFolderAccessRight( AccessRight.AddFolderVersion ) )
@@ -732,7 +732,7 @@ namespace Garrotro.ProjectMate.Folder
 			OpenedDocuments.Check();
 
 			int latestVersion = (int)document[ "LatestVersion" ];
-			bool isEditing = document.State == (int)DocumentState.LockedForEdit &&
+			bool isEditing = document.State == DocumentState.LockedForEdit &&
 				document[ "CheckedOutBy" ].Equals( App.Session.User.ID );
 			bool exists = false;
 
@@ -758,7 +758,7 @@ namespace Garrotro.ProjectMate.Folder
 
 			if ( !exists )
 			{
-				if ( document.State == (int)DocumentState.New )
+				if ( document.State == DocumentState.New )
 				{
 					Folder folder = Folder.GetFolder( (int)document[ "FolderID" ] );
 					if ( folder.AccessCollection.HasFolderAccessRight( AccessRight.AddFolderVersion ) )
@@ -788,7 +788,7 @@ namespace Garrotro.ProjectMate.Folder
 			int latestVersion = (int)document[ "LatestVersion" ];
 			int actualVersion = version;
 
-			bool isEditing = document.State == (int)DocumentState.LockedForEdit &&
+			bool isEditing = document.State == DocumentState.LockedForEdit &&
 				document[ "CheckedOutBy" ].Equals( App.Session.User.ID );
 
 			if ( isEditing && version > latestVersion )
@@ -1051,7 +1051,7 @@ namespace Garrotro.ProjectMate.Folder
 				String.Empty, "[Version] DESC", DataViewRowState.CurrentRows );
 			SaveDocumentVersion( (int)vVersion[ 0 ][ "ID" ], path );
 
-			return ( IDataItem )document;
+			return document;
 		}
 
 		public IDataItem UpdateDocumentItem( IDataItem document )
@@ -1330,7 +1330,7 @@ namespace Garrotro.ProjectMate.Folder
 			try
 			{
 				SaveDocumentVersion( versionID, path );
-				return (object)document[ "ID" ];
+				return document[ "ID" ];
 			}
 			catch
 			{
@@ -1374,7 +1374,7 @@ namespace Garrotro.ProjectMate.Folder
 		private IDataItem GetExistingDocument( object id, int folderID, string path )
 		{
 			IDataItem document = App.DocumentManager.Documents[ "Pjm5.DocumentItem" ].GetByID( id );
-			if ( document.State == (int)DocumentState.LockedForEdit && !document[ "CheckedOutBy" ].Equals( App.Session.User.ID ) )
+			if ( document.State == DocumentState.LockedForEdit && !document[ "CheckedOutBy" ].Equals( App.Session.User.ID ) )
 				throw new Exception( string.Format( Properties.Resources.FileIsCheckedOut, Path.GetFileName( path ) ) );
 
 			if ( folderID != 0 )
@@ -1394,13 +1394,13 @@ namespace Garrotro.ProjectMate.Folder
 					string message = String.Empty;
 					if ( folder.VersionControl )
 					{
-						message = document.State == (int)DocumentState.LockedForEdit ?
+						message = document.State == DocumentState.LockedForEdit ?
 							Properties.Resources.ConfirmCreateNewVersionCheckedOut :
 							Properties.Resources.ConfirmCreateNewVersion;
 					}
 					else
 					{
-						message = document.State == (int)DocumentState.LockedForEdit ?
+						message = document.State == DocumentState.LockedForEdit ?
 							Properties.Resources.ConfirmRewriteVersionCheckedOut :
 							Properties.Resources.ConfirmRewriteVersion;
 					}
@@ -1425,13 +1425,13 @@ namespace Garrotro.ProjectMate.Folder
 
 			// The item is reloaded after the state change because callers take the newest
 			// DocumentVersion row from the returned item's dataset.
-			if ( document.State == (int)DocumentState.InEditing )
+			if ( document.State == DocumentState.InEditing )
 			{
-				DocumentManager.ChangeDocumentState( document, (int)DocumentState.LockedForEdit );
+				DocumentManager.ChangeDocumentState( document, DocumentState.LockedForEdit );
 				document = App.DocumentManager.Documents[ "Pjm5.DocumentItem" ].GetByID( id );
 			}
 
-			return ( IDataItem )document;
+			return document;
 		}
 
 		private IDataItem GetDocumentForUpdate( object id, int folderID, object cardID, string path )

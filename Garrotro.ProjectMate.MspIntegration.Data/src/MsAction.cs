@@ -83,15 +83,15 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
         // Assumes ProjectId is set once DoStart returns; a null id here throws.
         ProjectsId.Add(project.ProjectId.Value);
         //Устанавливает статус редактирование для закрытых документов
-        if (project.DocumentItem.State == (int)DocumentState.LockedForEdit)
-          DocumentManager.ChangeDocumentState(project.DocumentItem, (int)DocumentState.InEditing);  
+        if (project.DocumentItem.State == DocumentState.LockedForEdit)
+          DocumentManager.ChangeDocumentState(project.DocumentItem, DocumentState.InEditing);  
         // The file is written back while the document is unlocked for editing, and only then
         // locked in check-out mode.
         GarbageCollection.WriteFile(project.DocumentItem, project.FullName);
 
         //Устанавливает статус закрыт для закрытых документов
         if (ProjectProvider.OperationMode == OperationMode.CheckOut)
-          DocumentManager.ChangeDocumentState(project.DocumentItem, (int)DocumentState.LockedForEdit);
+          DocumentManager.ChangeDocumentState(project.DocumentItem, DocumentState.LockedForEdit);
 
         ProjectProvider.NotifyErrorSet(new NotifyErrorArgs(ErrorType.None, false));
 

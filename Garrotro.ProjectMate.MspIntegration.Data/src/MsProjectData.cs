@@ -135,7 +135,7 @@ namespace Garrotro.ProjectMate.MspIntegration.Data
 
       App.DataManager.ExecuteNonQuery("pjm6UpdateDocumentItemID",
         msProjectId,
-        (object)doc["ID"]);
+        doc["ID"]);
 
       return doc;
     }
