@@ -182,7 +182,7 @@ namespace Garrotro.ProjectMate.Data.Import
                             string.Format("[Account]='{0}' AND [CurrencyCode]='{1}'", EscapeFilterValue(account), EscapeFilterValue(code)));
                     if (bankAccountId == DBNull.Value)
                         throw new Exception(string.Format(Resources.CurrencyAccountMismatch, docNumber, docDate));
-                    payment.CurrencyCode = (string)code;
+                    payment.CurrencyCode = code;
                 }
                 else
                 {

@@ -21,7 +21,7 @@ namespace Garrotro.ProjectMate.Data
             {
                 DataTable table = dataset.Tables[0];
                 // The company's first key value is used as the customer ID.
-                table.Columns["CustomerCompanyID"].DefaultValue = ((object[])Context.Owner.DataItem.ID)[0];
+                table.Columns["CustomerCompanyID"].DefaultValue = Context.Owner.DataItem.ID[0];
             }
         }
     }
