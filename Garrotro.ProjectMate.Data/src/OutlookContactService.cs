@@ -120,8 +120,7 @@ namespace Garrotro.ProjectMate.Data.Import
 				throw new ApplicationException("ApplicationNotInstalled");
 			
 			// Return object
-			object obj = Activator.CreateInstance(type);
-			return obj;
+			return Activator.CreateInstance(type);
 		}
 
 		/// <summary>

@@ -314,8 +314,7 @@ namespace Garrotro.ProjectMate.MspIntegration
 			Type t = Type.GetType(typeName);
 			// The type must derive from ProjectProvider and have a constructor taking the same
 			// dictionary, which is handed on unchanged.
-			ProjectProvider provider = (ProjectProvider)Activator.CreateInstance(t, new object[] { properties });
-			return provider;
+			return (ProjectProvider)Activator.CreateInstance(t, new object[] { properties });
 		}
 	}
 	#endregion

@@ -362,8 +362,7 @@ namespace Garrotro.ProjectMate.Notification
 
         private void SetFormCaption()
         {
-            string tmp = Resources.CaptionEventForm + " {0}";
-            this.Text = string.Format(tmp, gridRules1.RowCount);
+            this.Text = string.Format(Resources.CaptionEventForm + " {0}", gridRules1.RowCount);
             // With no selection, the detail area is reset to the "none" placeholder.
             if (gridRules1.SelectedItems.Count == 0)
             {
