@@ -75,7 +75,7 @@ namespace Garrotro.ProjectMate.ExchangeSync
 		private ExceptionProcessResult ProcessException(Exception exception)
 		{
 			// группируем ошибки по сообщению и типу, исходный код (Source) у них может отличаться, а мы ограничиваем поток ошибок 
-			var hash = $"{exception.Message}_{exception.GetType()}".ToString();
+			var hash = $"{exception.Message}_{exception.GetType()}";
 
 			// The first occurrence of a key is always sent and starts its queue of occurrence
 			// times.

@@ -213,7 +213,7 @@ namespace Garrotro.ProjectMate.PjmSync
             List<TItem> pushedItems = new List<TItem>();
             foreach (PimItem pimItem in ItemCollection)
             {
-                TItem item = (TItem)(object)pimItem;
+                TItem item = (TItem)pimItem;
                 pushedItems.Add(item);
             }
 

@@ -187,8 +187,7 @@ namespace ExchangeApp.EWS
                     if (attachment.GetType().Name == "FileAttachmentType")
                     {
                         ExchangeWebService.FileAttachmentType fileAttachment
-                            = (ExchangeWebService.FileAttachmentType)(
-                            (object)attachment);
+                            = (ExchangeWebService.FileAttachmentType)attachment;
 
                         // Each blob gets its own Db; class and id must already be set by Save or
                         // the parser.
@@ -200,7 +199,7 @@ namespace ExchangeApp.EWS
                     }
                     else if (attachment.GetType().Name == "ItemAttachmentType")
                     {
-                        ExchangeWebService.ItemAttachmentType ia = (ExchangeWebService.ItemAttachmentType)((object)attachment);
+                        ExchangeWebService.ItemAttachmentType ia = (ExchangeWebService.ItemAttachmentType)attachment;
                         ExchangeWebService.ItemType itemContent = ia.Item;
                         Blob itemBlob = SqlBlob.Create(issue.@class, issue.id, ia.Name + ".msg", new Db(settings));
                         // MimeContent arrives as base64 text and is stored decoded under the

@@ -66,7 +66,7 @@ namespace Garrotro.ProjectMate.Exchange
 
         IEnumerator<Message> IEnumerable<Message>.GetEnumerator()
         {
-            return (IEnumerator<Message>)messages.GetEnumerator();
+            return messages.GetEnumerator();
         }
 
         #endregion
@@ -75,7 +75,7 @@ namespace Garrotro.ProjectMate.Exchange
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return (IEnumerator)messages.GetEnumerator();
+            return messages.GetEnumerator();
         }
 
         #endregion

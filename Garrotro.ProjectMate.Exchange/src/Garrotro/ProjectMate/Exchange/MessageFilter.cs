@@ -32,7 +32,7 @@ namespace Garrotro.ProjectMate.Exchange
 
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)filter.GetEnumerator();
+            return filter.GetEnumerator();
         }
 
         public override string ToString()
