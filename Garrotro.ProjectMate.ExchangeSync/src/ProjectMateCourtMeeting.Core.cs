@@ -38,8 +38,7 @@ namespace Garrotro.ProjectMate.ExchangeSync
         /// <param name="reader">Источник информации</param>
         public void Update(XmlReader reader)
         {
-            var native = new ProjectMateCourtMeetingInternal(reader);
-            Native = native;
+            Native = new ProjectMateCourtMeetingInternal(reader);
         }
 
         /// <summary>

@@ -213,8 +213,7 @@ namespace Garrotro.ProjectMate.PjmSync
             List<TItem> pushedItems = new List<TItem>();
             foreach (PimItem pimItem in ItemCollection)
             {
-                TItem item = (TItem)pimItem;
-                pushedItems.Add(item);
+                pushedItems.Add((TItem)pimItem);
             }
 
             foreach (TItem item in pushedItems)

@@ -298,13 +298,11 @@ namespace Garrotro.ProjectMate.PjmSync
             // item in the foreach loop below.
             List<TItem> list = new List<TItem>();
             {
-                TItem item;
                 // Items are copied to a list first because TryToUpdate may remove items from
                 // ItemCollection, which would break enumeration of the live collection.
                 foreach (PimItem ev in ItemCollection)
                 {
-                    item = (TItem)ev;
-                    list.Add(item);
+                    list.Add((TItem)ev);
                 }
             }
 

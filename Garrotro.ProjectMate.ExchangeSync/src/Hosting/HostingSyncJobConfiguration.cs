@@ -46,9 +46,7 @@ namespace Garrotro.ProjectMate.ExchangeSync.Hosting
         {
             // Throws UriFormatException for a malformed address and ArgumentNullException when
             // none was supplied.
-            var uri = new Uri(ExchangeWebServiceUri);
-
-            return uri;
+            return new Uri(ExchangeWebServiceUri);
         }
 
         public NetworkCredential GetNetworkCredential()

@@ -24,9 +24,7 @@ namespace Garrotro.ProjectMate.ExchangeSync.Hosting
             // The true argument selects OAEP padding, which limits the plaintext to a little under
             // the key size in bytes.
             var bytes = csp.Encrypt(Encoding.UTF8.GetBytes(dataToEncrypt), true);
-            var encryptedData = System.Convert.ToBase64String(bytes);
-
-            return encryptedData;
+            return System.Convert.ToBase64String(bytes);
         }
     }
 }

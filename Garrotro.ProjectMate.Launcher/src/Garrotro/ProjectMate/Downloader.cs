@@ -223,8 +223,7 @@ namespace Garrotro.ProjectMate
 		
 		public static Downloader CreateInstance(ApplicationSetupParameters parameters)
 		{
-			Downloader downloader = new Downloader(parameters);
-			return downloader;
+			return new Downloader(parameters);
 		}
 	}
 }

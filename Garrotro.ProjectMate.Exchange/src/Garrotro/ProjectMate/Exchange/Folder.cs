@@ -70,8 +70,7 @@ namespace Garrotro.ProjectMate.Exchange
 		
 		public Folder Open(string subfolder)
 		{
-			Folder result = new Folder(Server,string.Format("{0}/{1}",Path,subfolder));
-			return result;
+			return new Folder(Server,string.Format("{0}/{1}",Path,subfolder));
 		}
 		
 		/// <summary>
