@@ -195,8 +195,7 @@ public static class ObjectCopyHelper
             throw new ArgumentNullException("destination");
         }
 
-        // Despite the name, this flag is true when at least one property failed to copy.
-        var isSuccess = false;    // признак, что при копировании произошли ошибки
+        var hasErrors = false;    // признак, что при копировании произошли ошибки
 
         // копируем тогда, когда объекты различны
         if (ReferenceEquals(source, destination) == false)
@@ -230,12 +229,12 @@ public static class ObjectCopyHelper
                 {
                     logger.SysError(CurrentClassName, "CopyCore", string.Format("Ошибка при доступе к свойству {0}", propertyDescriptor.Name));
                     logger.SysError(CurrentClassName, "CopyCore", e);
-                    isSuccess = true;
+                    hasErrors = true;
                 }
             }
         }
 
-        if (isSuccess)
+        if (hasErrors)
         {
             // The destination may already hold some of the copied values when this is thrown.
             throw new ApplicationException("Произошли ошибка(и) при доступе к свойствам объекта");
@@ -255,7 +254,7 @@ public static class ObjectCopyHelper
         // The flags accumulate over all properties, so one merge can report Change1, Change2 and
         // Conflict together.
         var result = MergeResult.Success;
-        var isSuccess = false;    // признак, что при объединении произошли ошибки
+        var hasErrors = false;    // признак, что при объединении произошли ошибки
 
         // перебор всех свойств объектов
         var props = TypeDescriptor.GetProperties(typeof(ICommonContact));
@@ -299,11 +298,11 @@ public static class ObjectCopyHelper
                 // failure still causes the exception after the loop.
                 logger.SysInfo(CurrentClassName, "Merge", string.Format("Ошибка при доступе к свойству {0}", propertyDescriptor.Name));
                 logger.SysError(CurrentClassName, "Merge", e);
-                isSuccess = true;
+                hasErrors = true;
             }
         }
 
-        if (isSuccess)
+        if (hasErrors)
         {
             // Properties processed before the failure have already been written into change1 or
             // change2.

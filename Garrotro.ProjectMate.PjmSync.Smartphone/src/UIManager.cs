@@ -148,24 +148,24 @@ namespace Garrotro.ProjectMate.PjmSync
         /// Subscribes to item changes and sizes the bar from ItemsCount. It then updates existing
         /// items before creating new ones, and both passes read _cancel by reference.
         /// </summary>
-        private void Import<TItem>(ManagerBase<TItem> cm)
+        private void Import<TItem>(ManagerBase<TItem> manager)
             where TItem : PimItem, new()
         {
             using( new WaitCursor())
             {
-                cm.ItemsChanged += new EventHandler<ItemsChangedEventArgs>(cm_ContactsChanged);
+                manager.ItemsChanged += new EventHandler<ItemsChangedEventArgs>(manager_ItemsChanged);
                 _progressBar.Value = 0;
 
                 progress = 0;
-                cm.Initialize();
+                manager.Initialize();
                 // Refreshes about every 1% of items. Max keeps the step at least 1, so the modulo
                 // never divides by zero. For example, 250 items give step 2 and 50 items give step
                 // 1.
-                _step = Math.Max(1, cm.ItemsCount / 100);
-                _progressBar.Maximum = cm.ItemsCount;
+                _step = Math.Max(1, manager.ItemsCount / 100);
+                _progressBar.Maximum = manager.ItemsCount;
             }
-            cm.Update(ref _cancel);
-            cm.CreateNewItems(ref _cancel);
+            manager.Update(ref _cancel);
+            manager.CreateNewItems(ref _cancel);
         }
 
         int progress = 0;
@@ -174,7 +174,7 @@ namespace Garrotro.ProjectMate.PjmSync
         /// Each change counts one unit of progress. An added item also raises Maximum by one, so
         /// the bar can still reach its end.
         /// </summary>
-        void cm_ContactsChanged(object sender, ItemsChangedEventArgs e)
+        void manager_ItemsChanged(object sender, ItemsChangedEventArgs e)
         {
             if (e.ItemAdded)
             {

@@ -251,7 +251,7 @@ namespace Garrotro.ProjectMate.PjmSync
 
         public void CreateNewItems(ref bool cancel)
         {
-            TItem ev;
+            TItem item;
             foreach (DataRow row in _ItemsTable.Rows)
             {
                 if (cancel) break;
@@ -269,14 +269,14 @@ namespace Garrotro.ProjectMate.PjmSync
                     // - event, that is deleted before synchronization and createDeleted is on (true).
                     if (row["ItemID"] == DBNull.Value || Settings.Instance.CreateDeleted)
                     {
-                        ev = new TItem();
+                        item = new TItem();
 
-                        SetProperties(ev, row);
-                        ItemCollection.Add(ev);
+                        SetProperties(item, row);
+                        ItemCollection.Add(item);
 
                         // The link is written after Add so that the item id assigned by the device
                         // is stored against the server document.
-                        PimItemManager.UpdateExternalLink(row, ev.ItemId.ToString());
+                        PimItemManager.UpdateExternalLink(row, item.ItemId.ToString());
                     }
 
                 // The timestamp advances for every processed row, including skipped and
@@ -300,9 +300,9 @@ namespace Garrotro.ProjectMate.PjmSync
             {
                 // Items are copied to a list first because TryToUpdate may remove items from
                 // ItemCollection, which would break enumeration of the live collection.
-                foreach (PimItem ev in ItemCollection)
+                foreach (PimItem pimItem in ItemCollection)
                 {
-                    list.Add((TItem)ev);
+                    list.Add((TItem)pimItem);
                 }
             }
 

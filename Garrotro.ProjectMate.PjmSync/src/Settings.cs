@@ -417,8 +417,8 @@ namespace Garrotro.ProjectMate.PjmSync
             TextLog.LogSettingsInfo();
             // This is true when any required value is missing; in that case no connection is
             // attempted.
-            bool inputVerified = string.IsNullOrEmpty(UserName) || string.IsNullOrEmpty(Database) || string.IsNullOrEmpty(Server);
-            if (!inputVerified)
+            bool inputMissing = string.IsNullOrEmpty(UserName) || string.IsNullOrEmpty(Database) || string.IsNullOrEmpty(Server);
+            if (!inputMissing)
             {
                 try
                 {

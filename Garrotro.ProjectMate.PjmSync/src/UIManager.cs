@@ -128,7 +128,7 @@ namespace Garrotro.ProjectMate.PjmSync
                         // skips kinds the database reports as unchanged.
                         if (Settings.CurrentContact && !_cancel && Settings.AIContact)
                         {
-                            using (ContactManager cm = new ContactManager(Session))
+                            using (ContactManager manager = new ContactManager(Session))
                             {
                                 TextLog.LogMessage("Import contacts start");
 
@@ -136,22 +136,22 @@ namespace Garrotro.ProjectMate.PjmSync
 
                                 _progressBar = _form.ProgressBarContact;
 
-                                Import<Contact>(cm);
+                                Import<Contact>(manager);
 
                                 if (!(!Settings.Instance.AutoImport && Settings.Instance.CreateDeleted))
                                 {
-                                    cm.InitializeDeletedContacts();
+                                    manager.InitializeDeletedContacts();
 
                                     // The deleted contacts are added on top of the import total,
                                     // so one progress bar covers both passes.
-                                    _progressBar.Maximum += cm.DeletedContactsCount;
+                                    _progressBar.Maximum += manager.DeletedContactsCount;
 
                                     // Progress is redrawn about every hundredth item. For example,
                                     // 250 deleted contacts give a step of 2, and fewer than 200
                                     // give a step of 1.
-                                    _step = Math.Max(1, cm.DeletedContactsCount / 100);
+                                    _step = Math.Max(1, manager.DeletedContactsCount / 100);
 
-                                    cm.ResetDeletedContacts(ref _cancel);
+                                    manager.ResetDeletedContacts(ref _cancel);
                                 }
 
                                 _form.NoItemsMessage(_progressBar.Value);
@@ -162,7 +162,7 @@ namespace Garrotro.ProjectMate.PjmSync
 
                         if (Settings.CurrentTask && !_cancel && Settings.AITask)
                         {
-                            using (TaskManager cm = new TaskManager(Session))
+                            using (TaskManager manager = new TaskManager(Session))
                             {
                                 TextLog.LogMessage("Import task start");
 
@@ -170,7 +170,7 @@ namespace Garrotro.ProjectMate.PjmSync
 
                                 _progressBar = _form.ProgressBarTask;
 
-                                Import<Task>(cm);
+                                Import<Task>(manager);
 
                                 _form.NoItemsMessage(_progressBar.Value);
 
@@ -180,7 +180,7 @@ namespace Garrotro.ProjectMate.PjmSync
 
                         if (Settings.CurrentCalendar && !_cancel && Settings.AICalendar)
                         {
-                            using (AppointmentManager cm = new AppointmentManager(Session))
+                            using (AppointmentManager manager = new AppointmentManager(Session))
                             {
                                 TextLog.LogMessage("Import appointment start");
 
@@ -188,7 +188,7 @@ namespace Garrotro.ProjectMate.PjmSync
 
                                 _progressBar = _form.ProgressBarCalendar;
 
-                                Import<Appointment>(cm);
+                                Import<Appointment>(manager);
 
                                 _form.NoItemsMessage(_progressBar.Value);
 
@@ -227,7 +227,7 @@ namespace Garrotro.ProjectMate.PjmSync
         /// <summary>
         /// Import items
         /// </summary>
-        private void Import<TItem>(ManagerBase<TItem> cm)
+        private void Import<TItem>(ManagerBase<TItem> manager)
             where TItem : PimItem, new()
         {
             // The wait cursor covers only the counting phase. Update and CreateNewItems run after
@@ -236,29 +236,29 @@ namespace Garrotro.ProjectMate.PjmSync
             {
                 // The handler is attached to this manager only, and each manager is disposed after
                 // its section.
-                cm.ItemsChanged += cm_ContactsChanged;
+                manager.ItemsChanged += manager_ItemsChanged;
 
                 _progressBar.Value = 0;
 
                 progress = 0;
 
-                cm.Initialize();
+                manager.Initialize();
 
                 // Max(1, …) keeps the modulo in the handler from dividing by zero when there are
                 // fewer than 100 items.
-                _step = Math.Max(1, cm.ItemsCount / 100);
+                _step = Math.Max(1, manager.ItemsCount / 100);
 
-                _progressBar.Maximum = cm.ItemsCount;
+                _progressBar.Maximum = manager.ItemsCount;
             }
-            cm.Update(ref _cancel);
+            manager.Update(ref _cancel);
 
-            cm.CreateNewItems(ref _cancel);
+            manager.CreateNewItems(ref _cancel);
         }
 
         /// <summary>
-        /// Occurs when counts of contacts is changed
+        /// Occurs when counts of items is changed
         /// </summary>
-        private void cm_ContactsChanged(object sender, ItemsChangedEventArgs e)
+        private void manager_ItemsChanged(object sender, ItemsChangedEventArgs e)
         {
             if (e.ItemAdded)
             {

@@ -51,14 +51,14 @@ public class SqlDataService : System.Web.Services.WebService
 
             string mateVersion = Context.Request.Headers["ClientVersion"];
 
-            string projectMate = string.Format( "Garrotro ProjectMate 5 ({0};{1})", mateVersion, mateLang );
+            string applicationName = string.Format( "Garrotro ProjectMate 5 ({0};{1})", mateVersion, mateLang );
 
             SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
             builder.DataSource = server ?? string.Empty;
             builder.InitialCatalog = database ?? string.Empty;
             builder.UserID = userName ?? string.Empty;
             builder.Password = password ?? string.Empty;
-            builder.ApplicationName = projectMate;
+            builder.ApplicationName = applicationName;
             builder.MaxPoolSize = poolMaxSize;
 
             return builder.ConnectionString;
