@@ -9,7 +9,7 @@ namespace Garrotro.ProjectMate.ExchangeSync.Configuration
         /// Takes the element's inner text as the key instead of reading attributes, so the key body
         /// is stored as written.
         /// </summary>
-        protected override void DeserializeElement(XmlReader reader, bool s)
+        protected override void DeserializeElement(XmlReader reader, bool serializeCollectionKey)
         {
             RsaKeyValue = reader.ReadElementContentAs(typeof(string), null) as string;
         }

@@ -162,16 +162,16 @@ namespace Garrotro.ProjectMate.PjmSync
                 _rowFromItemId = new Dictionary<string, DataRow>(_ItemsTable.Rows.Count);
                 foreach (DataRow row in _ItemsTable.Rows)
                 {
-                    object obj = row["ItemID"];
-                    if (obj != DBNull.Value)
-                        _rowFromItemId.Add((string)obj, row);
+                    object value = row["ItemID"];
+                    if (value != DBNull.Value)
+                        _rowFromItemId.Add((string)value, row);
                 }
             }
 
-            DataRow many;
-            if (_rowFromItemId.TryGetValue(itemId, out many))
+            DataRow matchingRow;
+            if (_rowFromItemId.TryGetValue(itemId, out matchingRow))
             {
-                return many;
+                return matchingRow;
             }
             return null;
         }

@@ -31,8 +31,8 @@ namespace PjmSync.Smartphone
 		private const string INSTALLED_DIR = "InstalledDir";
 		private const string CEAPPMGR_EXE_FILE = "CEAPPMGR.EXE";
 		private const string CEAPPMGR_INI_FILE = "PjmSync.Smartphone.Setup.ini";
-		private const string CEAPPMGR_INI_FILE1 = "SQLClient.Smartphone.ini";
-		private const string CEAPPMGR_INI_FILE2 = "SQLClientENU.Smartphone.ini";
+		private const string CEAPPMGR_SQLCLIENT_INI_FILE = "SQLClient.Smartphone.ini";
+		private const string CEAPPMGR_SQLCLIENT_ENU_INI_FILE = "SQLClientENU.Smartphone.ini";
 		private const string APP_SUBDIR = @"\PjmSync Smartphone";
 
 		#endregion
@@ -76,9 +76,9 @@ namespace PjmSync.Smartphone
 			Process process;
 			// The two database client packages are installed one after the other and each is
 			// awaited, so the app package starts only after both have finished.
-			process = Process.Start(ceappmgrPath, "\"" + Path.Combine(appInstallDir, CEAPPMGR_INI_FILE1) + "\"");
+			process = Process.Start(ceappmgrPath, "\"" + Path.Combine(appInstallDir, CEAPPMGR_SQLCLIENT_INI_FILE) + "\"");
 			process.WaitForExit();
-			process = Process.Start(ceappmgrPath, "\"" + Path.Combine(appInstallDir, CEAPPMGR_INI_FILE2) + "\"");
+			process = Process.Start(ceappmgrPath, "\"" + Path.Combine(appInstallDir, CEAPPMGR_SQLCLIENT_ENU_INI_FILE) + "\"");
 			process.WaitForExit();
 			process = Process.Start(ceappmgrPath, "\"" + Path.Combine(appInstallDir, CEAPPMGR_INI_FILE) + "\"");
 		}
