@@ -12,7 +12,7 @@ namespace Garrotro.ProjectMate.ExchangeSync
     public class ProjectMateCourtMeetingInternal : ICommonAppointment, IItemWithCategories, IProjectMateCourtMeetingInternal
     {
         /// <summary>
-        /// Declared here but not used by the shown code; LegalCaseParticipants is stored and
+        /// Declared here but not used; LegalCaseParticipants is stored and
         /// written as one undivided string.
         /// </summary>
         private const char LegalCaseParticipantsDelimiter = '*';

@@ -39,7 +39,7 @@ namespace Garrotro.ProjectMate.PjmSync
 
             void _timer_Tick(object sender, EventArgs e)
             {
-                // Nothing in the shown code sets LoadComplete, so the splash closes only if
+                // Nothing in this folder sets LoadComplete, so the splash closes only if
                 // something else assigns it.
                 if ((LoadComplete != false) && (_form != null))
                 {
