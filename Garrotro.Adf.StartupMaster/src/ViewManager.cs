@@ -177,7 +177,7 @@ namespace Garrotro.Adf.StartupMaster
 
 			// Walks the logical tree upward and returns the nearest Page, or null if the control
 			// is not inside one.
-			DependencyObject parentObject = LogicalTreeHelper.GetParent((DependencyObject)sender);
+			DependencyObject parentObject = LogicalTreeHelper.GetParent(sender);
 
 			// The loop starts from the direct parent, so a control whose parent is a Page exits at
 			// once.
@@ -262,7 +262,7 @@ namespace Garrotro.Adf.StartupMaster
 							expr.UpdateSource();
 						// Only controls that are still in error compete for focus, again by the
 						// lowest TabIndex.
-						if (Validation.GetErrors((DependencyObject)(child as Control)).Count != 0)
+						if (Validation.GetErrors(child as Control).Count != 0)
 						{												
 							if (!currentTabIndex.HasValue || currentTabIndex > (child as Control).TabIndex)
 							{
@@ -471,7 +471,7 @@ namespace Garrotro.Adf.StartupMaster
 						expr.UpdateSource();
 					}
 
-					if (Validation.GetErrors((DependencyObject)frameworkElement).Count != 0)
+					if (Validation.GetErrors(frameworkElement).Count != 0)
 					{
 						SetErrorStarVisibility(page, frameworkElement, Visibility.Visible);
 						valid = false;

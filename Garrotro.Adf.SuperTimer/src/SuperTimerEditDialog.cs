@@ -833,7 +833,7 @@ namespace Garrotro.Adf.UI
 			}
 			set
 			{
-				short classProject = ( short )App.DocumentManager.Documents["Pjm5.Project"].Class;
+				short classProject = App.DocumentManager.Documents["Pjm5.Project"].Class;
 
 				if( value != null )
 				{
@@ -880,7 +880,7 @@ namespace Garrotro.Adf.UI
 					// Any non-int scalar, such as DBNull, makes the method return null.
 					if( id is int )
 					{
-						short classProject = ( short )App.DocumentManager.Documents["Pjm5.Project"].Class;
+						short classProject = App.DocumentManager.Documents["Pjm5.Project"].Class;
 						return DocumentRecord.Load( classProject,( int )id );
 					}
 				}
@@ -1003,7 +1003,7 @@ namespace Garrotro.Adf.UI
 
 		private void refProject_ValueChanged( object sender, EventArgs e )
 		{
-			object activityTypeId = ( timer != null && timer.ActivityTypeID != null ) ? ( object )timer.ActivityTypeID : DBNull.Value;
+			object activityTypeId = ( timer != null && timer.ActivityTypeID != null ) ? timer.ActivityTypeID : DBNull.Value;
 			comboType.RowFilter = GetTypeFilter( refProject.Value, activityTypeId );
 			// The type list is disabled when the filter leaves no items.
 			comboType.Enabled = comboType.Items.Count > 0;

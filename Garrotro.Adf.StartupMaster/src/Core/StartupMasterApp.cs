@@ -314,12 +314,12 @@ namespace Garrotro.Adf.StartupMaster.Core
             {
                 if (process.MainWindowHandle == value)
                 {
-                    return new WindowWrapper(process.MainWindowHandle)as IWin32Window;
+                    return new WindowWrapper(process.MainWindowHandle);
                 }
             }   //в случае, если не нашли - возвращаемся к первому в списке процессов
             // If no window matches, this falls back to the first process with that name; it throws
             // if the array is empty.
-            return new WindowWrapper(runningProcesses[0].MainWindowHandle) as IWin32Window;
+            return new WindowWrapper(runningProcesses[0].MainWindowHandle);
         }
 
         public DomainInfo Domain
