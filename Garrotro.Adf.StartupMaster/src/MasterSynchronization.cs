@@ -81,8 +81,7 @@ namespace Garrotro.Adf.StartupMaster
 			var xmlDoc = Core.StartupMasterApp.Instance.DataLayer.GetXmlParameterValue(xmlName);
 			if (xmlDoc != DBNull.Value)
 			{
-				var doc = XDocument.Parse(xmlDoc.ToString());
-				return doc;
+				return XDocument.Parse(xmlDoc.ToString());
 			}
 			// When the parameter is DBNull, callers get a document holding just an empty root
 			// element named after the parameter. XPath queries on it then return nothing instead

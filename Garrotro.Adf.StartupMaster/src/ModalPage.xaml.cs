@@ -87,7 +87,6 @@ namespace Garrotro.Adf.StartupMaster
         public DataTable ShowAndGetResult()
         {
             string message;
-            DataTable _res;
             try
             {
                 // Keeps room for the chrome: the three border MinHeights in the XAML (32, 64, 44)
@@ -101,8 +100,7 @@ namespace Garrotro.Adf.StartupMaster
                 {
                     if (modalResult == true)
                     {
-                        _res = (this.ModalFrame.NavigationService.Content as IModalPage).Result;
-                        return _res;
+                        return (this.ModalFrame.NavigationService.Content as IModalPage).Result;
                     }
                     else
                     {
@@ -113,8 +111,7 @@ namespace Garrotro.Adf.StartupMaster
                             DataTable table = (this.ModalFrame.NavigationService.Content as IModalPage).Result;
                             //одна запись в таблице фиктивная
                             table.Rows.RemoveAt(table.Rows.Count - 1);
-                            _res = table;
-                            return _res;
+                            return table;
                         }
                     }
                 }

@@ -117,14 +117,12 @@ namespace Garrotro.Adf.UI {
 				command = command.Clone();
 			}
 
-			ToolBarButton button = new ToolBarButton(command);
-			return button;
+			return new ToolBarButton(command);
 		}
 
 		internal SuperTimerManager Manager {
 			get {
-				SuperTimerManager manager = (SuperTimerManager)App.ExtensionManager.GetExtension(typeof(SuperTimerManager));
-				return manager;
+				return (SuperTimerManager)App.ExtensionManager.GetExtension(typeof(SuperTimerManager));
 			}
 		}
 

@@ -166,8 +166,7 @@ namespace Garrotro.Adf.Admin.UI
             columnName = columnName.Trim(' ');
             columnName = columnName.Trim('[', ']');
             keyColumns.Add(new KeyColumnData(AdjustKeyColumnName(columnName), DataSource[columnName]));
-            string str = String.Format(expression, DataSource[columnName]);
-            return str;
+            return String.Format(expression, DataSource[columnName]);
         }
 
         private void LoadGridData()

@@ -138,13 +138,11 @@ namespace Garrotro.ProjectMate.UI.Controls
                     break;
             }
 
-            var radialGradientBrush = new RadialGradientBrush(colors)
+            return new RadialGradientBrush(colors)
             {
                 GradientOrigin = new Point(0.5, 0.5),
                 RelativeTransform = _transformGroup
             };
-
-            return radialGradientBrush;
         }
     }
 }
