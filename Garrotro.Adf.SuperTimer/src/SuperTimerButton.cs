@@ -477,7 +477,7 @@ namespace Garrotro.Adf.UI
             {
                 int o = App.Settings.SuperTimerStoppedOperation;
 
-                if (o == 1)
+                if (o == (int)SuperTimerStoppedOperation.Restart)
                 {
                     this.Timer.Start();
                 }
@@ -490,11 +490,11 @@ namespace Garrotro.Adf.UI
             {
                 int o = App.Settings.SuperTimerStartedOperation;
 
-                if (o == 1)
+                if (o == (int)SuperTimerStartedOperation.Reset)
                 {
                     this.Timer.Stop();
                 }
-                else if (o == 2)
+                else if (o == (int)SuperTimerStartedOperation.Pause)
                 {
                     this.Timer.Pause();
                 }
@@ -507,11 +507,11 @@ namespace Garrotro.Adf.UI
             {
                 int o = App.Settings.SuperTimerPausedOperation;
 
-                if (o == 1)
+                if (o == (int)SuperTimerPausedOperation.Restart)
                 {
                     this.Timer.Start();
                 }
-                else if (o == 2)
+                else if (o == (int)SuperTimerPausedOperation.Reset)
                 {
                     this.Timer.Stop();
                 }
