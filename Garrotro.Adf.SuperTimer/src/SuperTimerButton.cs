@@ -125,34 +125,34 @@ namespace Garrotro.Adf.UI
 
         protected virtual void OnLoad(EventArgs e)
         {
-            Command c;
-            MenuItem mi1, mi2, mi3, mi4, mi5;
-            c = ApplicationCommandCollection.Instance["Open"];
-            mi1 = new MenuItem(c);
-            mi1.Click += this.OnOpenTimer;
-            mi2 = new MenuItem("-");
-            c = ApplicationCommandCollection.Instance["TimerStart"];
-            this.menuTimerStart = new MenuItem(c);
+            Command command;
+            MenuItem menuOpen, separatorStates, separatorDelete, separatorLinks, menuContact;
+            command = ApplicationCommandCollection.Instance["Open"];
+            menuOpen = new MenuItem(command);
+            menuOpen.Click += this.OnOpenTimer;
+            separatorStates = new MenuItem("-");
+            command = ApplicationCommandCollection.Instance["TimerStart"];
+            this.menuTimerStart = new MenuItem(command);
             this.menuTimerStart.Click += this.OnTimerStart;
-            c = ApplicationCommandCollection.Instance["TimerPause"];
-            this.menuTimerPause = new MenuItem(c);
+            command = ApplicationCommandCollection.Instance["TimerPause"];
+            this.menuTimerPause = new MenuItem(command);
             this.menuTimerPause.Click += this.OnTimerPause;
-            c = ApplicationCommandCollection.Instance["TimerStop"];
-            this.menuTimerStop = new MenuItem(c);
+            command = ApplicationCommandCollection.Instance["TimerStop"];
+            this.menuTimerStop = new MenuItem(command);
             this.menuTimerStop.Click += this.OnTimerStop;
-            mi3 = new MenuItem("-");
-            c = Command.CreateInstance("Delete");
-            this.menuTimerDelete = new MenuItem(c);
+            separatorDelete = new MenuItem("-");
+            command = Command.CreateInstance("Delete");
+            this.menuTimerDelete = new MenuItem(command);
             this.menuTimerDelete.Click += this.OnTimerDelete;
-            mi4 = new MenuItem("-");
-            mi5 = new MenuItem(Resources.Contact);
-            mi5.Click += this.OnSelectContact;
-            MenuItem mi6 = new MenuItem(Resources.Document);
-            mi6.Click += this.OnSelectDocument;
+            separatorLinks = new MenuItem("-");
+            menuContact = new MenuItem(Resources.Contact);
+            menuContact.Click += this.OnSelectContact;
+            MenuItem menuDocument = new MenuItem(Resources.Document);
+            menuDocument.Click += this.OnSelectDocument;
 
             this.ContextMenu = new ContextMenu(new MenuItem[] {
-                mi1, mi2, this.menuTimerStart, this.menuTimerPause, this.menuTimerStop, mi3, this.menuTimerDelete,
-                mi4, mi6, mi5});
+                menuOpen, separatorStates, this.menuTimerStart, this.menuTimerPause, this.menuTimerStop, separatorDelete, this.menuTimerDelete,
+                separatorLinks, menuDocument, menuContact});
             this.ContextMenu.Popup += this.contextMenu_Popup;
         }
 
@@ -167,8 +167,8 @@ namespace Garrotro.Adf.UI
                 {
                     if (this.timer.DocumentRecord != null)
                     {
-                        short dClass = this.timer.DocumentRecord.Class;
-                        return App.DocumentManager.Documents[dClass].SmallImage;
+                        short documentClass = this.timer.DocumentRecord.Class;
+                        return App.DocumentManager.Documents[documentClass].SmallImage;
                     }
                     else
                         return Images.SupertimerImage;
@@ -471,53 +471,53 @@ namespace Garrotro.Adf.UI
         /// </summary>
         private void ChangeTimerState()
         {
-            SuperTimerMessage f = null;
+            SuperTimerMessage message = null;
 
             if (this.Timer.IsStopped)
             {
-                int o = App.Settings.SuperTimerStoppedOperation;
+                int operation = App.Settings.SuperTimerStoppedOperation;
 
-                if (o == (int)SuperTimerStoppedOperation.Restart)
+                if (operation == (int)SuperTimerStoppedOperation.Restart)
                 {
                     this.Timer.Start();
                 }
                 else
                 {
-                    f = new SuperTimerMessageStopped();
+                    message = new SuperTimerMessageStopped();
                 }
             }
             else if (this.Timer.IsStarted)
             {
-                int o = App.Settings.SuperTimerStartedOperation;
+                int operation = App.Settings.SuperTimerStartedOperation;
 
-                if (o == (int)SuperTimerStartedOperation.Reset)
+                if (operation == (int)SuperTimerStartedOperation.Reset)
                 {
                     this.Timer.Stop();
                 }
-                else if (o == (int)SuperTimerStartedOperation.Pause)
+                else if (operation == (int)SuperTimerStartedOperation.Pause)
                 {
                     this.Timer.Pause();
                 }
                 else
                 {
-                    f = new SuperTimerMessageStarted();
+                    message = new SuperTimerMessageStarted();
                 }
             }
             else if (this.Timer.IsPaused)
             {
-                int o = App.Settings.SuperTimerPausedOperation;
+                int operation = App.Settings.SuperTimerPausedOperation;
 
-                if (o == (int)SuperTimerPausedOperation.Restart)
+                if (operation == (int)SuperTimerPausedOperation.Restart)
                 {
                     this.Timer.Start();
                 }
-                else if (o == (int)SuperTimerPausedOperation.Reset)
+                else if (operation == (int)SuperTimerPausedOperation.Reset)
                 {
                     this.Timer.Stop();
                 }
                 else
                 {
-                    f = new SuperTimerMessagePaused();
+                    message = new SuperTimerMessagePaused();
                 }
             }
             else
@@ -527,12 +527,12 @@ namespace Garrotro.Adf.UI
                 throw new InvalidOperationException();
             }
 
-            if (f != null)
+            if (message != null)
             {
-                f.Timer = this.Timer;
-                if (f.ShowDialog(this) == DialogResult.OK)
-                    f.Method();
-                f.Dispose();
+                message.Timer = this.Timer;
+                if (message.ShowDialog(this) == DialogResult.OK)
+                    message.Method();
+                message.Dispose();
             }
         }
 
@@ -735,20 +735,20 @@ namespace Garrotro.Adf.UI
             {
                 if (drgevent.Data.GetDataPresent(typeof(DocumentRecord)))
                 {
-                    DocumentRecord temp = (DocumentRecord)drgevent.Data.GetData(typeof(DocumentRecord));
-                    string dClass = App.DocumentManager.Documents[temp.Class].ClassName;
+                    DocumentRecord record = (DocumentRecord)drgevent.Data.GetData(typeof(DocumentRecord));
+                    string className = App.DocumentManager.Documents[record.Class].ClassName;
 
                     // Employee and company records become the contact; any other record becomes
                     // the linked document.
-                    if (dClass == "Adf.Employee" || dClass == "Adf.Company")
+                    if (className == "Adf.Employee" || className == "Adf.Company")
                     {
-                        Timer.Contact = temp;
+                        Timer.Contact = record;
                     }
                     else
                     {
                         if (Timer.DocumentRecord == null)
                         {
-                            Timer.DocumentRecord = temp;
+                            Timer.DocumentRecord = record;
                         }
                         else
                         {
@@ -756,7 +756,7 @@ namespace Garrotro.Adf.UI
                             SuperTimerWindow currentWindow = (SuperTimerWindow)this.FindForm();
                             // The form must be a SuperTimerWindow, or the cast throws and is shown
                             // as an error. The new timer gets its button before it is started.
-                            SuperTimer newTimer = currentWindow.Manager.CreateTimer(temp);
+                            SuperTimer newTimer = currentWindow.Manager.CreateTimer(record);
                             currentWindow.AddTimerButton(newTimer);
                             currentWindow.Manager.Start(newTimer);
                         }

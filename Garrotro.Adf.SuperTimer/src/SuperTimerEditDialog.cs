@@ -747,7 +747,7 @@ namespace Garrotro.Adf.UI
 			{
 				// Edits are copied to the timer before its state changes, so Start, Pause and Stop
 				// act on the current values.
-				PoolTimerProperties();
+				PullTimerProperties();
 
 				Timer.Start();
 			}
@@ -761,7 +761,7 @@ namespace Garrotro.Adf.UI
 		{
 			try
 			{
-				PoolTimerProperties();
+				PullTimerProperties();
 
 				Timer.Pause();
 			}
@@ -775,7 +775,7 @@ namespace Garrotro.Adf.UI
 		{
 			try
 			{
-				PoolTimerProperties();
+				PullTimerProperties();
 
 				Timer.Stop();
 			}
@@ -898,7 +898,7 @@ namespace Garrotro.Adf.UI
 			checkPersistent.Checked = timer.Persistent;
 		}
 
-		private void PoolTimerProperties()
+		private void PullTimerProperties()
 		{
 			// Setting timer properties raises PropertyChanged, which would call
 			// PushTimerProperties and overwrite the controls while they are still being read. For
@@ -924,7 +924,7 @@ namespace Garrotro.Adf.UI
 		{
 			try
 			{
-				PoolTimerProperties();
+				PullTimerProperties();
 			}
 			catch( Exception error )
 			{
@@ -1037,7 +1037,7 @@ namespace Garrotro.Adf.UI
 		{
 			try
 			{
-				PoolTimerProperties();
+				PullTimerProperties();
 				Timer.Save();
 				// Cleared only after a successful save, so a failed save leaves Apply enabled.
 				dirty = false;
