@@ -36,21 +36,21 @@ namespace Garrotro.Adf.Admin.Generator {
 		/// </summary>
 		public override void Save() {
 			try {
-				// The variable names are swapped: this one writes SmallImage to the _s file.
-				FileStream largeImageFile = File.Create(FullPath(SmallImageFileName));
+				// Writes SmallImage to the _s file.
+				FileStream smallImageFile = File.Create(FullPath(SmallImageFileName));
 				byte[] smallImage = (byte[])DocumentClass["SmallImage"];
-				largeImageFile.Write(smallImage, 0, smallImage.Length);
-				largeImageFile.Close();
+				smallImageFile.Write(smallImage, 0, smallImage.Length);
+				smallImageFile.Close();
 			} catch (Exception exception) {
 				App.ShowError(exception);
 			}
 
 			try {
 				// Writes LargeImage to the _l file.
-				FileStream smallImageFile = File.Create(FullPath(LargeImageFileName));
+				FileStream largeImageFile = File.Create(FullPath(LargeImageFileName));
 				byte[] largeImage = (byte[])DocumentClass["LargeImage"];
-				smallImageFile.Write(largeImage, 0, largeImage.Length);
-				smallImageFile.Close();
+				largeImageFile.Write(largeImage, 0, largeImage.Length);
+				largeImageFile.Close();
 			} catch (Exception exception) {
 				App.ShowError(exception);
 			}

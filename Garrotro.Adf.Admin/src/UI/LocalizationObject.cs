@@ -207,18 +207,18 @@ namespace Garrotro.Adf.Admin.UI
 
         private string AdjustTableName(string tableName)
         {
-            string roleTableName = tableName;
+            string adjustedName = tableName;
             switch (tableName)
             {
                 case "Role":
-                    roleTableName = "Trustee";
+                    adjustedName = "Trustee";
                     break;
                 case "Command":
-                    roleTableName = "UICommand";
+                    adjustedName = "UICommand";
                     break;
 
             }
-            return roleTableName;
+            return adjustedName;
         }
 
         private void CreateGridColumns(DataColumnCollection tableColumns)
@@ -252,12 +252,12 @@ namespace Garrotro.Adf.Admin.UI
                         {
                             bool isInteger = (row.ItemArray[i] is Int32);
                             bool isNull = (row.ItemArray[i] == DBNull.Value);
-                            string temp = (row.ItemArray[i] is DateTime)
+                            string valueText = (row.ItemArray[i] is DateTime)
                                 ? ((DateTime)row.ItemArray[i]).ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture)
                                 : Convert.ToString(row.ItemArray[i], CultureInfo.InvariantCulture);
-                            temp = EscapeChars(temp);
+                            valueText = EscapeChars(valueText);
                             selectStatement +=
-                                ((isInteger||isNull) ? "" : "N'") + (isNull ? "NULL" : temp) + ((isInteger ||isNull) ?  "" : "'") +
+                                ((isInteger||isNull) ? "" : "N'") + (isNull ? "NULL" : valueText) + ((isInteger ||isNull) ?  "" : "'") +
                                 ((i == row.ItemArray.Length - 1) ? "" : "," + "\n");
                                 
                         }

@@ -402,12 +402,12 @@ namespace Garrotro.Adf.Admin.UI
         {
             try
             {
-                ObjectPicker picker2 = new ObjectPicker();
-                picker2.UsersOnly = true;
-                if (picker2.ShowDialog(this.ParentForm) == DialogResult.OK)
+                ObjectPicker picker = new ObjectPicker();
+                picker.UsersOnly = true;
+                if (picker.ShowDialog(this.ParentForm) == DialogResult.OK)
                 {
-                    System.DirectoryServices.DirectoryEntry entry2 = new System.DirectoryServices.DirectoryEntry(picker2.ADsPath);
-                    System.DirectoryServices.PropertyValueCollection values2 = null;
+                    System.DirectoryServices.DirectoryEntry entry = new System.DirectoryServices.DirectoryEntry(picker.ADsPath);
+                    System.DirectoryServices.PropertyValueCollection values = null;
                     // Name and FullName are copied from the directory only into fields that are
                     // still empty, so values already present are never overwritten. A missing
                     // property is logged rather than shown to the user.
@@ -415,8 +415,8 @@ namespace Garrotro.Adf.Admin.UI
                     {
                         try
                         {
-                            values2 = entry2.Properties["Name"];
-                            textName.Text = values2[0].ToString();
+                            values = entry.Properties["Name"];
+                            textName.Text = values[0].ToString();
                         }
                         catch (Exception ex)
                         {
@@ -427,8 +427,8 @@ namespace Garrotro.Adf.Admin.UI
                     {
                         try
                         {
-                            values2 = entry2.Properties["FullName"];
-                            textDisplayName.Text = values2[0].ToString();
+                            values = entry.Properties["FullName"];
+                            textDisplayName.Text = values[0].ToString();
                         }
                         catch (Exception ex)
                         {
@@ -437,7 +437,7 @@ namespace Garrotro.Adf.Admin.UI
                     }
                     // The Windows account name is always replaced by the picked account, even when
                     // the name fields were kept.
-                    textWindows.Text = picker2.NtName;
+                    textWindows.Text = picker.NtName;
                 }
             }
             catch (Exception ex)
