@@ -466,12 +466,12 @@ namespace Garrotro.Adf.UI
 			if(control.Start is DateTime)
 			{
 				// Calculate the 'StartDate' and 'endDate'
-				int x = ((DateTime)control.Start).Month;
+				int month = ((DateTime)control.Start).Month;
 				// This snaps to the first month of the quarter: month 8 gives ((8 - 1) / 3) * 3 +
 				// 1 = 7, and the end is July 1 + 3 months - 1 day = September 30. The time of day
 				// is reset to midnight.
-				x = ((x - 1) / 3) * 3 + 1;
-				control.Start = new DateTime(((DateTime)control.Start).Year, x, 1);
+				month = ((month - 1) / 3) * 3 + 1;
+				control.Start = new DateTime(((DateTime)control.Start).Year, month, 1);
 				return ((DateTime)control.Start).AddMonths(3).AddDays(-1);
 			}
 			else
@@ -539,8 +539,8 @@ namespace Garrotro.Adf.UI
 				//month. 
 				if(control.End is DateTime)
 				{
-					int daysA = ((DateTime)control.End).Day;
-					control.End = ((DateTime)control.End).AddDays(1-daysA).AddMonths(1).AddDays(-1);
+					int endDay = ((DateTime)control.End).Day;
+					control.End = ((DateTime)control.End).AddDays(1-endDay).AddMonths(1).AddDays(-1);
 				}
 
 				// The end is set to the last day of its own month. The returned end is Start + 6

@@ -37,9 +37,9 @@ namespace Garrotro.Adf.UI
 			// If the "value-type" is missed, the "OptionButton" defaults it to boolean,
 			// the other two options defaults it to int32.
 
-			XmlAttribute vtAttr = root.Attributes["value-type"];
-			if(vtAttr != null)
-				valueType = Common.ResolveType(vtAttr.Value);
+			XmlAttribute attribute = root.Attributes["value-type"];
+			if(attribute != null)
+				valueType = Common.ResolveType(attribute.Value);
 
 			XmlNode node = root.SelectSingleNode("controls");
 
@@ -73,18 +73,18 @@ namespace Garrotro.Adf.UI
 				}
 			}
 
-			vtAttr = root.Attributes["name"];
-			if(vtAttr != null)
-				this.Name = vtAttr.Value;
+			attribute = root.Attributes["name"];
+			if(attribute != null)
+				this.Name = attribute.Value;
 			else
 				this.Name = string.Empty;
 
 			// Selection is applied only after all options exist. Without the attribute, the first
 			// option is selected. A negative index deselects the current option.
-			vtAttr = root.Attributes["selected-index"];
-			if(vtAttr != null) 
+			attribute = root.Attributes["selected-index"];
+			if(attribute != null) 
 			{
-				SelectedIndex = int.Parse(vtAttr.Value);
+				SelectedIndex = int.Parse(attribute.Value);
 			} 
 			else
 			{
