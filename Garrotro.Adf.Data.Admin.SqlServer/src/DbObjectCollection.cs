@@ -156,10 +156,10 @@ namespace Garrotro.Adf.Data.Admin.SqlServer
 				// the collection if needed, and null is returned when nothing matches.
 				for(int i = 0, count = Count; i < count; i++)
 				{
-					DbObject tmp = this[i];
-					if (string.Compare(tmp.Name, name, true) == 0)
+					DbObject item = this[i];
+					if (string.Compare(item.Name, name, true) == 0)
 					{
-						return tmp;
+						return item;
 					}
 				}
 				return null;
