@@ -21,7 +21,7 @@ namespace Garrotro.Adf.Zipping
         {
             // Length of the folder prefix to strip from each file path; the extra 1 removes the
             // separator after it.
-            int cnt = folderToZip.Length + 1;
+            int prefixLength = folderToZip.Length + 1;
 
             string zipDir = Directory.GetParent(zipPath).FullName;
 
@@ -39,10 +39,10 @@ namespace Garrotro.Adf.Zipping
 
             foreach (string path in filesList)
             {
-                // Assumes folderToZip has no trailing separator: cnt skips the folder path plus
+                // Assumes folderToZip has no trailing separator: prefixLength skips the folder path plus
                 // one separator, so "C:\data" (7 chars) turns "C:\data\sub\a.txt" into
                 // "sub\a.txt".
-                string zipFilePath = path.Remove(0, cnt);
+                string zipFilePath = path.Remove(0, prefixLength);
                 FileStream fileStreamIn = File.OpenRead(path);
                 // The whole file is read into memory at once, so each file must fit in a byte
                 // array.
@@ -62,7 +62,7 @@ namespace Garrotro.Adf.Zipping
 
         public static void Zip(string folderToZip, string zipPath, CompressionLevel compressionLevel, UIProgressBar progress)
         {
-            int cnt = folderToZip.Length + 1;
+            int prefixLength = folderToZip.Length + 1;
 
             string zipDir = Directory.GetParent(zipPath).FullName;
 
@@ -77,12 +77,12 @@ namespace Garrotro.Adf.Zipping
             filesList.AddRange(Directory.GetFiles(folderToZip, "*.*", SearchOption.AllDirectories));
             ZipOutputStream zipOutputStream = new ZipOutputStream(fileStreamOut);
             zipOutputStream.SetLevel((int)compressionLevel);
-            int cur = 0;
-            int pr = 0;
+            int filesDone = 0;
+            int percent = 0;
 
             foreach (string path in filesList)
             {
-                string zipFilePath = path.Remove(0, cnt);
+                string zipFilePath = path.Remove(0, prefixLength);
                 FileStream fileStreamIn = File.OpenRead(path);
                 byte[] buffer = new byte[fileStreamIn.Length];
                 fileStreamIn.Read(buffer, 0, buffer.Length);
@@ -93,15 +93,15 @@ namespace Garrotro.Adf.Zipping
                 zipOutputStream.Write(buffer, 0, buffer.Length);
                 
                 //progress
-                cur++;
+                filesDone++;
                 // Integer percent of files done, e.g. 3 of 8 files gives 37; reaches 100 only
                 // after the last file.
-                pr = cur * 100 / filesList.Count;
+                percent = filesDone * 100 / filesList.Count;
                 // Only moves the bar forward and redraws when the whole percent rises, so large
                 // folders do not pump messages for every file.
-                if (pr > progress.Value)
+                if (percent > progress.Value)
                 {
-                    progress.Value = pr;
+                    progress.Value = percent;
                     // Lets the form repaint the bar, because zipping runs on the calling UI
                     // thread.
                     System.Windows.Forms.Application.DoEvents();

@@ -66,7 +66,7 @@ namespace Garrotro.Adf.Zipping
         /// <param name="progress">The progress bar that shows how much of the zip file has been read.</param>
         public static void Unzip(string zipFile, string directory, UIProgressBar progress)
         {
-            long Uncompressed = 0, Progress = 0;
+            long compressedRead = 0, percent = 0;
             using (var zipInput = new FileStream(zipFile, FileMode.Open))
             {
                 var zipInputStream = new ZipInputStream(zipInput);
@@ -102,13 +102,13 @@ namespace Garrotro.Adf.Zipping
                     // because that is what has actually been read. For example, 250,000 compressed
                     // bytes of a 1,000,000-byte archive gives 25. Headers also count toward the
                     // length, so the value stays below 100, and directory entries add nothing.
-                    Uncompressed += zipEntry.CompressedSize;
-                    Progress = Uncompressed * 100 / zipInput.Length;
+                    compressedRead += zipEntry.CompressedSize;
+                    percent = compressedRead * 100 / zipInput.Length;
                     // The bar only moves forward. DoEvents runs only when the whole percentage
                     // rises, which keeps the form responsive without repainting for every entry.
-                    if (Progress > progress.Value)
+                    if (percent > progress.Value)
                     {
-                        progress.Value = (int)Progress;
+                        progress.Value = (int)percent;
                         Application.DoEvents();
                     }
                 }
