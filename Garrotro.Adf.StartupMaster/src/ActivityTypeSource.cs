@@ -39,11 +39,11 @@ namespace Garrotro.Adf.StartupMaster
             get { return _billable.ToString(); }
             set 
             {   
-                // Unparsable text stores false, since TryParse leaves t false when it fails.
-                bool t =false;
-                if (bool.TryParse(value, out t) && t == _billable)
+                // Unparsable text stores false, since TryParse leaves billable false when it fails.
+                bool billable =false;
+                if (bool.TryParse(value, out billable) && billable == _billable)
                     return;
-                _billable = t;
+                _billable = billable;
                 OnPropertyChanged("Billable");
             }
         }
@@ -54,13 +54,13 @@ namespace Garrotro.Adf.StartupMaster
             get { return _projectTypeID.ToString(); }
             set 
             { 
-                int t =0;
+                int projectTypeId =0;
 
-                if (int.TryParse(value, out t) && t == _projectTypeID)
+                if (int.TryParse(value, out projectTypeId) && projectTypeId == _projectTypeID)
                     return;
                 // Values outside 0 to 6, and unparsable text, are stored as 0; for example "9"
                 // becomes 0 and "-1" becomes 0.
-                _projectTypeID = t > 6 || t < 0 ? 0 : t;
+                _projectTypeID = projectTypeId > 6 || projectTypeId < 0 ? 0 : projectTypeId;
                 OnPropertyChanged("ProjectTypeID");
             }
         }

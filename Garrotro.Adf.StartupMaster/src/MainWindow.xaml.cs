@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Garrotro.Adf.UI;
-using s = Garrotro.Adf.StartupMaster.Core.StartupMasterApp;
+using Garrotro.Adf.StartupMaster.Core;
 
 namespace Garrotro.Adf.StartupMaster
 {
@@ -54,7 +54,7 @@ namespace Garrotro.Adf.StartupMaster
       this.CreateMenu(pages, indexStartPage);
 
       // In import mode the page menu is hidden, so pages can be reached only with the buttons.
-      MenuContent.Visibility = s.Instance.ImportMode ? Visibility.Collapsed : Visibility.Visible;
+      MenuContent.Visibility = StartupMasterApp.Instance.ImportMode ? Visibility.Collapsed : Visibility.Visible;
     }
 
     #endregion
@@ -64,9 +64,9 @@ namespace Garrotro.Adf.StartupMaster
     private void Window_Loaded(object sender, RoutedEventArgs e)
     {
       // получаем хендлер главной формы
-      s.Instance.MainWindowHandler = s.Instance.GetIWin32Window(this);
+      StartupMasterApp.Instance.MainWindowHandler = StartupMasterApp.Instance.GetIWin32Window(this);
       // определяет максимальный размер кнопки
-      s.Instance.NavigationButtonMaxWidth = ViewManager.RangeButtonSize(this.Action.Children);
+      StartupMasterApp.Instance.NavigationButtonMaxWidth = ViewManager.RangeButtonSize(this.Action.Children);
       // открыть стартовую страницу
       OnNavigateTo(0);
     }
@@ -143,7 +143,7 @@ namespace Garrotro.Adf.StartupMaster
       }
       catch (Exception ex)
       {
-        s.Instance.ShowError(ex);
+        StartupMasterApp.Instance.ShowError(ex);
       }
     }
 
@@ -195,7 +195,7 @@ namespace Garrotro.Adf.StartupMaster
     {
       Result = true;
 
-      MessageBoxParameters messageBoxParameters = new MessageBoxParameters(s.Instance.ImportMode ? s.Instance.MasterSync.GetMainFormString("ImportFinish") : s.Instance.MasterSync.GetMainFormString("Finish"), Title, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+      MessageBoxParameters messageBoxParameters = new MessageBoxParameters(StartupMasterApp.Instance.ImportMode ? StartupMasterApp.Instance.MasterSync.GetMainFormString("ImportFinish") : StartupMasterApp.Instance.MasterSync.GetMainFormString("Finish"), Title, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
       if (UI.MessageBox.Show(messageBoxParameters) == System.Windows.Forms.DialogResult.OK)
       {
         _closeType = masterCloseType.Finish;
@@ -216,12 +216,12 @@ namespace Garrotro.Adf.StartupMaster
       switch (_closeType)
       {
         case masterCloseType.SaveAndClose:
-          MessageBoxParameters messageBoxParameters = new MessageBoxParameters(s.Instance.ImportMode ? s.Instance.MasterSync.GetMainFormString("ImportClose") : s.Instance.MasterSync.GetMainFormString("SaveAndClose"), Title, s.Instance.ImportMode ? System.Windows.Forms.MessageBoxButtons.YesNo : System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+          MessageBoxParameters messageBoxParameters = new MessageBoxParameters(StartupMasterApp.Instance.ImportMode ? StartupMasterApp.Instance.MasterSync.GetMainFormString("ImportClose") : StartupMasterApp.Instance.MasterSync.GetMainFormString("SaveAndClose"), Title, StartupMasterApp.Instance.ImportMode ? System.Windows.Forms.MessageBoxButtons.YesNo : System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 
           switch (UI.MessageBox.Show(messageBoxParameters))
           {
             case System.Windows.Forms.DialogResult.Yes:
-              if (s.Instance.ImportMode)
+              if (StartupMasterApp.Instance.ImportMode)
               {
                 _closeType = masterCloseType.Exit;
                 e.Cancel = false;
@@ -236,7 +236,7 @@ namespace Garrotro.Adf.StartupMaster
               break;
             case System.Windows.Forms.DialogResult.No:
             case System.Windows.Forms.DialogResult.OK:
-              if (s.Instance.ImportMode)
+              if (StartupMasterApp.Instance.ImportMode)
                 e.Cancel = true;
               else
               {

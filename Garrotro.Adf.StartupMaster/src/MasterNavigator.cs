@@ -393,20 +393,20 @@ namespace Garrotro.Adf.StartupMaster
             if (changedKey == "QualificationCurrencySelected")
             {
                 bool result = false;
-                var dic1 = StartupMasterApp.Instance.ExtraValues
+                var currentCurrencies = StartupMasterApp.Instance.ExtraValues
                     .Where(x => x.Key.StartsWith("QualificationCurrencySelected")).ToDictionary(x => x.Key, x => x.Value);
-                var dic2 = StartupMasterApp.Instance.ChangedKeys
+                var baselineCurrencies = StartupMasterApp.Instance.ChangedKeys
                     .Where(x => x.Key.StartsWith("QualificationCurrencySelected")).ToDictionary(x => x.Key, x => x.Value);
-                if (dic1.Count != dic2.Count)
+                if (currentCurrencies.Count != baselineCurrencies.Count)
                 {
                     result = true;
                 }
                 else
                 {
-                    foreach (var key in dic1.Keys)
+                    foreach (var key in currentCurrencies.Keys)
                     {
                         
-                        if (!dic2.ContainsKey(key) || dic1[key] != dic2[key])
+                        if (!baselineCurrencies.ContainsKey(key) || currentCurrencies[key] != baselineCurrencies[key])
                         {
                             result = true;
                             break;
@@ -489,8 +489,8 @@ namespace Garrotro.Adf.StartupMaster
                         // keys containing "Skip" change the page, and a true flag disables it.
                         if (item.Contains(page.Title.Replace("Description", "")))
                         {
-                            var flag = DictionaryEnabledKeys[item];
-                            if (item.Contains("Skip")) SetPageEnabled(page, !flag);
+                            var keyEnabled = DictionaryEnabledKeys[item];
+                            if (item.Contains("Skip")) SetPageEnabled(page, !keyEnabled);
                         }
                     }
                 }

@@ -331,7 +331,7 @@ namespace Garrotro.Adf.StartupMaster
 			IEnumerable<XElement> nodes = PageContent.XPathSelectElements(localName);
 			foreach (XElement node in nodes)
 			{
-                string trimCountry = null;
+                string countryText = null;
 			    foreach (var country in node.Elements("country"))
 			    {
 			        // A per-country text overrides the page text when its name equals the stored
@@ -339,14 +339,14 @@ namespace Garrotro.Adf.StartupMaster
 			        if (country.Attribute("name") != null && GetMasterInfoNode("Parameters/Country") != null &&
 			            country.Attribute("name").Value == GetMasterInfoNode("Parameters/Country").Value)
 			        {
-			            trimCountry = country.Attribute("text").Value;
+			            countryText = country.Attribute("text").Value;
 			            break;
 			        }
 			    }
 				// With "text0" present, the attribute "text" plus CountryID is used. For CountryID
 				// 2 that is "text2", and the attribute must exist or .Value throws.
-				if (node.Attribute("text0") != null) { setElementText(that.FindName(node.Name.ToString()) as FrameworkElement, string.IsNullOrEmpty(trimCountry) ? node.Attribute("text" + Core.StartupMasterApp.Instance.CountryID).Value : trimCountry); }
-				else if (node.Attribute("text") != null) { setElementText(that.FindName(node.Name.ToString()) as FrameworkElement, string.IsNullOrEmpty(trimCountry) ? node.Attribute("text").Value : trimCountry); }
+				if (node.Attribute("text0") != null) { setElementText(that.FindName(node.Name.ToString()) as FrameworkElement, string.IsNullOrEmpty(countryText) ? node.Attribute("text" + Core.StartupMasterApp.Instance.CountryID).Value : countryText); }
+				else if (node.Attribute("text") != null) { setElementText(that.FindName(node.Name.ToString()) as FrameworkElement, string.IsNullOrEmpty(countryText) ? node.Attribute("text").Value : countryText); }
 				if (node.Attribute("visibility") != null && that.FindName(node.Name.ToString()) is Control) { (that.FindName(node.Name.ToString()) as Control).Visibility = ParseVisibility(node.Attribute("visibility").Value); }
 				if (node.Attribute("IsEnabled") != null) { setElementEnable(that.FindName(node.Name.ToString()) as Control, node.Attribute("IsEnabled").Value); }
 				if (node.Attribute("content") != null) { setElementText(that.FindName(node.Name.ToString()) as Control, node.Attribute("content").Value); }

@@ -246,10 +246,10 @@ namespace Garrotro.Adf.StartupMaster.Dictionaries.Initializers
 
             foreach (string currency in currencies)
             {
-                XElement node2 = new XElement("QualificationRate");
-                node2.SetAttributeValue("Standard", 0);
-                node2.SetAttributeValue("CurrencyCode", currency);
-                node.Add(node2);
+                XElement rateNode = new XElement("QualificationRate");
+                rateNode.SetAttributeValue("Standard", 0);
+                rateNode.SetAttributeValue("CurrencyCode", currency);
+                node.Add(rateNode);
             }
             // The node is appended under the QualificationList element at that path.
             StartupMasterApp.Instance.MasterSync.AddXElement("MasterInfo/QualificationList").Add(node);
