@@ -123,37 +123,37 @@ namespace Garrotro.Adf.StartupMaster
 		}
 		private XDocument CreateXml(DataSet importDataSet)
 		{
-			XDocument eventsForDisplayDoc = new XDocument();
+			XDocument importDoc = new XDocument();
 			try
 			{
 				XElement root;
 				root = new XElement(importDataSet.DataSetName.Replace(" ", "_"));
 
-				foreach (DataTable t in importDataSet.Tables)
+				foreach (DataTable table in importDataSet.Tables)
 				{
-					XElement elem = new XElement(t.TableName.Replace(" ", "_"));
-					foreach (DataRow row in t.Rows)
+					XElement tableElem = new XElement(table.TableName.Replace(" ", "_"));
+					foreach (DataRow row in table.Rows)
 					{
 						XElement element = new XElement("item");
 						for (int i = 0; i < row.ItemArray.Length; i++)
 						{
 							// Spaces become underscores because XML element names cannot contain
 							// them.
-							XElement issueElem = new XElement(t.Columns[i].ToString().Replace(" ", "_"));
-							issueElem.Value = row.ItemArray[i].ToString();
-							element.Add(issueElem);
+							XElement cellElem = new XElement(table.Columns[i].ToString().Replace(" ", "_"));
+							cellElem.Value = row.ItemArray[i].ToString();
+							element.Add(cellElem);
 						}
-						elem.Add(element);
+						tableElem.Add(element);
 					}
-					root.Add(elem);
+					root.Add(tableElem);
 				}
-				eventsForDisplayDoc.Add(root);
+				importDoc.Add(root);
 			}
 			catch (Exception ex)
 			{
 				StartupMasterApp.Instance.ShowError(ex);
 			}
-			return eventsForDisplayDoc;
+			return importDoc;
 		}
 
 		List<string> GetColumns(Worksheet sheet, out int startRowIndex)
