@@ -108,16 +108,16 @@ namespace Garrotro.Adf.StartupMaster
         private List<Label> GetLabelCollection()
         {
             List<Label> labelCollection = new List<Label>();
-            string normalization;
+            string paddedIndex;
             for(int i = 0; i < this.columnNameForModalWindow.Count; i++)
             {
                 // Pads the index to two digits to match the XAML names, for example 3 becomes
                 // "modalLabel03".
-                normalization = (i < 10) ? "0" + i.ToString() : i.ToString();
+                paddedIndex = (i < 10) ? "0" + i.ToString() : i.ToString();
 
-                if ( this.FindName("modalLabel"+normalization) is System.Windows.Controls.Label)
+                if ( this.FindName("modalLabel"+paddedIndex) is System.Windows.Controls.Label)
                 {
-                    labelCollection.Add(this.FindName("modalLabel"+normalization) as Label);
+                    labelCollection.Add(this.FindName("modalLabel"+paddedIndex) as Label);
                 }
             }
             return labelCollection;
@@ -126,14 +126,14 @@ namespace Garrotro.Adf.StartupMaster
         //метод возвращает коллекцию листов выбора полей
         private List<ComboBox> GetComboBoxCollection()
         {
-            string normalization;
+            string paddedIndex;
             List<ComboBox> comboBoxCollection = new List<ComboBox>();
             for (int i = 0; i < this.columnNameForModalWindow.Count; i++)
             {
-                normalization = (i < 10) ? "0" + i.ToString() : i.ToString();
-                if ((this.FindName("modalComboBox" + normalization) is System.Windows.Controls.ComboBox))
+                paddedIndex = (i < 10) ? "0" + i.ToString() : i.ToString();
+                if ((this.FindName("modalComboBox" + paddedIndex) is System.Windows.Controls.ComboBox))
                 {
-                    comboBoxCollection.Add(this.FindName("modalComboBox"+normalization) as ComboBox);
+                    comboBoxCollection.Add(this.FindName("modalComboBox"+paddedIndex) as ComboBox);
                 }
             }
             return comboBoxCollection;
