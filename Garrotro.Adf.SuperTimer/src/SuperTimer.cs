@@ -30,7 +30,7 @@ namespace Garrotro.Adf.UI
 		private EventHandler stateChanged;
 		private PropertyChangedEventHandler propertyChanged;
 		private object activityTypeId;
-		private TimeEntryCollection entires;
+		private TimeEntryCollection entries;
 
 
         /// <summary>
@@ -210,11 +210,11 @@ namespace Garrotro.Adf.UI
 		{
 			get 
 			{ 
-				if (entires == null)
+				if (entries == null)
 				{
-					entires = new TimeEntryCollection();
+					entries = new TimeEntryCollection();
 				}
-				return entires; 
+				return entries; 
 			}
 		}
 

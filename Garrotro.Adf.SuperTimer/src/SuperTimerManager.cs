@@ -18,7 +18,7 @@ namespace Garrotro.Adf.UI {
 		private SuperTimerCollection timers;
 		private SuperTimerWindow window;
 		private Timer timer;
-		private Icon defaulIcon;
+		private Icon defaultIcon;
 		private string defaultText;
 		private bool timerActive;
 
@@ -197,8 +197,8 @@ namespace Garrotro.Adf.UI {
 		}
 
 		private void ResetIcon() {
-			if(defaulIcon != null && App.NotifyIcon != null) {
-				App.NotifyIcon.Icon = defaulIcon;
+			if(defaultIcon != null && App.NotifyIcon != null) {
+				App.NotifyIcon.Icon = defaultIcon;
 				App.NotifyIcon.Text = defaultText;
 			}
 			counter = 0;
@@ -208,8 +208,8 @@ namespace Garrotro.Adf.UI {
 			if(App.NotifyIcon != null) {
 				// The first frame captures the original icon and text so ResetIcon can restore
 				// them. Before that, ResetIcon only zeroes the counter.
-				if(defaulIcon == null) {
-					defaulIcon = App.NotifyIcon.Icon;
+				if(defaultIcon == null) {
+					defaultIcon = App.NotifyIcon.Icon;
 					defaultText = App.NotifyIcon.Text;
 				}
 				// counter % 4 cycles four frames, one per second.
