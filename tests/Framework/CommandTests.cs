@@ -21,7 +21,7 @@ using Xunit;
 namespace Garrotro.Tests.Framework
 {
 	/// <summary>
-	/// The command layer of Garrotro.Adf (issue 7): menus, shortcuts, command jobs and command states, in the main program
+	/// The command layer of Garrotro.Adf: menus, shortcuts, command jobs and command states, in the main program
 	/// started with the shipped Config/config.xml, each start in an application domain of its own, against the SQL Server
 	/// stand-in (PJM_SQL_SERVER...).
 	/// </summary>

@@ -15,7 +15,7 @@ using Xunit;
 namespace Garrotro.Tests.Framework
 {
 	/// <summary>
-	/// The application core of Garrotro.Adf (issue 6): data manager, documents, session and parameters, licence. Each
+	/// The application core of Garrotro.Adf: data manager, documents, session and parameters, licence. Each
 	/// scenario starts the main program (App.Start with the shipped Config/config.xml) in an application domain of its
 	/// own against the SQL Server stand-in (PJM_SQL_SERVER...), and calls the framework once the main window shows.
 	/// </summary>

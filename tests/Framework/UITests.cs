@@ -21,7 +21,7 @@ using Xunit;
 namespace Garrotro.Tests.Framework
 {
 	/// <summary>
-	/// The framework's screens (issue 8): a dialog laid out by GridLayoutManager; lists, quick find, filter pane, view
+	/// The framework's screens: a dialog laid out by GridLayoutManager; lists, quick find, filter pane, view
 	/// customisation and a wizard in the main program started with the shipped Config/config.xml behind the licence
 	/// check (set here), each start in an application domain of its own, against the SQL Server stand-in (PJM_SQL_SERVER...).
 	/// </summary>
