@@ -17,7 +17,7 @@ using Xunit;
 namespace Garrotro.Tests.Admin
 {
 	/// <summary>
-	/// The admin module (002 with 033) in the main program started with the shipped Config/config.xml behind the licence
+	/// The admin module (Garrotro.Adf.Admin with Garrotro.Adf.Data.Admin.SqlServer) in the main program started with the shipped Config/config.xml behind the licence
 	/// check (set here), each start in an application domain of its own, against the SQL Server stand-in (PJM_SQL_SERVER...).
 	/// The screens open as the program opens them: a list of the Administration links, its row opened in its window.
 	/// </summary>

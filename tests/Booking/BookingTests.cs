@@ -18,7 +18,7 @@ using Calendar = Garrotro.ProjectMate.Booking.Data.Calendar;
 namespace Garrotro.Tests.Booking
 {
 	/// <summary>
-	/// The booking jobs (011, 012) in the main program started with the shipped Config/config.xml behind the licence check
+	/// The booking jobs (Garrotro.ProjectMate.Booking.Data, Garrotro.ProjectMate.Booking.UI) in the main program started with the shipped Config/config.xml behind the licence check
 	/// (set here), each start in an application domain of its own, against the SQL Server stand-in (PJM_SQL_SERVER...).
 	/// Each test books its own employee on its own project's task.
 	/// </summary>

@@ -18,7 +18,7 @@ using Xunit;
 namespace Garrotro.Tests.Dashboard
 {
 	/// <summary>
-	/// The start page's gadgets (019) and the settings form (035) in the main program started with the shipped
+	/// The start page's gadgets and the settings form (Garrotro.ProjectMate.UI) in the main program started with the shipped
 	/// Config/config.xml behind the licence check (set here), each start in an application domain of its own, against the
 	/// SQL Server stand-in (PJM_SQL_SERVER...).
 	/// </summary>

@@ -18,7 +18,7 @@ using Xunit;
 namespace Garrotro.Tests.ExchangeSync
 {
 	/// <summary>
-	/// Passes of the Exchange sync service's job (014-016) as its configuration file sets it up: the database of the job's
+	/// Passes of the Exchange sync service's job (Garrotro.ProjectMate.ExchangeSync) as its configuration file sets it up: the database of the job's
 	/// connection string, the Exchange stand-in started on the port of the job's Exchange address with a fresh store, one
 	/// new user (an employee with a mailbox) per test.
 	/// </summary>

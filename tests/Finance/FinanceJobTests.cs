@@ -17,7 +17,7 @@ using Xunit;
 namespace Garrotro.Tests.Finance
 {
 	/// <summary>
-	/// The finance jobs (026), one test a job, each run in the started program on rows the test makes.
+	/// The finance jobs (Garrotro.ProjectMate.UI), one test a job, each run in the started program on rows the test makes.
 	/// </summary>
 	public partial class FinanceTests
 	{

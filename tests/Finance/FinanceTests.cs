@@ -14,7 +14,7 @@ using Xunit;
 namespace Garrotro.Tests.Finance
 {
 	/// <summary>
-	/// The finance documents (026) in the main program started with the shipped Config/config.xml behind the licence check
+	/// The finance documents (Garrotro.ProjectMate.UI) in the main program started with the shipped Config/config.xml behind the licence check
 	/// (set here), each start in an application domain of its own, against the SQL Server stand-in (PJM_SQL_SERVER,
 	/// PJM_SQL_DATABASE, PJM_SQL_USER, PJM_SQL_PASSWORD, else 127.0.0.1, ProjectMate, pjm, pjm). Each test makes its own rows.
 	/// </summary>

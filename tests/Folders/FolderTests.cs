@@ -19,7 +19,7 @@ using Session = Garrotro.ProjectMate.Folder.Session;
 namespace Garrotro.Tests.Folders
 {
 	/// <summary>
-	/// The document folders (017/018) as the program reaches them: the main program started with the shipped
+	/// The document folders (Garrotro.ProjectMate.Folder, Garrotro.ProjectMate.Folder.Data) as the program reaches them: the main program started with the shipped
 	/// Config/config.xml behind the licence check (set here), each start in an application domain of its own, against the
 	/// SQL Server stand-in (PJM_SQL_SERVER...). Each scenario runs once the main window shows, in new folders under the
 	/// root folder Documents (ID 1) of a new installation.

@@ -16,7 +16,7 @@ using Xunit;
 namespace Garrotro.Tests.Import
 {
 	/// <summary>
-	/// The data import (013) as a user runs it: the program started with the shipped configuration (database from
+	/// The data import (Garrotro.ProjectMate.Data) as a user runs it: the program started with the shipped configuration (database from
 	/// PJM_SQL_SERVER, PJM_SQL_DATABASE, PJM_SQL_USER, PJM_SQL_PASSWORD, else 127.0.0.1, ProjectMate, pjm, pjm), behind the licence check set here,
 	/// File > Import... in the main window, the wizard's pages filled in, and the windows that follow.
 	/// </summary>

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Garrotro.Tests.Launcher
 {
-	/// <summary>039's launcher against the deployment server stand-in, started through the ClickOnce stand-in's activation.</summary>
+	/// <summary>The launcher (Garrotro.ProjectMate.Launcher) against the deployment server stand-in, started through the ClickOnce stand-in's activation.</summary>
 	public class LauncherTests : IDisposable
 	{
 		const string Marker = "3209230940983290832490834209834209832";

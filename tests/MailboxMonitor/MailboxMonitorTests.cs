@@ -13,7 +13,7 @@ using Xunit;
 namespace Garrotro.Tests.MailboxMonitor
 {
 	/// <summary>
-	/// Passes of the mailbox monitor (031) over the Exchange 2007 stand-in, started on the port of the service's UrlEWS
+	/// Passes of the mailbox monitor (Garrotro.ProjectMate.Exchange) over the Exchange 2007 stand-in, started on the port of the service's UrlEWS
 	/// with a fresh mailbox per test, and the database of the service's ConnectionString.
 	/// </summary>
 	public class MailboxMonitorTests : IDisposable

@@ -16,8 +16,8 @@ using Xunit;
 namespace Garrotro.Tests.MsProject
 {
 	/// <summary>
-	/// The MS Project import, export, check-out and unlink (020, 021, 028 with the MS Project stand-in) as the project
-	/// card (027) runs them, on copies of stubs/MsProject/Sample.mpp: the main program started with the shipped
+	/// The MS Project import, export, check-out and unlink (Garrotro.ProjectMate.MspIntegration with its Data and MsProvider assemblies and the MS Project stand-in) as the project
+	/// card (Garrotro.ProjectMate.UI) runs them, on copies of stubs/MsProject/Sample.mpp: the main program started with the shipped
 	/// Config/config.xml behind the licence check (set here), each start in an application domain of its own, against the
 	/// SQL Server stand-in (PJM_SQL_SERVER...). The project card's MsUI runs with its progress window closed once it is
 	/// done; the operations that need a file or folder dialog run their action as MsUI sets it up.
@@ -162,7 +162,7 @@ namespace Garrotro.Tests.MsProject
 		{
 			return Started(() =>
 			{
-				// as the Import link of the projects' window (027 ProjectExtension) starts it
+				// as the Import link of the projects' window (ProjectExtension) starts it
 				ProjectProvider.Version = DocumentVersion.Project2007;
 				string file = NewFile();
 				var project = Run(OperationMode.Import, p => p.FullName = file);
@@ -173,7 +173,7 @@ namespace Garrotro.Tests.MsProject
 						"JOIN Assignment m ON m.ID = a.AssignmentID JOIN Contact c ON c.ID = m.EmployeeID WHERE t.ProjectID = @p0", id),
 					Sql("SELECT SUM(b.Planned) FROM BusyEntry b JOIN Task t ON t.ID = b.TaskID WHERE t.ProjectID = @p0", id),
 					XDocument.Load(file).Root.Elements("property").Single(p => (string)p.Attribute("name") == "ProjectID").Attribute("value").Value == id.ToString() ? "linked" : "not linked" };
-				// the task Pack and the company Movers Ltd taken out of the file, which comes back in (027 ProjectSync check-in)
+				// the task Pack and the company Movers Ltd taken out of the file, which comes back in (ProjectSync check-in)
 				XDocument x = XDocument.Load(file);
 				x.Root.Elements("task").Single(t => (string)t.Attribute("name") == "Pack").Remove();
 				x.Root.Elements("resource").Single(t => (string)t.Attribute("name") == "Movers Ltd").Remove();
@@ -208,7 +208,7 @@ namespace Garrotro.Tests.MsProject
 				// ProjectMate's work: the first day of Plan the move committed, Move done
 				Sql("UPDATE BusyEntry b JOIN Task t ON t.ID = b.TaskID SET b.Committed = 1 WHERE t.ProjectID = @p0 AND t.Subject = 'Plan the move' AND b.Date = '2025-03-03'", id);
 				Sql("UPDATE Task SET Complete = 1 WHERE ProjectID = @p0 AND Subject = 'Move'", id);
-				// as the project card's Synchronize (027 ProjectSync.MsProjectSync) runs it on a file not checked out
+				// as the project card's Synchronize (ProjectSync.MsProjectSync) runs it on a file not checked out
 				MsUI ui = new MsUI();
 				ui.ProjectId = id;
 				ui.ProjectName = project.Name;
@@ -248,7 +248,7 @@ namespace Garrotro.Tests.MsProject
 					"LEFT JOIN Trustee t ON t.ID = i.CheckedOutBy WHERE m.ProjectID = @p0";
 				string[] seen = { Log(), Path.GetDirectoryName(Path.GetDirectoryName(checkedOut.FullName)) == folder ? "in the folder" : checkedOut.FullName,
 					(string)XDocument.Load(checkedOut.FullName).Root.Attribute("version"), Sql(state, id) };
-				// the check-in (027 ProjectSync.CheckInProject) of the checked-out file
+				// the check-in (ProjectSync.CheckInProject) of the checked-out file
 				Run(OperationMode.Import, p => { p.FullName = checkedOut.FullName; p.ProjectId = id; p.DatabaseGuid = project.DatabaseGuid; });
 				return seen.Concat(new[] { Log(), Sql(state, id) });
 			});
@@ -269,7 +269,7 @@ namespace Garrotro.Tests.MsProject
 			{
 				ProjectProvider.Version = DocumentVersion.Project2007;
 				int id = Run(OperationMode.Import, p => p.FullName = NewFile()).ProjectId.Value;
-				// the project card's Unlink (027 ProjectSync.MsUnlinkProject)
+				// the project card's Unlink (ProjectSync.MsUnlinkProject)
 				MsProjectData.UnlinkProject(id);
 				return new[] { Sql("SELECT COUNT(*) FROM MsProject WHERE ProjectID = @p0", id),
 					Sql("SELECT GROUP_CONCAT(CONCAT(Subject, ' ', FromMsProject) ORDER BY Subject) FROM Task WHERE ProjectID = @p0", id) };

@@ -16,7 +16,7 @@ using Xunit;
 namespace Garrotro.Tests.Notification
 {
 	/// <summary>
-	/// The notification jobs (022) in the main program started with the shipped Config/config.xml behind the licence check
+	/// The notification jobs (Garrotro.ProjectMate.Notification) in the main program started with the shipped Config/config.xml behind the licence check
 	/// (set here), each start in an application domain of its own, against the SQL Server stand-in (PJM_SQL_SERVER...). The
 	/// scenario runs once the main window shows; the agent polls every 300 ms instead of every minute. Each test has its
 	/// own project, with an issue whose changes the scenario's rule subscribes to.

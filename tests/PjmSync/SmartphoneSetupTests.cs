@@ -9,7 +9,7 @@ using Xunit;
 namespace Garrotro.Tests.PjmSync
 {
 	/// <summary>
-	/// 034's installer action under Mono's installutil, with the ActiveSync folder and the CEAPPMGR stand-in named in
+	/// PjmSync.Smartphone.Setup's installer action under Mono's installutil, with the ActiveSync folder and the CEAPPMGR stand-in named in
 	/// the registry. The program's files are taken from where the action looks (MONO_IOMAP=all maps its backslashes).
 	/// </summary>
 	[Collection("PjmSync")]

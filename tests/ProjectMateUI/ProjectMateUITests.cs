@@ -16,7 +16,7 @@ using Xunit;
 namespace Garrotro.Tests.ProjectMateUI
 {
 	/// <summary>
-	/// The common ProjectMate screens (025) in the main program started with the shipped Config/config.xml behind the
+	/// The common ProjectMate screens (Garrotro.ProjectMate.UI) in the main program started with the shipped Config/config.xml behind the
 	/// licence check (set here), each start in an application domain of its own, against the SQL Server stand-in
 	/// (PJM_SQL_SERVER...); each screen is reached the way the program reaches it.
 	/// </summary>
@@ -153,7 +153,7 @@ namespace Garrotro.Tests.ProjectMateUI
 			((IButtonControl)Find<Control>(parent, name)).PerformClick();
 		}
 
-		/// <summary>The selector made and read as the timer's edit dialog (032) does: by type name, its SelectedItem.</summary>
+		/// <summary>The selector made and read as the timer's edit dialog (Garrotro.Adf.SuperTimer) does: by type name, its SelectedItem.</summary>
 		static string[] PickAProject(string[] values)
 		{
 			return Started(main =>
@@ -183,7 +183,7 @@ namespace Garrotro.Tests.ProjectMateUI
 			Assert.Equal(new[] { "OK", "20", project.ToString(), "Name of " + code }, Run("PickAProject", code).Take(4));
 		}
 
-		/// <summary>The contract selector as the service assignment (026) opens it: filtered by the typed name, then picked.</summary>
+		/// <summary>The contract selector as the service assignment opens it: filtered by the typed name, then picked.</summary>
 		static string[] PickAContract(string[] values)
 		{
 			return Started(main =>
@@ -252,7 +252,7 @@ namespace Garrotro.Tests.ProjectMateUI
 		}
 
 		/// <summary>
-		/// A new calendar day as the settings form (035) adds it, then Tools > Calendar employees: all removed, the one
+		/// A new calendar day as the settings form adds it, then Tools > Calendar employees: all removed, the one
 		/// given added.
 		/// </summary>
 		static string[] NewCalendar(string[] values)

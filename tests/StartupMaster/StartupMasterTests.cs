@@ -14,7 +14,7 @@ using Xunit;
 namespace Garrotro.Tests.StartupMaster
 {
 	/// <summary>
-	/// The start-up master (005) without its WPF window (Mono has none, and EntryPoint.Main cannot be compiled by it): the
+	/// The start-up master (Garrotro.Adf.StartupMaster) without its WPF window (Mono has none, and EntryPoint.Main cannot be compiled by it): the
 	/// session is set as EntryPoint.Main sets it from its arguments (the shipped Config/config.xml and its MasterData,
 	/// the database through the SQL Server stand-in, PJM_SQL_*), then the master's own classes run as MasterNavigator
 	/// and its pages call them, each run in an application domain of its own (the master's state is process-wide).

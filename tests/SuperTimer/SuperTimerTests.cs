@@ -15,7 +15,7 @@ using Xunit;
 namespace Garrotro.Tests.SuperTimer
 {
 	/// <summary>
-	/// The timers (032) in the main program started with the shipped Config/config.xml behind the licence check (set
+	/// The timers (Garrotro.Adf.SuperTimer) in the main program started with the shipped Config/config.xml behind the licence check (set
 	/// here), each start in an application domain of its own, against the SQL Server stand-in (PJM_SQL_SERVER...).
 	/// Timers are made as the program makes them: by the CreateTimerAndStart command a document window forwards to the
 	/// extension, or by the main window's commands.

@@ -13,7 +13,7 @@ namespace Garrotro.Tests.WebAccess
 {
 	/// <summary>
 	/// The client's web-service connection (an AdfConnection whose data source is the service's address) against the web
-	/// data service (040), served by the ASP.NET host stand-in from a folder laid out as 040's build output, on the
+	/// data service (Garrotro.ProjectMate.WebAccess), served by the ASP.NET host stand-in from a folder laid out as its build output, on the
 	/// database of the service's web.config (127.0.0.1, ProjectMate); checks go straight to that database.
 	/// </summary>
 	public class WebAccessTests : IClassFixture<WebAccessTests.Service>

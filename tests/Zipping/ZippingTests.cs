@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Garrotro.Tests.Zipping
 {
-	/// <summary>041's Compressor and Decompressor on folders under the temporary folder.</summary>
+	/// <summary>Garrotro.Adf.Zipping's Compressor and Decompressor on folders under the temporary folder.</summary>
 	public class ZippingTests : IDisposable
 	{
 		readonly string root = Path.Combine(Path.GetTempPath(), "zipping-" + Guid.NewGuid().ToString("N"));
