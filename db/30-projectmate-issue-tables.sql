@@ -1,7 +1,7 @@
 -- Projects, their issues and the files attached to documents.
 -- Document class of an issue (Attachment.DocumentClass): 5.
 
--- Mailbox: the address whose mail the mailbox monitor (031) files as issues of the project.
+-- Mailbox: the address whose mail the mailbox monitor (Garrotro.ProjectMate.Exchange) files as issues of the project.
 CREATE TABLE Project (
 	ID INT AUTO_INCREMENT PRIMARY KEY,
 	Code VARCHAR(50) NOT NULL UNIQUE,

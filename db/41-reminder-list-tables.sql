@@ -1,4 +1,4 @@
--- The reminder types a user picks in the reminder window (001 ReminderWindow): Subtype as the reminders store it,
+-- The reminder types a user picks in the reminder window (ReminderWindow in Garrotro.Adf): Subtype as the reminders store it,
 -- the class whose documents offer it (NULL: every class), and whether its time is picked as a date and time
 -- (IsTimeFormat) or as an interval before the document's date; and the descriptions offered per type (and class).
 

@@ -1,4 +1,4 @@
--- Notifications (022): the subscription types of document classes, the users' subscription rules, the message
+-- Notifications (Garrotro.ProjectMate.Notification): the subscription types of document classes, the users' subscription rules, the message
 -- templates per type and way (a project's own ones carry its DocumentClass/DocumentID), the events raised for the
 -- users (db/82 raises them when a document is saved), and the lists of the ways and of the template tokens.
 

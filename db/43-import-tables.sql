@@ -1,5 +1,5 @@
--- Companies and their people, contracts (projects), bank accounts, invoices and payments as the data import (013)
--- writes them. Invoice holds only what payments are recorded against; the finance screens (026) add the rest.
+-- Companies and their people, contracts (projects), bank accounts, invoices and payments as the data import (Garrotro.ProjectMate.Data)
+-- writes them. Invoice holds only what payments are recorded against; the finance screens (Garrotro.ProjectMate.UI) add the rest.
 
 -- Company (class Adf.Company): LegalCode is the tax code (INN), KPP the tax registration reason code; Own marks
 -- the companies of the user's own group.

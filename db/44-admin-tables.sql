@@ -1,4 +1,4 @@
--- The admin module (002): the SQL login of each user (the session of that login is the user's) and the product key
+-- The admin module (Garrotro.Adf.Admin): the SQL login of each user (the session of that login is the user's) and the product key
 -- registered for it (Permanent: a full licence, not a trial one), the stored procedures of each document class (the XML
 -- definition generator reads them) and the localisation tables (<Class>Global), listed in LocalizationObject.
 

@@ -1,6 +1,6 @@
--- Document folders (017): the folder tree with its access rights and allowed cases, the document cards in the folders,
+-- Document folders (Garrotro.ProjectMate.Folder): the folder tree with its access rights and allowed cases, the document cards in the folders,
 -- their files (document items) with the versions of each file kept as data, read protocol, favourite and search folders.
--- Folder -1 is the recycle bin. AccessRights is a mask of AccessRight (017 FolderEnums.cs). Card and item states:
+-- Folder -1 is the recycle bin. AccessRights is a mask of AccessRight (FolderEnums.cs in Garrotro.ProjectMate.Folder). Card and item states:
 -- 1 New, 2 InEditing (checked in), 3 LockedForEdit (checked out by CheckedOutBy). CreatedBy/ModifiedBy/UserID are
 -- Trustee IDs.
 

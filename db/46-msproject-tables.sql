@@ -1,4 +1,4 @@
--- MS Project links (020, 021): a project linked to an MS Project file (ParentID: the MsProject of the master project a
+-- MS Project links (Garrotro.ProjectMate.MspIntegration, Garrotro.ProjectMate.MspIntegration.Data): a project linked to an MS Project file (ParentID: the MsProject of the master project a
 -- subproject is inserted in; DocumentItemID: the file kept in the folder store), the file's resources (AssignmentID:
 -- the project's assignment of the employee of the same name, none when there is no such employee), tasks (TaskID: the
 -- project's task) and assignments (their task assignments and daily busy entries). Work in minutes.

@@ -1,4 +1,4 @@
--- The timers of the SuperTimer extension (032), each a user's: State 0 new, 1 started, 2 paused, 3 stopped; the
+-- The timers of the SuperTimer extension (Garrotro.Adf.SuperTimer), each a user's: State 0 new, 1 started, 2 paused, 3 stopped; the
 -- document and the contact (business card) it runs for; its runs, the open one without EndTime.
 CREATE TABLE SuperTimer (
 	ID INT AUTO_INCREMENT PRIMARY KEY,

@@ -1,4 +1,4 @@
--- Finance documents (026): calculations, invoices, statements, factures, credit memos, payments, service requests and
+-- Finance documents (Garrotro.ProjectMate.UI): calculations, invoices, statements, factures, credit memos, payments, service requests and
 -- assignments, the services, the billing assistant's schedules, locked periods and the 1C export (exchange rates:
 -- Currency and CurrencyRate of 49-projectmate-ui-tables.sql).
 -- Money is DECIMAL(19,4); "PC" columns are in the contract's (project's) currency, the others in the document's.

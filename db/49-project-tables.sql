@@ -1,4 +1,4 @@
--- Projects, templates, tasks, task requests, issues and assignments as the project screens (027) keep them.
+-- Projects, templates, tasks, task requests, issues and assignments as the project screens (Garrotro.ProjectMate.UI) keep them.
 -- A project template is a Project row in state 3 (draft) or 4 (template); its tasks, assignments and task requests
 -- are those of any project. Project states: 1 active, 2 closed, 3 draft, 4 template. Employees' rates are those of
 -- their assignment; money in the project's currency. The project manager is Project.ManagerID (49-projectmate-ui-tables.sql).
@@ -25,7 +25,7 @@ ALTER TABLE Task ADD Duration DECIMAL(9,2) NOT NULL DEFAULT 1, ADD ManHour INT N
 	ADD Budget DECIMAL(19,4) NULL, ADD EndDate DATETIME NULL;
 
 -- An assignment: the employee's rate and overtime rate on the project, the qualification it asks for (a template's
--- assignment may have no employee yet); State 1 active, 2 deactivated; the flags of its card (027 Assignment).
+-- assignment may have no employee yet); State 1 active, 2 deactivated; the flags of its card (Assignment in Garrotro.ProjectMate.UI).
 ALTER TABLE Assignment MODIFY EmployeeID INT NULL, ADD State INT NOT NULL DEFAULT 1, ADD QualificationID INT NULL,
 	ADD StandardRate DECIMAL(19,4) NOT NULL DEFAULT 0, ADD OvertimeRate DECIMAL(19,4) NOT NULL DEFAULT 0,
 	ADD StartDate DATETIME NULL, ADD EndDate DATETIME NULL, ADD Comments TEXT NULL,

@@ -1,4 +1,4 @@
--- ProjectMate common UI (025): the project's manager, a user's frequently used projects (calendar and issue lists) and
+-- ProjectMate common UI (Garrotro.ProjectMate.UI): the project's manager, a user's frequently used projects (calendar and issue lists) and
 -- calendar employees, currencies and their rates.
 
 ALTER TABLE Project ADD ManagerID INT NULL;

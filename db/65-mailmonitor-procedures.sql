@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- Procedures of the mailbox monitor service (031): mail filed as issues, with their attachments.
+-- Procedures of the mailbox monitor service (Garrotro.ProjectMate.Exchange): mail filed as issues, with their attachments.
 
 -- An issue of the project with that code; its number is the project code and the issue ID.
 CREATE PROCEDURE IssueImport(IN ProjectCode VARCHAR(50), IN PriorityID INT, IN DueDate DATETIME, IN Subject VARCHAR(255),

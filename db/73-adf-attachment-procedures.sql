@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- Attachments of documents (001 UI/Attachment.cs, the comments' attachment strip of a card): files kept with the
+-- Attachments of documents (UI/Attachment.cs in Garrotro.Adf, the comments' attachment strip of a card): files kept with the
 -- document in Attachment (Type 0, a file), or links to another document (Type 1: LinkClass and LinkID, given as Class
 -- and DocumentID).
 

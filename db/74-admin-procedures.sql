@@ -1,7 +1,7 @@
 DELIMITER ;;
 
--- The admin module (002): users, their licences, localisation tables, the states of a class. Then the SQL Server
--- catalogue and system procedures of its security model (033) on MariaDB: a login is a MariaDB account (one that
+-- The admin module (Garrotro.Adf.Admin): users, their licences, localisation tables, the states of a class. Then the SQL Server
+-- catalogue and system procedures of its security model (Garrotro.Adf.Data.Admin.SqlServer) on MariaDB: a login is a MariaDB account (one that
 -- authenticates through unix_socket is a Windows login), a database user is an account with privileges on the
 -- database, a database role is a MariaDB role with privileges on it. Accounts get the host localhost, as db/create's.
 

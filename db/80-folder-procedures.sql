@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- Document folders (017): the folder store (017 FolderSchema), cards and their files with versions, access checks,
+-- Document folders (Garrotro.ProjectMate.Folder): the folder store (FolderSchema), cards and their files with versions, access checks,
 -- favourite and search folders. Rights are AccessRight bits: 0x1 CreateItem, 0x2 ReadItem, 0x4 FolderCreate,
 -- 0x8 FolderOwner (every right), 0x10 FolderPublication, 0x20 FolderVisible, 0x40 AddFolderVersion, 0x100 EditOwn,
 -- 0x200 EditAll, 0x1000 DeleteOwn, 0x2000 DeleteAll. A refused action raises 'AccessDenied'.
@@ -33,7 +33,7 @@ CREATE FUNCTION pjm5FolderSubfolderCount(FolderID INT) RETURNS INT READS SQL DAT
 CREATE FUNCTION pjm5FolderCaseCount(FolderID INT) RETURNS INT READS SQL DATA
 	RETURN (SELECT COUNT(*) FROM FolderCase c WHERE c.FolderID = FolderID);;
 
--- A folder as the folder store reads it (017 FolderEntity), with its class for the Pjm5.Folder documents.
+-- A folder as the folder store reads it (FolderEntity in Garrotro.ProjectMate.Folder), with its class for the Pjm5.Folder documents.
 CREATE VIEW FolderView AS
 	SELECT f.ID, f.FolderID, f.CompanyID, f.Code, f.FileAs, f.FileTemplate, pjm5FolderCaseCount(f.ID) AS CaseCount,
 		pjm5FolderSubfolderCount(f.ID) AS SubfolderCount, f.Created, f.CreatedBy, f.Modified, f.ModifiedBy, f.VersionControl,

@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- Notifications (022): the events of the notification agent, the subscription rules, the message templates, the
+-- Notifications (Garrotro.ProjectMate.Notification): the events of the notification agent, the subscription rules, the message templates, the
 -- reminders the agent shows and the reminder defaults. A NULL UserID stands for the session's user.
 
 -- Raises a desktop event of a created (Operation 1) or changed (2) document for each user whose enabled rule subscribes

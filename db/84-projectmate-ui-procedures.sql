@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- ProjectMate common UI (025): the project selector, frequently used projects, calendar employees, currencies and
+-- ProjectMate common UI (Garrotro.ProjectMate.UI): the project selector, frequently used projects, calendar employees, currencies and
 -- exchange rates, the user activity monitor.
 
 -- Projects to pick. Status: 1 those the employee (EmployeeID, else the current one) takes part in, 2 all (with

@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- The start-up master (005): its XML parameters, the server facts and rights it checks, and the objects its answers
+-- The start-up master (Garrotro.Adf.StartupMaster): its XML parameters, the server facts and rights it checks, and the objects its answers
 -- (MasterInfo) create.
 
 CREATE PROCEDURE xmlParameterGet(IN Name VARCHAR(128), OUT Value LONGTEXT)

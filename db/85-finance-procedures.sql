@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- Finance documents (026). Values computed here go back typed as the screens read them: pjm5Bit (bit), pjm5Int
+-- Finance documents (Garrotro.ProjectMate.UI). Values computed here go back typed as the screens read them: pjm5Bit (bit), pjm5Int
 -- (int),
 -- CAST(... AS DECIMAL(19,4)) (money).
 
@@ -1212,7 +1212,7 @@ BEGIN
 	WHERE a.ID = ID ORDER BY sp.CurrencyCode;
 END;;
 
--- Saves a service assignment from its document's XML (the editor and 027's price wizards send the data set read by
+-- Saves a service assignment from its document's XML (the editor and the price wizards of Garrotro.ProjectMate.UI send the data set read by
 -- pjm5ServiceAssignmentGet, the price possibly changed): pjm5ServiceAssignmentSave with its fields.
 CREATE PROCEDURE pjm5ServiceAssignmentUpdate(IN `Xml` LONGTEXT)
 	CALL pjm5ServiceAssignmentSave(pjmXmlValue(`Xml`, '//ServiceAssignment/ID'), pjmXmlValue(`Xml`, '//ServiceAssignment/FileAs'),

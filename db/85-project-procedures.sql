@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- Projects, templates, tasks, task requests, issues and assignments (027): documents, lists, pickers and the five
+-- Projects, templates, tasks, task requests, issues and assignments (Garrotro.ProjectMate.UI): documents, lists, pickers and the five
 -- wizards. An XML ID list is <Things><Thing><ID>n</ID></Thing>...</Things> (ID -1: none given).
 
 CREATE FUNCTION pjm5InIDList(IDs LONGTEXT, ID INT) RETURNS BOOLEAN DETERMINISTIC
@@ -353,7 +353,7 @@ CREATE PROCEDURE pjm6ProjectParentsGet(IN ID INT)
 	SELECT q.ID, k.Class, q.State, q.FileAs FROM p JOIN Project q ON q.ID = p.ID JOIN Class k ON k.Code = 'Pjm5.Project'
 	ORDER BY p.Level DESC;;
 
--- The project card (027 ProjectBase) takes the rows this touches: 3 when the project is one of the user's frequently used.
+-- The project card (ProjectBase in Garrotro.ProjectMate.UI) takes the rows this touches: 3 when the project is one of the user's frequently used.
 CREATE PROCEDURE pjm6CheckFrequentlyUsed(IN ProjectID INT)
 BEGIN
 	CREATE OR REPLACE TEMPORARY TABLE FrequentlyUsedCheck (n INT);
@@ -875,7 +875,7 @@ CREATE PROCEDURE pjm5EmployeeProjectBrowse(IN ID INT)
 CREATE PROCEDURE pjm5AssignmentSetState(IN ID INT, IN ToState INT)
 	UPDATE Assignment a SET a.State = ToState WHERE a.ID = ID;;
 
--- An assignment's card (027 Assignment): EqualFileAs, it is named after its employee; ManagerAssistant, its employee is
+-- An assignment's card (Assignment in Garrotro.ProjectMate.UI): EqualFileAs, it is named after its employee; ManagerAssistant, its employee is
 -- the project's manager assistant; CanManageFinance, the user has the right ManageFinance; then the MS Project
 -- resources it stands for.
 CREATE PROCEDURE pjm5AssignmentGet(IN ID INT)

@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- MS Project links (020, 021). The Ms*Update procedures take the XML that MsProject, MsTask, MsResource and
+-- MS Project links (Garrotro.ProjectMate.MspIntegration, Garrotro.ProjectMate.MspIntegration.Data). The Ms*Update procedures take the XML that MsProject, MsTask, MsResource and
 -- MsAssignment write; the import (MsImport) then deletes what the file no longer holds, the export and the check-out
 -- (MsExport, MsCheckOut) read the project back. Work in minutes.
 

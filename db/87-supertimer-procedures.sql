@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- SuperTimer (032): saving and loading a user's timers, the time entries a stopped timer makes, the project of a
+-- SuperTimer (Garrotro.Adf.SuperTimer): saving and loading a user's timers, the time entries a stopped timer makes, the project of a
 -- document, the lists of its edit dialog.
 
 -- The project a document belongs to (the project itself for a project), or NULL.

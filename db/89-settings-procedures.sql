@@ -1,6 +1,6 @@
 DELIMITER ;;
 
--- The exclusions of the calendar the settings form edits (025's CalendarSettings); a recurrent one is in the year 1753.
+-- The exclusions of the calendar the settings form edits (CalendarSettings in Garrotro.ProjectMate.UI); a recurrent one is in the year 1753.
 CREATE PROCEDURE pjm5CalendarCreate(IN Date DATETIME, IN NonWorkingTime BOOLEAN, IN Recurrent BOOLEAN, IN Description VARCHAR(255))
 	INSERT INTO CalendarExclusion (Date, NonWorkingTime, Recurrent, Description) VALUES (Date, NonWorkingTime, Recurrent, Description);;
 

@@ -1,4 +1,4 @@
--- The admin module (002): each user starts with the SQL login of its name; the localisation table class and its table
+-- The admin module (Garrotro.Adf.Admin): each user starts with the SQL login of its name; the localisation table class and its table
 -- of state texts; the stored procedures of the classes the framework ships (and the sticker's blank large icon, the small
 -- one comes from 99-class-image-rows.sql); the rights of the installation's login (pjm) to manage logins and this
 -- database's users.

@@ -1,4 +1,4 @@
--- The finance documents (026): their classes (the classes 21, 23-25 and 131 that other areas list get their tables),
+-- The finance documents (Garrotro.ProjectMate.UI): their classes (the classes 21, 23-25 and 131 that other areas list get their tables),
 -- states, the transitions that approve them (with the handlers the invoice, calculation and statement screens hold),
 -- the commands that create and approve them, and their parameters.
 

@@ -1,4 +1,4 @@
--- Document folders (017) of a new installation: the classes of folders, cards and files with their states (cards and
+-- Document folders (Garrotro.ProjectMate.Folder) of a new installation: the classes of folders, cards and files with their states (cards and
 -- files: 1 New, 2 InEditing, 3 LockedForEdit) and transitions (files are deleted, into the recycle bin, with the right
 -- AccessToPublicFolders), the recycle bin (-1) and the root folder Documents, both owned by the Administrators.
 

@@ -1,4 +1,4 @@
--- The start-up master (005) of a new installation: its pages (Navigation: MenuItem title = the page, type xaml = the
+-- The start-up master (Garrotro.Adf.StartupMaster) of a new installation: its pages (Navigation: MenuItem title = the page, type xaml = the
 -- compiled page Config/Pages/<path>/<title>.xaml, menuItem = a menu group; pageNumber = the page of an import, -fill N),
 -- their content (PageContent: the text of each named control, the MasterInfo nodes the page edits, grid columns, button
 -- handlers), and no answers yet (MasterInfo).

@@ -1,4 +1,4 @@
--- The parameters the settings form (035) shows, as a new installation has them (times of day in minutes after
+-- The parameters the settings form (Garrotro.ProjectMate.UI) shows, as a new installation has them (times of day in minutes after
 -- midnight; a new setting keeps a value another file gave it).
 INSERT IGNORE INTO Parameter (GroupName, Name, Value, ValueBaseType) VALUES
 	('Pjm5', 'ActivityTypeIsMandatory', '0', 'bit'),

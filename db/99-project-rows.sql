@@ -1,4 +1,4 @@
--- Document classes of the project screens (027): assignments, qualifications (read by the assignment card) and
+-- Document classes of the project screens (Garrotro.ProjectMate.UI): assignments, qualifications (read by the assignment card) and
 -- templates (Project rows in states 3 and 4), the states of projects (1 new, 2 active, as the windows' project lists
 -- filter them, 5 closed), templates, assignments and task requests; a project is created active and edited as the others.
 
@@ -28,7 +28,7 @@ INSERT INTO Transition (Class, FromState, ToState, Command, ActionID, `Right`) V
 	(2, 1, 3, 'Pjm5.CompleteTask', 0, 'ManageTask'), (2, 3, 0, NULL, 5, 'ManageTask'),
 	(5, 1, 5, 'Pjm5.CloseIssue', 0, 'ManageIssue'), (5, 5, 0, NULL, 5, 'ManageIssue');
 INSERT INTO Command (Class, ID, ActionID, Name, Text) VALUES (2, 2, 0, 'Pjm5.CompleteTask', 'Complete'), (5, 2, 0, 'Pjm5.CloseIssue', 'Close');
--- The projects list's links (027 ProjectExtension) create a project, and import one from MS Project, with this command.
+-- The projects list's links (ProjectExtension in Garrotro.ProjectMate.UI) create a project, and import one from MS Project, with this command.
 INSERT INTO Command (Class, ID, ActionID, Name, Text, AlternateText, Position, BeginGroup) VALUES (20, 1, 6, 'Pjm5.CreateProject', 'Project', 'Project', 20, 1);
 
 INSERT INTO ProjectType (ID, Name) VALUES (1, 'Work by contract'), (2, 'Internal');
