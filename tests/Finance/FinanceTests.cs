@@ -182,7 +182,7 @@ namespace Garrotro.Tests.Finance
 		static IEnumerable<string> Opened(string documentClass, int id, Func<FrameWindowBase, IEnumerable<string>> action)
 		{
 			IDataItem item = App.DocumentManager.Documents[documentClass].GetByID(id);
-			FrameWindowBase window = (FrameWindowBase)App.WindowManager.Open(item, null);
+			FrameWindowBase window = App.WindowManager.Open(item, null);
 			try
 			{
 				Application.DoEvents();

@@ -232,7 +232,7 @@ namespace Garrotro.Tests.Framework
 			{
 				Grid grid = List(main, "ProjectMate", "Tasks");
 				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["ID"].ToString() == values[0]);
-				seen.Add(grid.RecordCount + " " + main.PrimarySelection.Guid + " " + ((object[])main.PrimarySelection.ID)[0]
+				seen.Add(grid.RecordCount + " " + main.PrimarySelection.Guid + " " + main.PrimarySelection.ID[0]
 					+ " " + ((IValueMap)main.PrimarySelection)["Subject"]);
 			});
 		}
