@@ -145,7 +145,7 @@ namespace Garrotro.Adf.UI.DocumentProperty
 
 		/// <summary>
 		/// Loads a class's fields from the database; a Type or Format text that is not in the table
-		/// gives a null lookup result, and an unknown type fails at once on line 201.
+		/// gives a null lookup result, and an unknown type fails at once where its format is looked up.
 		/// </summary>
 		public static DocumentMetadata Create(short classId)
 		{
