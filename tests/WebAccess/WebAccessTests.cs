@@ -5,6 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
 using System.Xml;
 using Garrotro.Adf.Data;
 using Xunit;
@@ -146,6 +149,44 @@ namespace Garrotro.Tests.WebAccess
 			using (AdfConnection connection = Connection("pjm", "wrong"))
 			{
 				Assert.Contains("Login failed for user 'pjm'", Assert.Throws<SqlException>(() => Clock(connection)).Message);
+			}
+		}
+
+		[Fact]
+		public void AServiceFaultBringsBackTheServersSqlErrorAndNothingButAnException()
+		{
+			// A command's SQL error comes back in the output parameters, as a failed login does in the fault's details (above).
+			using (AdfConnection connection = Connection("pjm", "pjm"))
+			{
+				AdfCommand command = connection.CreateCommand("SELECT * FROM " + mark);
+				command.CommandType = CommandType.Text;
+				Assert.Contains(mark, Assert.Throws<SqlException>(() => command.ExecuteScalar()).Message);
+			}
+
+			// Fault details that hold anything but an exception are refused before they are read.
+			MemoryStream details = new MemoryStream();
+			new BinaryFormatter().Serialize(details, new Version(1, 0));
+			byte[] fault = Encoding.UTF8.GetBytes("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><soap:Fault>" +
+				"<faultcode>soap:Server</faultcode><faultstring>fault</faultstring><detail><adf-details xmlns=\"urn:seltatia-ru:adf:sqldataservice\">" +
+				Convert.ToBase64String(details.ToArray()) + "</adf-details></detail></soap:Fault></soap:Body></soap:Envelope>");
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			string address = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+			probe.Stop();
+			using (HttpListener server = new HttpListener())
+			{
+				server.Prefixes.Add(address);
+				server.Start();
+				server.BeginGetContext(result =>
+				{
+					HttpListenerResponse response = server.EndGetContext(result).Response;
+					response.StatusCode = 500;
+					response.ContentType = "text/xml; charset=utf-8";
+					response.OutputStream.Write(fault, 0, fault.Length);
+					response.Close();
+				}, null);
+				using (AdfConnection connection = new AdfConnection("Data Source=" + address + "SqlDataService.asmx;Initial Catalog=ProjectMate;User Id=pjm;Password=pjm"))
+					Assert.Throws<SerializationException>(() => Clock(connection));
 			}
 		}
 

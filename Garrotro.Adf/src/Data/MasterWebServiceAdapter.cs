@@ -234,6 +234,7 @@ namespace Garrotro.Adf.Data
                 {
                     byte[] buffer = Convert.FromBase64String(serializedException);
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    formatter.Binder = new ExceptionBinder();
                     MemoryStream readMs = new MemoryStream(buffer);
                     return (Exception)formatter.Deserialize(readMs);
                 }
@@ -263,9 +264,30 @@ namespace Garrotro.Adf.Data
                 {
                     byte[] buffer = Convert.FromBase64String(ops.SqlExceptionInfo.FirstChild.InnerText);
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    formatter.Binder = new ExceptionBinder();
                     MemoryStream readMs = new MemoryStream(buffer);
                     throw (Exception)formatter.Deserialize(readMs);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Admits in the service's serialized exceptions only exception types and what they carry (their Data, a
+        /// SqlException's connection id and errors): any other type is refused before an object of it is made.
+        /// </summary>
+        private class ExceptionBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            private static readonly Type[] carried = { typeof(Guid), typeof(System.Collections.ArrayList), typeof(SqlErrorCollection), typeof(SqlError),
+                typeof(object).Assembly.GetType("System.Collections.ListDictionaryInternal"), typeof(object).Assembly.GetType("System.Collections.ListDictionaryInternal+DictionaryNode") };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if ((type != null) && (typeof(Exception).IsAssignableFrom(type) || (Array.IndexOf(carried, type) >= 0)))
+                {
+                    return type;
+                }
+                throw new System.Runtime.Serialization.SerializationException(typeName);
             }
         }
 
