@@ -721,6 +721,47 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { "closed True" }, Run("FindThenExit"));
 		}
 
+		/// <summary>Find Next in the Tasks list from the row Other assigned to values[0] x, for values[0] in Subject: searching
+		/// All, then, in the dialog left open, Up; the subject and column of each match.</summary>
+		static string[] FindInAField(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Tasks");
+				grid.Row = grid.GetRows().ToList().FindIndex(r => ((DataRowView)r.DataRow)["Employee"].ToString() == values[0] + " x" && ((DataRowView)r.DataRow)["Subject"].ToString() == "Other");
+				grid.Col = 0;
+				Action<Form, string> findNext = (dialog, direction) =>
+				{
+					Choose(Find<ComboBoxEx>(dialog, "comboDirection"), direction);
+					Click(dialog, "buttonFindNext");
+					seen.Add(((DataRowView)grid.GetRow().DataRow)["Subject"] + " " + grid.RootTable.Columns[grid.Col].Key);
+				};
+				Answer("FindDialog", dialog =>
+				{
+					Find<ComboBoxEx>(dialog, "comboText").Text = values[0];
+					Choose(Find<ComboBoxEx>(dialog, "comboField"), "Subject");
+					findNext(dialog, "All");
+					Answer("FindDialog", open =>
+					{
+						findNext(open, "Up");
+						open.Close();
+					});
+				});
+				Pick(main, "Edit", "Find...");
+			});
+		}
+
+		[Fact]
+		public void FindNextLooksOnlyInTheChosenFieldGoesUpWhenUpIsChosenAndLeavesTheDialogOpen()
+		{
+			string key = "Seek" + Guid.NewGuid().ToString("N");
+			Sql("INSERT INTO Contact (FirstName, LastName, IsEmployee) VALUES (@p0, 'x', 1)", key);
+			// Due after the other tests' tasks: the list's last rows, in this order; each assignee's name has the text.
+			foreach (string[] task in new[] { new[] { key + " a", "2099-01-01" }, new[] { "Other", "2099-01-02" }, new[] { key + " c", "2099-01-03" } })
+				Sql("INSERT INTO Task (EmployeeID, Subject, DueDate) SELECT ID, @p1, @p2 FROM Contact WHERE FirstName = @p0", key, task[0], task[1]);
+			Assert.Equal(new[] { key + " c Subject", key + " a Subject" }, Run("FindInAField", key));
+		}
+
 		/// <summary>Add Reminder... on a row of each finance list (list text, ID); the types its window offers, closed unsaved.</summary>
 		static string[] FinanceReminders(string[] values)
 		{

@@ -117,7 +117,7 @@ namespace Garrotro.Adf.Dialogs
 			// buttonFindNext
 			// 
 			resources.ApplyResources(this.buttonFindNext, "buttonFindNext");
-			this.buttonFindNext.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.buttonFindNext.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.buttonFindNext.Name = "buttonFindNext";
 			this.buttonFindNext.Click += new System.EventHandler(this.buttonFindNext_Click);
 			// 
@@ -212,10 +212,12 @@ namespace Garrotro.Adf.Dialogs
 		{
 			bool matchCase = checkMatchCase.Checked;
 			bool wholeField = checkWholeField.Checked;
+			// The field combo's first item, (Все), looks in every visible column; another item only in the column of that key.
+			string field = (comboField.SelectedIndex > 0) ? comboField.Text : null;
 			for (int i = startCell; i < row.Cells.Count; i++)
 			{
 				GridEXCell cell = row.Cells[i];
-				if (cell.Column.Visible && IsEqual(cell.Text, text, matchCase, wholeField))
+				if (cell.Column.Visible && ((field == null) || (cell.Column.Key == field)) && IsEqual(cell.Text, text, matchCase, wholeField))
 				{
 					foundInCell = i;
 					return true;
@@ -223,8 +225,8 @@ namespace Garrotro.Adf.Dialogs
 			}
 			// Index Cells.Count stands for the preview text. Because the caller then sets
 			// startCell past it, the next search does not test the same row's preview again and
-			// moves on to the next row.
-			if ((startCell < row.Cells.Count) && (row.Table.PreviewRow) && (IsEqual(row.PreviewRowText, text, matchCase, wholeField)))
+			// moves on to the next row. A chosen field leaves the preview out.
+			if ((field == null) && (startCell < row.Cells.Count) && (row.Table.PreviewRow) && (IsEqual(row.PreviewRowText, text, matchCase, wholeField)))
 			{
 				foundInCell = row.Cells.Count;
 				return true;
@@ -235,16 +237,18 @@ namespace Garrotro.Adf.Dialogs
 
 		private void buttonFindNext_Click(object sender, System.EventArgs e)
 		{
+			// Up, the direction combo's first item, goes from the current row to the first one; Down and All to the last.
+			int step = (comboDirection.SelectedIndex == 0) ? -1 : 1;
 			for (;;)
 			{
 				string findText = comboText.Text;
-				for (int i = startRow; i < grid.RowCount; i++)
+				for (int i = startRow; (i >= 0) && (i < grid.RowCount); i += step)
 				{
 					GridEXRow row = grid.GetRow(i);
 					if (row.RowType == RowType.GroupRow)
 					{
 						// Expanding a group row adds its children to RowCount, which the loop
-						// re-reads, so they are searched on later passes.
+						// re-reads, so searching down they are searched on later passes.
 						row.Expanded = true;
 						row.GetChildRows();
 					}
@@ -267,8 +271,8 @@ namespace Garrotro.Adf.Dialogs
 					startCell = 0;
 				}
 				// A pass that began at the first row has covered the whole grid, so there is no
-				// offer to start again from the top.
-				if ((startCell == 0) && (startRow == 0))
+				// offer to start again from the top; nor is there after a pass up to the first row.
+				if ((step < 0) || ((startCell == 0) && (startRow == 0)))
 				{
 					App.ShowMessage(SR.GetString("FindCompleted"));
 					return;
