@@ -344,6 +344,37 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { "Name Descending,User name Ascending,SQL login Ascending,Windows login Ascending" }, Run("SortByMoreKeys"));
 		}
 
+		/// <summary>The Group By and Sort dialogs of the Tasks list, which has no groups and no sort keys: whether the second
+		/// level and the first level's order are enabled, then again once a field is picked in the first level.</summary>
+		static string[] ViewDialogLevels(string[] values)
+		{
+			return Started(main =>
+			{
+				List(main, "ProjectMate", "Tasks");
+				foreach (string type in new[] { "GroupByDialog", "SortByDialog" })
+				{
+					Answer(type, dialog =>
+					{
+						for (int i = 0; i < 2; i++)
+						{
+							if (i == 1)
+								Choose(Find<ComboBoxEx>(dialog, "comboColumn0"), "Assigned to");
+							seen.Add(type + ": " + Find<ComboBoxEx>(dialog, "comboColumn1").Enabled + "," + Find<RadioButton>(dialog, "radioAscending0").Enabled);
+						}
+						Click(dialog, "buttonCancel");
+					});
+					main.ExecuteCommand(type == "GroupByDialog" ? Commands.GroupingID : Commands.SortingID);
+				}
+			});
+		}
+
+		[Fact]
+		public void TheGroupByAndSortDialogsEnableALevelOnlyOnceTheLevelAboveHasAField()
+		{
+			Assert.Equal(new[] { "GroupByDialog: False,False", "GroupByDialog: True,True", "SortByDialog: False,False", "SortByDialog: True,True" },
+				Run("ViewDialogLevels"));
+		}
+
 		static string[] SortByMoreKeys(string[] values)
 		{
 			return Started(main =>

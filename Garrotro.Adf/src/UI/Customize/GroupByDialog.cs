@@ -350,6 +350,9 @@ namespace Garrotro.Adf.UI.Customize
 				// combo does not disable its neighbours during setup.
 				item.SelectedIndexChanged+=new EventHandler(this.comboColumn_SelectedIndexChanged);
 			}
+			// Every level starts cleared: the levels after the first and each level's options stay off until the
+			// level above has a column, as loading the groups below gives them.
+			this.buttonClear_Click(this, EventArgs.Empty);
 			int index=0;
 			foreach (GridEXGroup group in this.grid.RootTable.Groups)
 			{

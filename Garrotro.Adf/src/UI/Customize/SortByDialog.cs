@@ -199,6 +199,9 @@ namespace Garrotro.Adf.UI.Customize
                 // trigger it.
                 combo.SelectedIndexChanged += new System.EventHandler(this.comboColumn_SelectedIndexChanged);
             }
+            // Every level starts cleared: the levels after the first and each level's direction stay off until the
+            // level above has a column, as loading the sort keys below gives them.
+            this.buttonClear_Click(this, System.EventArgs.Empty);
             // Existing sort keys fill the levels in order, with their direction.
             int index = 0;
             foreach (Janus.Windows.GridEX.GridEXSortKey key in this.grid.RootTable.SortKeys)

@@ -324,6 +324,9 @@ namespace Garrotro.Adf.UI.Customize
 				c.SelectedIndexChanged +=new EventHandler(comboColumn_SelectedIndexChanged);
 
 			}
+			// Every level starts cleared: the levels after the first and each level's sort order stay off until the
+			// level above has a field, as loading the groups below gives them.
+			buttonClear_Click(this, EventArgs.Empty);
 
 			int i = 0;
 			foreach(Janus.Windows.TimeLine.TimeLineGroup g in timeLine.Groups)
