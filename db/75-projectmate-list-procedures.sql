@@ -4,13 +4,13 @@ DELIMITER ;;
 -- FileAs, then the fields the list shows.
 
 -- The Contacts list: the people (employees and persons of companies; the presence of an employee who is a user, as
--- adfUserPresenceBrowse gives it) and the companies.
+-- adfUserPresenceBrowse gives it; the birth date, which the reminder window's birthday type reads) and the companies.
 CREATE PROCEDURE adfContactBrowse()
 	SELECT p.ID, c.Class, c.Guid, p.State, p.FileAs, p.CompanyName, p.JobTitle, p.Email, p.Phone,
 		(SELECT COALESCE(u.Status, 0) FROM Trustee t LEFT JOIN UserPresence u ON u.UserID = t.ID
-		WHERE t.Type = 2 AND t.SQLLogin = p.Login ORDER BY t.ID LIMIT 1) AS Presence
+		WHERE t.Type = 2 AND t.SQLLogin = p.Login ORDER BY t.ID LIMIT 1) AS Presence, p.BirthDate
 	FROM Contact p JOIN Class c ON c.Code = IF(p.IsEmployee, 'Adf.Employee', 'Adf.Contact')
-	UNION ALL SELECT o.ID, c.Class, c.Guid, o.State, o.FileAs, NULL, NULL, NULL, NULL, NULL
+	UNION ALL SELECT o.ID, c.Class, c.Guid, o.State, o.FileAs, NULL, NULL, NULL, NULL, NULL, NULL
 	FROM Company o JOIN Class c ON c.Code = 'Adf.Company'
 	ORDER BY FileAs;;
 

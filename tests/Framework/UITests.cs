@@ -733,6 +733,34 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new DateTime(2031, 5, 6, 9, 0, 0), Convert.ToDateTime(Sql("SELECT EventTime - INTERVAL NextInterval MINUTE FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)));
 		}
 
+		/// <summary>Add Reminder... on the Contacts list's employee values[0]; the reminder time its window offers for the
+		/// birthday type, closed unsaved.</summary>
+		static string[] BirthdayReminder(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Contacts");
+				grid.CurrentRow = grid.GetDataRows().First(r => ((DataRowView)r.DataRow)["Class"].ToString() == "27" && ((DataRowView)r.DataRow)["ID"].ToString() == values[0]);
+				main.UpdateUI();
+				Answer("ReminderWindow", window =>
+				{
+					Find<DropDownList>(window, "dropReminderType").Value = "CB";
+					seen.Add(((DateTime)Find<Calendar>(window, "calendarReminderTime").Value).ToString("MM-dd HH:mm"));
+					window.Close();
+				});
+				Pick(main, "Edit", "Reminder", "Add Reminder...");
+			});
+		}
+
+		[Fact]
+		public void TheBirthdayReminderOfAnEmployeeBornOnTheTwentyNinthOfFebruaryFallsOnTheLastDayOfFebruary()
+		{
+			string employee = Sql("INSERT INTO Contact (FirstName, LastName, IsEmployee, State, BirthDate) VALUES ('Born', @p0, 1, 1, '1980-02-29'); SELECT LAST_INSERT_ID()",
+				"Leap " + Guid.NewGuid().ToString("N")).ToString();
+			// At 9:00 (the type's default) of the next birthday: the 28th in a year with no 29th.
+			Assert.Contains(Run("BirthdayReminder", employee).Single(), new[] { "02-28 09:00", "02-29 09:00" });
+		}
+
 		static string[] FindThenExit(string[] values)
 		{
 			return Started(main =>

@@ -373,11 +373,11 @@ namespace Garrotro.Adf.UI.Reminder.Controls
                     DateTime birthDay = (DateTime)DataSource["BirthDate"];
                     // The next birthday is this year's date, or next year's once it has passed.
                     // For example, if the birth date is in March and today is in May, next year's
-                    // March date is returned.
-                    DateTime recentBirthDay = new DateTime(DateTime.Now.Year, birthDay.Month, birthDay.Day);
+                    // March date is returned. A birthday on 29 February falls on the 28th in a year without it.
+                    DateTime recentBirthDay = birthDay.Date.AddYears(DateTime.Now.Year - birthDay.Year);
                     if (DateTime.Now > recentBirthDay)
                     {
-                        return new DateTime(DateTime.Now.Year + 1, birthDay.Month, birthDay.Day);
+                        return birthDay.Date.AddYears(DateTime.Now.Year + 1 - birthDay.Year);
                     }
                     return recentBirthDay;
                 default: // NB
