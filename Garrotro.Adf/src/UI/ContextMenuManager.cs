@@ -264,18 +264,19 @@ namespace Garrotro.Adf.UI
 			AppendActionsWithSeparator(contextMenu, actionCommands);
 
 			// Adding EditCommands
-			if(control.Actions!=null && control.Actions.Length>0)
+			Command[] actions = control.Actions!=null ? (Command[])control.Actions.Clone() : null;
+			if(actions!=null && actions.Length>0)
 			{
-				for (int i = 0; i < control.Actions.Length; i++)
+				for (int i = 0; i < actions.Length; i++)
 				{
-					Command cmd = (Command)control.Actions.GetValue(i); 
+					Command cmd = (Command)actions.GetValue(i); 
 					if(cmd!=null && cmd.Verb==CommandVerb.Edit)
 					{
 						editCommands.Add(cmd);
-						// Edit commands are moved out of control.Actions by nulling their slots,
-						// so the later AppendActions over that array skips them. This changes
-						// control.Actions itself, and the change persists after this call.
-						control.Actions.SetValue(null, i);
+						// Edit commands are moved out of a copy of control.Actions by nulling their
+						// slots, so the later AppendActions over that copy skips them; control.Actions
+						// itself keeps them for the menus composed later.
+						actions.SetValue(null, i);
 					}
 				}
 			}
@@ -288,7 +289,7 @@ namespace Garrotro.Adf.UI
 			}
 			// End adding Edit Commands
 
-			AppendActions(contextMenu, control.Actions);
+			AppendActions(contextMenu, actions);
 			AddSeparator(contextMenu);
 			AddMenuItem(contextMenu, Garrotro.Adf.CommandBars.Commands.RefreshID);
 			if(document != null)
