@@ -327,14 +327,15 @@ namespace Garrotro.Adf.UI
                 {
                     XmlAttribute tag = node.Attributes["tag"];
 
-                    // A tag pulls in "include.<tag>.xml" next to the current document. Its
+                    // A tag pulls in "include.<tag>.xml" next to the current document (in the
+                    // current folder for a document loaded without a base address). Its
                     // top-level children are copied into this node before the Link is built, so
                     // the included links and conditions are seen as if written inline.
                     if (tag != null)
                     {
                         string includeFile = string.Format("include.{0}.xml", tag.Value);
 
-                        Uri includeUri = Resolver.ResolveUri(new Uri(node.BaseURI), includeFile);
+                        Uri includeUri = Resolver.ResolveUri(node.BaseURI, includeFile);
 
                         // A missing or unreadable include file is ignored and the link is built
                         // from its own content alone.
