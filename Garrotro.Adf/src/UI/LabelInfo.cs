@@ -20,6 +20,8 @@ namespace Garrotro.Adf.UI
 		/// The tooltip
 		/// </summary>
 		CustomToolTip toolTip;
+		private Color tipBackgroundColor = SystemColors.Info;
+		private Color tipForegroundColor = SystemColors.InfoText;
 
 		/// <summary>
 		/// The init delay
@@ -89,15 +91,15 @@ namespace Garrotro.Adf.UI
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), Browsable(true)]
         public Color TipBackgroundColor
         {
-            set { if (toolTip != null) toolTip.BackgroundColor = value; }
-            get { return (toolTip == null) ? SystemColors.Info : toolTip.BackgroundColor; }
+            set { tipBackgroundColor = value; if (toolTip != null) toolTip.BackgroundColor = value; }
+            get { return (toolTip == null) ? tipBackgroundColor : toolTip.BackgroundColor; }
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), Browsable(true), DefaultValue(typeof(Color), "InfoText")]
         public Color TipForegroundColor
         {
-            set { if (toolTip != null) toolTip.ForegroundColor = value; }
-            get { return (toolTip == null) ? SystemColors.InfoText : toolTip.ForegroundColor; }
+            set { tipForegroundColor = value; if (toolTip != null) toolTip.ForegroundColor = value; }
+            get { return (toolTip == null) ? tipForegroundColor : toolTip.ForegroundColor; }
         }
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), Browsable(true), DefaultValue("")]
@@ -237,6 +239,8 @@ namespace Garrotro.Adf.UI
 			if (toolTip == null)
 			{
 				toolTip = new CustomToolTip(TipHeaderText, TipContentText, TipMaxWidth);
+				toolTip.BackgroundColor = tipBackgroundColor;
+				toolTip.ForegroundColor = tipForegroundColor;
 			}
 			ShowToolTip();
 		}
