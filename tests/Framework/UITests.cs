@@ -344,6 +344,37 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { "Name Descending,User name Ascending,SQL login Ascending,Windows login Ascending" }, Run("SortByMoreKeys"));
 		}
 
+		/// <summary>The Group By and Sort dialogs of the Tasks list, which has no groups and no sort keys: whether the second
+		/// level and the first level's order are enabled, then again once a field is picked in the first level.</summary>
+		static string[] ViewDialogLevels(string[] values)
+		{
+			return Started(main =>
+			{
+				List(main, "ProjectMate", "Tasks");
+				foreach (string type in new[] { "GroupByDialog", "SortByDialog" })
+				{
+					Answer(type, dialog =>
+					{
+						for (int i = 0; i < 2; i++)
+						{
+							if (i == 1)
+								Choose(Find<ComboBoxEx>(dialog, "comboColumn0"), "Assigned to");
+							seen.Add(type + ": " + Find<ComboBoxEx>(dialog, "comboColumn1").Enabled + "," + Find<RadioButton>(dialog, "radioAscending0").Enabled);
+						}
+						Click(dialog, "buttonCancel");
+					});
+					main.ExecuteCommand(type == "GroupByDialog" ? Commands.GroupingID : Commands.SortingID);
+				}
+			});
+		}
+
+		[Fact]
+		public void TheGroupByAndSortDialogsEnableALevelOnlyOnceTheLevelAboveHasAField()
+		{
+			Assert.Equal(new[] { "GroupByDialog: False,False", "GroupByDialog: True,True", "SortByDialog: False,False", "SortByDialog: True,True" },
+				Run("ViewDialogLevels"));
+		}
+
 		static string[] SortByMoreKeys(string[] values)
 		{
 			return Started(main =>
@@ -700,6 +731,34 @@ namespace Garrotro.Tests.Framework
 			Assert.Equal(new[] { "TD Call the customer" }, Run("AddReminder", id, "Call the customer"));
 			// Reminded at 9:00 (the type's default) of the due date.
 			Assert.Equal(new DateTime(2031, 5, 6, 9, 0, 0), Convert.ToDateTime(Sql("SELECT EventTime - INTERVAL NextInterval MINUTE FROM Reminder WHERE DocumentClass = 2 AND DocumentID = @p0", id)));
+		}
+
+		/// <summary>Add Reminder... on the Contacts list's employee values[0]; the reminder time its window offers for the
+		/// birthday type, closed unsaved.</summary>
+		static string[] BirthdayReminder(string[] values)
+		{
+			return Started(main =>
+			{
+				Grid grid = List(main, "ProjectMate", "Contacts");
+				grid.CurrentRow = grid.GetDataRows().First(r => ((DataRowView)r.DataRow)["Class"].ToString() == "27" && ((DataRowView)r.DataRow)["ID"].ToString() == values[0]);
+				main.UpdateUI();
+				Answer("ReminderWindow", window =>
+				{
+					Find<DropDownList>(window, "dropReminderType").Value = "CB";
+					seen.Add(((DateTime)Find<Calendar>(window, "calendarReminderTime").Value).ToString("MM-dd HH:mm"));
+					window.Close();
+				});
+				Pick(main, "Edit", "Reminder", "Add Reminder...");
+			});
+		}
+
+		[Fact]
+		public void TheBirthdayReminderOfAnEmployeeBornOnTheTwentyNinthOfFebruaryFallsOnTheLastDayOfFebruary()
+		{
+			string employee = Sql("INSERT INTO Contact (FirstName, LastName, IsEmployee, State, BirthDate) VALUES ('Born', @p0, 1, 1, '1980-02-29'); SELECT LAST_INSERT_ID()",
+				"Leap " + Guid.NewGuid().ToString("N")).ToString();
+			// At 9:00 (the type's default) of the next birthday: the 28th in a year with no 29th.
+			Assert.Contains(Run("BirthdayReminder", employee).Single(), new[] { "02-28 09:00", "02-29 09:00" });
 		}
 
 		static string[] FindThenExit(string[] values)
