@@ -910,7 +910,7 @@ namespace Garrotro.ProjectMate.UI
 					text=String.Format(Garrotro.ProjectMate.UI.Properties.Resources.PaymentAllTotal,currencyCodeForLabels);
 			}
 			if(paymentValue>total-advanceValue)
-				text=String.Format(Garrotro.ProjectMate.UI.Properties.Resources.PaymentBigTotal,paymentValue,paymentValue-total,currencyCodeForLabels);
+				text=String.Format(Garrotro.ProjectMate.UI.Properties.Resources.PaymentBigTotal,paymentValue,paymentValue-(total-advanceValue),currencyCodeForLabels);
 			// Share of VAT inside a VAT-inclusive remainder: remaining × rate / (1 + rate). With
 			// 1200 left and a rate of 0.2 this is 1200 × 0.2 / 1.2 = 200. If the rounded share
 			// exceeds the document's VAT it becomes 0, and the message without VAT is shown

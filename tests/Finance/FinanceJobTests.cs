@@ -498,6 +498,32 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(3, Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", invoice)));
 		}
 
+		// ---- an invoice paid beyond what its paid advance invoice leaves due shows the excess over that remainder
+
+		static string[] InvoiceTotalLine(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Invoice", int.Parse(values[0]), w => new[] { Find<Control>(w.PresentationControl, "labelTotal").Text }));
+		}
+
+		[Fact]
+		public void InvoicePaidBeyondItsAdvanceShowsTheOverpayment()
+		{
+			int project = Project();
+			int[] c = Companies(project);
+			int advance = Invoice(project, "ADV-" + project, true);
+			int invoice = Invoice(project, "INV-" + project, false);
+			Sql("CALL pjm5InvoiceAdvanceAppend(@p0, @p1)", invoice, advance);
+			// 600 paid on the advance and 700 on the invoice: of its 1200, 600 was left to pay, so 100 is overpaid
+			foreach (var paid in new[] { new { Invoice = advance, Sum = 600m }, new { Invoice = invoice, Sum = 700m } })
+			{
+				int payment = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, Value, VAT, ProjectID) " +
+					"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, @p4, @p4 / 6, @p3); SELECT LAST_INSERT_ID()", "P-" + paid.Invoice, c[0], c[1], project, paid.Sum));
+				Sql("INSERT INTO PaymentLine (PaymentID, InvoiceID, Sum, VAT) VALUES (@p0, @p1, @p2, @p2 / 6)", payment, paid.Invoice, paid.Sum);
+			}
+			string[] seen = Run("InvoiceTotalLine", invoice.ToString(Inv));
+			Has(seen, "Paid: 700.00, overpaid: 100.00 RUB");
+		}
+
 		// ---- a new payment (of the default company, picked again) saved without a type or VAT stores 0 VAT; a payment's Currency box
 		// and link show the currency it was saved in and keep the one picked
 
