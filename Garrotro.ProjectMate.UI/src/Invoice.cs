@@ -1079,6 +1079,7 @@ namespace Garrotro.ProjectMate.UI
 			try
 			{
 				InitializeAccount();
+				linkCurrencyRate.CurrencyFilter=this.CurrencyListFilter;
 			}
 			catch(Exception exc)
 			{

@@ -795,6 +795,37 @@ namespace Garrotro.Tests.Finance
 			Assert.True(Dec(invoice["VAT"]) > 0 && Dec(invoice["Value"]) == 800m + Dec(invoice["VAT"]), string.Join("\n", seen));
 		}
 
+		// ---- a new invoice's supplier whose account is in euros: the rate dialog offers the euro the invoice takes from it
+
+		static string[] InvoiceSupplierCurrency(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, "Pjm5.CreateInvoice");
+				Control document = w.PresentationControl;
+				Find<DocumentReference>(document, "documentSupplier").Value = int.Parse(values[0]);
+				List<string> r = new List<string>();
+				Answer<CurrencyRatesDialog>(d =>
+				{
+					r.Add("currencies " + string.Join(" ", Get<DropDownList>(d, "comboCurrency").Items.Cast<object>()));
+					d.Close();
+				});
+				LinkLabel link = Find<LinkLabel>(document, "linkCurrencyRate");
+				Call(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
+				w.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void NewInvoiceOfASupplierWithAnAccountInEurosOffersTheEuroRate()
+		{
+			int supplier = Int(Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", "Euro supplier " + Guid.NewGuid().ToString("N")));
+			Sql("INSERT INTO BankAccount (CompanyID, Account, CurrencyCode, Bank) VALUES (@p0, 'DE89370400440532013000', 'EUR', 'Bank')", supplier);
+			string[] seen = Run("InvoiceSupplierCurrency", supplier.ToString(Inv));
+			Has(seen, "currencies EUR");
+		}
+
 		[Fact]
 		public void StatementTakesContractCurrencyAndLinePrices()
 		{
