@@ -296,15 +296,15 @@ namespace Garrotro.ProjectMate.UI
 		{
 			get
 			{
-				// A loaded row takes precedence over a document assigned later.
-				if (_row != null)
-				{
-					return _row["DocumentClass"];
-				}
-
+				// A document assigned later takes precedence over the loaded row.
 				if (_dataItem != null)
 				{
 					return _dataItem["Class"];
+				}
+
+				if (_row != null)
+				{
+					return _row["DocumentClass"];
 				}
 
 				return DBNull.Value;
@@ -318,14 +318,14 @@ namespace Garrotro.ProjectMate.UI
 		{			
 			get
 			{
-				if (_row != null)
-				{
-					return _row["DocumentID"];
-				}
-				
 				if (_dataItem != null)
 				{
 					return _dataItem["ID"];
+				}
+				
+				if (_row != null)
+				{
+					return _row["DocumentID"];
 				}
 
 				return DBNull.Value;
