@@ -63,15 +63,15 @@ namespace Garrotro.ProjectMate.UI
         }
 
         /// <summary>
-        /// Appends the resolved parent condition to the existing RowFilter with AND; if it resolves
-        /// to empty, RowFilter stays unchanged.
+        /// Appends the resolved parent condition to the existing RowFilter with AND, or makes it the
+        /// RowFilter when that is empty; if it resolves to empty, RowFilter stays unchanged.
         /// </summary>
         private void ValidateRowFilter()
         {
             string parentRowFilter = ParseFilter(ParentFilter);
             if (parentRowFilter.Length > 0)
             {
-                RowFilter = string.Format("({0}) AND {1}", RowFilter, parentRowFilter);
+                RowFilter = RowFilter.Length > 0 ? string.Format("({0}) AND {1}", RowFilter, parentRowFilter) : parentRowFilter;
             }
         }
 
