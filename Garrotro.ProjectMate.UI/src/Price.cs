@@ -359,9 +359,10 @@ namespace Garrotro.ProjectMate.UI
 				}
 				else
 				{
-					// This derives a unit price from the project-currency total. The amount must
-					// be nonzero, or the decimal division throws.
-					_price = _vatIsIncluded ? Round((decimal)dataItem["TotalWithVATPC"]/_parent.Amount) : Round((decimal)dataItem["TotalPC"]/_parent.Amount);
+					// This derives a unit price from the project-currency total. With a zero
+					// amount the total is taken as the unit price, as in ConvertedPrice.
+					decimal count = _parent.Amount == 0 ? 1 : _parent.Amount;
+					_price = _vatIsIncluded ? Round((decimal)dataItem["TotalWithVATPC"]/count) : Round((decimal)dataItem["TotalPC"]/count);
 				}
 				_vat = dataItem["VATPC"];
 			}
