@@ -498,6 +498,32 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal(3, Int(Sql("SELECT State FROM Invoice WHERE ID = @p0", invoice)));
 		}
 
+		// ---- an invoice paid beyond what its paid advance invoice leaves due shows the excess over that remainder
+
+		static string[] InvoiceTotalLine(string[] values)
+		{
+			return Started(main => Opened("Pjm5.Invoice", int.Parse(values[0]), w => new[] { Find<Control>(w.PresentationControl, "labelTotal").Text }));
+		}
+
+		[Fact]
+		public void InvoicePaidBeyondItsAdvanceShowsTheOverpayment()
+		{
+			int project = Project();
+			int[] c = Companies(project);
+			int advance = Invoice(project, "ADV-" + project, true);
+			int invoice = Invoice(project, "INV-" + project, false);
+			Sql("CALL pjm5InvoiceAdvanceAppend(@p0, @p1)", invoice, advance);
+			// 600 paid on the advance and 700 on the invoice: of its 1200, 600 was left to pay, so 100 is overpaid
+			foreach (var paid in new[] { new { Invoice = advance, Sum = 600m }, new { Invoice = invoice, Sum = 700m } })
+			{
+				int payment = Int(Sql("INSERT INTO Payment (FileAs, Date, Number, PaymentTypeID, CurrencyCode, SupplierCompanyID, CustomerCompanyID, Value, VAT, ProjectID) " +
+					"VALUES ('Payment', CURRENT_DATE, @p0, 1, 'RUB', @p1, @p2, @p4, @p4 / 6, @p3); SELECT LAST_INSERT_ID()", "P-" + paid.Invoice, c[0], c[1], project, paid.Sum));
+				Sql("INSERT INTO PaymentLine (PaymentID, InvoiceID, Sum, VAT) VALUES (@p0, @p1, @p2, @p2 / 6)", payment, paid.Invoice, paid.Sum);
+			}
+			string[] seen = Run("InvoiceTotalLine", invoice.ToString(Inv));
+			Has(seen, "Paid: 700.00, overpaid: 100.00 RUB");
+		}
+
 		// ---- a new payment (of the default company, picked again) saved without a type or VAT stores 0 VAT; a payment's Currency box
 		// and link show the currency it was saved in and keep the one picked
 
@@ -767,6 +793,37 @@ namespace Garrotro.Tests.Finance
 			Assert.Equal("RUB", invoice["CurrencyCode"]);
 			Assert.Equal(800m, Dec(Sql("SELECT SUM(Amount * Price) FROM FinanceLine WHERE OwnerClass = @p0 AND OwnerID = @p1", ClassOf("Pjm5.Invoice"), invoice["ID"])));
 			Assert.True(Dec(invoice["VAT"]) > 0 && Dec(invoice["Value"]) == 800m + Dec(invoice["VAT"]), string.Join("\n", seen));
+		}
+
+		// ---- a new invoice's supplier whose account is in euros: the rate dialog offers the euro the invoice takes from it
+
+		static string[] InvoiceSupplierCurrency(string[] values)
+		{
+			return Started(main =>
+			{
+				FrameWindowBase w = Created(main, "Pjm5.CreateInvoice");
+				Control document = w.PresentationControl;
+				Find<DocumentReference>(document, "documentSupplier").Value = int.Parse(values[0]);
+				List<string> r = new List<string>();
+				Answer<CurrencyRatesDialog>(d =>
+				{
+					r.Add("currencies " + string.Join(" ", Get<DropDownList>(d, "comboCurrency").Items.Cast<object>()));
+					d.Close();
+				});
+				LinkLabel link = Find<LinkLabel>(document, "linkCurrencyRate");
+				Call(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
+				w.Close();
+				return r;
+			});
+		}
+
+		[Fact]
+		public void NewInvoiceOfASupplierWithAnAccountInEurosOffersTheEuroRate()
+		{
+			int supplier = Int(Sql("INSERT INTO Company (FileAs, Own) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", "Euro supplier " + Guid.NewGuid().ToString("N")));
+			Sql("INSERT INTO BankAccount (CompanyID, Account, CurrencyCode, Bank) VALUES (@p0, 'DE89370400440532013000', 'EUR', 'Bank')", supplier);
+			string[] seen = Run("InvoiceSupplierCurrency", supplier.ToString(Inv));
+			Has(seen, "currencies EUR");
 		}
 
 		[Fact]
