@@ -1597,9 +1597,10 @@ namespace Garrotro.ProjectMate.UI
                         }
                     }
                 }
-                // Type and stage are unlocked here; currency locking is left to SetLayout.
+                // Type is unlocked here; the stage stays locked while the project has a linked
+                // plan, as SetLayout set it, and currency locking is left to SetLayout.
                 _comboProjectType.ReadOnly = false;
-                _comboProjectStage.ReadOnly = false;
+                _comboProjectStage.ReadOnly = DataSource.DataSet.Tables["MsProject"].Rows.Count > 0;
             }
         }
         protected override void OnSaving(System.ComponentModel.CancelEventArgs e)

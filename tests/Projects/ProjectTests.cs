@@ -934,6 +934,30 @@ namespace Garrotro.Tests.Projects
 			Assert.Equal(DBNull.Value, Sql("SELECT EndDate FROM Project WHERE Code = @p0", number));
 		}
 
+		static string[] ProjectWithPlan(string[] values)
+		{
+			return Started(main =>
+			{
+				Select(main, "Projects", "Number", values[0]);
+				main.ExecuteCommand("Open");
+				TabbedChildFrame frame = Frame("Project");
+				List<string> seen = new List<string> { "start " + Find<Janus.Windows.CalendarCombo.CalendarCombo>(frame, "calendarDate").ReadOnly,
+					"currency " + Find<DropDownList>(frame, "comboCurrencyCode").ReadOnly, "stage " + Find<DropDownList>(frame, "comboProjectStage").ReadOnly };
+				frame.Close();
+				return seen;
+			}, typeof(TabbedChildFrame));
+		}
+
+		/// <summary>A stored project linked to an MS Project plan opens with its start, currency and stage locked.</summary>
+		[Fact]
+		public void AProjectLinkedToAPlanOpensWithItsStageLocked()
+		{
+			string code = Unique("P");
+			object project = Sql("INSERT INTO Project (Code, Name, ProjectStageID) VALUES (@p0, @p0, 2); SELECT LAST_INSERT_ID()", code);
+			Sql("INSERT INTO MsProject (ProjectID, Guid, DatabaseGuid, Name) VALUES (@p0, UUID(), UUID(), @p1)", project, code);
+			Assert.Equal(new[] { "start True", "currency True", "stage True" }, Run("ProjectWithPlan", code));
+		}
+
 		static string[] ProjectChoices(string[] values)
 		{
 			return Started(main =>
