@@ -1059,7 +1059,7 @@ namespace Garrotro.ProjectMate.UI
                     _linkFolder.Visible = false;
                 }
                 _comboProjectType.RowFilter = "[State] = 1";
-                _comboProjectStage.RowFilter = "[State] = 1";
+                SetProjectStageFilter();
             }
             catch (Exception exception)
             {
