@@ -1380,17 +1380,17 @@ namespace Garrotro.ProjectMate.Folder
 			if ( folderID != 0 )
 			{
 				Folder folder = Folder.GetFolder( folderID );
+				if (!folder.AccessCollection.HasFolderAccessRight(AccessRight.EditAll))
+				{
+					if (!folder.AccessCollection.HasFolderAccessRight(AccessRight.EditOwn))
+						throw new Exception( Properties.Resources.AccessDenied );
+
+					if ( !document[ "CreatedBy" ].Equals( App.Session.User.ID ) )
+						throw new Exception( Properties.Resources.AccessDenied );
+				}
+
 				if ( _showExistingMessage )
 				{
-                    if (!folder.AccessCollection.HasFolderAccessRight(AccessRight.EditAll))
-					{
-                        if (!folder.AccessCollection.HasFolderAccessRight(AccessRight.EditOwn))
-                            throw new Exception( Properties.Resources.AccessDenied );
-
-                        if ( !document[ "CreatedBy" ].Equals( App.Session.User.ID ) )
-                            throw new Exception( Properties.Resources.AccessDenied );
-					}
-
 					string message = String.Empty;
 					if ( folder.VersionControl )
 					{

@@ -248,10 +248,72 @@ namespace Garrotro.Tests.Folders
 			});
 		}
 
+		/// <summary>
+		/// In a folder with publication control where the user may edit only his own files, a batch of two files named like
+		/// stored ones (his own first, then another user's) is imported, the first question answered Yes with "Apply to
+		/// all files" ticked: the failure, then each stored file's text.
+		/// </summary>
+		static string[] ApplyToAll()
+		{
+			return Started(() =>
+			{
+				Folder folder = NewFolder("ApplyToAll");
+				folder.AccessCollection.ToList();
+				folder.UpdateProperties(null, folder.FileAs, false, true, null, false);
+				object own = DocumentItem.Instance.CreateDocumentItem(folder.ID, DBNull.Value, NewOfficeFile("own.docx", "own"), false);
+				object other = DocumentItem.Instance.CreateDocumentItem(folder.ID, DBNull.Value, NewOfficeFile("other.docx", "other"), false);
+				Sql("INSERT INTO Trustee (Type, Name, DisplayName) VALUES (2, @p0, @p0); UPDATE DocumentItem SET CreatedBy = LAST_INSERT_ID() WHERE ID = @p1",
+					folder.FileAs, other);
+				foreach (FolderAccessControl access in folder.AccessCollection.ToList())
+					if (access.TrusteeName == "Administrators")
+						access.Deleted = true;
+					else
+						folder.AccessCollection.Add(access.TrusteeID, access.TrusteeName, access.TrusteeFileAs,
+							(int)(AccessRight.FolderVisible | AccessRight.ReadItem | AccessRight.EditOwn));
+				folder.UpdateProperties(null, folder.FileAs, false, true, null, false);
+
+				Type box = typeof(App).Assembly.GetType("Garrotro.Adf.UI.MessageBox+MessageBoxForm");
+				Func<Control, IEnumerable<Control>> all = null;
+				all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+				Timer timer = new Timer { Interval = 100 };
+				timer.Tick += delegate
+				{
+					Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => box.IsInstanceOfType(f) && f.Visible);
+					if (question != null)
+					{
+						all(question).OfType<CheckBox>().Single().Checked = true;
+						((IButtonControl)all(question).First(c => c is IButtonControl && c.Text.Replace("&", "") == "Yes")).PerformClick();
+					}
+				};
+				timer.Start();
+				List<string> seen = new List<string>();
+				try
+				{
+					DocumentItem.Instance.CreateDocumentItems(folder.ID, new[] { NewOfficeFile("own.docx", "own 2"), NewOfficeFile("other.docx", "other 2") },
+						new CopyProgressDialog(), false);
+				}
+				catch (Exception e)
+				{
+					seen.Add(e.Message);
+				}
+				timer.Dispose();
+				Document documents = App.DocumentManager.Documents["Pjm5.DocumentItem"];
+				foreach (object id in new[] { own, other })
+				{
+					string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".docx");
+					DocumentItem.Instance.ReadDocumentItemVersion(documents.GetByID(id), 1, copy);
+					seen.Add(Contents(copy).First());
+				}
+				return seen;
+			});
+		}
+
 		[Fact]
 		public void AUserWithoutTheRightIsRefused()
 		{
 			Assert.Equal(new[] { "False", "AccessDenied", "0" }, Run("Refused"));
+			// "Apply to all files" answers the question, not the rights: another user's file is not replaced.
+			Assert.Equal(new[] { "You do not have the right to do this in the folder.", "own 2", "other" }, Run("ApplyToAll"));
 		}
 
 		static string[] Versions()
