@@ -25,11 +25,11 @@ namespace Garrotro.ProjectMate.ExchangeSync
         }
 
         /// <summary>
-        /// Categories is set only by the parameterless constructor, so an instance built from XML
-        /// has a null Categories.
+        /// Categories starts empty, as with the parameterless constructor; the XML carries none.
         /// </summary>
         public ProjectMateCourtMeetingInternal( XmlReader reader )
         {
+            Categories = new ProjectMateCategories();
             // Fields whose attribute or child element is absent keep their defaults, for example
             // Id 0, Start DateTime.MinValue and Reminder null.
             Load( reader );

@@ -160,6 +160,27 @@ namespace Garrotro.Tests.ExchangeSync
 		}
 
 		[Fact]
+		public void AHearingReadFromProjectMateHasAnEmptyCategoryList()
+		{
+			Hearing(false, null);
+			var job = new SyncJob(_jobConfiguration, NoExternalLogger(), _settings, new DateTimeService());
+			IItemWithCategories read = null;
+			// The user's hearings as the pass loads them, once the pass has come to the user.
+			job.CurrentUserChanged += delegate
+			{
+				if (job.CurrentUser != null && job.CurrentUser.EmployeeId == _employee)
+				{
+					job.PjmAdapter.LoadCourtMeetings();
+					read = job.PjmAdapter.CourtMeetings.Single();
+				}
+			};
+
+			job.Run();
+
+			Assert.Empty(read.Categories);
+		}
+
+		[Fact]
 		public void HostedJobsAreReadFromTheAuthorizationServiceAndMadeJobConfigurations()
 		{
 			string jobs = Path.Combine(_folder, "jobs.json");
