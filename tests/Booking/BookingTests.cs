@@ -217,6 +217,31 @@ namespace Garrotro.Tests.Booking
 			Assert.Equal(new[] { booked[0] + " - Employee", "Task load", booked[0], "-", "8", "8", "8" }, Run("TaskLoad", booked));
 		}
 
+		static string[] ReAdded(string[] values)
+		{
+			return Started(main =>
+			{
+				TabbedChildFrame frame = Open(main, "Contacts", "FileAs", values[0]);
+				TimeSeries series = Find<TimeGrid>(frame.PresentationControl, "timeGrid").TimeSeries[0];
+				TimeSeriesEntry entry = new TimeSeriesEntry(new DateTime(2031, 6, 5), 8m, false);
+				series.Add(entry);
+				entry.Delete();
+				List<string> seen = new List<string> { entry.State + " " + series.Count };
+				series.Add(entry);
+				seen.Add(entry.State + " " + series.Count);
+				series.Remove(entry.Date);
+				seen.Add(entry.State + " " + series.Count);
+				frame.Close();
+				return seen;
+			});
+		}
+
+		[Fact]
+		public void AnEntryTakenOutOfItsSeriesCanBeAddedAgain()
+		{
+			Assert.Equal(new[] { "Detached 3", "Added 4", "Detached 3" }, Run("ReAdded", Booked()));
+		}
+
 		static string[] EditWork(string[] values)
 		{
 			return Started(main =>

@@ -5,7 +5,8 @@ namespace Garrotro.ProjectMate.Booking.UI
 {
     /// <summary>
     /// A dated value with a change-tracking state: Detached until added, then Added, and after
-    /// AcceptChanges it becomes Unchanged, Modified or Deleted.
+    /// AcceptChanges it becomes Unchanged, Modified or Deleted; taken out of its series it is
+    /// Detached again.
     /// </summary>
     public class TimeSeriesEntry
     {
@@ -134,6 +135,12 @@ namespace Garrotro.ProjectMate.Booking.UI
         internal void SetOwner(TimeSeries owner)
         {
             _owner = owner;
+            // An entry taken out of its series is Detached again, so it can be added anew and a
+            // later Delete does not reach the series it left.
+            if (owner == null)
+            {
+                _state = TimeSeriesEntryState.Detached;
+            }
         }
 
         /// <summary>
