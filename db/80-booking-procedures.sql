@@ -95,17 +95,24 @@ BEGIN
 		AND NOT FIND_IN_SET(CONCAT(BusyEntry.AssignmentID, ':', DATE_FORMAT(BusyEntry.Date, '%Y-%m-%d')), Days);
 END;;
 
--- The busy-entry form's booking of an assignment on a task for a day (<BusyEntry> of TaskID, AssignmentID, Date,
--- Planned and the optional ActivityTypeID, Color, Subject, then Overtime).
+-- The busy-entry form's booking of an assignment on a task for each day from Date to EndDate, Date at least
+-- (<BusyEntry> of TaskID, AssignmentID, Date, EndDate, Planned and the optional ActivityTypeID, Color, Subject, then
+-- Overtime).
 CREATE PROCEDURE pjm5BusyEntryUpdate(IN `Xml` TEXT)
-	INSERT INTO BusyEntry (TaskID, AssignmentID, Date, Planned, ActivityTypeID, Color, Subject, Overtime)
-	VALUES (ExtractValue(`Xml`, '/BusyEntry/TaskID'), ExtractValue(`Xml`, '/BusyEntry/AssignmentID'),
-		LEFT(ExtractValue(`Xml`, '/BusyEntry/Date'), 10), ExtractValue(`Xml`, '/BusyEntry/Planned'),
-		NULLIF(ExtractValue(`Xml`, '/BusyEntry/ActivityTypeID'), ''), NULLIF(ExtractValue(`Xml`, '/BusyEntry/Color'), ''),
-		NULLIF(REPLACE(REPLACE(REPLACE(ExtractValue(`Xml`, '/BusyEntry/Subject'), '&lt;', '<'), '&gt;', '>'), '&amp;', '&'), ''),
-		ExtractValue(`Xml`, '/BusyEntry/Overtime') = 'true')
-	ON DUPLICATE KEY UPDATE Planned = VALUES(Planned), ActivityTypeID = VALUES(ActivityTypeID), Color = VALUES(Color),
-		Subject = VALUES(Subject), Overtime = VALUES(Overtime);;
+BEGIN
+	DECLARE Day DATE DEFAULT LEFT(ExtractValue(`Xml`, '/BusyEntry/Date'), 10);
+	REPEAT
+		INSERT INTO BusyEntry (TaskID, AssignmentID, Date, Planned, ActivityTypeID, Color, Subject, Overtime)
+		VALUES (ExtractValue(`Xml`, '/BusyEntry/TaskID'), ExtractValue(`Xml`, '/BusyEntry/AssignmentID'),
+			Day, ExtractValue(`Xml`, '/BusyEntry/Planned'),
+			NULLIF(ExtractValue(`Xml`, '/BusyEntry/ActivityTypeID'), ''), NULLIF(ExtractValue(`Xml`, '/BusyEntry/Color'), ''),
+			NULLIF(REPLACE(REPLACE(REPLACE(ExtractValue(`Xml`, '/BusyEntry/Subject'), '&lt;', '<'), '&gt;', '>'), '&amp;', '&'), ''),
+			ExtractValue(`Xml`, '/BusyEntry/Overtime') = 'true')
+		ON DUPLICATE KEY UPDATE Planned = VALUES(Planned), ActivityTypeID = VALUES(ActivityTypeID), Color = VALUES(Color),
+			Subject = VALUES(Subject), Overtime = VALUES(Overtime);
+		SET Day = Day + INTERVAL 1 DAY;
+	UNTIL Day > LEFT(ExtractValue(`Xml`, '/BusyEntry/EndDate'), 10) END REPEAT;
+END;;
 
 -- What the current user may change of an assignment's work on a task: 1 it is the user's own, 2 the user is an
 -- administrator (manager).

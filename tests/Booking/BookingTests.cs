@@ -310,6 +310,31 @@ namespace Garrotro.Tests.Booking
 			Assert.Equal("2031-07-07 2031-07-09", Sql("SELECT CONCAT(DATE(StartDate), ' ', DATE(DueDate)) FROM Task WHERE Subject = @p0", subject));
 		}
 
+		static string[] BusyEntry(string[] values)
+		{
+			return Started(main =>
+			{
+				Answer<BusyEntryForm>(form =>
+				{
+					Find<CalendarCombo>(form, "calendarEndDate").Value = new DateTime(2031, 6, 11);
+					Find<ButtonEx>(form, "buttonOk").PerformClick();
+				});
+				using (BusyEntryForm form = new BusyEntryForm(int.Parse(values[0]), int.Parse(values[1]), int.Parse(values[2]), new DateTime(2031, 6, 9)))
+					return new[] { form.ShowDialog(main).ToString() };
+			}, typeof(BusyEntryForm));
+		}
+
+		[Fact]
+		public void TheBusyEntryFormBooksEachDayFromItsStartToItsEndDate()
+		{
+			string[] booked = Booked();
+			object project = Sql("SELECT ProjectID FROM Task WHERE ID = @p0", booked[1]);
+			object assignment = Sql("SELECT AssignmentID FROM TaskAssignment WHERE TaskID = @p0", booked[1]);
+			Assert.Equal(new[] { "OK" }, Run("BusyEntry", project.ToString(), booked[1], assignment.ToString()));
+			Assert.Equal("2031-06-09 2031-06-10 2031-06-11", Sql("SELECT GROUP_CONCAT(DATE(Date) ORDER BY Date SEPARATOR ' ') FROM BusyEntry "
+				+ "WHERE TaskID = @p0 AND Date > '2031-06-04'", booked[1]));
+		}
+
 		static string[] FreeBusy(string[] values)
 		{
 			return Started(main =>

@@ -109,6 +109,7 @@ namespace Garrotro.ProjectMate.Booking.UI
 
 			// Начальные данные
 			calendarStartDate.Value = date;
+			calendarEndDate.Value = date;
 			// The subject, label, activity type and overtime fields always start from their
 			// defaults: empty text, DBNull and false.
 			textFileAs.Text = subject;
@@ -162,10 +163,12 @@ namespace Garrotro.ProjectMate.Booking.UI
 			writer.WriteStartElement("BusyEntry");
 			writer.WriteElementString("TaskID", XmlConvert.ToString(taskID));
 			writer.WriteElementString("AssignmentID", XmlConvert.ToString(assignmentID));
-			// Only the date part of the chosen start date is written, serialized as local time.
-			// The hidden end date is never saved.
+			// Only the date part of the chosen start and end dates is written, serialized as local
+			// time; the entry is booked on each day from the one to the other.
 			writer.WriteElementString("Date",
 				XmlConvert.ToString(calendarStartDate.Value.Date, XmlDateTimeSerializationMode.Local));
+			writer.WriteElementString("EndDate",
+				XmlConvert.ToString(calendarEndDate.Value.Date, XmlDateTimeSerializationMode.Local));
 			writer.WriteElementString("Planned",
 				XmlConvert.ToString((int)durationLogged.Value));
 			// Activity type, colour and subject are left out of the XML when not set, while
