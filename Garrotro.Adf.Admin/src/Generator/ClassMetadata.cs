@@ -82,8 +82,8 @@ namespace Garrotro.Adf.Admin.Generator {
 			get {
 				if (stateImage == null) {
 					int width = States.Count;
-					// With no states the width is 0, and the Bitmap constructor rejects that.
-					Bitmap bitmap = new Bitmap(16 * width, 16, PixelFormat.Format32bppArgb);
+					// With no states the strip is one empty cell, as the Bitmap constructor rejects a width of 0.
+					Bitmap bitmap = new Bitmap(16 * System.Math.Max(width, 1), 16, PixelFormat.Format32bppArgb);
 					using (Graphics graphics = Graphics.FromImage(bitmap)) {
 						graphics.FillRectangle(Brushes.Transparent, 0, 0, 16 * width, 16);
 						int index = 0;
