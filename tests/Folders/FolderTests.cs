@@ -249,6 +249,30 @@ namespace Garrotro.Tests.Folders
 		}
 
 		/// <summary>
+		/// Answers Yes to each message box shown until the returned timer is disposed, ticking its check box first when
+		/// tick is set.
+		/// </summary>
+		static Timer AnswerYes(bool tick)
+		{
+			Type box = typeof(App).Assembly.GetType("Garrotro.Adf.UI.MessageBox+MessageBoxForm");
+			Func<Control, IEnumerable<Control>> all = null;
+			all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => box.IsInstanceOfType(f) && f.Visible);
+				if (question != null)
+				{
+					if (tick)
+						all(question).OfType<CheckBox>().Single().Checked = true;
+					((IButtonControl)all(question).First(c => c is IButtonControl && c.Text.Replace("&", "") == "Yes")).PerformClick();
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>
 		/// In a folder with publication control where the user may edit only his own files, a batch of two files named like
 		/// stored ones (his own first, then another user's) is imported, the first question answered Yes with "Apply to
 		/// all files" ticked: the failure, then each stored file's text.
@@ -272,20 +296,7 @@ namespace Garrotro.Tests.Folders
 							(int)(AccessRight.FolderVisible | AccessRight.ReadItem | AccessRight.EditOwn));
 				folder.UpdateProperties(null, folder.FileAs, false, true, null, false);
 
-				Type box = typeof(App).Assembly.GetType("Garrotro.Adf.UI.MessageBox+MessageBoxForm");
-				Func<Control, IEnumerable<Control>> all = null;
-				all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
-				Timer timer = new Timer { Interval = 100 };
-				timer.Tick += delegate
-				{
-					Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => box.IsInstanceOfType(f) && f.Visible);
-					if (question != null)
-					{
-						all(question).OfType<CheckBox>().Single().Checked = true;
-						((IButtonControl)all(question).First(c => c is IButtonControl && c.Text.Replace("&", "") == "Yes")).PerformClick();
-					}
-				};
-				timer.Start();
+				Timer timer = AnswerYes(true);
 				List<string> seen = new List<string>();
 				try
 				{
@@ -414,21 +425,8 @@ namespace Garrotro.Tests.Folders
 				((Grid)frame.PresentationControl).Row = 0;
 				frame.UpdateUI();
 				// Its confirmation answered Yes.
-				Type box = typeof(App).Assembly.GetType("Garrotro.Adf.UI.MessageBox+MessageBoxForm");
-				Func<Control, IEnumerable<Control>> all = null;
-				all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
-				Timer timer = new Timer { Interval = 100 };
-				timer.Tick += delegate
-				{
-					Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => box.IsInstanceOfType(f) && f.Visible);
-					if (question != null)
-					{
-						timer.Dispose();
-						((IButtonControl)all(question).First(c => c is IButtonControl && c.Text.Replace("&", "") == "Yes")).PerformClick();
-					}
-				};
-				timer.Start();
-				((Garrotro.Adf.UI.ToolBar.ToolBar)frame.ToolBar).Buttons["Delete"].PerformClick();
+				using (AnswerYes(false))
+					((Garrotro.Adf.UI.ToolBar.ToolBar)frame.ToolBar).Buttons["Delete"].PerformClick();
 				return new[] { Sql("SELECT FolderID FROM DocumentCard WHERE ID = @p0", card).ToString() };
 			});
 		}
